@@ -1,0 +1,136 @@
+namespace BaseMonitorWpfLibrary
+{
+    /// <summary>
+    /// NoChange is the value meaning no action was requested.
+    /// </summary>
+    public enum SeaHarbourOptions 
+    : int
+    {
+        ChangeToHarbour,
+        ChangeToSea,
+        NoChange
+    }
+
+    /// <summary>
+    /// NoCommand is last, so the command values stay 0 to 2.
+    /// </summary>
+    public enum TimeSelectCommands 
+    : int
+    {
+        ChangeToUTC,
+        ChangeToLMT,
+        ShowClockSetting,
+        NoCommand
+    }  // TimeSelectCommands
+
+    /// <summary>
+    /// Ordered from worst to best, so OK is the highest value; the default value is NeverGotData.
+    /// </summary>
+    public enum StatusOfData 
+    : int
+    {
+        NeverGotData,
+        DataIsBad,
+        DataIsObsolete,
+        OK
+    }
+
+    public enum SplitScreenStates 
+    : int
+    {
+        Full,
+        HorizontalTop,
+        HorizontalBottom,
+        VerticalLeft,
+        VerticalRight
+    }
+
+    /// <summary>
+    /// Unlike SplitScreenStates, this has None for no selection and NoSplit as the selection that
+    /// corresponds to the Full state, which shifts every matching name up by one.
+    /// </summary>
+    public enum SplitScreenSelections 
+    : int
+    {
+        None,
+        NoSplit,
+        HorizontalTop,
+        HorizontalBottom,
+        VerticalLeft,
+        VerticalRight
+    }
+
+    /// <summary>
+    /// NoCommand is the last value, after all real commands.
+    /// </summary>
+    public enum RdcCommands 
+    : int
+    {
+        ImportDataFile,
+        IgnoreDataFile,
+        PrepareQuick,
+        PrepareSelect,
+        ReprepareQuick,
+        ReprepareSelect,
+        ShowStatus,
+        SimulateJustConnected,
+        NoCommand
+    }
+
+    public enum PlanningSysDropDownOptions 
+    : int
+    {
+        ReadFile,
+        ReadAllOnline,
+        SendAllOnline,
+        Info,
+        Setup
+    }  // PlanningSysDropDownOptions
+
+    public enum PointingDirections 
+    : int
+    {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+
+    public enum PictureIconStates 
+    : int
+    {
+        Normal,			// Gray
+        Steady,			// All on
+        Flashing			// On and off
+    }
+
+    public enum MouseOverStates 
+    : int
+    {
+        Entered,
+        Left
+    }
+
+    public enum LicenseLimIcons
+      : int
+    {
+        Stop,
+        Warning,
+        Information
+    }
+
+    public enum GeneralOptionIcons
+      : int
+    {
+        None,
+        Plus
+    }
+
+    public enum ChangedItemStates
+      : int
+    {
+        NotChanged,
+        ChangedNoNumber,
+        ChangedShowNumber
+    }
+}

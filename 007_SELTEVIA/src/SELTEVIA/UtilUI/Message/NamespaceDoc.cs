@@ -1,0 +1,7 @@
+namespace SELTEVIA.UtilUI.Message {
+  /// <summary>
+  /// Contains message related classes.
+  /// </summary>
+  class NamespaceDoc {
+  }
+}

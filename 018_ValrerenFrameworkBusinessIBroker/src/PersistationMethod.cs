@@ -1,0 +1,13 @@
+namespace Valreren.Framework.Business.IBroker
+{
+    /// <summary>
+    /// Format used to persist an object.
+    /// </summary>
+    public enum PersistationMethod
+    {
+        Binary,
+        Xaml,
+        CustomXml,
+        DataContracts
+    }
+}

@@ -1,0 +1,11 @@
+namespace Valreren.Framework.Business.Interfaces
+{
+	public enum CarrierControllerTypes
+	{
+		/// <summary>
+		/// Values are fixed numbers. ML2i_or_ML3 covers the case where the two cannot be told
+		/// apart.
+		/// </summary>
+		Unknown=0, ML1=1, ML2simML1=2, ML2=3, ML2i=4, ML3=5, ML2i_or_ML3 = 6
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Valreren.Framework.Business.Interfaces
+{
+	/// <summary>
+	/// CommResultEnum type declaration
+	/// </summary>
+	[Serializable]
+	public enum CommResultEnum
+	{
+		/// <summary>
+		/// Numbers are explicit, so existing codes must stay the same.
+		/// </summary>
+		GenValid = 0,
+		GenInvalid = 1,
+		GenNoResponse = 2,
+		MasterOffline = 3,
+		Undefined = 4
+	}
+}

@@ -1,0 +1,13 @@
+namespace Valreren.Framework.Business.Interfaces
+{
+	/// <summary>
+	/// A broad grouping of data points that matches the load data and measurement sections.
+	/// </summary>
+	public enum DataPointGroup
+	{
+		LoadData, 
+		Measurement,
+		Other,
+		Unknown
+	}
+}

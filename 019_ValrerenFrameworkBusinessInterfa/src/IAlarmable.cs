@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+
+namespace Valreren.Framework.Business.Interfaces
+{
+	/// <summary>
+	/// SUMMARY
+	/// This interface defines the methods that an object
+	/// should implement to support alarming.
+	/// </summary>
+  public interface IAlarmable
+  {
+    /// <summary>
+    /// Name and Id are declared here and again on IBusinessObject. A single implementation serves
+    /// both.
+    /// </summary>
+    string         Name { get; } // this could be e.g. a container, or a control point or a vessel.
+    Guid           Id { get; }   // this could be a key to retrieve the owning object
+    int            AckedAlarms { get; }
+    int            UnackedAlarms { get; }
+    List<Guid>     Alarms { get; }
+    /// <summary>
+    /// Acknowledged tells the owner which counter to change, AckedAlarms or UnackedAlarms.
+    /// </summary>
+    void           AlarmAdded(Guid whichAlarm, bool Acknowledged);
+    void           AlarmRemoved(Guid whichAlarm, bool Acknowledged);
+    void           AlarmAcknowledged();
+    void           AlarmDeAcknowledged();
+    void           ClearAlarms();
+  }
+
+
+	public enum ErrorState { ValueUnknown, ValueObsolete, OK }
+
+}

@@ -1,0 +1,21 @@
+namespace Valreren.Framework.Business.Interfaces
+{
+	/// <summary>
+	/// The source of the last update of a data point
+	/// </summary>
+	public enum UpdateSource
+	{
+		/// <summary>
+		/// Values are explicit, so reordering members keeps stored numbers meaningful.
+		/// </summary>
+		System = 0,
+		Powerline = 1,
+		RDCuser = 2,
+		RDCrmmPlus = 3,
+		CMN = 4,
+		User = 5,
+		LoadData = 6,
+		ExternalSystem = 7,
+		Fourpole = 8
+	}
+}

@@ -1,0 +1,20 @@
+namespace Valreren.Business.Interfaces
+{
+	/// <summary>
+	/// Kinds of change reported through FileTouched.
+	/// </summary>
+	public enum FileEvent
+	{
+		Created,
+		Changed,
+		Deleted
+	}
+
+	public interface IFileServerStatus : Valreren.Framework.Business.Interfaces.IBusinessObject
+	{
+		/// <summary>
+		/// Raised when the file server sees a file created, changed or deleted.
+		/// </summary>
+		event System.EventHandler<FileChangedEventArgs> FileTouched;
+	}
+}

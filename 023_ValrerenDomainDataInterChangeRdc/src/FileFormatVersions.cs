@@ -1,0 +1,11 @@
+namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
+{
+    /// <summary>
+    /// The numbers are stored values, so existing ones must keep their numbers.
+    /// </summary>
+    public enum FileFormatVersions
+    {
+        v1_0 = 0,
+        v1_1 = 1,
+    }
+}

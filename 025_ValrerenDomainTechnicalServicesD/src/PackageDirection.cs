@@ -1,0 +1,5 @@
+namespace Valreren.Domain.TechnicalServices.DataInterchange
+{
+	internal enum PackageDirection
+	{ Rx, Tx }
+}

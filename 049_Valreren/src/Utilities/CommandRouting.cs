@@ -1,0 +1,30 @@
+using System;
+
+namespace Valreren.Utilities
+{
+    #region Command Routing
+
+    /// <summary>
+    /// Identifies different routing directives for a Engine request
+    /// </summary>
+    [Serializable()]
+    public enum CommandRouting
+    {
+        /// <summary>
+        /// Invalid value
+        /// </summary>
+        NotDefined,
+
+        /// <summary>
+        /// Make a call while on the road via PCT
+        /// </summary>
+        PCT,
+
+        /// <summary>
+        /// Issue command to Griffin.
+        /// </summary>
+        LGPRS
+    }
+
+    #endregion
+}

@@ -1,0 +1,14 @@
+namespace Valreren.Framework.TelraVik.Orders
+{
+    /// <summary>
+    /// Byte values 0 to 4 follow declaration order; EnterDebugMode is the default.
+    /// </summary>
+    public enum DebugCommand : byte
+    {
+        EnterDebugMode,
+        ExitDebugMode,
+        PollSlave,
+        DeleteSlaveFromMaster,
+        KillAndRestartPLS
+    }
+}
