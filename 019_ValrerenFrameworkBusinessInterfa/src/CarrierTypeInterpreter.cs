@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Valreren.Foundation.Common;
-using Valreren.Foundation.Common.Extensions;
 using Valreren.Framework.Business.Interfaces;
 
 namespace Valreren.Framework.Business.Interfaces

@@ -1,5 +1,3 @@
-using Valreren.Foundation.Common;
-using Valreren.Foundation.Common.Extensions;
 using Valreren.Framework.Business.Interfaces;
 
 namespace Valreren.Framework.Business.Interfaces

@@ -1532,6 +1532,7 @@ namespace Valreren.Business.Broker
 
 		public override void AllBrokersCreated()
 		{
+			AlarmParamsFactory.ResolveOwners(new OwnerResolver());
 		}
 
 		#endregion
