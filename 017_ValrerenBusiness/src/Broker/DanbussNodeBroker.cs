@@ -706,7 +706,7 @@ namespace Valreren.Business.Broker
 
     internal static void HandleEvent_DanbussNodeContID(ValrerenEventTelegram_DanbussNodeContID telegram)
     {
-      Valreren.Business.PLS.StatisticsBroker.BusinessInstance.SetLastSlave(telegram.ContainerID);
+      StatisticsBroker.BusinessInstance.SetLastSlave(telegram.ContainerID);
     }
 
     internal static void HandleEvent_DanbussNodeTraffic(ValrerenEventTelegram_DanbussNodeTraffic telegram)

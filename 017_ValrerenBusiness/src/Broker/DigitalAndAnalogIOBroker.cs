@@ -17,6 +17,7 @@ namespace Valreren.Business.Broker
     [Serializable]
     public class DigitalAndAnalogIOBroker: BrokerBase<Valreren.Framework.Business.Interfaces.IIOchannel>
                                          , Valreren.Framework.Business.IBroker.IDigitalAndAnalogIOBroker
+                                         , Valreren.Framework.Business.IBroker.IDigitalAndAnalogIOBrokerBusiness
                                          , ICommandable
     {
         /// <summary>

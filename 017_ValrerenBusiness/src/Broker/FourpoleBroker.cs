@@ -1019,7 +1019,7 @@ namespace Valreren.Business.Broker
                             { }
 
                         bool createdNew = false;
-                        ReeferContainer reefer = ReeferContainerBroker.Instance.GetNewOrExisting(newLocation, ref createdNew, false);
+                        ReeferContainer reefer = ReeferContainerBroker.Instance.GetNewOrExisting(newLocation, out createdNew, false);
                         // If it's new, the rest is done below
                         if (!createdNew)        // Created new is not relevant because this is an extra assurance
                             continue;

@@ -92,8 +92,9 @@ namespace Valreren.Business.Broker
 			return theContainer;
 		}
 
-		public ReeferContainer GetNewOrExisting(string containerID, ref bool createdNew, bool creatingFromPlanningData)
+		public ReeferContainer GetNewOrExisting(string containerID, out bool createdNew, bool creatingFromPlanningData)
 		{
+			createdNew = false;
 			ReeferContainer theContainer = GetNewOrExistingBasic(
 				containerID, 
 				ref createdNew, 

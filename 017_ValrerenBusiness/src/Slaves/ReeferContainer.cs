@@ -249,14 +249,24 @@ namespace Valreren.Business.Slaves
         }
 
         /// <summary>
+        /// One value to write with UpdateChangedDatapointValues.
+        /// </summary>
+        public class DatapointValueUpdate
+        {
+            public ContainerDataPoint datapoint;
+            public object value;
+        }
+
+        /// <summary>
         /// Writes only the values that differ from the stored ones (or are not stored yet).
         /// </summary>
-        public virtual void UpdateChangedDatapointValues(Dictionary<ContainerDataPoint, object> values, UpdateSource source, bool obsoletable = false, ErrorState errorState = ErrorState.OK, DoubleTime when = null)
+        public virtual void UpdateChangedDatapointValues(List<DatapointValueUpdate> updates, UpdateSource source, bool obsoletable = false, ErrorState errorState = ErrorState.OK, DoubleTime when = null)
         {
-            foreach (KeyValuePair<ContainerDataPoint, object> pair in values)
+            foreach (DatapointValueUpdate update in updates)
             {
-                if (!Equals(GetDataPointValue(pair.Key), pair.Value))
-                    UpdateDatapointValue(pair.Key, pair.Value, source, obsoletable, errorState, when);
+                object value = update.value is float ? (double)(float)update.value : update.value;
+                if (!Equals(GetDataPointValue(update.datapoint), value))
+                    UpdateDatapointValue(update.datapoint, value, source, obsoletable, errorState, when);
             }
         }
 
@@ -590,7 +600,7 @@ namespace Valreren.Business.Slaves
 
         public virtual bool IsFourpolePCTenabled()
         {
-            return JALBERIO.ValreRen.Options.OptionControl.OptionEnabled(JALBERIO.ValreRen.Options.ConfigOptions.FourPoleMonitoring);
+            return JALBERIO.ValreRen.Options.OptionControl.OptionEnabled(Valreren.Utilities.ConfigOptions.FourPoleByPCT);
         }
 
         /// <summary>
