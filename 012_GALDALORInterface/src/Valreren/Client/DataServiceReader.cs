@@ -11,6 +11,7 @@ using GALDALOR.Interface.Valreren.Client.Valreren6Service;
 using SELTEVIA.Util.Logging;
 using GALDALOR.Interface.Valreren.Model;
 using MelvoTix;
+using ValrerenTimeHandling;
 using Alarm_E = GALDALOR.Interface.Valreren.Client.Valreren6Service.Alarm_E;
 using Container_E = GALDALOR.Interface.Valreren.Client.Valreren6Service.Container_E;
 using Event_E = GALDALOR.Interface.Valreren.Client.Valreren6Service.Event_E;

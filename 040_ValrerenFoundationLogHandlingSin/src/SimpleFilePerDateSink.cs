@@ -1,0 +1,13 @@
+namespace Valreren.Foundation.LogHandling.Sinks
+{
+	/// <summary>
+	/// The name the planning-system server (025) uses for FilePerDateSink: a file per day.
+	/// </summary>
+	public class SimpleFilePerDateSink : FilePerDateSink
+	{
+		public SimpleFilePerDateSink( string fileName, int daysToKeep, LogLevel threshold )
+			: base( fileName, daysToKeep, threshold )
+		{
+		}
+	}
+}

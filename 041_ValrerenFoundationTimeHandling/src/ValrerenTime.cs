@@ -1,0 +1,172 @@
+using System;
+
+namespace ValrerenTimeHandling
+{
+	/// <summary>
+	/// The system's clock. Until it is synchronized it runs on this PC's clock; after a sync it runs
+	/// on from the synchronized time by the tick count, so a later change of this PC's clock does not
+	/// move it. Now (LMT) is UtcNow plus the LMT offset, which is this PC's offset from UTC until one
+	/// is set.
+	/// </summary>
+	public static class ValrerenTime
+	{
+		public const string c_TimeZoneNotDefined = "Time zone not defined";
+
+		private static long m_TickCountWhenSync = 0;
+		private static DateTime m_SyncTimeUTC = DateTime.MinValue;
+		private static object LockObj = new object();
+		private static TimeSpan? m_LMTOffset = null;
+		private static string m_CurrentTimeZoneName = c_TimeZoneNotDefined;
+		private static TimeSpan m_LargeUtcChange = TimeSpan.Zero;
+		private static int m_LargeUtcChangeUniqueID = 0;
+
+		/// <summary>
+		/// Raised after every sync, so partners (the PLS, clock views) take over the new time.
+		/// </summary>
+		public static event EventHandler SyncPartners;
+
+		public static void SyncValrerenTime(DateTime currentValrerenTimeUTC)
+		{
+			lock (LockObj)
+			{
+                // Tick count and server time are stored together under the lock so a reader never
+                // pairs one sync's tick with another's time.
+                m_TickCountWhenSync = Environment.TickCount;
+				m_SyncTimeUTC = currentValrerenTimeUTC;
+			}
+			OnSyncPartners();
+		}
+
+		/// <summary>
+		/// Takes over the whole clock of the partner that owns it (the server): its UTC, LMT offset,
+		/// time zone and the latest large UTC change with its ID.
+		/// </summary>
+		public static void SyncValrerenTime(DateTime currentValrerenTimeUTC, TimeSpan lmtOffset, string timeZoneName, TimeSpan largeUtcChange, int largeUtcChangeUniqueID)
+		{
+			lock (LockObj)
+			{
+				m_TickCountWhenSync = Environment.TickCount;
+				m_SyncTimeUTC = currentValrerenTimeUTC;
+				m_LMTOffset = lmtOffset;
+				m_CurrentTimeZoneName = timeZoneName ?? c_TimeZoneNotDefined;
+				m_LargeUtcChange = largeUtcChange;
+				m_LargeUtcChangeUniqueID = largeUtcChangeUniqueID;
+			}
+			OnSyncPartners();
+		}
+
+		/// <summary>
+		/// Sets LMT (UTC stays) and the name of the time zone it belongs to.
+		/// </summary>
+		public static void SetLMTOffset(TimeSpan lmtOffset, string timeZoneName)
+		{
+			lock (LockObj)
+			{
+				m_LMTOffset = lmtOffset;
+				m_CurrentTimeZoneName = timeZoneName ?? c_TimeZoneNotDefined;
+			}
+			OnSyncPartners();
+		}
+
+		private static void OnSyncPartners()
+		{
+			EventHandler handler = SyncPartners;
+			if (handler != null)
+				handler(null, EventArgs.Empty);
+		}
+
+		public static DateTime UtcNow
+		{
+			get
+			{
+				// MinValue marks "never synchronized", so a server time of exactly MinValue also
+				// counts as unsynchronized: this PC's clock is used.
+				DateTime currentValrerenTimeUTC;
+
+				lock (LockObj)
+				{
+					if (m_SyncTimeUTC == DateTime.MinValue)
+						return DateTime.UtcNow;
+					currentValrerenTimeUTC = m_SyncTimeUTC.AddMilliseconds(GetMillisecondsPassedSinceSync());
+				}
+
+				return currentValrerenTimeUTC;
+			}
+		}
+
+		/// <summary>
+		/// Local mean time: UtcNow plus the LMT offset.
+		/// </summary>
+		public static DateTime Now
+		{
+			get { return CalculateLmt(UtcNow); }
+		}
+
+		public static TimeSpan LMTOffset
+		{
+			get
+			{
+				lock (LockObj)
+					return m_LMTOffset ?? TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow);
+			}
+		}
+
+		public static string CurrentTimeZoneName
+		{
+			get { lock (LockObj) return m_CurrentTimeZoneName; }
+		}
+
+		public static int LargeUtcChangeUniqueID
+		{
+			get { lock (LockObj) return m_LargeUtcChangeUniqueID; }
+		}
+
+		public static DateTime CalculateLmt(DateTime utc)
+		{
+			return DateTime.SpecifyKind(utc + LMTOffset, DateTimeKind.Unspecified);
+		}
+
+		public static DateTime CalculateUtc(DateTime lmt)
+		{
+			return DateTime.SpecifyKind(lmt - LMTOffset, DateTimeKind.Utc);
+		}
+
+		/// <summary>
+		/// The LMT offset in minutes after advancing (positive step) or retarding (negative step).
+		/// </summary>
+		public static int CalculateAdvanceRetardLMToffset(int lmtOffsetMinutes, int stepMinutes)
+		{
+			return lmtOffsetMinutes + stepMinutes;
+		}
+
+		/// <summary>
+		/// True when a large UTC change has been recorded since the caller last saw one: then the
+		/// caller's ID is moved on to it and the change is handed out.
+		/// </summary>
+		public static bool IsLatestLargeUtcChangeNew(ref int latestUniqueID, ref TimeSpan largeUtcChange)
+		{
+			lock (LockObj)
+			{
+				if (m_LargeUtcChangeUniqueID == latestUniqueID)
+					return false;
+				latestUniqueID = m_LargeUtcChangeUniqueID;
+				largeUtcChange = m_LargeUtcChange;
+				return true;
+			}
+		}
+
+		public static double GetMillisecondsPassedSinceSync()
+		{
+			double millisecondsPassedSinceSync;
+
+			long tickCount = Environment.TickCount;
+            if (tickCount >= m_TickCountWhenSync)
+                millisecondsPassedSinceSync = tickCount - m_TickCountWhenSync;
+            else
+                millisecondsPassedSinceSync = tickCount - m_TickCountWhenSync + 4294967296L;
+
+			return millisecondsPassedSinceSync;
+		}
+
+	}
+}
