@@ -4,7 +4,6 @@ using System.Reflection;
 using Castle.DynamicProxy;
 
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Identity.Interfaces;
 using Valreren.Framework.Utilities;
 using Valreren.Utilities.DataBinding;
 using Valreren.Utilities.Logging;
@@ -72,7 +71,7 @@ namespace Valreren.Interceptors {
                                 PropertyAliasAttribute propertyAliasAttribute = null;
                                 if (ReflectionHelper.MemberHasAttribute
                                     <PropertyAliasAttribute>(propertyInfo,
-                                    out propertyAliasAttribute)) {
+                                    ref propertyAliasAttribute)) {
                                     newAliases.Add(
                                         propertyAliasAttribute.Alias, propertyInfo.Name);
                                 }
@@ -94,7 +93,7 @@ namespace Valreren.Interceptors {
                         if (ReflectionHelper.PropertyHasAttribute
                             <ChainPropertyChangedAttribute>(
                             invocation.InvocationTarget, propertyName,
-                            out chainPropertyChangedAttribute)) {
+                            ref chainPropertyChangedAttribute)) {
                             invocation.Arguments[0] =
                                 chainPropertyChangedAttribute.PropertyName;
                             base.Intercept(invocation);

@@ -103,9 +103,9 @@ namespace Valreren.Interceptors
 			Type primaryInterfaceType = (invocation.InvocationTarget as IBusinessObject).PrimaryInterfaceType;
 			if (primaryInterfaceType != null)
 			{
-				if (ReflectionHelper.InterfaceHasAttribute<PropagateAttribute>(primaryInterfaceType, out att))
+				if (ReflectionHelper.InterfaceHasAttribute<PropagateAttribute>(primaryInterfaceType, ref att))
 				{
-					if (ReflectionHelper.InterfaceDefinesMethod(primaryInterfaceType, invocation.Method, out methodDefinedByInterface))
+					if (ReflectionHelper.InterfaceDefinesMethod(primaryInterfaceType, invocation.Method, ref methodDefinedByInterface))
 						result = methodDefinedByInterface != null;
 				}
 			}
@@ -113,12 +113,12 @@ namespace Valreren.Interceptors
 			// is missing or does not declare it.
 			if (!result)
 			{
-				if (ReflectionHelper.MemberHasAttribute<PropagateAttribute>(invocation.MethodInvocationTarget, out att))
+				if (ReflectionHelper.MemberHasAttribute<PropagateAttribute>(invocation.MethodInvocationTarget, ref att))
 					result = true;
 			}
 			// IgnoreUpdateAttribute on the member overrides either source of PropagateAttribute.
 			if (result)
-				result = !ReflectionHelper.MemberHasAttribute<IgnoreUpdateAttribute> (invocation.MethodInvocationTarget, out iuAtt);
+				result = !ReflectionHelper.MemberHasAttribute<IgnoreUpdateAttribute> (invocation.MethodInvocationTarget, ref iuAtt);
 			return result;
 		}
 

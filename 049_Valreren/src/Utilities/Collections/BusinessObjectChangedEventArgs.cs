@@ -1,6 +1,5 @@
 using System;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Clients.Interfaces;
 using Valreren.Utilities.Serialization;
 using Valreren.Utilities.Reflection;
 

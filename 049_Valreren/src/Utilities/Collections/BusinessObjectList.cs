@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Clients.Interfaces;
-using Valreren.Framework.Clients.Interfaces.DataBinding;
 using Valreren.Framework.Utilities;
 using Valreren.Utilities.DataBinding;
 using Valreren.Utilities.Serialization;

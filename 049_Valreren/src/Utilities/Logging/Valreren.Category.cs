@@ -23,6 +23,21 @@ namespace Valreren.Utilities.Logging
         /// <summary>
         /// New categories go at the end so existing members keep their numeric values.
         /// </summary>
-        PLS
+        PLS,
+        Default,
+        Everything,
+        System,
+        Application,
+        Framework,
+        Domain,
+        Broker,
+        BusinessLogicRemoting,
+        CommonAssembly,
+        Loading,
+        TempLog,
+        Setpt,
+        GMSfileProcessing,
+        Unhandled,
+        Other
     }
 }

@@ -14,6 +14,9 @@ namespace Valreren.Utilities.Remoting.Messaging
         /// </summary>
         Connected,
         Closed,
+        Disconnected,
+        Lost,
+        NoResponse,
         Unknown
     }
 }
