@@ -10,13 +10,17 @@ namespace ALVITIA.VALREREN6.Install
   /// </summary>
   public enum Valreren6Apps
   {
-    DataEngine,
-    PLS,
-    Manager,
-    Monitor,
-    ContainerLogFiles,
+    VALREREN6DataEngine,
+    ProcessLogicServer,
+    VALREREN6Manager,
+    VALREREN6Monitor,
+    ContainerLogs,
     ClickOnceWebServer,
-    Supervision
+    Supervision,
+    BasisMonitor,
+    IntelligentReader,
+    VALREREN2,
+    ValrerenApplication
   }  
 
   #endregion

@@ -83,6 +83,12 @@ namespace Valreren.Utilities
         /// </summary>
         FourPoleByPCT,
 
+        GPRS,
+
+        EnableWalkRouteCreation,
+
+        OptionNoOfMarshalling,
+
         /// <summary>
         /// Placeholder option that keeps the indexes stable when a new option is added.
         /// </summary>
@@ -100,6 +106,8 @@ namespace Valreren.Utilities
         /// </summary>
         IsTerminal,             // Terminal system (not strictly relevant to the Broker)
         DanbussOnCOM1,          // Danbuss on serial port COM1
+        configFlagPremiumSW,
+        OffGateSlaverHeatExist,
         UnusedFlag
     }
     /// <summary>
