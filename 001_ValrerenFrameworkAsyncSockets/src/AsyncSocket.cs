@@ -46,7 +46,12 @@ namespace Valreren.Framework.AsyncSockets
             /// Each packet is [length low][length high][type] then the payload, and the length
             /// counts the 3 header bytes.
             /// </summary>
-            IdenticalChunks
+            IdenticalChunks,
+            /// <summary>
+            /// The name the PLS interface gives the chunk framing: the PLS reads each data packet
+            /// as one telegram and both sides send KeepOns.
+            /// </summary>
+            SendAndReceive = IdenticalChunks
         }
         public enum ReasonType
         {

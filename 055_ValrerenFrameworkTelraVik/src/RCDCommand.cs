@@ -30,6 +30,26 @@ namespace Valreren.Framework.TelraVik
         RMLioRequest = 110,
         RCDLSUntyped = 119,
         DeviceLink = 126,
-        XDRVarLength = 69
+        XDRVarLength = 69,
+
+        // The codes the controller handlers put first in a payload under their own names.
+        Unknown = None,
+        NEW_CONTROL_SETPT = RCDSPChangeCode,
+        NEW_CONTAINER_ID = RCDAddrChangeCode,
+        ReadValues = 160,
+        ReadSpecial = 161,
+        HeaterOn = 162,
+        JBusRead = 163,
+        HTTPSetReefer = 164,
+        MockCommand = 165,
+        CI_SpecificObjIn = 166,
+        Call = 167,
+        ModbusOverTCP = 168,
+        SystemSlaveCmd = 169,
+        RCD_NONSTD_REMOTE = 170,
+        RCD_SPECIAL_DEVICE = 171,
+        RCD_TEMPERATURES = 172,
+        RCD_EQUIPMENT_ID = 173,
+        ANS_ERROR = 174
     }
 }

@@ -32,6 +32,25 @@ namespace Valreren.Framework.TelraVik
         DownloadSeq = 164,
         GetSWVersion = 210,
         SendNet = 224,
-        ReceiveNet = 225
+        ReceiveNet = 225,
+
+        // The names the controller handlers use: no telegram, the modem and device polls, and an
+        // interactive transmit that waits InteractDelay for a reply of up to ReplyLength bytes.
+        Dummy = None,
+        Poll = RCD_Poll,
+        DevicePoll = Device_Poll,
+        AutoStatus = Device_Poll,
+        Get_Data = RCD_Interactive1,
+        Read = RCD_Interactive1,
+        Query = RCD_Interactive1,
+        Master = RCD_Interactive1,
+        Command = RCD_Interactive1,
+        StandardCommand = RCD_Interactive1,
+        ContainerCommand = RCD_Interactive1,
+        ControllerSpecific = RCD_Interactive1,
+        KinesisContainerCmd = RCD_Interactive1,
+        SendData = RCD_Interactive1,
+        Daemon_ReadRequest_Type = RCD_Interactive1,
+        UpperLayerIndependent = RCD_Interactive1
     }
 }

@@ -8,6 +8,15 @@ namespace Valreren.Framework.TelraVik
     {
         LowDataRate = 66,
         HighDataRate = 128,
-        UnknownDataRate = 0
+        UnknownDataRate = 0,
+        /// <summary>
+        /// A container reached through a Danbuss network node rather than over the power line.
+        /// </summary>
+        DanbussNetwork = 1,
+        ROUTING_HDR = HighDataRate,
+        ROUTING_LDR = LowDataRate,
+        T22 = LowDataRate,
+        None = UnknownDataRate,
+        Undefined = UnknownDataRate
     }
 }

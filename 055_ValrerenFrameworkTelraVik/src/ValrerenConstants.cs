@@ -9,7 +9,28 @@ namespace Valreren.Framework.TelraVik
     public enum SequenceStatus : byte
     {
         OK = 0,
-        Abort = 1
+        Abort = 1,
+
+        // The controller handlers name the outcome that lets the sequence go on in their own ways.
+        Executing = OK,
+        InProgress = OK,
+        SequenceInProgress = OK,
+        Busy = OK,
+        Ok1 = OK,
+        Idle = OK,
+        Continuing = OK,
+        NotCompleted = OK,
+        EndProcessingFinished = OK,
+        TranssmisionFailureOrReplyOk = OK,
+        // ...and the one that ends it.
+        Completed = Abort,
+        Success = Abort,
+
+        // Outcomes of a single reply that the handlers keep apart; the PLS goes on as with OK.
+        Undefined = 2,
+        DidNotReceiveReply = 3,
+        SlaveReplyInvalid = 4,
+        Fail = 5
     }
 
     public enum SequenceType : byte
@@ -17,6 +38,8 @@ namespace Valreren.Framework.TelraVik
         Standard = 0,
         Login = 1,
         LogRetrieve = 2,
-        Command = 3
+        Command = 3,
+        UnRenameContainer = 4,
+        Polling = Standard
     }
 }

@@ -21,6 +21,12 @@ namespace Valreren.Framework.TelraVik.Events
         RmmMasterMKIII = 45,
         SerialPort = 254,
         RS2LAN = 255,
-        RmmMasterMKIV = 48
+        RmmMasterMKIV = 48,
+        DANBUSS_MASTER_AUGST = 50,
+        RMM = RmmMasterMKII,
+        RMM_3 = RmmMasterMKIII,
+        RMM_4 = RmmMasterMKIV,
+        DANBUSS_SERIAL_PORT = SerialPort,
+        DANBUSS_RS2LAN = RS2LAN
     }
 }

@@ -6,6 +6,7 @@ namespace Valreren.Framework.TelraVik.Events
     public enum DanbussNodeTrafficDirection : byte
     {
         FromNode,
-        ToNode
+        ToNode,
+        In = FromNode
     }
 }

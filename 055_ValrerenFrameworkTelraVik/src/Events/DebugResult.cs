@@ -12,6 +12,13 @@ namespace Valreren.Framework.TelraVik.Events
         SlaveResult_GenInvalid,
         SlaveResult_NoResponse,
         SlaveResult_MasterOffline,
-        SlaveResult_Undefined
+        SlaveResult_Undefined,
+        DebugModeStatus = EnteredDebugMode,
+        DebugModeChanged = ExitedDebugMode,
+        PollResponse_Online = SlaveResult_GenValid,
+        PollResponse_GeneralError = SlaveResult_GenInvalid,
+        PollResponse_Offline = SlaveResult_NoResponse,
+        PollResponse_NotInUse = SlaveResult_MasterOffline,
+        PollResponse_Retrying = SlaveResult_Undefined
     }
 }

@@ -31,6 +31,17 @@ namespace Valreren.Framework.TelraVik.Events
         CommunicationQuality = 0x0076,  // 118
         PollRequestCompleted = 0x0077,   // 119
         WindowsTimeChanged = 0x0078,      // 120
-        DebugResponse = 0x0079 // 121
+        DebugResponse = 0x0079, // 121
+
+        // The names the business layer reads the same codes under.
+        IncomingMessageFromPLS = Ready,
+        TelegramFromSlave = FromSlave,
+        Trafic = DanbussNodeTraffic,
+        EnteredNodeText = DanbussNodeText,
+        EnteredNodeContID = DanbussNodeContID,
+        MasterUpdated = ActiveMaster,
+        MasterRoundCompleted = RoundCompleted,
+        EnteredNodeType = DanbussNodeState,
+        TimeChanged = WindowsTimeChanged
     }
 }

@@ -9,6 +9,11 @@ namespace Valreren.Framework.TelraVik.Orders
         ExitDebugMode,
         PollSlave,
         DeleteSlaveFromMaster,
-        KillAndRestartPLS
+        KillAndRestartPLS,
+        EnterDebug = EnterDebugMode,
+        ExitDebug = ExitDebugMode,
+        PollSlaveNode = PollSlave,
+        DeleteSlaveNodeFromMaster = DeleteSlaveFromMaster,
+        KillAndRestart = KillAndRestartPLS
     }
 }

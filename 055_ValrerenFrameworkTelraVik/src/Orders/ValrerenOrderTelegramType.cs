@@ -6,7 +6,9 @@ namespace Valreren.Framework.TelraVik.Orders
     public enum NetworkTransmissionType : byte
     {
         RS2Lan = 0,
-        WDM_Danbuss = 1
+        WDM_Danbuss = 1,
+        TCP_IP = RS2Lan,
+        DANBUSS = WDM_Danbuss
     }
 
     /// <summary>
