@@ -75,8 +75,8 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                 if (m_ConditionsRow.NumComparisonsRow.IsOperand2RefNull()) return false;
                 if (m_ConditionsRow.NumComparisonsRow.IsOperatorRefNull()) return false;
                 if (!(
-                    m_ConditionsRow.NumComparisonsRow.NumCompOperatorsRow.Description.Equals(ActionOperatorTags.EqualsComparison.ToString()) ||
-                    m_ConditionsRow.NumComparisonsRow.NumCompOperatorsRow.Description.Equals(ActionOperatorTags.NotEqualsComparison.ToString()))
+                    m_ConditionsRow.NumComparisonsRow.NumCompOperatorsRow.Description.Equals(ActionOperatorTags.Equals.ToString()) ||
+                    m_ConditionsRow.NumComparisonsRow.NumCompOperatorsRow.Description.Equals(ActionOperatorTags.NotEqual.ToString()))
                    ) return false;
                 // Only the form "variable compared with constant" is supported: operand 1 must be
                 // a variable and operand 2 a constant, otherwise the condition is false.
@@ -84,13 +84,13 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                 if (!m_ConditionsRow.NumComparisonsRow.NumOperandsRowByFK_NumOperands_NumComparisons1.IsConst) return false;
 
                 string varName = m_ConditionsRow.NumComparisonsRow.NumOperandsRowByFK_NumOperands_NumComparisons.VarName;
-                SetActionOperandEventArgs operand = new SetActionOperandEventArgs(varName, OperandTypeEnum.INT);
+                SetActionOperandEventArgs operand = new SetActionOperandEventArgs(varName, OperandTypeEnum.Numeric);
                 OnOperandNeeded(this, operand);
 
                 // The constant is cast to int, so a stored value of 3.9 is compared as 3.
                 int num = (int)m_ConditionsRow.NumComparisonsRow.NumOperandsRowByFK_NumOperands_NumComparisons1.ConstValue;
 
-                if (m_ConditionsRow.NumComparisonsRow.NumCompOperatorsRow.Description.Equals(ActionOperatorTags.EqualsComparison.ToString()))
+                if (m_ConditionsRow.NumComparisonsRow.NumCompOperatorsRow.Description.Equals(ActionOperatorTags.Equals.ToString()))
                 {
                     Result = (operand.NumValue == num);
                 }
@@ -109,14 +109,14 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                 )
             {
                 string varName = m_ConditionsRow.VarName;
-                SetActionOperandEventArgs operand = new SetActionOperandEventArgs(varName, OperandTypeEnum.BOOL);
+                SetActionOperandEventArgs operand = new SetActionOperandEventArgs(varName, OperandTypeEnum.Boolean);
                 OnOperandNeeded(this, operand);
 
                 // must not continue if value is not set for this operand
                 if (operand.Value == null) return false;
 
                 // Any operator other than the FALSE comparison is treated as "operand is true".
-                if (m_ConditionsRow.BoolOperatorsRow.Description.Equals(ActionOperatorTags.OperandIsFALSEComparison.ToString()))
+                if (m_ConditionsRow.BoolOperatorsRow.Description.Equals(ActionOperatorTags.IsFalse.ToString()))
                 {
                     Result = !operand.BoolValue;
                 }

@@ -54,22 +54,22 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
         /// </summary>
         OperandTypeEnum GetEnumType()
         {
-           OperandTypeEnum Result = OperandTypeEnum.NONE; 
+           OperandTypeEnum Result = OperandTypeEnum.Undefined; 
             if(typeof(T) == typeof(string))
             {
-               Result = OperandTypeEnum.STRING;
+               Result = OperandTypeEnum.String;
             }
            if (typeof(T) == typeof(bool))
            {
-              Result = OperandTypeEnum.BOOL;
+              Result = OperandTypeEnum.Boolean;
            }
            if (typeof(T) == typeof(int))
            {
-              Result = OperandTypeEnum.INT;
+              Result = OperandTypeEnum.Numeric;
            }
            if (typeof(T) == typeof(int))
            {
-              Result = OperandTypeEnum.INT;
+              Result = OperandTypeEnum.Numeric;
            }
            return Result;
         }

@@ -45,10 +45,10 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
         /// </summary>
         public ActionSpecificReturnCodes EvaluateAndExecute()
         {
-            if (!m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.EMAIL.ToString()) &&
-                !m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.ENERGACMD.ToString()) &&
-                !m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DEENERGACMD.ToString()) &&
-                !m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.PULSECMD.ToString())
+            if (!m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.EmailNotification.ToString()) &&
+                !m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmSet.ToString()) &&
+                !m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmReset.ToString()) &&
+                !m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmSoftSet.ToString())
                 )
             {
                 string message = "Action type " + m_ActionSpec.ActionTypeRow.UniqueName + " has not been implemented";
@@ -60,9 +60,9 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
 
             EmailNotificationDataSet.SendEmailNotificationParametersRow emailNotificationParms=null;
 
-            if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.EMAIL.ToString()))
+            if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.EmailNotification.ToString()))
             {
-                SetActionOperandEventArgs emailNotificationOptionEnabled = new SetActionOperandEventArgs(ActionTags.EmailNotificationOptionEnabled.ToString(), OperandTypeEnum.BOOL);
+                SetActionOperandEventArgs emailNotificationOptionEnabled = new SetActionOperandEventArgs(ActionTags.EmailNotificationOptionEnabled.ToString(), OperandTypeEnum.Boolean);
                 OnOperandNeeded(this, emailNotificationOptionEnabled);
                 // A global e-mail option that is unset or false is reported as Error, not as
                 // EmailNotifNotEnabled.
@@ -103,7 +103,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
 
             if (conditionTrue)
             {
-                if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.EMAIL.ToString()))
+                if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.EmailNotification.ToString()))
                 {
                     // emailNotificationParms is non-null here because the e-mail branch above
                     // returns early otherwise.
@@ -118,19 +118,19 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                     IOparametersDataSet.IOparametersRow iOParms = m_ActionConfig.VariousParameters.IOparameters.Rows[(int)m_ActionSpec.ParametersRef] as IOparametersDataSet.IOparametersRow;
                     if (iOParms == null) return ActionSpecificReturnCodes.Error;
 
-                    if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.ENERGACMD.ToString()))
+                    if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmSet.ToString()))
                     {
                         m_DigitalAndAnalogIOBrokerBusiness.SetOutput(iOParms.ModuleID, iOParms.ChannelNumber, true);
                         return ActionSpecificReturnCodes.WasExecuted;
                     }
 
-                    if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DEENERGACMD.ToString()))
+                    if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmReset.ToString()))
                     {
                         m_DigitalAndAnalogIOBrokerBusiness.SetOutput(iOParms.ModuleID, iOParms.ChannelNumber, false);
                         return ActionSpecificReturnCodes.WasExecuted;
                     }
 
-                    if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.PULSECMD.ToString()))
+                    if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmSoftSet.ToString()))
                     {
                         // The fourth argument requests a pulse on the output instead of a steady
                         // level.
