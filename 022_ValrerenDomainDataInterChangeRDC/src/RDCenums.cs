@@ -106,7 +106,14 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 		{
 			BeingMonitored,
 			FileError,
-			ContainerWasDeleted
+			ContainerWasDeleted,
+			CorruptInputFile,
+			ContainerIDisUnknown,
+			ContainerMarkedAsDeleted,
+			fileParsingProblem,
+			rdcIDneitherListed,
+			containerIsOnPCT,
+			UnitCountNotSpecified
 		}
 
 		public enum RdcTextStates

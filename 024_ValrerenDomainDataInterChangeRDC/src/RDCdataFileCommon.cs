@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Valreren.Domain.DataInterChange.RDCcommon;
-using Valreren.Domain.DataInterChange.RDCcommon.RDCenums;
+using static Valreren.Domain.DataInterChange.RDCcommon.RDCenums;
 using Valreren.Framework.Business.Interfaces;
 using ValrerenTimeHandling;
 

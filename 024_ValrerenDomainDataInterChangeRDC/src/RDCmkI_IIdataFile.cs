@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Globalization;
 using Valreren.Domain.DataInterChange.RDCcommon;
-using Valreren.Domain.DataInterChange.RDCcommon.RDCenums;
+using static Valreren.Domain.DataInterChange.RDCcommon.RDCenums;
 using Valreren.Framework.Business.Interfaces;
 using ValrerenTimeHandling;
 using System.IO;

@@ -28,7 +28,27 @@ namespace Valreren.Domain.TechnicalServices.ActionsGeneral
         AnyUnackedSystemAlarm,
         AnyUnackedNormalReeferAlarm,
         AnyUnackedSpecialReeferAlarm,
-        ContainerDataPoint_
+        ContainerDataPoint_,
+        OperandIsDemo,
+
+        // The names the alarm and settings brokers ask by; each stands for the tag above with the
+        // same meaning, so both names give the same value and the same text.
+        Alarm = IsNewAlarm,
+        AlarmAckd = IsWithdrawnAlarm,
+        AlarmCatChanged = IsAlarmCategoryChanged,
+        AlarmPriority = ActionCategory,
+        AlarmText = AlarmDescription,
+        AlarmOwner = ItemDescription,
+        AlarmSource = GeneratedBy,
+        EventType = NotificationType,
+        ContainerId = ContainerID,
+        NoOfAlarms = ContainerAlarmCount,
+        AnySystemAlarms = AnyUnackedSystemAlarm,
+        AnyNormalReeferAlarms = AnyUnackedNormalReeferAlarm,
+        AnySpecialReeferAlarms = AnyUnackedSpecialReeferAlarm,
+        RcmData = ContainerDataPoint_,
+        OperandHospitalName = InstallationName,
+        OperandProgramName = AppName
     };
 
     public enum ActionTypeTags
@@ -42,7 +62,13 @@ namespace Valreren.Domain.TechnicalServices.ActionsGeneral
     public enum IOtypeTags
     {
         DigitalInput,
-        DigitalOutput
+        DigitalOutput,
+
+        // Other names of the same two types, used by the digital I/O driver and broker.
+        DI = DigitalInput,
+        DO = DigitalOutput,
+        Input = DigitalInput,
+        Output = DigitalOutput
     };
 
     public enum OperandTypeEnum

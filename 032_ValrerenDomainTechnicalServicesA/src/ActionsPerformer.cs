@@ -67,7 +67,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
             }
 
             bool continueEvaluating = false;
-            SetActionOperandEventArgs unacknowledgedAlarmState = new SetActionOperandEventArgs("IsNewAlarm", OperandTypeEnum.Boolean);
+            SetActionOperandEventArgs unacknowledgedAlarmState = new SetActionOperandEventArgs(ActionTags.IsNewAlarm.ToString(), OperandTypeEnum.Boolean);
             OnOperandNeeded(this, unacknowledgedAlarmState);
             // If no subscriber sets IsNewAlarm, the value reads as false and nothing more is
             // logged.

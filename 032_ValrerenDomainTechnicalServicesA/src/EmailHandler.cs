@@ -70,7 +70,8 @@ namespace Valreren.Domain.DataInterChange.EmailNotificationServer
 
         /// <summary>
         /// FromDomain comes from the mail server settings; every other name is asked for as a
-        /// string operand, and one nobody answers becomes empty.
+        /// string operand under the text of its ActionTags value (a data point under the data
+        /// point prefix), and one nobody answers becomes empty.
         /// </summary>
         private string Fill(string text)
         {
@@ -84,13 +85,35 @@ namespace Valreren.Domain.DataInterChange.EmailNotificationServer
                         values[name] = m_MailServerParams.MailSenderDomain;
                     else
                     {
-                        SetActionOperandEventArgs operand = new SetActionOperandEventArgs(name, OperandTypeEnum.String);
-                        if (OperandNeeded != null) OperandNeeded(this, operand);
-                        values[name] = operand.StringValue;
+                        string dataPointPrefix = nameof(ActionTags.ContainerDataPoint_).Replace('_', '.');
+                        ActionTags tag;
+                        string operandName = name;
+                        if (name.StartsWith(dataPointPrefix))
+                            operandName = ActionTags.ContainerDataPoint_.ToString().Replace('_', '.') + name.Substring(dataPointPrefix.Length);
+                        else if (Enum.TryParse(name, out tag))
+                            operandName = tag.ToString();
+                        values[name] = Ask(operandName, OperandTypeEnum.String) ?? Ask(operandName, OperandTypeEnum.Numeric) ?? "";
                     }
                 }
                 return values[name];
             });
+        }
+
+        /// <summary>
+        /// Null when the answer is not of the asked type (counts and categories come as numbers).
+        /// </summary>
+        private string Ask(string operandName, OperandTypeEnum type)
+        {
+            SetActionOperandEventArgs operand = new SetActionOperandEventArgs(operandName, type);
+            try
+            {
+                if (OperandNeeded != null) OperandNeeded(this, operand);
+            }
+            catch (OperandException)
+            {
+                return null;
+            }
+            return operand.StringValue;
         }
     }
 }

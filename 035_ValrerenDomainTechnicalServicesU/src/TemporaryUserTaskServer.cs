@@ -38,8 +38,8 @@ namespace Valreren.Domain.TechnicalServices.UserTasksClient
             foreach (UserTask task in m_UserTaskList.UserTasks)
             {
                 if (!((futureOnly) &&
-                    (task.TaskState != TaskEnums.TaskStates.DONE) &&
-                    (task.TaskState != TaskEnums.TaskStates.SKIPPED)))
+                    (task.TaskState != TaskEnums.TaskStates.Passed) &&
+                    (task.TaskState != TaskEnums.TaskStates.PassedRecurrence)))
                 {
                     lLocalList.Add(task);
                 }
