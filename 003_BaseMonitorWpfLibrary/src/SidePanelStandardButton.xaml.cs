@@ -584,7 +584,7 @@ namespace BaseMonitorWpfLibrary {
 			// A FullScreen choice from the popup raises nothing here; only the four half-screen
 			// choices become a MouseDown event. The initial Full for where only survives if the
 			// selection enum gains a value the switch does not map.
-			if (e.SplitScreenSelection != SplitScreenSelections.FullScreen && SidePanelStandardButton_MouseDown != null) {
+			if (e.SplitScreenSelection != SplitScreenSelections.NoSplit && SidePanelStandardButton_MouseDown != null) {
 				SplitScreenStates where = SplitScreenStates.Full;
 				switch (e.SplitScreenSelection) {
 					case SplitScreenSelections.HorizontalTop:
