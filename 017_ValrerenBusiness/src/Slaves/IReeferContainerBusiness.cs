@@ -1,6 +1,6 @@
 using Valreren.Framework.Business.Interfaces;
 
-namespace Valreren.Business.Interfaces
+namespace Valreren.Business.Slaves
 {
     /// <summary>
     /// A container as the server's own code handles it: besides what clients read, its data

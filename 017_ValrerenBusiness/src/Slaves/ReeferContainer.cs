@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 using Valreren.Business.Broker;
 using Valreren.Business.DataPoints;
-using Valreren.Business.Interfaces;
 using Valreren.Business.Slaves.ControllerSpecific;
 using Valreren.Business.Telegrams;
 using Valreren.Framework.Business.Interfaces;
@@ -327,7 +326,7 @@ namespace Valreren.Business.Slaves
             foreach (IDataPoint dp in GetAllDataPoints())
             {
                 ContainerLogFiles.AddValue(dp.Key.ToString(), dp.Kind.ToString(), dp.UnitString, dp.State != ErrorState.ValueUnknown,
-                    dp.ValueNoUnitString, dp.LastUpdate == null ? logTimeUtc : dp.LastUpdate.UTC, dp.Key.ToString());
+                    Convert.ToString(dp.ObjectValue, System.Globalization.CultureInfo.InvariantCulture), dp.LastUpdate == null ? logTimeUtc : dp.LastUpdate.UTC, dp.Key.ToString());
             }
             ContainerLogFiles.EndNewContainer(ContainerID, false);
         }

@@ -7,7 +7,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
   public class ControllerSequenceHandler_ISO_QuickLogin : ControllerCommandSequenceHandler
   {
 
-    public ControllerSequenceHandler_ISO_QuickLogin(Valreren.Business.Interfaces.IControllerSequenceHandlerOwner owner, ContainerCommand cc)
+    public ControllerSequenceHandler_ISO_QuickLogin(IControllerSequenceHandlerOwner owner, ContainerCommand cc)
       : base(owner, cc)
     {
     }

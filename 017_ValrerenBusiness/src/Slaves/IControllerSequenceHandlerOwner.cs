@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Valreren.Framework.Business.Interfaces;
 
-namespace Valreren.Business.Interfaces
+namespace Valreren.Business.Slaves
 {
     /// <summary>
     /// What a controller sequence handler needs from the container it polls: its data points, the
