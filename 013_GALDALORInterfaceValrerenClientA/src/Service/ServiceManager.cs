@@ -180,7 +180,7 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
                 ServiceController sc;
                 // If no installed service matches, m_sc stays null and m_state keeps its default
                 // value, NotInstalled, the first enum member.
-                ServiceController[] scList = ServiceController.GetServices();
+                ServiceController[] scList = GetServices();
                 for (int i = 0; i < scList.Length; i++)
                 {
                     sc = scList[i];
@@ -438,7 +438,7 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
                     // rather than NotInstalled. A found service may already be Starting or
                     // Started.
                     m_state = States.Unknown;
-                    ServiceController[] scList = ServiceController.GetServices();
+                    ServiceController[] scList = GetServices();
                     ServiceController sc;
                     for(int i = 0; i < scList.Length; i++)
                     {
@@ -557,6 +557,22 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
         }
         
         /// <summary>
+        /// The installed Windows services. Where the platform has no service control manager
+        /// (Mono throws NotImplementedException), no service is installed.
+        /// </summary>
+        private static ServiceController[] GetServices()
+        {
+            try
+            {
+                return ServiceController.GetServices();
+            }
+            catch (NotImplementedException)
+            {
+                return new ServiceController[0];
+            }
+        }
+
+        /// <summary>
         /// Timer callbacks run on pool threads and may overlap. TryEnter with a 1000 ms limit skips
         /// this tick instead of queuing behind an operation holding the lock.
         /// </summary>
@@ -585,7 +601,7 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
                         if (m_sc == null)
                         {
                             ServiceController sc;
-                            ServiceController[] scList = ServiceController.GetServices();
+                            ServiceController[] scList = GetServices();
                             for (int i = 0; i < scList.Length; i++)
                             {
                                 sc = scList[i];

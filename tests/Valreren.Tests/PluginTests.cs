@@ -1,0 +1,161 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GaldalorFileService;
+using GALDALOR.Interface.Valreren.Client;
+using GALDALOR.Interface.Valreren.Client.Application;
+using GALDALOR.Interface.Valreren.Client.Application.UI;
+using Ionic.Zip;
+using Microsoft.Win32;
+using ValrerenDataService;
+using Xunit;
+
+namespace Valreren.Tests
+{
+    /// <summary>
+    /// The plug-in's controller, started once (the plug-in registers once a process) against the
+    /// data-service and file-service stand-ins on loopback. The machine-wide settings file is
+    /// restored afterwards.
+    /// </summary>
+    public sealed class PluginFixture : IDisposable
+    {
+        public const int DataServicePort = 19610, FileServicePort = 19611;
+        public readonly string Folder = ProgramRunner.NewTempFolder();
+        public readonly ValrerenDataServiceStandIn DataService;
+        public readonly FileServiceStandIn FileService;
+        public readonly ApplicationController Controller = new ApplicationController();
+        readonly string m_settingsFile = Settings.Instance.FileName;
+        readonly byte[] m_savedSettings;
+
+        public PluginFixture()
+        {
+            m_savedSettings = File.Exists(m_settingsFile) ? File.ReadAllBytes(m_settingsFile) : null;
+            DataService = new ValrerenDataServiceStandIn(DataServicePort, Configuration("PLUGIN-TEST", FileServicePort, Folder));
+            FileService = new FileServiceStandIn(FileServicePort, Path.Combine(Folder, "received"));
+            Settings.Instance.ServerAdress = "127.0.0.1";
+            Settings.Instance.ServerPort = DataServicePort;
+            Controller.Start();
+        }
+
+        /// <summary>The stand-in's settings file, with this machine's ports and folders.</summary>
+        public static string Configuration(string siteId, int fileServicePort, string folder)
+        {
+            string text = File.ReadAllText(Path.Combine(ProgramRunner.BinFolder("ValrerenDataService"), "IF_Settings_with_Defaults.xml"));
+            return text.Replace("SiteID=STANDIN-1", "SiteID=" + siteId).Replace(":6295/", ":" + fileServicePort + "/")
+                .Replace("LocalFolderPath=Valreren6Logs", "LocalFolderPath=" + Path.Combine(folder, "logs"));
+        }
+
+        public static void WaitFor(Func<bool> condition, int seconds)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < seconds) Thread.Sleep(100);
+        }
+
+        public void Dispose()
+        {
+            Controller.Stop();
+            FileService.Dispose();
+            DataService.Dispose();
+            if (m_savedSettings != null) File.WriteAllBytes(m_settingsFile, m_savedSettings);
+            else File.Delete(m_settingsFile);
+        }
+    }
+
+    public class PluginTests : IClassFixture<PluginFixture>
+    {
+        readonly PluginFixture m_plugin;
+
+        public PluginTests(PluginFixture plugin) { m_plugin = plugin; }
+
+        static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        [Fact]
+        public void StartRegistersAnnouncesAndReadsItsSettingsFromValreren()
+        {
+            PluginFixture.WaitFor(() => m_plugin.DataService.Connected.ContainsKey(ValrerenInterface.PlugInName) && Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+
+            Assert.Equal(ApplicationState.Started, m_plugin.Controller.State);
+            Assert.True(m_plugin.DataService.Connected.ContainsKey(ValrerenInterface.PlugInName));
+            Assert.Equal("PLUGIN-TEST", Settings.Instance.SiteId);
+            Assert.True(Settings.Instance.SendWeb);
+            using (var key = Registry.LocalMachine.OpenSubKey(@"Software\Valreren\Valreren PlugIns\" + ValrerenInterface.PlugInName))
+                Assert.Equal("0.9.2.0", key.GetValue("RunningVersion"));
+        }
+
+        [Fact]
+        public void LogNowDeliversVALREERENsLogZippedToTheFileServiceAndKeepsALocalCopy()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            string received = m_plugin.FileService.Folder;
+            int before = Directory.GetFiles(received).Length;
+
+            using (var form = new MainForm())
+                Field<ToolStripButton>(form, "btnLogNow").PerformClick();
+            PluginFixture.WaitFor(() => Directory.GetFiles(received).Length > before, 30);
+
+            string zipFile = Directory.GetFiles(received).OrderBy(f => f).Last();
+            using (var zip = ZipFile.Read(zipFile))
+            using (var content = new MemoryStream())
+            {
+                zip.Entries.Single().ExtractWithPassword(content, "standin");
+                string log = System.Text.Encoding.UTF8.GetString(content.ToArray());
+                Assert.Contains("CONTAINER;VALU1000001;A01;-18;", log);
+                Assert.Contains("ALARM;VALU1000002;101;", log);
+            }
+            Assert.NotEmpty(Directory.GetFiles(Path.Combine(m_plugin.Folder, "logs"), "VALREREN6_PLUGIN-TEST_*.log"));
+        }
+
+        [Fact]
+        public void SettingsFormSavesAndTheSettingsReload()
+        {
+            using (var form = new SettingsForm())
+            {
+                form.Show();
+                Field<ComboBox>(form, "cbLogInterval").SelectedIndex = 0;
+                Field<TextBox>(form, "txtMainReceiver").Text = "test@localhost";
+                Field<Button>(form, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+
+            var reloaded = (Settings)Activator.CreateInstance(typeof(Settings), true);
+            Assert.Equal(5, reloaded.ContainerUpdateIntervalMin);
+            Assert.Equal("test@localhost", reloaded.MailReceiver);
+            Assert.Equal(PluginFixture.DataServicePort, reloaded.ServerPort);
+        }
+
+        [Fact]
+        public void ServicePathRunsTheSameControllerUnderMonoService()
+        {
+            const int port = 19620;
+            using (var dataService = new ValrerenDataServiceStandIn(port, PluginFixture.Configuration("SERVICE-TEST", PluginFixture.FileServicePort, m_plugin.Folder)))
+            {
+                var saved = (Settings)Activator.CreateInstance(typeof(Settings), true);
+                saved.ServerAdress = "127.0.0.1";
+                saved.ServerPort = port;
+                saved.Save();
+                string exe = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "GaldalorPlugin.exe");
+                var info = new ProcessStartInfo("mono-service", "--debug \"-l:" + Path.Combine(m_plugin.Folder, "service.lock") + "\" \"" + exe + "\" /service")
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+                using (var process = Process.Start(info))
+                {
+                    try
+                    {
+                        PluginFixture.WaitFor(() => dataService.Connected.ContainsKey(ValrerenInterface.PlugInName)
+                            && dataService.Events.Any(e => e.Type == "VALREREN_Startup"), 30);
+                        Assert.True(dataService.Connected.ContainsKey(ValrerenInterface.PlugInName));
+                    }
+                    finally
+                    {
+                        process.Kill();
+                        process.WaitForExit(10000);
+                    }
+                }
+            }
+        }
+    }
+}
