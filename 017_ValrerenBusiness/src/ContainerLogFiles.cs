@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using Valreren.Framework.Utilities;
-using Valreren.Interfaces;
 
 namespace Valreren.Business
 {

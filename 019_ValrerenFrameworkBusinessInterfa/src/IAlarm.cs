@@ -27,7 +27,7 @@ namespace Valreren.Framework.Business.Interfaces
     /// </summary>
     Bogus        =4445 // just a strange number to test presence of alarm
   };
-  public enum AlarmPriorityEnum { Important, NotInUse, Normal };
+  public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority };
 
 
 	/// <summary>

@@ -6,9 +6,7 @@ namespace Valreren.Business.Broker
         using System.Linq;
 
         using Valreren.Business.Interfaces;
-        using Valreren.Domain.TechnicalServices.DataInterChange.Configuration;
 
-        using Valreren.Framework.Business.Entities;
         using Valreren.Framework.Business.IBroker;
         using Valreren.Framework.Business.Interfaces;
 

@@ -6,7 +6,6 @@ using Valreren.Business.Danbuss;
 using Valreren.Framework.Business.IBroker;
 using JALBERIO.ValreRen.Options;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Foundition.Persistation.CustomSerializing;
 using Valreren.Remoting.Configuration;
 using Valreren.Domain.TechnicalServices.ActionsServer;
 using Valreren.Domain.TechnicalServices.RcEventLog;

@@ -3,14 +3,12 @@ using System.IO;
 using System.Reflection;
 using System.Collections.Generic;
 
-using Valreren.Framework.Business.Presentation;
 using Valreren.Framework.Business.IBroker;
 
 using Valreren.Foundation.UserAuthenticationCommon;
 
 using Valreren.Foundation.Persistation;
 using Valreren.Business.Interfaces;
-using Valreren.Framework.Security.Persistation;
 using JALBERIO.ValreRen.Options;
 using Valreren.Framework.Utilities;
 using Valreren.Remoting.Configuration;

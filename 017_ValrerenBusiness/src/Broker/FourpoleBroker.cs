@@ -6,7 +6,6 @@ using System.Linq;
 using Valreren.Business.Interfaces;
 using Valreren.Business.Settings;
 using Valreren.Business.Slaves;
-using Valreren.Framework.Persistation;
 using Valreren.Business.FMM_RML;
 using Valreren.Framework.Utilities;
 using Valreren.Framework.Business.Interfaces;

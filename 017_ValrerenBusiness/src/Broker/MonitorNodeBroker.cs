@@ -965,6 +965,22 @@ namespace Valreren.Business.Broker
         }
 
         /// <summary>
+        /// Forgets one monitor; false if none has this unique name.
+        /// </summary>
+        public bool RemoveMonitorNode(string uniqueName)
+        {
+            lock (brokerObjects_.GetLockObject())
+            {
+                IMonitorNode node = GetExisting(uniqueName);
+                if (node == null)
+                    return false;
+                LogMonitor(node, "REMOVED");
+                brokerObjects_.Remove(node);
+                return true;
+            }
+        }
+
+        /// <summary>
         /// Get a Monitor by its unique data.
         /// </summary>
         /// <param name="uniqueName">unique name as identifier</param>

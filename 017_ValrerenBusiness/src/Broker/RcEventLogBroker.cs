@@ -7,7 +7,6 @@ using System.Security;
 using JALBERIO.ValreRen.Options;
 
 using Valreren.Utilities;
-using Valreren.Configuration;
 
 using Valreren.Remoting.Configuration;
 using Valreren.Domain.TechnicalServices.RcEventLog;

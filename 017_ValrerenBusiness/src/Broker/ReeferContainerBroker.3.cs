@@ -12,7 +12,6 @@ using Valreren.Business.Stats;
 using Valreren.Framework.Utilities;
 using Valreren.Business.Slaves;
 using Valreren.Business.Telegrams;
-using Valreren.ContainerPlanHandler;
 using ContainerPlanModel.Generator;
 using ContainerPlanModel;
 using Valreren.Business.PLS;

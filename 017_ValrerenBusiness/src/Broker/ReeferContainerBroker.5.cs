@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 
 using Valreren.Business.IBroker;
-using Valreren.IConfiguration;
 using Valreren.Translation;
 using Valreren.Utilities;
 using Valreren.Business.Interfaces;

@@ -4,20 +4,17 @@ using System.Threading;
 using System.Globalization;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
-using Valreren.IConfiguration;
 using Valreren.Remoting.Configuration;
 using Valreren.Foundation.Persistation.CustomSerializing;
 using Valreren.Business.Slaves;
 using Valreren.Utilities;
-using Valreren.Utilities.Configuration;
-using Valreren.Framework.Process;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Domain.DataInterChange.RDCserver;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
+using ReeferControllerType = Valreren.Framework.Business.Interfaces.ReeferControllerType;
 using RMMPlus.Telegrams;
 using LGPRSserver;
 using Valreren.Framework.Utilities;
-using GlobalMonitoring.Types;
 
 namespace Valreren.Business.Broker
 {

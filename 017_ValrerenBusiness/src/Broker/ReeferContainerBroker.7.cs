@@ -3,32 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ALVITIA.Valreren6.Business;
-using ALVITIA.Valreren6.Business.SCC6.Reefer.CommonReeferObjects;
 using Valreren.Business.Interfaces;
 using Valreren.Domain.DataInterChange.FileBasedGALDALORData;
 using Valreren.Domain.DataInterChange.RDCcommon;
-using Valreren.Framework.Business.Broker;
-using Valreren.Framework.Business.Error;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Persistency.Adapters;
 using Valreren.Framework.Utilities;
 using Valreren.Foundation.EmailSending;
 using RMMPlus.Telegrams;
-using TelraVik;
-using Valreren.Business.Actions;
 using Valreren.Foundation.UserAuthenticationCommon;
-using Valreren.Domain.DataInterchange.TerminalInterface;
-using Valreren.Framework.Business.Service;
 using Valreren.Business.Slaves;
 using Valreren.Business.Alarms;
-using Valreren.Business.Properties;
-using Valreren.Domain.DataInterChange.FileBasedEventLogData;
-using Valreren.Domain.TechService.RcEventLog;
-using Valreren.Domain.DataInterChange.EMS;
-using Valreren.Domain.DataInterChange.SmsMessage;
-using Valreren.Domain.DataInterchange.TerminalInterface.BasicRemote;
-using Valreren.Domain.DataInterChange.Customers;
-using VALREREN6.Install.InstallationFolders;
 
 namespace Valreren.Business.Broker
 {

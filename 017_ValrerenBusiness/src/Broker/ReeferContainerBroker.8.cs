@@ -7,13 +7,11 @@ using Valreren.Domain.TechnicalServices.ActionsServer;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Business.Stats;
 using Valreren.Business.Settings;
-using Valreren.Framework.BusinessEventArgs;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Utilities;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Framework.TelraVik;
 using Valreren.Business.PLS;
-using Valreren.Framework.Protocol.IMessages;
 using Valreren.Framework.TelraVik.Events;
 using Valreren.Framework.TelraVik.Orders;
 

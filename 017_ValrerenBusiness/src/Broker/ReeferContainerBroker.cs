@@ -22,11 +22,8 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Remoting.Configuration;
 using Valreren.Utilities.Logging;
 using Valreren.Utilities;
-using Valreren.Business.HPL;
-using Valreren.IConfiguration;
 using Valreren.Utilities.Exceptions;
 using Valreren.Framework.Utilities;
-using TelraVik;
 using Valreren.Translation;
 using Timer = System.Timers.Timer;
 

@@ -11,7 +11,6 @@ using Valreren.Business.Danbuss;
 using Valreren.Business.Slaves;
 using Valreren.Business.Alarms;
 using Valreren.Framework.Utilities;
-using Valreren.Framework.Storage;
 using RMMPlus.Telegrams;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Framework.TelraVik;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 
-using ALVITIA.Valreren6.Utils;
 
 namespace Valreren.Business.Slaves
 {

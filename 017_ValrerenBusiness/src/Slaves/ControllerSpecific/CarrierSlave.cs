@@ -4,7 +4,6 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Business.IBroker;
 using Valreren.Business.Telegrams;
 using Valreren.Framework.TelraVik;
-using VALREREN6.Install.InstallationFolders;
 
 
 namespace Valreren.Business.Slaves.ControllerSpecific

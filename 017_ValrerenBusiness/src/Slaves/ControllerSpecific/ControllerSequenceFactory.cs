@@ -1,10 +1,8 @@
 using System;
 using Valreren.Framework.TelraVik;
-using Valreren.ConfigurationService;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Business.Telegrams;
 using Valreren.Framework.Utilities;
-using Valreren.ConfigurationService.Service;
 
 
 namespace Valreren.Business.Slaves.ControllerSpecific

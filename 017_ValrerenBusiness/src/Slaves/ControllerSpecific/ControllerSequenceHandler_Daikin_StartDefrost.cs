@@ -1,14 +1,8 @@
 using System;
 
-using Valreren.Framework.ValrerenConstants;
-using Valreren.Framework.ValrerenMessages;
 using Valreren.Framework.TelraVik;
 
 using Valreren.Business.Telegrams;
-using Valreren.Business.Slaves.TelegramCallbackResults;
-using Valreren.Business.Slaves.TelegramExecutionSequences;
-using Valreren.Business.CommonContainer;
-using Valreren.Business.Datastore.Definitions.Schemas;
 
 
 namespace Valreren.Business.Slaves.ControllerSpecific

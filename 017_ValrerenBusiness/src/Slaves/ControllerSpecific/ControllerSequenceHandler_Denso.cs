@@ -41,6 +41,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 		}
 
 		/// <summary>
+		/// Only the HDR sequence exists; asking this handler for LDR always throws.
+		/// </summary>
+		protected override int PrepareSequenceLDR()
+		{
+			throw new NotImplementedException("LDR not supported yet");
+		}
+
+		/// <summary>
 		/// Generates a telegram used to read dynamic values
 		/// </summary>
 		/// <param name="sendTelegram"></param>

@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Valreren.Framework.LogNames;
 using Valreren.Framework.TelraVik;
 using Valreren.Framework.Utilities;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Business.Common.EquipmentList;
 using Valreren.Business.Telegrams;
 
 namespace Valreren.Business.Slaves.ControllerSpecific
@@ -27,6 +25,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			GetModemInfoIfNecessary();
 			SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_ReadDynamicValues, QueuePlacement.DontCare);
 			return 20;
+		}
+
+		/// <summary>
+		/// Only the HDR sequence exists; asking this handler for LDR always throws.
+		/// </summary>
+		protected override int PrepareSequenceLDR()
+		{
+			throw new NotImplementedException("LDR not supported yet");
 		}
 
 		#endregion

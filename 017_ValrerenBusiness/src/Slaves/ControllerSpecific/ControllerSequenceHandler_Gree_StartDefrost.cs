@@ -1,6 +1,5 @@
 using System;
 using Valreren.Business.Telegrams;
-using Valreren.Business.Telegrams.Reefer;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.TelraVik;
 

@@ -1,7 +1,5 @@
 using System;
 using Valreren.Business.Slaves.ControllerSpecific;
-using Valreren.Business.Slaves.GenericControllerCode;
-using Valreren.Business.Slaves.GenericMastersCode;
 namespace Valreren.Business.Slaves.ControllerSpecific
 {
   public class ControllerSequenceHandler_ISO_QuickLogin : ControllerCommandSequenceHandler

@@ -7,7 +7,6 @@ using Valreren.Framework.Utilities;
 using Valreren.Framework.TelraVik;
 using Valreren.Business.Slaves;
 using Valreren.Business.Alarms;
-using Valreren.Business.CommAPIs;
 using ValrerenTimeHandling;
 
 namespace Valreren.Business.Slaves.ControllerSpecific
