@@ -17,7 +17,11 @@ namespace Valreren.Framework.Business.IBroker
     Ok,
     HasDuplicate,
     InternalError,
-    HasNoBuildingOrSite
+    HasNoBuildingOrSite,
+    // Named so by the business layer (017).
+    Error = 4,
+    NameCollision,
+    NameWasOK,
   };
 
   #endregion
@@ -29,7 +33,11 @@ namespace Valreren.Framework.Business.IBroker
   public enum JobChangeType
   {
     Update,
-    Delete
+    Delete,
+    // Named so by the business layer (017).
+    Modified = 2,
+    New,
+    Remove,
   }
   #endregion
 

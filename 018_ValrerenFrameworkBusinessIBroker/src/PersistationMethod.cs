@@ -8,6 +8,9 @@ namespace Valreren.Framework.Business.IBroker
         Binary,
         Xaml,
         CustomXml,
-        DataContracts
+        DataContracts,
+        // Named so by the business layer (017).
+        DataContract = DataContracts,
+        Default = 4,
     }
 }

@@ -15,6 +15,13 @@ namespace Valreren.Framework.Business.Interfaces
 		GenInvalid = 1,
 		GenNoResponse = 2,
 		MasterOffline = 3,
-		Undefined = 4
+		Undefined = 4,
+		// Named so by the business layer (017).
+		Busy = 5,
+		GeneralError,
+		NotInUse,
+		Offline,
+		Online,
+		Successful,
 	}
 }

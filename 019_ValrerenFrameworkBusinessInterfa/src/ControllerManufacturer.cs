@@ -14,6 +14,12 @@ namespace Valreren.Framework.Business.Interfaces
 		Emerson=5,
 		MCILodam=6,
 		Gree=7,
-		Denso=8
+		Denso=8,
+    // Named so by the business layer (017).
+    Hanazono = 9,
+    Hyundai,
+    LangStelman,
+    MP3000,
+    York,
 	}
 }

@@ -8,6 +8,8 @@ namespace Valreren.Framework.Business.Interfaces
 		LoadData, 
 		Measurement,
 		Other,
-		Unknown
+		Unknown,
+		// Named so by the business layer (017).
+		Configuration = 4,
 	}
 }

@@ -11,6 +11,9 @@ namespace Valreren.Framework.Business.Interfaces
 		/// <summary>
 		/// Numbers are explicit, so they must stay stable if stored or sent.
 		/// </summary>
-		EnteredDebugMode=0, ExitedDebugMode=1, PollResult=2, DeletedSlaveFromMaster=3, NoChange=4
+		EnteredDebugMode=0, ExitedDebugMode=1, PollResult=2, DeletedSlaveFromMaster=3, NoChange=4,
+		// Named so by the business layer (017).
+		EnteringManuel = 5,
+		Ready,
 	}
 }

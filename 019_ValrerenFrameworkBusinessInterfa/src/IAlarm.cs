@@ -5,7 +5,25 @@ namespace Valreren.Framework.Business.Interfaces
   /// <summary>
   /// Records where an alarm came from.
   /// </summary>
-  public enum AlarmCreator { Controller, Modem, VALREREN, User, RDC, External }
+  public enum AlarmCreator { Controller, Modem, VALREREN, User, RDC, External,
+		// Named so by the business layer (017).
+		AlarmCreator_System = 6,
+		AlarmOriginator_System_Internal,
+		Client,
+		Ems,
+		Network,
+		Other,
+		Planning,
+		PrintExportBroker,
+		RMM,
+		RdtDriver,
+		ReeferContainerBroker,
+		SYStem,
+		Server,
+		Slave,
+		System,
+		USER,
+  }
   /// <summary>
   /// The values are explicit ints, so existing numbers must not change. Fourpole and External have
   /// gaps before them so that new makers can be added between.
@@ -25,9 +43,55 @@ namespace Valreren.Framework.Business.Interfaces
     /// <summary>
     /// Bogus is used to test whether an alarm is present, not as a real group.
     /// </summary>
-    Bogus        =4445 // just a strange number to test presence of alarm
+    Bogus        =4445, // just a strange number to test presence of alarm
+    // Named so by the business layer (017).
+    ALM_GROUP_CONTAINER = 4446,
+    AlarmGroup_Container,
+    AlarmGroup_System,
+    AnyAlarm,
+    Communication,
+    CompAlarm,
+    Config,
+    ConnectionGeneric,
+    Container,
+    ContainerBase,
+    DaikinIVAP,
+    DummyControllerAlarmGroupNormalReefer,
+    GreeCommonAlarm,
+    Group1,
+    NetworkUnitGeneral,
+    ReeferDaikin,
+    ReeferRCM,
+    ReeferUSDA,
+    Sensor,
+    Settings,
+    Slave,
+    SlaveController,
+    SoftwareAlarm,
+    SystemAlarm,
+    SystemGeneral,
+    Te,
+    Temperature,
+    Undefined,
+    Unit4pole,
+    ValrerenContainerAlarms,
+    ValrerenHwAlarmStart,
   };
-  public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority };
+  public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority,
+		// Named so by the business layer (017).
+		A = 4,
+		Critical,
+		HighAlarm,
+		Low,
+		Major,
+		Medium,
+		MediumPriority,
+		Notice,
+		SHIPS_MID,
+		StopPriority,
+		Warning,
+		WarningLow,
+  };
 
 
 	/// <summary>

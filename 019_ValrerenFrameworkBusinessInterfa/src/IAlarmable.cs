@@ -30,6 +30,34 @@ namespace Valreren.Framework.Business.Interfaces
   }
 
 
-	public enum ErrorState { ValueUnknown, ValueObsolete, OK }
+	public enum ErrorState { ValueUnknown, ValueObsolete, OK,
+		// Named so by the business layer (017).
+		DATA_CURRENT = OK,
+		DataPointValid = OK,
+		Default = OK,
+		Error = ValueUnknown,
+		Good = OK,
+		HasData = OK,
+		Initialized = OK,
+		Invalid = ValueUnknown,
+		Missing = ValueUnknown,
+		NO_DATA = ValueUnknown,
+		NeverHadData = ValueUnknown,
+		NoData = ValueUnknown,
+		NoError = OK,
+		None = ValueUnknown,
+		Normal = OK,
+		NotAvailable = ValueUnknown,
+		Obsolete = ValueObsolete,
+		Ok = OK,
+		OkWithoutCommunication = OK,
+		PossiblyModifiedDueToDataCollision = OK,
+		Undefined = ValueUnknown,
+		Unreliable = ValueUnknown,
+		VALID = OK,
+		Valid = OK,
+		ValidChanged = OK,
+		ValidFormatButFalseValue = ValueUnknown,
+	}
 
 }

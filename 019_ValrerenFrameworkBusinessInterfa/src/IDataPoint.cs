@@ -26,7 +26,12 @@ namespace Valreren.Framework.Business.Interfaces
 		Hours,
 		Minutes,
 		Seconds,
-		Months
+		Months,
+		// Named so by the business layer (017).
+		Ampere = 13,
+		M3PerHour,
+		Percents,
+		Volt,
 	}
 
 	/// <summary>
@@ -50,7 +55,10 @@ namespace Valreren.Framework.Business.Interfaces
 		/// <summary>
 		/// New kinds belong after this member to keep existing numbers stable.
 		/// </summary>
-		AirExchange
+		AirExchange,
+		// Named so by the business layer (017).
+		Flow = 11,
+		Timespan,
 	}
 
 	/// <summary>

@@ -31,7 +31,13 @@ namespace Valreren.Framework.Business.Interfaces
 		/// <summary>
 		/// Monitor node is currently signing off
 		/// </summary>
-		SingingOff
+		SingingOff,
+		// Named so by the business layer (017).
+		Offline = 5,
+		OfflineByChange,
+		OfflineLostContact,
+		OnlineByChange,
+		unknown,
 	};
 
 	/// <summary>

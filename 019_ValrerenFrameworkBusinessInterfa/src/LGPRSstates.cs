@@ -12,6 +12,8 @@ namespace Valreren.Framework.Business.Interfaces
 		Active = 1,
 		Inactive = 2,
 		CMNinError = 3,
-		LGMSinError = 4
+		LGMSinError = 4,
+		// Named so by the business layer (017).
+		online = 5,
 	}
 }

@@ -168,6 +168,12 @@ namespace Valreren.Business.IBroker
     /// <summary>
     /// The existing user already matched the request.
     /// </summary>
-    NoChange
+    NoChange,
+    // Named so by the business layer (017).
+    AlreadyPresent = 6,
+    ChangedOK,
+    CreateOK,
+    Error,
+    PasswordChangedOK,
   }
 }

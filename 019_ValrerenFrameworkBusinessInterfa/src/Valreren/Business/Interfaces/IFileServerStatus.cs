@@ -7,7 +7,9 @@ namespace Valreren.Business.Interfaces
 	{
 		Created,
 		Changed,
-		Deleted
+		Deleted,
+		// Named so by the business layer (017).
+		Modified = 3,
 	}
 
 	public interface IFileServerStatus : Valreren.Framework.Business.Interfaces.IBusinessObject
