@@ -46,7 +46,6 @@ namespace DevExpress.XtraBars
         public bool Enabled { get => enabled; set { enabled = value; Refresh(); } }
         public BarItemVisibility Visibility { get => visibility; set { visibility = value; Refresh(); } }
 
-        public void PerformClick() => OnClick(null);
         protected internal virtual void OnClick(BarItemLink link) => ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
 
         internal ToolStripItem CreateStripItem(BarItemLink link, bool inMenu)

@@ -12,20 +12,20 @@ using Dv = System.Windows.Forms.DataVisualization.Charting;
 
 namespace DevExpress.XtraCharts
 {
-    public enum ViewType { Line, Point, Bar, Area }
-    public enum ScaleType { Qualitative, Numerical, DateTime, Auto }
-    public enum DateTimeFormat { ShortDate, LongDate, ShortTime, LongTime, General, MonthAndDay, MonthAndYear, QuarterAndYear, Custom }
-    public enum DateTimeMeasurementUnit { Millisecond, Second, Minute, Hour, Day, Week, Month, Quarter, Year }
-    public enum PointView { Argument, Values, ArgumentAndValues, SeriesName, Undefined }
-    public enum MarkerKind { Square, Diamond, Triangle, InvertedTriangle, Circle, Plus, Cross, Star, Pentagon, Hexagon }
-    public enum FillMode { Empty, Solid, Gradient, Hatch }
-    public enum DashStyle { Empty, Solid, Dash, Dot, DashDot, DashDotDot }
+    public enum ViewType { Line }
+    public enum ScaleType { Numerical, DateTime }
+    public enum DateTimeFormat { General, Custom }
+    public enum DateTimeMeasurementUnit { Minute }
+    public enum PointView { ArgumentAndValues }
+    public enum MarkerKind { Circle }
+    public enum FillMode { Solid }
+    public enum DashStyle { Solid }
 
     public class DateTimeOptions
     {
         public DateTimeFormat Format { get; set; } = DateTimeFormat.General;
         public string FormatString { get; set; } = "";
-        internal string Pattern => Format == DateTimeFormat.Custom ? FormatString : Format == DateTimeFormat.ShortDate ? "d" : Format == DateTimeFormat.ShortTime ? "t" : "g";
+        internal string Pattern => Format == DateTimeFormat.Custom ? FormatString : "g";
     }
 
     public class PointOptions
@@ -185,7 +185,6 @@ namespace DevExpress.XtraCharts
     {
         public bool Antialiasing { get; set; }
         public double MaxHorizontalPercentage { get; set; } = 100;
-        public bool Visible { get; set; } = true;
     }
 
     public class ChartHitInfo
@@ -238,7 +237,6 @@ namespace DevExpress.XtraCharts
             area.CursorY.IsUserSelectionEnabled = area.AxisY.ScaleView.Zoomable = Diagram.EnableAxisYZooming;
             area.AxisX.ScrollBar.Enabled = Diagram.EnableAxisXScrolling;
             area.AxisY.ScrollBar.Enabled = Diagram.EnableAxisYScrolling;
-            base.Legends[0].Enabled = Legend.Visible;
             foreach (var s in Series.Where(s => s.Visible))
             {
                 var view = s.View as LineSeriesView;
@@ -251,7 +249,7 @@ namespace DevExpress.XtraCharts
                 {
                     if (!view.Color.IsEmpty) d.Color = view.Color;
                     d.BorderWidth = view.LineStyle.Thickness;
-                    d.MarkerStyle = view.LineMarkerOptions.Visible ? (view.LineMarkerOptions.Kind == MarkerKind.Square ? Dv.MarkerStyle.Square : Dv.MarkerStyle.Circle) : Dv.MarkerStyle.None;
+                    d.MarkerStyle = view.LineMarkerOptions.Visible ? Dv.MarkerStyle.Circle : Dv.MarkerStyle.None;
                     d.MarkerSize = view.LineMarkerOptions.Size;
                 }
                 foreach (var p in s.Points) d.Points.AddXY(p.DateTimeArgument, p.Values.Length > 0 ? p.Values[0] : double.NaN);

@@ -20,7 +20,7 @@ namespace DevExpress.XtraEditors.Controls
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze }
     public enum ProgressViewStyle { Solid, Broken }
-    public enum CheckStyles { Standard, Style1, Style2, Style3, Style4, Style5, Style6, Style7, Style8, Style9, Style10, Style11, Style12, Style13, Style14, Style15, Style16, UserDefined, Radio }
+    public enum CheckStyles { Standard = 0, Style6 = 6, Style8 = 8, Style16 = 16, UserDefined = 17, Radio = 18 }
 
     public class EditorButton
     {
@@ -81,8 +81,8 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
-    public enum AutoCompleteType { Default, None, Strong, Optimistic }
+    public enum MaskType { None, DateTime, Numeric }
+    public enum AutoCompleteType { Default, None }
 
     public class MaskProperties
     {
@@ -112,8 +112,6 @@ namespace DevExpress.XtraEditors.Repository
         }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public string Name { get; set; }
         public BorderStyles BorderStyle { get; set; }
@@ -206,8 +204,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        int minimum, maximum = 100;
-        public int Minimum { get => minimum; set { minimum = value; OnPropertiesChanged(); } }
+        int maximum = 100;
         public int Maximum { get => maximum; set { maximum = value; OnPropertiesChanged(); } }
         public ProgressViewStyle ProgressViewStyle { get; set; }
         public Color StartColor { get; set; }
@@ -226,25 +223,6 @@ namespace DevExpress.XtraEditors
     public class CheckButton : CheckBox
     {
         public CheckButton() { Appearance = System.Windows.Forms.Appearance.Button; }
-    }
-
-    public class XtraForm : Form
-    {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-    }
-
-    public class XtraUserControl : UserControl
-    {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-    }
-
-    public static class XtraMessageBox
-    {
-        public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text, caption, buttons);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(owner, text, caption, buttons, icon);
     }
 
     public class LabelControl : Label
@@ -449,7 +427,6 @@ namespace DevExpress.XtraEditors
         }
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
         protected TextBox Box => Inner as TextBox;
-        public void SelectAll() => Box?.SelectAll();
         protected override void ShowValue(object value) { if (Box != null) Box.Text = ValueText(value); }
         protected override object ParseText(string text)
         {
@@ -469,13 +446,6 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class ButtonEdit : TextEdit
-    {
-        public ButtonEdit() : this(new RepositoryItemButtonEdit(), new TextBox()) { }
-        protected ButtonEdit(RepositoryItemButtonEdit properties, Control inner) : base(properties, inner) { }
-        public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
-    }
-
     public class MemoEdit : TextEdit
     {
         public MemoEdit() : base(new RepositoryItemMemoEdit(), new TextBox { Multiline = true, AcceptsReturn = true }) { }
@@ -484,7 +454,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A list of choices in a Windows Forms ComboBox; DisableTextEditor makes it a drop-down list.</summary>
-    public class ComboBoxEdit : ButtonEdit
+    public class ComboBoxEdit : TextEdit
     {
         public ComboBoxEdit() : base(new RepositoryItemComboBox(), new ComboBox())
         {
@@ -524,7 +494,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A number in a Windows Forms NumericUpDown; Spin is raised before each step and may stop it.</summary>
-    public class SpinEdit : ButtonEdit
+    public class SpinEdit : TextEdit
     {
         class SpinBox : NumericUpDown
         {
@@ -564,7 +534,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A date and time in a Windows Forms DateTimePicker.</summary>
-    public abstract class DateTimeEditBase : ButtonEdit
+    public abstract class DateTimeEditBase : TextEdit
     {
         protected DateTimeEditBase(RepositoryItemDateTimeEdit properties, DateTimePicker picker) : base(properties, picker)
         {
@@ -690,7 +660,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemProgressBar Properties => (RepositoryItemProgressBar)base.Properties;
         public int Position { get => Convert.ToInt32(EditValue ?? 0); set => EditValue = value; }
         protected override void ShowValue(object value) => Bar.Value = Math.Max(Bar.Minimum, Math.Min(Bar.Maximum, Convert.ToInt32(value ?? 0)));
-        protected override void ApplyProperties() { base.ApplyProperties(); Bar.Minimum = Properties.Minimum; Bar.Maximum = Properties.Maximum; }
+        protected override void ApplyProperties() { base.ApplyProperties(); Bar.Maximum = Properties.Maximum; }
     }
 
     public class ListBoxDrawItemEventArgs : EventArgs
@@ -746,10 +716,8 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public DXErrorProvider() { }
         public DXErrorProvider(IContainer container) { container.Add(this); }
         public ContainerControl ContainerControl { get => provider.ContainerControl; set => provider.ContainerControl = value; }
-        public bool HasErrors { get { foreach (var e in errors.Values) if (!string.IsNullOrEmpty(e)) return true; return false; } }
         public void SetError(Control control, string text) { errors[control] = text; provider.SetError(control, text ?? ""); }
         public string GetError(Control control) => errors.TryGetValue(control, out var t) ? t : "";
-        public void ClearErrors() { foreach (var c in errors.Keys) provider.SetError(c, ""); errors.Clear(); }
         protected override void Dispose(bool disposing) { if (disposing) provider.Dispose(); base.Dispose(disposing); }
     }
 }

@@ -26,7 +26,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid
 {
-    public enum FormatConditionEnum { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
+    public enum FormatConditionEnum { None, Less, GreaterOrEqual }
     public enum ColumnSortMode { Default, Value, DisplayText, Custom }
     public enum ColumnFilterMode { Value, DisplayText }
 
@@ -37,26 +37,13 @@ namespace DevExpress.XtraGrid
         public GridColumn Column { get; set; }
         public FormatConditionEnum Condition { get; set; }
         public object Value1 { get; set; }
-        public object Value2 { get; set; }
-        public bool ApplyToRow { get; set; }
         public bool Enabled { get; set; } = true;
 
         internal bool Matches(object value)
         {
             if (!Enabled || value == null || value == DBNull.Value) return false;
-            int c1 = Compare(value, Value1), c2 = Value2 == null ? 0 : Compare(value, Value2);
-            switch (Condition)
-            {
-                case FormatConditionEnum.Equal: return c1 == 0;
-                case FormatConditionEnum.NotEqual: return c1 != 0;
-                case FormatConditionEnum.Less: return c1 < 0;
-                case FormatConditionEnum.Greater: return c1 > 0;
-                case FormatConditionEnum.GreaterOrEqual: return c1 >= 0;
-                case FormatConditionEnum.LessOrEqual: return c1 <= 0;
-                case FormatConditionEnum.Between: return c1 >= 0 && c2 <= 0;
-                case FormatConditionEnum.NotBetween: return c1 < 0 || c2 > 0;
-                default: return false;
-            }
+            int c = Compare(value, Value1);
+            return Condition == FormatConditionEnum.Less ? c < 0 : Condition == FormatConditionEnum.GreaterOrEqual && c >= 0;
         }
 
         static int Compare(object value, object limit)
@@ -206,13 +193,9 @@ namespace DevExpress.XtraGrid.Columns
     public class OptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
-        public bool AllowFocus { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
         public bool AllowSort { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool ShowInCustomizationForm { get; set; } = true;
         public bool FixedWidth { get; set; }
     }
 
@@ -240,11 +223,6 @@ namespace DevExpress.XtraGrid.Columns
         internal GridColumnSortInfoCollection(IEnumerable<GridColumnSortInfo> infos) : base(infos.ToList()) { }
     }
 
-    public class OptionsColumnFilter
-    {
-        public bool AllowFilter { get; set; } = true;
-    }
-
     /// <summary>A column of a view: the field it shows, its place, format, sort order and appearance.</summary>
     public class GridColumn : Component
     {
@@ -254,24 +232,19 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
         public string FieldName { get; set; } = "";
         public string Caption { get => caption ?? FieldName; set { caption = value; View?.Relayout(); } }
-        public string CustomizationCaption { get; set; }
         public string ToolTip { get; set; }
         public object Tag { get; set; }
         public ColumnView View { get; internal set; }
         public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
         public UnboundColumnType UnboundType { get; set; }
-        public string UnboundExpression { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
-        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public RepositoryItem ColumnEdit { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public ColumnFilterMode FilterMode { get; set; }
         public int SortIndex { get; set; } = -1;
         public int GroupIndex { get; set; } = -1;
-        public int MinWidth { get; set; } = 20;
         public ColumnSortOrder SortOrder { get => sortOrder; set { sortOrder = value; View?.RefreshData(); } }
         public int Width { get => width; set { width = value; View?.Relayout(); } }
 
@@ -305,10 +278,9 @@ namespace DevExpress.XtraGrid.Columns
         readonly ColumnView view;
         internal GridColumnCollection(ColumnView view) { this.view = view; }
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
-        public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
-        public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
+        internal GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
+        internal GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
         public GridColumn AddField(string fieldName) { var c = view.CreateColumn(); c.FieldName = fieldName; Add(c); return c; }
-        public GridColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
         protected override void InsertItem(int index, GridColumn item) { item.View = view; base.InsertItem(index, item); view.Relayout(); }
         protected override void RemoveItem(int index) { this[index].View = null; base.RemoveItem(index); view.Relayout(); }
@@ -329,7 +301,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int ListSourceRowIndex { get; }
         public object Row { get; }
         public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
         public object Value { get; set; }
     }
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
@@ -351,8 +322,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get; }
+        public FocusedRowChangedEventArgs(int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
         public int FocusedRowHandle { get; }
     }
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -477,7 +447,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     int col = cell != null ? cell.ColumnIndex : Grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index;
                     Grid.CurrentCell = Grid.Rows[value].Cells[col];
                 }
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, value));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(value));
             }
         }
 
@@ -503,7 +473,7 @@ namespace DevExpress.XtraGrid.Views.Base
             else RefreshData();
         }
 
-        public void PopulateColumns()
+        void PopulateColumns()
         {
             int i = 0;
             foreach (PropertyDescriptor p in properties)
@@ -541,7 +511,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Adds a new item to a data source that can make one, and focuses it.</summary>
-        public void AddNewRow()
+        internal void AddNewRow()
         {
             if (!(list is IBindingList bl) || !bl.AllowNew) return;
             var item = bl.AddNew();
@@ -550,7 +520,7 @@ namespace DevExpress.XtraGrid.Views.Base
             FocusedRowHandle = GetRowHandle(list.IndexOf(item));
         }
 
-        public void DeleteRow(int rowHandle)
+        internal void DeleteRow(int rowHandle)
         {
             if (!IsValidRowHandle(rowHandle) || list.IsReadOnly || list.IsFixedSize) return;
             list.RemoveAt(rows[rowHandle]);
@@ -570,7 +540,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual void UpdateFilterPanel() { }
 
         public void RefreshRow(int rowHandle) { if (Grid != null && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.InvalidateRow(rowHandle); }
-        public void LayoutChanged() => Relayout();
 
         bool[] Filter()
         {
@@ -667,19 +636,15 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetRowHandle(int dataSourceIndex) { int h = rows.IndexOf(dataSourceIndex); return h >= 0 ? h : GridControl.InvalidRowHandle; }
         public int GetVisibleRowHandle(int visibleIndex) => visibleIndex >= 0 && visibleIndex < rows.Count ? visibleIndex : GridControl.InvalidRowHandle;
         public bool IsGroupRow(int rowHandle) => false;
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < rows.Count;
-        public object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? list[rows[rowHandle]] : null;
+        internal bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < rows.Count;
+        internal object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? list[rows[rowHandle]] : null;
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row ?? GetRow(rowHandle) as DataRow;
         public object GetFocusedRow() => GetRow(focusedRowHandle);
-        public DataRow GetFocusedDataRow() => GetDataRow(focusedRowHandle);
         public object GetRowCellValue(int rowHandle, GridColumn column) => IsValidRowHandle(rowHandle) && column != null ? GetListValue(rows[rowHandle], column) : null;
         public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns[fieldName] ?? new GridColumn { FieldName = fieldName });
-        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(focusedRowHandle, column);
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(focusedRowHandle, fieldName);
         public string GetRowCellDisplayText(int rowHandle, GridColumn column) => column == null ? "" : column.DisplayFormat.Format(GetRowCellValue(rowHandle, column));
-        public string GetRowCellDisplayText(int rowHandle, string fieldName) => GetRowCellDisplayText(rowHandle, Columns[fieldName]);
 
-        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        internal void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
             if (!IsValidRowHandle(rowHandle) || column == null) return;
             int i = rows[rowHandle];
@@ -712,11 +677,8 @@ namespace DevExpress.XtraGrid.Views.Base
             sel.Sort();
             return sel.ToArray();
         }
-        public int SelectedRowsCount => GetSelectedRows().Length;
         public void SelectRow(int rowHandle) { if (Grid != null && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.Rows[rowHandle].Selected = true; }
-        public void UnselectRow(int rowHandle) { if (Grid != null && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.Rows[rowHandle].Selected = false; }
         public void ClearSelection() => Grid?.ClearSelection();
-        public void SelectAll() => Grid?.SelectAll();
         internal void SortBy(GridColumn column, ColumnSortOrder order)
         {
             foreach (var o in Columns) if (o != column) o.SortOrder = ColumnSortOrder.None;
@@ -724,9 +686,8 @@ namespace DevExpress.XtraGrid.Views.Base
             column.SortOrder = order;
             Relayout();
         }
-        public void ClearSorting() { foreach (var c in Columns) c.SortOrder = ColumnSortOrder.None; }
+        internal void ClearSorting() { foreach (var c in Columns) c.SortOrder = ColumnSortOrder.None; }
         public void ClearGrouping() { foreach (var c in Columns) c.GroupIndex = -1; }
-        public void ClearColumnsFilter() => ActiveFilterString = "";
 
         // ---- showing ----
 
@@ -797,7 +758,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 FocusedColumn = g.Columns[g.CurrentCell.ColumnIndex].Tag as GridColumn;
                 FocusedRowHandle = g.CurrentCell.RowIndex;
             };
-            g.SelectionChanged += (s, e) => { if (GridControl.MainView == this) SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle)); };
+            g.SelectionChanged += (s, e) => { if (GridControl.MainView == this) SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh)); };
             g.ColumnHeaderMouseClick += (s, e) =>
             {
                 if (GridControl.MainView != this || e.Button != MouseButtons.Left || !(g.Columns[e.ColumnIndex].Tag is GridColumn c) || !c.OptionsColumn.AllowSort) return;
@@ -818,9 +779,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual AppearanceObject CellAppearance(int rowHandle, GridColumn column)
         {
             var a = new AppearanceObject();
-            a.Assign(column.AppearanceCell);
             foreach (var f in FormatConditions)
-                if ((f.Column == column || f.ApplyToRow) && f.Column != null && f.Matches(GetRowCellValue(rowHandle, f.Column))) a.Assign(f.Appearance);
+                if (f.Column == column && f.Matches(GetRowCellValue(rowHandle, f.Column))) a.Assign(f.Appearance);
             return a;
         }
 
@@ -838,7 +798,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         /// <summary>Writes each column's place, width, visibility and sort order, and the filter, to an XML file.</summary>
         public void SaveLayoutToXml(string fileName) => SaveLayout().Save(fileName);
-        public void SaveLayoutToStream(Stream stream) => SaveLayout().Save(stream);
 
         XElement SaveLayout() => new XElement("Layout", new XAttribute("Filter", activeFilterString),
             Columns.Select(c => new XElement("Column", new XAttribute("Name", c.Name ?? ""), new XAttribute("FieldName", c.FieldName ?? ""),
@@ -846,7 +805,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         /// <summary>Reads back what SaveLayoutToXml wrote; columns are matched by name, then field name.</summary>
         public void RestoreLayoutFromXml(string fileName) => RestoreLayout(XElement.Load(fileName));
-        public void RestoreLayoutFromStream(Stream stream) => RestoreLayout(XElement.Load(stream));
 
         void RestoreLayout(XElement layout)
         {
@@ -881,7 +839,6 @@ namespace DevExpress.XtraGrid.Views.Base
 namespace DevExpress.XtraGrid.Views.Grid
 {
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-    public enum GridMenuType { Column, Group, Summary, Row, User }
 
     public class GridViewAppearances
     {
@@ -910,7 +867,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
         public bool ShowDetailButtons { get; set; } = true;
-        public bool ShowColumnHeaders { get; set; } = true;
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 
@@ -1023,7 +979,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
         public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
-        public DevExpress.XtraEditors.Filtering.FilterControlOptions OptionsFilter { get; } = new DevExpress.XtraEditors.Filtering.FilterControlOptions();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public int BestFitMaxRowCount { get; set; } = -1;
         public ShowButtonModeEnum ShowButtonMode { get; set; }
@@ -1053,7 +1008,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             g.ReadOnly = !Editable;
             g.MultiSelect = OptionsSelection.MultiSelect;
             g.RowHeadersVisible = OptionsView.ShowIndicator;
-            g.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             g.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             g.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             g.CellBorderStyle = OptionsView.ShowHorzLines && OptionsView.ShowVertLines ? DataGridViewCellBorderStyle.Single
@@ -1132,7 +1086,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public void InvalidateRowIndicator(int rowHandle) { if (Grid != null && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.InvalidateCell(-1, rowHandle); }
-        public void InvalidateRows() => Grid?.Invalidate();
 
         internal void ShowFilterEditor()
         {
@@ -1148,7 +1101,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (CustomizationForm != null) { CustomizationForm.Activate(); return; }
             var box = new ListBox { Dock = DockStyle.Fill };
-            foreach (var c in Columns.Where(c => !c.Visible && c.OptionsColumn.ShowInCustomizationForm)) box.Items.Add(c);
+            foreach (var c in Columns.Where(c => !c.Visible)) box.Items.Add(c);
             box.DoubleClick += (s, e) => { if (box.SelectedItem is GridColumn c) { c.Visible = true; box.Items.Remove(c); } };
             CustomizationForm = new Form { Text = "Customization", Size = new Size(200, 300), FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false };
             CustomizationForm.Controls.Add(box);
@@ -1157,27 +1110,23 @@ namespace DevExpress.XtraGrid.Views.Grid
             CustomizationForm.Show(GridControl?.FindForm());
         }
 
-        public void DestroyCustomization() => CustomizationForm?.Close();
         public BaseView GetDetailView(int rowHandle, int relationIndex) => null;
         public int GetChildRowCount(int rowHandle) => 0;
         public int GetChildRowHandle(int rowHandle, int childIndex) => GridControl.InvalidRowHandle;
         public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
     }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    public enum GridHitTest { None, RowCell, Column, ColumnEdge, RowIndicator, EmptyRow, GroupPanel, Band }
+    public enum GridHitTest { None, RowCell, Column, RowIndicator, EmptyRow }
 
     public class GridHitInfo
     {
         public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
         public GridColumn Column { get; internal set; }
         public GridHitTest HitTest { get; internal set; }
-        public bool InRow => RowHandle >= 0;
-        public bool InRowCell => HitTest == GridHitTest.RowCell;
-        public bool InColumn => HitTest == GridHitTest.Column;
+        internal bool InRow => RowHandle >= 0;
         public bool IsValid => HitTest != GridHitTest.None;
     }
 }
@@ -1208,8 +1157,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     public class BandedGridColumn : GridColumn
     {
         public GridBand OwnerBand { get; set; }
-        public int RowIndex { get; set; }
-        public int ColVIndex { get => VisibleIndex; set => VisibleIndex = value; }
     }
 
     public class BandedGridColumnCollection : Collection<BandedGridColumn>
@@ -1239,7 +1186,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public string Name { get; set; }
         public string Caption { get; set; }
         public int Width { get; set; } = 75;
-        public int MinWidth { get; set; }
         public object Tag { get; set; }
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public BandedGridColumnCollection Columns { get; }
@@ -1402,11 +1348,6 @@ namespace DevExpress.XtraExport
 
 namespace DevExpress.XtraEditors.Filtering
 {
-    public class FilterControlOptions
-    {
-        public bool AllowFilterEditor { get; set; } = true;
-    }
-
     public enum ElementType { None, Property, Operation, Value, Group, AddCondition, NodeRemove }
 
     public class NodeEditableElement

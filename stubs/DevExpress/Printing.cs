@@ -18,9 +18,9 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraPrinting
 {
-    public enum PageInfo { None, Number, NumberOfTotal, DateTime, UserName }
+    public enum PageInfo { None, NumberOfTotal }
     public enum BrickAlignment { None, Near, Center, Far }
-    [Flags] public enum BorderSide { None = 0, Left = 1, Top = 2, Right = 4, Bottom = 8, All = 15 }
+    public enum BorderSide { None }
 
     public abstract class Brick
     {
@@ -48,7 +48,7 @@ namespace DevExpress.XtraPrinting
         readonly PageInfo info; readonly string format; readonly Color color;
         internal PageInfoBrick(PageInfo info, string format, Color color, RectangleF rect, Font font) : base(rect, font) { this.info = info; this.format = format ?? ""; this.color = color; }
         internal string Text(int page, int pages) =>
-            info == PageInfo.NumberOfTotal ? string.Format(format, page, pages) : info == PageInfo.Number ? string.Format(format, page) : info == PageInfo.DateTime ? string.Format(format, DateTime.Now) : format;
+            info == PageInfo.NumberOfTotal ? string.Format(format, page, pages) : format;
         internal override SizeF Size(System.Drawing.Graphics g, int page, int pages) => g.MeasureString(Text(page, pages), Font);
         internal override void Draw(System.Drawing.Graphics g, RectangleF r, int page, int pages)
         {

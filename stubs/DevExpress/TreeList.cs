@@ -64,7 +64,6 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void Add(TreeListNode node) => nodes.Add(node);
         internal void Clear() => nodes.Clear();
         public int Count => nodes.Count;
-        public TreeListNode this[int index] => nodes[index];
         public TreeListNode FirstNode => nodes.FirstOrDefault();
         public IEnumerator<TreeListNode> GetEnumerator() => nodes.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => nodes.GetEnumerator();
@@ -77,9 +76,8 @@ namespace DevExpress.XtraTreeList
 
     public class CheckNodeEventArgs : EventArgs
     {
-        public CheckNodeEventArgs(TreeListNode node, CheckState prevState, CheckState state) { Node = node; PrevState = prevState; State = state; }
+        public CheckNodeEventArgs(TreeListNode node, CheckState state) { Node = node; State = state; }
         public TreeListNode Node { get; }
-        public CheckState PrevState { get; }
         public CheckState State { get; set; }
         public bool CanCheck { get; set; } = true;
     }
@@ -144,7 +142,7 @@ namespace DevExpress.XtraTreeList
         {
             base.OnBeforeCheck(e);
             if (Showing || e.Action == TreeViewAction.Unknown || !(e.Node.Tag is TreeListNode node)) return;
-            var args = new CheckNodeEventArgs(node, node.CheckState, Next(node.CheckState));
+            var args = new CheckNodeEventArgs(node, Next(node.CheckState));
             BeforeCheckNode?.Invoke(this, args);
             e.Cancel = !args.CanCheck;
         }

@@ -15,7 +15,7 @@ namespace DevExpress.Utils
     public enum VertAlignment { Default, Top, Center, Bottom }
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum FormatType { None, Numeric, DateTime, Custom }
-    public enum ToolTipLocation { Default, BottomLeft, BottomCenter, BottomRight, TopLeft, TopCenter, TopRight, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom }
+    public enum ToolTipLocation { Default, RightCenter }
     public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
 
     public class FormatInfo
@@ -39,7 +39,6 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
     }
 
     public class TextOptions
@@ -119,7 +118,7 @@ namespace DevExpress.Utils
         public string Title { get; }
     }
 
-    /// <summary>The tool tip controller of a form's DevExpress controls; whether tips may hold HTML is kept per control.</summary>
+    /// <summary>The tool tip controller of a form's DevExpress controls; whether tips may hold HTML is recorded per control (tips show plain text).</summary>
     public class DefaultToolTipController : Component
     {
         readonly Dictionary<Control, DefaultBoolean> allowHtml = new Dictionary<Control, DefaultBoolean>();
@@ -127,7 +126,6 @@ namespace DevExpress.Utils
         public DefaultToolTipController(IContainer container) { container.Add(this); }
         public ToolTipController DefaultController { get; } = new ToolTipController();
         public void SetAllowHtmlText(Control control, DefaultBoolean value) => allowHtml[control] = value;
-        public DefaultBoolean GetAllowHtmlText(Control control) => allowHtml.TryGetValue(control, out var v) ? v : DefaultBoolean.Default;
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
@@ -155,7 +153,6 @@ namespace DevExpress.Utils
         }
         public ToolTipController(IContainer container) : this() { container.Add(this); }
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
-        public ToolTipIconType IconType { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public int AutoPopDelay { get; set; } = 5000;
         public ToolTipLocation ToolTipLocation { get; set; }
@@ -170,7 +167,7 @@ namespace DevExpress.Utils
             if (Equals(args.Info.Object, shownObject)) return;
             shownObject = args.Info.Object;
             tip.ToolTipTitle = args.Info.Title ?? "";
-            bool right = ToolTipLocation >= ToolTipLocation.RightTop;
+            bool right = ToolTipLocation == ToolTipLocation.RightCenter;
             tip.Show(args.Info.Text, c, right ? p.X + 24 : p.X + 12, right ? p.Y - 8 : p.Y + 16, AutoPopDelay);
         }
         protected override void Dispose(bool disposing) { if (disposing) tip.Dispose(); base.Dispose(disposing); }
@@ -184,28 +181,25 @@ namespace DevExpress.Data
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow) { Action = action; ControllerRow = controllerRow; }
+        public SelectionChangedEventArgs(CollectionChangeAction action) { Action = action; }
         public CollectionChangeAction Action { get; }
-        public int ControllerRow { get; }
     }
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 }
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, WindowsXP, Skin }
+    public enum LookAndFeelStyle { Flat, Style3D, Skin }
 
     /// <summary>The paint style a control asks for; Windows Forms paints its own way, so it is held only.</summary>
     public class UserLookAndFeel
     {
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public bool UseWindowsXPTheme { get; set; }
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public string SkinName { get; set; } = "";
-        public void SetSkinStyle(string skinName) { SkinName = skinName; Style = LookAndFeelStyle.Skin; }
-        public void SetStyle(LookAndFeelStyle style, bool useWindowsXPTheme, bool useDefaultLookAndFeel) { Style = style; UseWindowsXPTheme = useWindowsXPTheme; UseDefaultLookAndFeel = useDefaultLookAndFeel; }
-        public void Reset() { Style = LookAndFeelStyle.Skin; UseWindowsXPTheme = false; UseDefaultLookAndFeel = true; SkinName = ""; }
+        public void SetStyle(LookAndFeelStyle style, bool useWindowsXPTheme, bool useDefaultLookAndFeel) { Style = style; UseDefaultLookAndFeel = useDefaultLookAndFeel; }
+        public void Reset() { Style = LookAndFeelStyle.Skin; UseDefaultLookAndFeel = true; SkinName = ""; }
     }
 
     public class DefaultLookAndFeel : Component
