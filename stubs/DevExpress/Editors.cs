@@ -406,13 +406,12 @@ namespace DevExpress.XtraEditors
 
     public class TextEdit : BaseEdit
     {
-        public TextEdit() : this(new RepositoryItemTextEdit(), new TextBox()) { }
+        public TextEdit() : this(new RepositoryItemTextEdit(), new TextBox()) { EditValue = ""; }
         protected TextEdit(RepositoryItemTextEdit properties, Control inner) : base(properties, inner)
         {
             if (inner is TextBox box) box.TextChanged += (s, e) => SetEditValue(ParseText(box.Text), true);
             inner.KeyDown += (s, e) => { if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && OnSpin(e.KeyCode == Keys.Up)) e.Handled = true; };
             inner.MouseWheel += (s, e) => OnSpin(e.Delta > 0);
-            EditValue = "";
         }
         public event SpinEventHandler Spin;
 
@@ -448,7 +447,7 @@ namespace DevExpress.XtraEditors
 
     public class MemoEdit : TextEdit
     {
-        public MemoEdit() : base(new RepositoryItemMemoEdit(), new TextBox { Multiline = true, AcceptsReturn = true }) { }
+        public MemoEdit() : base(new RepositoryItemMemoEdit(), new TextBox { Multiline = true, AcceptsReturn = true }) { EditValue = ""; }
         public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
         protected override void ApplyProperties() { base.ApplyProperties(); Box.ScrollBars = Properties.ScrollBars; }
     }

@@ -458,7 +458,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var ds = GridControl?.DataSource;
             if (list is IBindingList old) old.ListChanged -= OnListChanged;
             list = ds == null ? null : ListBindingHelper.GetList(ds, GridControl.DataMember) as IList;
-            properties = ds == null ? null : ListBindingHelper.GetListItemProperties(ds, GridControl.DataMember, null);
+            properties = ItemProperties();
             if (list is IBindingList bl) bl.ListChanged += OnListChanged;
             if (Columns.Count == 0 && properties != null) PopulateColumns();
             Attach();
@@ -468,9 +468,19 @@ namespace DevExpress.XtraGrid.Views.Base
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null);
+                properties = ItemProperties();
             if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke((Action)RefreshData);
             else RefreshData();
+        }
+
+        /// <summary>The properties of the list's items: from a typed list, else from the item type or the first item.</summary>
+        PropertyDescriptorCollection ItemProperties()
+        {
+            if (list == null) return null;
+            if (list is ITypedList typed) return typed.GetItemProperties(null);
+            var itemType = list.GetType().GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>)).Select(i => i.GetGenericArguments()[0]).FirstOrDefault();
+            if (itemType != null && itemType != typeof(object)) return TypeDescriptor.GetProperties(itemType);
+            return list.Count > 0 ? TypeDescriptor.GetProperties(list[0]) : new PropertyDescriptorCollection(null);
         }
 
         void PopulateColumns()
