@@ -41,7 +41,6 @@ namespace DevExpress.XtraBars
         public string Description { get; set; }
         public string Hint { get; set; }
         public SuperToolTip SuperTip { get; set; }
-        public BarManager Manager { get; set; }
         public string Caption { get => caption; set { caption = value; Refresh(); } }
         public bool Enabled { get => enabled; set { enabled = value; Refresh(); } }
         public BarItemVisibility Visibility { get => visibility; set { visibility = value; Refresh(); } }
@@ -80,7 +79,7 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; manager?.Items.Add(this); }
+        public BarButtonItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
         public BarButtonStyle ButtonStyle { get; set; }
         public bool ActAsDropDown { get; set; }
         public PopupMenu DropDownControl { get; set; }
@@ -256,7 +255,6 @@ namespace DevExpress.XtraBars
         public void BeginInit() { }
         public void EndInit()
         {
-            foreach (var item in Items) item.Manager = this;
             foreach (var bar in Bars.OrderByDescending(b => b.DockRow).ThenByDescending(b => b.DockCol)) Build(bar);
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms charts (DevExpress.XtraCharts): only the members the client's trend
-// view calls. The chart is drawn by the Windows Forms DataVisualization Chart it derives from: each
-// Series becomes a line series of that chart before painting. Not the vendor's code.
+// view calls. The chart is drawn by the ZedGraph control it derives from (the Windows Forms DataVisualization
+// chart does not run under Mono): each Series becomes a ZedGraph curve before painting. Not the vendor's code.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Dv = System.Windows.Forms.DataVisualization.Charting;
+using ZedGraph;
 
 namespace DevExpress.XtraCharts
 {
@@ -93,16 +93,19 @@ namespace DevExpress.XtraCharts
         public bool Interlaced { get; set; }
         public string VisibleInPanesSerializable { get; set; }
 
-        internal void ApplyTo(Dv.Axis a)
+        internal void ApplyTo(Axis a, bool dates)
         {
-            a.Title = Title.Text ?? "";
-            a.IsInterlaced = Interlaced;
-            a.LabelStyle.Angle = Label.Angle;
-            a.LabelStyle.Format = DateTimeOptions.Pattern;
-            a.Minimum = !Range.Auto && Range.MinValue != null ? ToDouble(Range.MinValue) : double.NaN;
-            a.Maximum = !Range.Auto && Range.MaxValue != null ? ToDouble(Range.MaxValue) : double.NaN;
+            a.Title.Text = Title.Text ?? "";
+            a.Title.IsVisible = !string.IsNullOrEmpty(Title.Text);
+            a.MajorGrid.IsVisible = Interlaced;
+            a.Scale.FontSpec.Angle = Label.Angle;
+            if (dates) { a.Type = AxisType.Date; a.Scale.Format = DateTimeOptions.Pattern; }
+            a.Scale.MinAuto = Range.Auto || Range.MinValue == null;
+            a.Scale.MaxAuto = Range.Auto || Range.MaxValue == null;
+            if (!a.Scale.MinAuto) a.Scale.Min = ToDouble(Range.MinValue);
+            if (!a.Scale.MaxAuto) a.Scale.Max = ToDouble(Range.MaxValue);
         }
-        static double ToDouble(object v) => v is DateTime d ? d.ToOADate() : Convert.ToDouble(v);
+        static double ToDouble(object v) => v is DateTime d ? new XDate(d).XLDate : Convert.ToDouble(v);
     }
     public class AxisXBase : AxisBase { }
     public class AxisYBase : AxisBase { }
@@ -195,23 +198,18 @@ namespace DevExpress.XtraCharts
         public SeriesPoint SeriesPoint { get; }
     }
 
-    /// <summary>A line chart: before each paint its series, axes and titles are handed to the DataVisualization chart.</summary>
-    public class ChartControl : Dv.Chart, ISupportInitialize
+    /// <summary>A line chart: before each paint its series, axes and titles are handed to the ZedGraph pane.</summary>
+    public class ChartControl : ZedGraphControl, ISupportInitialize
     {
-        readonly Dictionary<Dv.Series, Series> shown = new Dictionary<Dv.Series, Series>();
+        readonly Dictionary<CurveItem, Series> shown = new Dictionary<CurveItem, Series>();
         string shownSignature;
 
-        public ChartControl()
-        {
-            ChartAreas.Add(new Dv.ChartArea("Default"));
-            base.Legends.Add(new Dv.Legend("Default"));
-        }
-        public new SeriesCollection Series { get; } = new SeriesCollection();
+        public SeriesCollection Series { get; } = new SeriesCollection();
         public Series[] SeriesSerializable { get => Series.ToArray(); set { Series.Clear(); Series.AddRange(value); } }
         public Series SeriesTemplate { get; } = new Series();
         public XYDiagram Diagram { get; set; } = new XYDiagram();
         public ChartLegend Legend { get; } = new ChartLegend();
-        public new Collection<ChartTitle> Titles { get; } = new Collection<ChartTitle>();
+        public Collection<ChartTitle> Titles { get; } = new Collection<ChartTitle>();
         public bool AutoLayoutSettingsEnabled { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
@@ -224,47 +222,40 @@ namespace DevExpress.XtraCharts
         }
 
         string Signature() => string.Join("|", Series.Select(s => s.Name + s.Visible + s.Points.Count + s.Label.Visible + ((s.View as LineSeriesView)?.LineMarkerOptions.Visible) + ((s.View as LineSeriesView)?.Color)))
-            + Titles.Count + Diagram.AxisX.Range.MinValue + Diagram.AxisX.Range.MaxValue + Diagram.AxisX.Range.Auto;
+            + string.Join("|", Titles.Select(t => t.Text)) + Diagram.AxisX.Range.MinValue + Diagram.AxisX.Range.MaxValue + Diagram.AxisX.Range.Auto;
 
         void Rebuild()
         {
-            base.Series.Clear(); shown.Clear(); base.Titles.Clear();
-            foreach (var t in Titles) base.Titles.Add(new Dv.Title(t.Text) { Font = t.Font ?? Font });
-            var area = ChartAreas[0];
-            Diagram.AxisX.ApplyTo(area.AxisX);
-            Diagram.AxisY.ApplyTo(area.AxisY);
-            area.CursorX.IsUserSelectionEnabled = area.AxisX.ScaleView.Zoomable = Diagram.EnableAxisXZooming;
-            area.CursorY.IsUserSelectionEnabled = area.AxisY.ScaleView.Zoomable = Diagram.EnableAxisYZooming;
-            area.AxisX.ScrollBar.Enabled = Diagram.EnableAxisXScrolling;
-            area.AxisY.ScrollBar.Enabled = Diagram.EnableAxisYScrolling;
+            var pane = GraphPane;
+            pane.CurveList.Clear(); pane.GraphObjList.Clear(); shown.Clear();
+            pane.Title.Text = string.Join(Environment.NewLine, Titles.Select(t => t.Text));
+            pane.Title.IsVisible = Titles.Count > 0;
+            bool dates = Series.Any(s => s.ArgumentScaleType == ScaleType.DateTime);
+            Diagram.AxisX.ApplyTo(pane.XAxis, dates);
+            Diagram.AxisY.ApplyTo(pane.YAxis, false);
+            IsEnableHZoom = Diagram.EnableAxisXZooming; IsEnableVZoom = Diagram.EnableAxisYZooming;
+            IsShowHScrollBar = Diagram.EnableAxisXScrolling; IsShowVScrollBar = Diagram.EnableAxisYScrolling;
             foreach (var s in Series.Where(s => s.Visible))
             {
                 var view = s.View as LineSeriesView;
-                var d = new Dv.Series(Guid.NewGuid().ToString()) { ChartType = Dv.SeriesChartType.Line, ChartArea = "Default", Legend = "Default" };
-                d.LegendText = s.LegendText ?? s.Name;
-                d.IsVisibleInLegend = s.ShowInLegend;
-                d.XValueType = s.ArgumentScaleType == ScaleType.DateTime ? Dv.ChartValueType.DateTime : Dv.ChartValueType.Auto;
-                d.IsValueShownAsLabel = s.Label.Visible;
-                if (view != null)
-                {
-                    if (!view.Color.IsEmpty) d.Color = view.Color;
-                    d.BorderWidth = view.LineStyle.Thickness;
-                    d.MarkerStyle = view.LineMarkerOptions.Visible ? Dv.MarkerStyle.Circle : Dv.MarkerStyle.None;
-                    d.MarkerSize = view.LineMarkerOptions.Size;
-                }
-                foreach (var p in s.Points) d.Points.AddXY(p.DateTimeArgument, p.Values.Length > 0 ? p.Values[0] : double.NaN);
-                base.Series.Add(d);
-                shown[d] = s;
+                var points = new PointPairList();
+                foreach (var p in s.Points) points.Add(new XDate(p.DateTimeArgument).XLDate, p.Values.Length > 0 ? p.Values[0] : PointPair.Missing);
+                var curve = pane.AddCurve(s.ShowInLegend ? s.LegendText ?? s.Name : "", points, view?.Color.IsEmpty == false ? view.Color : Color.Blue,
+                    view != null && view.LineMarkerOptions.Visible ? SymbolType.Circle : SymbolType.None);
+                curve.Label.IsVisible = s.ShowInLegend;
+                if (view != null) { curve.Line.Width = view.LineStyle.Thickness; curve.Symbol.Size = view.LineMarkerOptions.Size; curve.Symbol.Fill = new Fill(curve.Color); }
+                if (s.Label.Visible)
+                    foreach (var p in points) pane.GraphObjList.Add(new TextObj(p.Y.ToString("G4"), p.X, p.Y) { Location = { AlignV = AlignV.Bottom }, FontSpec = { Border = { IsVisible = false }, Size = 8 } });
+                shown[curve] = s;
             }
+            AxisChange();
         }
 
-        /// <summary>Finds the series and point under a point of the control.</summary>
+        /// <summary>Finds the series and point nearest to a point of the control.</summary>
         public ChartHitInfo CalcHitInfo(Point p)
         {
-            var hit = HitTest(p.X, p.Y);
-            if (hit.Series == null || !shown.TryGetValue(hit.Series, out var series)) return new ChartHitInfo(null, null);
-            var point = hit.ChartElementType == Dv.ChartElementType.DataPoint && hit.PointIndex >= 0 && hit.PointIndex < series.Points.Count ? series.Points[hit.PointIndex] : null;
-            return new ChartHitInfo(series, point);
+            if (!GraphPane.FindNearestPoint(p, out var curve, out int index) || curve == null || !shown.TryGetValue(curve, out var series)) return new ChartHitInfo(null, null);
+            return new ChartHitInfo(series, index >= 0 && index < series.Points.Count ? series.Points[index] : null);
         }
     }
 }

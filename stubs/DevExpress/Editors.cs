@@ -354,9 +354,15 @@ namespace DevExpress.XtraEditors
 
         protected Control Inner { get; }
         public RepositoryItem Properties => properties;
-        public SuperToolTip SuperTip { get; set; }
-        public ToolTipController ToolTipController { set => value?.Attach(Inner); }
-        public string ToolTip { get; set; }
+        ToolTip tip; string toolTip; SuperToolTip superTip;
+        /// <summary>The tip shown when the mouse rests on the editor: ToolTip, else the super tip's texts.</summary>
+        public string ToolTip { get => toolTip; set { toolTip = value; ShowTip(); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; ShowTip(); } }
+        void ShowTip()
+        {
+            if (tip == null) tip = new ToolTip();
+            tip.SetToolTip(Inner, toolTip ?? superTip?.ToString() ?? "");
+        }
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
 

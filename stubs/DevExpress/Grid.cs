@@ -233,7 +233,6 @@ namespace DevExpress.XtraGrid.Columns
         public string FieldName { get; set; } = "";
         public string Caption { get => caption ?? FieldName; set { caption = value; View?.Relayout(); } }
         public string ToolTip { get; set; }
-        public object Tag { get; set; }
         public ColumnView View { get; internal set; }
         public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
         public UnboundColumnType UnboundType { get; set; }
@@ -393,7 +392,7 @@ namespace DevExpress.XtraGrid.Views.Base
         readonly HashSet<GridColumn> layoutPending = new HashSet<GridColumn>();
         string activeFilterString = ""; bool activeFilterEnabled = true;
         int focusedRowHandle = GridControl.InvalidRowHandle;
-        bool relayouting;
+        bool relayouting, refreshing;
 
         protected ColumnView() { Columns = new GridColumnCollection(this); }
         public GridColumnCollection Columns { get; }
@@ -495,10 +494,12 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Filters and sorts the data source's rows again and shows them.</summary>
+        /// <summary>Filters and sorts the data source's rows again and shows them; the focused and selected rows stay on their items.</summary>
         public override void RefreshData()
         {
-            int count = rows.Count;
+            int count = rows.Count, prevFocused = focusedRowHandle;
             int focusedSource = GetDataSourceRowIndex(focusedRowHandle);
+            var selected = Grid == null ? new List<int>() : Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => GetDataSourceRowIndex(r.Index)).ToList();
             var result = new List<int>();
             if (list != null)
             {
@@ -507,16 +508,25 @@ namespace DevExpress.XtraGrid.Views.Base
                 Sort(result);
             }
             rows = result;
+            int h = rows.IndexOf(focusedSource);
+            focusedRowHandle = h >= 0 ? h : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
             if (Grid != null)
             {
-                Grid.RowCount = 0;
-                Grid.RowCount = rows.Count;
+                refreshing = true;
+                try
+                {
+                    Grid.RowCount = rows.Count;
+                    if (focusedRowHandle >= 0 && Grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible) is DataGridViewColumn first)
+                        Grid.CurrentCell = Grid.Rows[focusedRowHandle].Cells[Grid.CurrentCell?.ColumnIndex ?? first.Index];
+                    Grid.ClearSelection();
+                    foreach (int i in selected.Select(s => rows.IndexOf(s)).Where(i => i >= 0)) Grid.Rows[i].Selected = true;
+                    if (selected.Count == 0 && focusedRowHandle >= 0) Grid.Rows[focusedRowHandle].Selected = true;
+                }
+                finally { refreshing = false; }
                 Grid.Invalidate();
             }
             UpdateFilterPanel();
-            focusedRowHandle = GridControl.InvalidRowHandle;
-            int h = rows.IndexOf(focusedSource);
-            FocusedRowHandle = h >= 0 ? h : 0;
+            if (prevFocused != focusedRowHandle) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(focusedRowHandle));
             if (count != rows.Count) RowCountChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -764,11 +774,11 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             g.CurrentCellChanged += (s, e) =>
             {
-                if (GridControl.MainView != this || g.CurrentCell == null) return;
+                if (GridControl.MainView != this || g.CurrentCell == null || refreshing) return;
                 FocusedColumn = g.Columns[g.CurrentCell.ColumnIndex].Tag as GridColumn;
                 FocusedRowHandle = g.CurrentCell.RowIndex;
             };
-            g.SelectionChanged += (s, e) => { if (GridControl.MainView == this) SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh)); };
+            g.SelectionChanged += (s, e) => { if (GridControl.MainView == this && !refreshing) SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh)); };
             g.ColumnHeaderMouseClick += (s, e) =>
             {
                 if (GridControl.MainView != this || e.Button != MouseButtons.Left || !(g.Columns[e.ColumnIndex].Tag is GridColumn c) || !c.OptionsColumn.AllowSort) return;
@@ -991,7 +1001,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public int BestFitMaxRowCount { get; set; } = -1;
-        public ShowButtonModeEnum ShowButtonMode { get; set; }
         public Form CustomizationForm { get; private set; }
 
         public XtraEditors.Controls.BorderStyles BorderStyle

@@ -16,7 +16,7 @@ namespace DevExpress.Utils
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum ToolTipLocation { Default, RightCenter }
-    public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
+    public enum ToolTipIconType { None }
 
     public class FormatInfo
     {
