@@ -219,8 +219,10 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>Appearance of bars; a bar manager without its own controller takes the default one's.</summary>
-    public class BarAndDockingController : Component
+    public class BarAndDockingController : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         internal static readonly BarAndDockingController Default = new BarAndDockingController();
         public BarAppearances AppearancesBar { get; } = new BarAppearances();
         public BarAndDockingController() { }
@@ -307,8 +309,10 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of item links, shown through a Windows Forms ContextMenuStrip built when it pops up.</summary>
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         ContextMenuStrip strip;
         public PopupMenu() { LinksPersistInfo = new LinksInfo(ItemLinks); }
         public PopupMenu(IContainer container) : this() { container.Add(this); }

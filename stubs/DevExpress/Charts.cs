@@ -112,8 +112,10 @@ namespace DevExpress.XtraCharts
     public class AxisX : AxisXBase { }
     public class AxisY : AxisYBase { }
 
-    public class XYDiagram
+    public class XYDiagram : ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public bool EnableAxisXScrolling { get; set; }
         public bool EnableAxisXZooming { get; set; }
         public bool EnableAxisYScrolling { get; set; }
@@ -148,8 +150,10 @@ namespace DevExpress.XtraCharts
 
     public class SeriesPointCollection : Collection<SeriesPoint> { }
 
-    public class Series : ICloneable
+    public class Series : ICloneable, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Series() { }
         public Series(string name, ViewType viewType) { Name = name; }
         public string Name { get; set; } = "";

@@ -275,8 +275,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit() => SuspendLayout();
+        public void EndInit() => ResumeLayout();
         public PanelControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -287,8 +289,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        public void BeginInit() => SuspendLayout();
+        public void EndInit() => ResumeLayout();
         public GroupControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); AppearanceCaption.Changed += (s, e) => AppearanceCaption.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
@@ -306,8 +310,10 @@ namespace DevExpress.XtraEditors
     public class SplitGroupPanel : Panel { }
 
     /// <summary>Two panels with a movable splitter, on a Windows Forms SplitContainer.</summary>
-    public class SplitContainerControl : Control
+    public class SplitContainerControl : Control, ISupportInitialize
     {
+        public void BeginInit() => SuspendLayout();
+        public void EndInit() => ResumeLayout();
         readonly SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
         SplitPanelVisibility visibility;
         public SplitContainerControl()
@@ -341,7 +347,7 @@ namespace DevExpress.XtraEditors
             inner.Dock = DockStyle.Fill;
             Controls.Add(inner);
             Size = new Size(100, 20);
-            properties.PropertiesChanged += (s, e) => ApplyProperties();
+            properties.PropertiesChanged += (s, e) => Apply();
             inner.Click += (s, e) => OnClick(e);
             inner.Enter += (s, e) => OnEnter(e);
             inner.Leave += (s, e) => OnLeave(e);
@@ -405,8 +411,15 @@ namespace DevExpress.XtraEditors
             if (!Enabled) properties.AppearanceDisabled.ApplyTo(Inner);
         }
 
-        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
-        protected override void OnCreateControl() { base.OnCreateControl(); ApplyProperties(); }
+        /// <summary>Applies the settings and shows the value again, without the control's own change events changing the value.</summary>
+        void Apply()
+        {
+            updating = true;
+            try { ApplyProperties(); ShowValue(editValue); } finally { updating = false; }
+        }
+
+        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Apply(); }
+        protected override void OnCreateControl() { base.OnCreateControl(); Apply(); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Inner.Focus(); }
     }
 
@@ -685,8 +698,10 @@ namespace DevExpress.XtraEditors
     public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
 
     /// <summary>A Windows Forms ListBox whose owner may draw items itself through DrawItem.</summary>
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
+        public void BeginInit() => BeginUpdate();
+        public void EndInit() => EndUpdate();
         ListBoxDrawItemEventHandler drawItem;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public new event ListBoxDrawItemEventHandler DrawItem

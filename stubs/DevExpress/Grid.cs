@@ -561,12 +561,20 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void RefreshRow(int rowHandle) { if (Grid != null && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.InvalidateRow(rowHandle); }
 
+        /// <summary>
+        /// Which rows pass the filter string. It is evaluated by an ADO.NET DataTable holding the values of the
+        /// columns and bracketed fields it names; a filter that table cannot read lets every row pass.
+        /// </summary>
         bool[] Filter()
         {
             if (!activeFilterEnabled || string.IsNullOrWhiteSpace(activeFilterString)) return null;
-            // The filter string is evaluated by an ADO.NET DataTable that holds the columns' values.
+            var names = System.Text.RegularExpressions.Regex.Matches(activeFilterString, @"\[([^\]]+)\]").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => m.Groups[1].Value).Distinct().ToList();
+            var cols = Columns.Where(c => !string.IsNullOrEmpty(c.FieldName) && activeFilterString.Contains(c.FieldName))
+                .Concat(names.Where(n => Columns[n] == null && properties?.Find(n, true) != null).Select(n => new GridColumn { FieldName = n }))
+                .GroupBy(c => c.FieldName).Select(g => g.First()).ToList();
             var table = new DataTable();
-            var cols = Columns.Where(c => !string.IsNullOrEmpty(c.FieldName) && !table.Columns.Contains(c.FieldName)).ToList();
+            var index = table.Columns.Add("\u0001row", typeof(int));
             foreach (var c in cols)
             {
                 var t = ValueType(c);
@@ -575,6 +583,7 @@ namespace DevExpress.XtraGrid.Views.Base
             for (int i = 0; i < list.Count; i++)
             {
                 var r = table.NewRow();
+                r[index] = i;
                 foreach (var c in cols)
                 {
                     object v = GetListValue(i, c);
@@ -583,7 +592,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 table.Rows.Add(r);
             }
             var pass = new bool[list.Count];
-            try { foreach (var r in table.Select(activeFilterString)) pass[table.Rows.IndexOf(r)] = true; }
+            try { foreach (var r in table.Select(activeFilterString)) pass[(int)r[index]] = true; }
             catch (Exception) { return null; }
             return pass;
         }
