@@ -320,12 +320,21 @@ namespace DevExpress.XtraEditors
         {
             Panel1.Dock = DockStyle.Fill; Panel2.Dock = DockStyle.Fill;
             split.Panel1.Controls.Add(Panel1); split.Panel2.Controls.Add(Panel2);
+            split.SizeChanged += (s, e) => ApplyPosition();
             Controls.Add(split);
         }
         public SplitGroupPanel Panel1 { get; } = new SplitGroupPanel();
         public SplitGroupPanel Panel2 { get; } = new SplitGroupPanel();
         public bool Horizontal { get => split.Orientation == Orientation.Vertical; set => split.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
-        public int SplitterPosition { get => split.SplitterDistance; set { if (value > 0) split.SplitterDistance = value; } }
+        int position;
+        /// <summary>The splitter's distance from the first side; kept until the control is large enough to show it.</summary>
+        public int SplitterPosition { get => position > 0 ? position : split.SplitterDistance; set { position = value; ApplyPosition(); } }
+        void ApplyPosition()
+        {
+            int size = split.Orientation == Orientation.Vertical ? split.Width : split.Height;
+            if (position > 0 && position < size - split.SplitterWidth) { split.SplitterDistance = position; position = 0; }
+        }
+
         public SplitPanelVisibility PanelVisibility
         {
             get => visibility;
@@ -758,15 +767,20 @@ namespace DevExpress.XtraTab
     /// <summary>A tab page; a page that is not PageVisible is taken off its tab control until shown again.</summary>
     public class XtraTabPage : TabPage
     {
-        TabControl owner; int index;
+        TabControl owner; int index; bool hidden;
         public bool PageVisible
         {
-            get => Parent != null || owner == null;
+            get => !hidden;
             set
             {
-                if (value == PageVisible) return;
-                if (!value) { owner = (TabControl)Parent; index = owner.TabPages.IndexOf(this); owner.TabPages.Remove(this); }
-                else { owner.TabPages.Insert(Math.Min(index, owner.TabPages.Count), this); owner = null; }
+                if (value != hidden) return;
+                hidden = !value;
+                if (hidden)
+                {
+                    owner = Parent as TabControl;
+                    if (owner != null) { index = owner.TabPages.IndexOf(this); owner.TabPages.Remove(this); }
+                }
+                else if (owner != null) { owner.TabPages.Insert(Math.Min(index, owner.TabPages.Count), this); owner = null; }
             }
         }
     }
