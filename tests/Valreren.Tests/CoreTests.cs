@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Valreren.Foundation.LogHandling;
 using Valreren.Foundation.LogHandling.Sinks;
+using Valreren.Foundation.Persistation.CustomSerializing;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Utilities;
 using Valreren.Utilities.Remoting.Messaging;
@@ -275,6 +276,58 @@ namespace Valreren.Tests
                 Assert.Equal(ConnectionStatus.Lost, clientSaw[1].Status);
                 Assert.False(client.IsConnected);
             }
+        }
+    }
+
+    public class CustomXmlTests
+    {
+        [Serializable]
+        public class Node
+        {
+            public string Name;
+            public double Value;
+            public DateTime When;
+            public DayOfWeek Day;
+            public Node Next;
+            public Dictionary<string, int> Counts = new Dictionary<string, int>();
+            [NonSerialized] public string Cache;
+        }
+
+        private class KeepTypes : CustomXmlDeserializer.ITypeConverter
+        {
+            public readonly List<string> Asked = new List<string>();
+
+            public void ProcessType(ref string assemblyFullName, ref string typeFullName)
+            {
+                Asked.Add(typeFullName);
+            }
+        }
+
+        [Fact]
+        public void GraphComesBackWithItsValuesReferencesAndDictionaries()
+        {
+            var a = new Node { Name = "a", Value = 0.1, When = new DateTime(2020, 2, 29, 13, 0, 0, DateTimeKind.Utc), Day = DayOfWeek.Friday, Cache = "x" };
+            var b = new Node { Name = "b", Next = a };
+            a.Next = b;
+            a.Counts["reefers"] = 12;
+            var list = new System.Collections.ArrayList { a, b, a };
+
+            var converter = new KeepTypes();
+            var back = (System.Collections.ArrayList)CustomXmlDeserializer.Deserialize(
+                CustomXmlSerializer.Serialize(list, 1, "ValrerenData").OuterXml, 1, converter);
+
+            var a2 = (Node)back[0];
+            Assert.Equal(3, back.Count);
+            Assert.Same(a2, back[2]);
+            Assert.Same(a2, ((Node)back[1]).Next);
+            Assert.Same(back[1], a2.Next);
+            Assert.Equal(0.1, a2.Value);
+            Assert.Equal(a.When, a2.When);
+            Assert.Equal(DateTimeKind.Utc, a2.When.Kind);
+            Assert.Equal(DayOfWeek.Friday, a2.Day);
+            Assert.Equal(12, a2.Counts["reefers"]);
+            Assert.Null(a2.Cache);
+            Assert.Contains(typeof(Node).FullName, converter.Asked);
         }
     }
 }
