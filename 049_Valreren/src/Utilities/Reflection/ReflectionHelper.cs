@@ -13,7 +13,7 @@ namespace Valreren.Utilities.Reflection
     /// Static reflection lookups shared across the application; both attribute caches are
     /// process-wide and never emptied.
     /// </summary>
-    public class ReflectionHelper
+    public static class ReflectionHelper
     {
 
 
@@ -55,7 +55,7 @@ namespace Valreren.Utilities.Reflection
         /// True for the (object sender, EventArgs-derived e) shape; the first parameter must be
         /// exactly System.Object.
         /// </summary>
-        public static bool MethodIsEventHandler(MethodInfo mi)
+        public static bool MethodIsEventHandler(this MethodInfo mi)
         {
             ParameterInfo[] pis = mi.GetParameters();
             bool result = pis != null && pis.Length == 2 && pis[0].ParameterType == typeof(System.Object) &&
@@ -180,7 +180,7 @@ namespace Valreren.Utilities.Reflection
             return result;
         }
 
-        public static bool InterfaceInheritsFrom(System.Type interfaceType, System.Type baseInterface)
+        public static bool InterfaceInheritsFrom(this System.Type interfaceType, System.Type baseInterface)
         {
             bool result = ClassImplementsInterface(interfaceType, baseInterface);
             return result;
