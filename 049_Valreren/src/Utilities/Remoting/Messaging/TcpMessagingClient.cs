@@ -70,8 +70,23 @@ namespace Valreren.Utilities.Remoting.Messaging
 		{
 			if (connected_)
 				return;
-			TcpClient client = new TcpClient(addresses_[0].AddressFamily);
-			client.Connect(addresses_, port_);
+			TcpClient client = null;
+			foreach (IPAddress address in addresses_)
+			{
+				client = new TcpClient(address.AddressFamily);
+				try
+				{
+					client.Connect(address, port_);
+					break;
+				}
+				catch (SocketException)
+				{
+					client.Close();
+					client = null;
+					if (address == addresses_[addresses_.Length - 1])
+						throw;
+				}
+			}
 			FloodingBuffer buffer = new FloodingBuffer();
 			client_ = client;
 			buffer_ = buffer;
