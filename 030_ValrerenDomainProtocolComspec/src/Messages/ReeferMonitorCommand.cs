@@ -10,8 +10,8 @@ namespace Valreren.Domain.Protocol.Comspec.Messages
     public class ReeferMonitorCommand : AbstractReeferCommand, IReeferMonitorMessage
     {
         /// <summary>
-        /// Expected body size per version: 14 + 14 + 185 = 213 for V1.0, plus 27 = 240 for V1.1,
-        /// plus 28 = 268 for V1.2 and later.
+        /// Expected body size per version: 14 + 14 + 185 = 213 for V1_4, plus 27 = 240 for V1_5,
+        /// plus 28 = 268 for V1_6 and later.
         /// </summary>
         public static int GetArrayLength(ProtocolVersion protocolVersion)
         {
@@ -21,12 +21,12 @@ namespace Valreren.Domain.Protocol.Comspec.Messages
             result += 14;
             result += 185;
 
-            if(protocolVersion >= ProtocolVersion.V1_1)
+            if(protocolVersion >= ProtocolVersion.V1_5)
             {
                 result += 27;
             }
 
-            if (protocolVersion >= ProtocolVersion.V1_2)
+            if (protocolVersion >= ProtocolVersion.V1_6)
             {
                 result += 14;
                 result += 14;
@@ -51,14 +51,14 @@ namespace Valreren.Domain.Protocol.Comspec.Messages
             : base(message)
         {
             Attributes = new Comspec.Messages.Fragments.Attributes(RawData.Skip(28).Take(185).ToArray());
-            // Before V1.1 ExtAttributes stays null, and before V1.2 both communication times stay
+            // Before V1_5 ExtAttributes stays null, and before V1_6 both communication times stay
             // DateTime's default.
-            if (protocolVersion >= ProtocolVersion.V1_1)
+            if (protocolVersion >= ProtocolVersion.V1_5)
             {
                 ExtAttributes = new Comspec.Messages.Fragments.ExtAttributes(RawData.Skip(213).Take(27).ToArray());
             }
 
-            if (protocolVersion >= ProtocolVersion.V1_2)
+            if (protocolVersion >= ProtocolVersion.V1_6)
             {
                 int start = 240;
                 byte[] timebytes = RawData.Skip(start).Take(14).ToArray();

@@ -8,7 +8,7 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
 {
     /// <summary>
     /// The layout is inbound (12 bytes) and outbound (12 bytes), then contents (35 bytes) from
-    /// version 4.A on. The getters trim padding.
+    /// version V1_5 on. The getters trim padding.
     /// </summary>
     public class CarrierInfo : AbstractData, ICarrierInfo
     {
@@ -57,7 +57,7 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
             }
             set
             {
-                // Needs at least 35 bytes of input and a buffer of 59 bytes. On versions below 4.A
+                // Needs at least 35 bytes of input and a buffer of 59 bytes. On versions below V1_5
                 // the buffer is only 24 bytes, so this throws.
                 var data = enc.GetBytes(value);
                 Buffer.BlockCopy(data, 0, RawData, 24, 35);
@@ -65,7 +65,7 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
         }
 
         /// <summary>
-        /// Gives 24 bytes before 4.A and 59 bytes from 4.A on.
+        /// Gives 24 bytes before V1_5 and 59 bytes from V1_5 on.
         /// </summary>
         public static int GetArrayLength(ProtocolVersion protocolVersion)
         {
@@ -74,7 +74,7 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
             total += 12;
             // outbound 12 bytes
             total += 12;
-            if (protocolVersion >= ProtocolVersion.Four_Point_A)
+            if (protocolVersion >= ProtocolVersion.V1_5)
                 // content 35 bytes
                 total += 35;
             return total;

@@ -1,0 +1,7 @@
+namespace Valreren.Domain.Protocol.IMessages.Fragments
+{
+    public interface ITemperature : IValue
+    {
+        double TemperatureInCelsius { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Valreren.Domain.Protocol.IMessages
+{
+    public interface IReeferMonitorRequestMessage : IReeferMessage
+    {
+    }
+}
