@@ -1000,7 +1000,7 @@ namespace Valreren.Framework.AsyncSockets
 
         private void WriteLog(string logString, Exception ex = null, Socket sock = null)
         {
-            m_Log.WriteToLog(logString + " " + GetSocketExcptionDetails(ex, sock));
+            m_Log.WriteToLog(logString + " " + GetSocketExcptionDetails(ex, sock), true, LogLevel.Normal);
         }
 
         #endregion
