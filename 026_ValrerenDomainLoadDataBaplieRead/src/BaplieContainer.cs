@@ -129,11 +129,11 @@ namespace Valreren.Domain.LoadData.BaplieReader
                     // "0120182".
                     Position = positionData.Replace("LOC+147+", "").Split(':')[0]; //Removes the ":88" from "<Stack position>:88"
                     // Whether an empty position stops the record depends on the import settings:
-                    // with RecoverablePerRecord it is logged as a non-fatal error, and otherwise
+                    // with ReadAllMeaningful it is logged as a non-fatal error, and otherwise
                     // parsing stops with no useful data.
-                    if (loadDataStatus.LocationRequirement != LoadDataImportLocationRequirements.PositionNotRequired && string.IsNullOrEmpty(Position))
+                    if (loadDataStatus.LocationRequirement != LoadDataImportLocationRequirements.AcceptAny && string.IsNullOrEmpty(Position))
                     {
-                        if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RecoverablePerRecord)
+                        if (loadDataStatus.Strictness == LoadDataImportStrictnesses.ReadAllMeaningful)
                             AddError("Location was empty", fatal: false);
                         else
                         {
@@ -149,11 +149,11 @@ namespace Valreren.Domain.LoadData.BaplieReader
                 }
                 else
                 {
-                    if (loadDataStatus.LocationRequirement == LoadDataImportLocationRequirements.PositionNotRequired)
+                    if (loadDataStatus.LocationRequirement == LoadDataImportLocationRequirements.AcceptAny)
                         AddLogMsg("Missing position data (LOC+147+<data>) : " + positionData);
                     else
                     {
-                        if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RecoverablePerRecord)
+                        if (loadDataStatus.Strictness == LoadDataImportStrictnesses.ReadAllMeaningful)
                             AddError("Missing position data (LOC+147+<data>) : " + positionData, fatal: false);
                         else
                         {
@@ -262,10 +262,10 @@ namespace Valreren.Domain.LoadData.BaplieReader
                 double temperatureSetPoint = Double.NaN;
                 if (string.IsNullOrEmpty(temperatureSetpointRaw))
                 {
-                    if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.Fatal)
+                    if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.BadRecord)
                     {
                         string log = "Unable to locate temperature setpoint (\"TMP+2+\")";
-                        if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RecoverablePerRecord)
+                        if (loadDataStatus.Strictness == LoadDataImportStrictnesses.ReadAllMeaningful)
                             AddError(log, fatal: false);
                         else
                         {
@@ -280,10 +280,10 @@ namespace Valreren.Domain.LoadData.BaplieReader
                     // afterwards to decide between Fahrenheit and Celsius.
                     if (!TemperatureAndAirFlowHelper.TryParseDouble(temperatureSetpointRaw.Replace("TMP+2+", "").Replace(":CEL", "").Replace(":FAH", ""), out temperatureSetPoint))
                     {
-                        if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.Fatal)
+                        if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.BadRecord)
                         {
                             string log = "Failed to parse temperature setpoint from " + temperatureSetpointRaw;
-                            if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RecoverablePerRecord)
+                            if (loadDataStatus.Strictness == LoadDataImportStrictnesses.ReadAllMeaningful)
                                 AddError(log, fatal: false);
                             else
                             {
@@ -303,10 +303,10 @@ namespace Valreren.Domain.LoadData.BaplieReader
                         // is still NaN.
                         if (Double.IsNaN(Temperature))
                         {
-                            if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.Fatal)
+                            if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.BadRecord)
                             {
                                 string log = "Temperature setpoint reported in unexpected unit " + temperatureSetpointRaw;
-                                if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RecoverablePerRecord)
+                                if (loadDataStatus.Strictness == LoadDataImportStrictnesses.ReadAllMeaningful)
                                     AddError(log, fatal: false);
                                 else
                                 {
@@ -320,10 +320,10 @@ namespace Valreren.Domain.LoadData.BaplieReader
                         {
                             if (!ALVITIA.Valreren.Utils.Domain.LoadData.Navis.NavisReader.IsTempSPinRange(Temperature))
                             {
-                                if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.Fatal)
+                                if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.BadRecord)
                                 {
                                     string log = "Temperature " + Temperature.ToString("F1") + " out of range (" + Rejected.TempSPrangeMin + " to " + Rejected.TempSPrangeMax + "): ";
-                                    if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RecoverablePerRecord)
+                                    if (loadDataStatus.Strictness == LoadDataImportStrictnesses.ReadAllMeaningful)
                                         AddError(log, fatal: false);
                                     else
                                     {

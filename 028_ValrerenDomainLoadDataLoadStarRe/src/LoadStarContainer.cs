@@ -129,13 +129,13 @@ namespace Valreren.Domain.LoadData.LoadStarReader
 
 				// An empty location is only an error when the import requires one; strict mode
 				// rejects the line, otherwise it is kept with a non-fatal error.
-				if (loadDataStatus.LocationRequirement == LoadDataImportLocationRequirements.MayBeEmpty || !t_locationAndSlot.Trim().Equals(String.Empty))
+				if (loadDataStatus.LocationRequirement == LoadDataImportLocationRequirements.AcceptAny || !t_locationAndSlot.Trim().Equals(String.Empty))
 				{
 					// This is valid
 				}
 				else
 				{
-					if (loadDataStatus.Strictness == LoadDataImportStrictnesses.Strict)
+					if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RejectIfAnyError)
 					{
 						AddError("Location was empty", true);
 						return;
@@ -177,14 +177,14 @@ namespace Valreren.Domain.LoadData.LoadStarReader
 				// the import rejects bad setpoints; otherwise the record stays a dry reefer.
 				if (double.IsNaN(this.Temperature))
 				{
-					if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.Reject)
+					if (loadDataStatus.BadSetpointResult == LoadDataImportBadSetpointResults.BadRecord)
 					{
 						string errorMessage = "Failed to parse temperature: ";
 
 						if (!string.IsNullOrEmpty(failedNumberAsString))
 							errorMessage = "Temperature " + failedNumberAsString + " out of range (" + Rejected.TempSPrangeMin + " to " + Rejected.TempSPrangeMax + "): ";
 
-						if (loadDataStatus.Strictness == LoadDataImportStrictnesses.Strict)
+						if (loadDataStatus.Strictness == LoadDataImportStrictnesses.RejectIfAnyError)
 						{
 							AddError(errorMessage + t_spTemperatureInCelsius, true);
 							return;

@@ -125,9 +125,9 @@ public NavisResult ReadNavis(string navis, LoadDataStatus lds, ReaderStatusData 
                         loadrecord = result as NavisRecord;
 
                         // Reached when a location is required and the trimmed location is empty.
-                        if (!(lds.LocationRequirement == LoadDataImportLocationRequirements.NotRequired || !loadrecord.Location.Trim().Equals(string.Empty)))
+                        if (!(lds.LocationRequirement == LoadDataImportLocationRequirements.AcceptAny || !loadrecord.Location.Trim().Equals(string.Empty)))
 						{
-							if (lds.Strictness == LoadDataImportStrictnesses.RejectOnAnyError)
+							if (lds.Strictness == LoadDataImportStrictnesses.RejectIfAnyError)
 							{
 								result = new Rejected(ErrorReason.BadPosition, nl);
 							}
@@ -140,9 +140,9 @@ public NavisResult ReadNavis(string navis, LoadDataStatus lds, ReaderStatusData 
 					if (result.Status == Status.Good)
 					{
                         // IsDry here means the setpoint was missing, unreadable or out of range.
-                        if (loadrecord.IsDry && lds.BadSetpointResult == LoadDataImportBadSetpointResults.RejectBad)
+                        if (loadrecord.IsDry && lds.BadSetpointResult == LoadDataImportBadSetpointResults.BadRecord)
 						{
-							if (lds.Strictness == LoadDataImportStrictnesses.RejectOnAnyError)
+							if (lds.Strictness == LoadDataImportStrictnesses.RejectIfAnyError)
 							{
 								result = new Rejected(ErrorReason.BadTemperature, nl);
 							}
