@@ -13,6 +13,7 @@ using RMMPlus.Telegrams;
 
 using RDCdataFileRecordIgnoreReason = Valreren.Domain.DataInterChange.RDCcommon.RDCenums.RDCdataFileRecordIgnoreReason;
 using RDCdataFileImportStatus = Valreren.Domain.DataInterChange.RDCcommon.RDCenums.RDCdataFileImportStatus;
+using ContainerDataPoint = Valreren.Framework.Business.Interfaces.ContainerDataPoint;
 
 
 namespace Valreren.Domain.DataInterChange.RDCserver

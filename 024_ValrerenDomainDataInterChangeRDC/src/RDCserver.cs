@@ -4,6 +4,7 @@ using Valreren.Domain.DataInterChange.RDCcommon;
 using ContainerPlanModel;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Framework.Business.Interfaces;
+using ContainerDataPoint = Valreren.Framework.Business.Interfaces.ContainerDataPoint;
 
 namespace Valreren.Domain.DataInterChange.RDCserver
 {
