@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ALVITIA.JC.MC.Foundation.BackupRestore;
+using Valreren.Domain.TechnicalServices.BackupRestore;
+using Valreren.Domain.TechnicalServices.RcEventLog;
+using Xunit;
+
+namespace Valreren.Tests
+{
+    public class BackupTests
+    {
+        [Fact]
+        public void UserAccountsAreZippedAndRestored()
+        {
+            string engine = ProgramRunner.NewTempFolder();
+            string files = Path.Combine(engine, "Data", "FileServerFiles");
+            Directory.CreateDirectory(files);
+            File.WriteAllText(Path.Combine(files, "UserAccounts.xml"), "<Accounts><User>anna</User></Accounts>");
+            File.WriteAllText(Path.Combine(files, "UserRoles.xml"), "<Roles />");
+            File.WriteAllText(Path.Combine(files, "Other.xml"), "not in the chunk");
+            string target = ProgramRunner.NewTempFolder();
+
+            var backup = new JalvaNor(ProgramRunner.NewTempFolder(), engine, ProgramRunner.NewTempFolder(), ProgramRunner.NewTempFolder());
+            string zip = backup.CreateBackup(new List<AllDefinedChunks> { AllDefinedChunks.UserAccounts }, target);
+
+            Assert.EndsWith("_Ua.zip", zip);
+            File.Delete(Path.Combine(files, "UserAccounts.xml"));
+
+            var restore = new JalvaNor(ProgramRunner.NewTempFolder(), engine, ProgramRunner.NewTempFolder(), ProgramRunner.NewTempFolder());
+            restore.MountBackupFile(zip);
+            Assert.Equal(AllDefinedChunks.UserAccounts, Assert.Single(restore.GetAvailableChunks()));
+            restore.Restore(restore.AvailableChunks);
+
+            Assert.Equal("<Accounts><User>anna</User></Accounts>", File.ReadAllText(Path.Combine(files, "UserAccounts.xml")));
+        }
+
+        [Fact]
+        public void MountingAMissingArchiveThrowsBackupException()
+        {
+            var restore = new JalvaNor(false);
+            Assert.Throws<BackupException>(() => restore.MountBackupFile(Path.Combine(ProgramRunner.NewTempFolder(), "none.zip")));
+        }
+    }
+
+    public class EventLogTests
+    {
+        [Fact]
+        public void SubmittedEventIsStoredAndReadBack()
+        {
+            string folder = ProgramRunner.NewTempFolder();
+            var storage = new RcEventLogStorage(folder,
+                (out int keepMonths, out int newCargoDays, out string logFilesFolder, out string siteName) =>
+                {
+                    keepMonths = 36; newCargoDays = 5; logFilesFolder = folder; siteName = "Test";
+                    return true;
+                },
+                (out List<string> ids) => { ids = new List<string>(); return true; });
+            var written = new ManualResetEvent(false);
+            storage.EventsWrittenToFile += (s, e) => written.Set();
+            storage.Start(true);
+
+            storage.RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Operation, "Door opened", "open", "closed", "",
+                RcGeneralEvent.RcEventScopes.System, Guid.Empty, "Gate 4", "", RcGeneralEvent.RcEventTriggers.System, "test"));
+
+            Assert.True(written.WaitOne(20000));
+            RcGeneralEvent stored = storage.RcGetFullEventLog(false, 0, RcEventLogStorage.DummyEventID).Single();
+            Assert.Equal("Door opened", stored.RcEventDescription);
+            Assert.Equal("open", stored.NewValue);
+            Assert.Equal("Gate 4", stored.RcItemDescription);
+        }
+    }
+}
