@@ -158,7 +158,7 @@ namespace Valreren.Domain.LoadData.LoadStarReader
 
 				double num = Double.NaN;
 
-				if (TemperatureAndAirFlowHelper.TryParseDouble(t_spTemperatureInCelsius.TrimEnd('C'), ref num))
+				if (TemperatureAndAirFlowHelper.TryParseDouble(t_spTemperatureInCelsius.TrimEnd('C'), out num))
 					Temperature = num;
 				else
 					Temperature = Double.NaN;
