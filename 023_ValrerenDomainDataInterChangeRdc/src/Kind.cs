@@ -16,5 +16,6 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
         TimeSpan        = 8,
         Frequency       = 9,
         AirExchange     = 10,
+        String          = 11,
     }
 }

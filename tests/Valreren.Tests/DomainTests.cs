@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
+using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Domain.TechnicalServices.BackupRestore;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Xunit;
@@ -70,6 +71,44 @@ namespace Valreren.Tests
             Assert.Equal("Door opened", stored.RcEventDescription);
             Assert.Equal("open", stored.NewValue);
             Assert.Equal("Gate 4", stored.RcItemDescription);
+        }
+    }
+
+    public class RdcDataFileTests
+    {
+        static RdcPlusToValrerenXmlFileData InspectedContainer(string containerId)
+        {
+            var file = new RdcPlusToValrerenXmlFileData { FileFormatVersion = FileFormatVersions.v1_1, UserName = "inspector", RdcName = "RDC+ 7" };
+            file.CreatedDateTime.SetAll(new DateTime(2026, 12, 1, 9, 0, 0), new DateTime(2026, 12, 1, 8, 0, 0));
+            file.LastUpdatedDateTime.SetAll(new DateTime(2026, 12, 1, 9, 30, 0), new DateTime(2026, 12, 1, 8, 30, 0));
+            file.ContainerData.ContainerID = containerId;
+            file.ContainerData.Location = "010203";
+            var setpoint = new RdcPlusValrerenXmlFileDataPoint { DataPointID = ContainerDataPoint.Generic_LoadData_Temperature, DataPointType = Kind.Temperature };
+            setpoint.SetValueAsDouble(-18.5);
+            file.ContainerData.DataPoints.Add(setpoint);
+            return file;
+        }
+
+        [Fact]
+        public void InspectionFileIsWrittenAndReadBack()
+        {
+            string xml = InspectedContainer("ABCU1234567").BuildXmlFileContent();
+
+            Assert.True(RdcPlusToValrerenXmlFileData.ReadXmlFileContent(xml, out RdcPlusToValrerenXmlFileData read, out ReadXmlFileContentFailures failure));
+            Assert.Equal("ABCU1234567", read.ContainerData.ContainerID);
+            Assert.Equal("inspector", read.UserName);
+            bool valid = false;
+            Assert.Equal(-18.5, read.ContainerData.DataPoints.Single().GetValueAsDouble(ref valid));
+            Assert.True(valid);
+        }
+
+        [Fact]
+        public void InvalidContainerIdWritesNothingAndBadContentIsFatal()
+        {
+            Assert.Equal("", InspectedContainer("ABC1").BuildXmlFileContent());
+            Assert.False(RdcPlusToValrerenXmlFileData.ReadXmlFileContent("<RdcPlusToValrerenXmlFileData><UserName>", out RdcPlusToValrerenXmlFileData read, out ReadXmlFileContentFailures failure));
+            Assert.Equal(ReadXmlFileContentFailures.Fatal, failure);
+            Assert.Null(read);
         }
     }
 }
