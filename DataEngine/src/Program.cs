@@ -16,14 +16,15 @@ namespace Valreren.DataEngine
 	public static class Program
 	{
 		/// <summary>
-		/// The brokers in the order the in-process configuration creates them, then the client
-		/// registry and the container plan. Each is created by the remoting service that serves it,
-		/// on the first call.
+		/// The brokers in the order the in-process configuration creates them, with the GPRS broker
+		/// before its first user, then the client registry, the container plan and the plug-in
+		/// registry. Each is created by the remoting service that serves it, on the first call.
 		/// </summary>
 		private static readonly string[] BrokerNames =
 		{
 			"DigitalAndAnalogIOBroker", "StatisticsBroker", "SystemSettingsBroker", "RcEventLogBroker", "FourpoleBroker",
-			"DanbussNodeBroker", "AlarmBroker", "ReeferContainerBroker", "FileServerBroker", "MonitorNodeBroker", "ContainerPlanBroker"
+			"DanbussNodeBroker", "AlarmBroker", "LGPRSbroker", "ReeferContainerBroker", "FileServerBroker", "MonitorNodeBroker", "ContainerPlanBroker",
+			"WebServiceClientBroker"
 		};
 
 		public static void Main()

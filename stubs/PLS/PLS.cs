@@ -113,7 +113,7 @@ namespace Valreren.Stubs.PLS
 							r.Busy = false;
 							r.LoggedIn = false;
 						}
-						Send(new ValrerenEventTelegram_IncomingMessageFromPLS(false));
+						Send(new ValrerenEventTelegram_Ready(true));
 						break;
 					case ValrerenOrderTelegramType.Start:
 						started_ = true;
@@ -150,17 +150,17 @@ namespace Valreren.Stubs.PLS
 							if (slaveTelegram.SendTelegram)
 								Transmit(reefer, slaveTelegram);
 							else
-								EndSequence(reefer);
+								NextTelegram(reefer);
 						}
 						break;
 					case ValrerenOrderTelegramType.SequenceResult:
 						var result = (ValrerenOrderTelegram_SequenceResult)order;
 						if (reefers_.TryGetValue(result.ContainerID, out reefer) && reefer.Busy)
 						{
-							if (result.Status == SequenceStatus.Completed || ++reefer.Index > reefer.Count)
+							if (result.Status == SequenceStatus.Completed)
 								EndSequence(reefer);
 							else
-								Send(new ValrerenEventTelegram_QuerySlaveTelegram(reefer.ContainerID, reefer.Sequence, reefer.Index));
+								NextTelegram(reefer);
 						}
 						break;
 					// Settings, networks, masters, slave updates and the rest need no answer here:
@@ -194,6 +194,15 @@ namespace Valreren.Stubs.PLS
 			Send(new ValrerenEventTelegram_QuerySequenceCount(reefer.ContainerID, reefer.Sequence));
 		}
 
+		/// <summary>Asks for the next telegram of the sequence; the sequence ends after the count the server gave.</summary>
+		private void NextTelegram(SimulatedReefer reefer)
+		{
+			if (++reefer.Index > reefer.Count)
+				EndSequence(reefer);
+			else
+				Send(new ValrerenEventTelegram_QuerySlaveTelegram(reefer.ContainerID, reefer.Sequence, reefer.Index));
+		}
+
 		private void EndSequence(SimulatedReefer reefer)
 		{
 			reefer.Busy = false;
@@ -216,39 +225,32 @@ namespace Valreren.Stubs.PLS
 		}
 
 		/// <summary>
-		/// The reefer's answer: the modem poll, the modem info block, the controller's status and
-		/// the set-point command. Anything else gets no response.
+		/// The reefer's answer: the modem poll, the controller's status poll, and on the
+		/// interactive telegram the modem info block ("?C0") and the set-point change. Anything
+		/// else gets no response.
 		/// </summary>
 		private static byte[] Answer(SimulatedReefer reefer, ValrerenOrderTelegram_SlaveTelegram telegram, out ReplyType replyType)
 		{
 			byte[] payload = telegram.Payload() ?? new byte[0];
+			replyType = ReplyType.Valid;
 			switch (telegram.XmitType)
 			{
-				case TelegramCommandType.Poll:
-					// Modem version 0, sub-version 0: an RCD modem on a controller of no known make.
-					replyType = reefer.Sequence == SequenceType.Login ? ReplyType.Normal : ReplyType.Container;
+				case TelegramCommandType.RCD_Poll:
+					// Modem version 0, sub-version 0: an RCD modem of the oldest kind.
 					return new byte[8];
-				case TelegramCommandType.Get_Data:
-					if (Encoding.ASCII.GetString(payload).Contains("?C0"))
+				case TelegramCommandType.Device_Poll:
+					return Status(reefer);
+				case TelegramCommandType.RCD_Interactive1:
+					if (payload.Length == 4 && payload[0] == (byte)RCDCommand.RCD_NONSTD_REMOTE && Encoding.ASCII.GetString(payload, 1, 3) == "?C0")
 					{
 						var info = new List<byte>(Encoding.ASCII.GetBytes("?C0"));
-						info.AddRange(new byte[22]);
-						info.AddRange(new byte[] { 0, 0, 0, reefer.Node });  // serial number
-						replyType = ReplyType.Container;
+						info.AddRange(new byte[18]);
+						info.AddRange(new byte[] { 0, 0, 0, reefer.Node });  // modem serial number
 						return info.ToArray();
 					}
-					break;
-				case TelegramCommandType.AutoStatus:
-					replyType = ReplyType.ReadBitStatus;
-					return Status(reefer);
-				case TelegramCommandType.DevicePoll:
-					replyType = ReplyType.DevicePoll;
-					return Status(reefer);
-				case TelegramCommandType.StandardCommand:
 					if (payload.Length == 5 && payload[0] == (byte)RCDCommand.NEW_CONTROL_SETPT)
 					{
 						reefer.Setpoint = short.Parse(Encoding.ASCII.GetString(payload, 1, 4), NumberStyles.HexNumber) / 10.0;
-						replyType = ReplyType.Container;
 						return payload;
 					}
 					break;
