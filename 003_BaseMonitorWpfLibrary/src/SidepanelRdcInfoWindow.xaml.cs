@@ -33,17 +33,17 @@ namespace BaseMonitorWpfLibrary
 
             switch (m_State)
             {
-                case RdcInfoStates.Ok:
+                case RdcInfoStates.OK:
                     statusBox.Background = new SolidColorBrush(Color.FromRgb(0, 255, 0));
                     break;
-                case RdcInfoStates.Warn:
+                case RdcInfoStates.Warning:
                     statusBox.Background = new SolidColorBrush(Colors.Yellow);
                     break;
-                case RdcInfoStates.Fault:
+                case RdcInfoStates.Error:
                     statusBox.Background = new SolidColorBrush(Color.FromRgb(255, 0, 0));
                     break;
                 default:
-                    // A state other than Ok, Warn or Fault throws from the constructor, so the
+                    // A state other than OK, Warning or Error throws from the constructor, so the
                     // window is never shown.
                     throw new ArgumentOutOfRangeException();
             }

@@ -15,8 +15,8 @@ namespace WpfContainerPlan
         {
             square.Fill = GetBrush(first, out flashing);
             // Without a second reefer the square is drawn whole, in the first one's colour.
+            flashing2 = false;
             square.Fill2 = (second == null) ? null : GetBrush(second, out flashing2);
-            if (second == null) flashing2 = false;
             square.Special = (first != null && first.IsSpecialReefer) || (second != null && second.IsSpecialReefer);
             square.CommandActive = (first != null && !string.IsNullOrEmpty(first.CurrentCommandString))
                 || (second != null && !string.IsNullOrEmpty(second.CurrentCommandString));
