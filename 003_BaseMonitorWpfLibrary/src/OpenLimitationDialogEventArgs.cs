@@ -1,5 +1,4 @@
 using System;
-using Valreren.Foundation.UserAuthenticationCommon.ResourceTool;
 
 
 namespace BaseMonitorWpfLibrary

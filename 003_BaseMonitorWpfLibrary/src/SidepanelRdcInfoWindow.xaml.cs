@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Valreren.Domain.DataInterChange.RDCcommon.RDCenums;
+using static Valreren.Domain.DataInterChange.RDCcommon.RDCenums;
 
 namespace BaseMonitorWpfLibrary
 {
