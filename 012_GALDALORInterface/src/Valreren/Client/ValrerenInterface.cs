@@ -7,6 +7,7 @@ using System.Net;
 using System.Text;
 using GALDALOR.Interface.Valreren.Client.DataObjects;
 using GALDALOR.Interface.Valreren.Client.Valreren6Service;
+using ValrerenTimeHandling;
 
 namespace GALDALOR.Interface.Valreren.Client
 {

@@ -1,18 +1,12 @@
-using System.Text;
+using Valreren.Utilities;
 
 namespace SELTEVIA.Util.Encoding {
     /// <summary>
-    /// Hexadecimal text of byte arrays.
+    /// Bytes as upper-case hex text, two digits a byte.
     /// </summary>
     public static class HexEncoding {
-        /// <summary>
-        /// Two upper-case digits a byte; null gives an empty string.
-        /// </summary>
         public static string ToString(byte[] bytes) {
-            StringBuilder sb = new StringBuilder();
-            if (bytes != null)
-                foreach (byte b in bytes) sb.Append(b.ToString("X2"));
-            return sb.ToString();
+            return HexUtils.GetHexStringFromBytes(bytes, 0, bytes.Length);
         }
     }
 }
