@@ -26,7 +26,7 @@ namespace Valreren.Tests
         public const int DataServicePort = 19610, FileServicePort = 19611;
         public readonly string Folder = ProgramRunner.NewTempFolder();
         public readonly ValrerenDataServiceStandIn DataService;
-        public readonly FileServiceStandIn FileService;
+        public FileServiceStandIn FileService;
         public readonly ApplicationController Controller = new ApplicationController();
         readonly string m_settingsFile = Settings.Instance.FileName;
         readonly byte[] m_savedSettings;
@@ -88,7 +88,7 @@ namespace Valreren.Tests
         }
 
         [Fact]
-        public void LogNowDeliversVALREERENsLogZippedToTheFileServiceAndKeepsALocalCopy()
+        public void LogNowDeliversTheLogZippedToTheFileServiceAndKeepsALocalCopy()
         {
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
             string received = m_plugin.FileService.Folder;
@@ -108,6 +108,57 @@ namespace Valreren.Tests
                 Assert.Contains("ALARM;VALU1000002;101;", log);
             }
             Assert.NotEmpty(Directory.GetFiles(Path.Combine(m_plugin.Folder, "logs"), "VALREREN6_PLUGIN-TEST_*.log"));
+        }
+
+        [Fact]
+        public void ALogThatCannotBeDeliveredStaysQueuedAndGoesFirstOnceTheServiceIsBack()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            string received = m_plugin.FileService.Folder;
+            int generated = m_plugin.DataService.GeneratedLogs.Count;
+            m_plugin.FileService.Dispose();
+            try
+            {
+                File.WriteAllText("LogNow.txt", "Log now");
+                PluginFixture.WaitFor(() => m_plugin.DataService.GeneratedLogs.Count > generated, 20);
+                Thread.Sleep(1000);
+            }
+            finally
+            {
+                m_plugin.FileService = new FileServiceStandIn(PluginFixture.FileServicePort, received);
+            }
+            int delivered = Directory.GetFiles(received).Length;
+
+            File.WriteAllText("LogNow.txt", "Log now");
+            PluginFixture.WaitFor(() => Directory.GetFiles(received).Length >= delivered + 2, 30);
+
+            Assert.Equal(delivered + 2, Directory.GetFiles(received).Length);
+        }
+
+        [Fact]
+        public void ASendRequestFromValrerensSetupSendsATestLogAtOnce()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            int generated = m_plugin.DataService.GeneratedLogs.Count;
+
+            m_plugin.DataService.AddEvent("VALREREN_Setup", "Initiating sending VALREREN data to GALDALOR", "", "Setup");
+            PluginFixture.WaitFor(() => m_plugin.DataService.GeneratedLogs.Count > generated, 20);
+
+            Assert.True(m_plugin.DataService.GeneratedLogs.Skip(generated).First().Item1);
+        }
+
+        [Fact]
+        public void WithoutWindowsServicesTheWindowOffersTheInProcessStartAndTheInstall()
+        {
+            using (var form = new MainForm())
+            {
+                form.Show();
+                Application.DoEvents();
+
+                Assert.True(Field<ToolStripButton>(form, "btnStart").Enabled);
+                Assert.True(Field<ToolStripButton>(form, "btnInstallService").Enabled);
+                Assert.False(Field<ToolStripButton>(form, "btnStartService").Enabled);
+            }
         }
 
         [Fact]
