@@ -23,9 +23,10 @@ namespace Valreren.Tests
     /// </summary>
     public sealed class PluginFixture : IDisposable
     {
-        public const int DataServicePort = 19610, FileServicePort = 19611;
+        /// <summary>Ports from 19610, 19630, 19650 or 19670 (the first that is free): data service, file service, and +10 for the service test.</summary>
+        public readonly int DataServicePort, FileServicePort;
         public readonly string Folder = ProgramRunner.NewTempFolder();
-        public readonly ValrerenDataServiceStandIn DataService;
+        public ValrerenDataServiceStandIn DataService;
         public FileServiceStandIn FileService;
         public readonly ApplicationController Controller = new ApplicationController();
         readonly string m_settingsFile = Settings.Instance.FileName;
@@ -34,8 +35,20 @@ namespace Valreren.Tests
         public PluginFixture()
         {
             m_savedSettings = File.Exists(m_settingsFile) ? File.ReadAllBytes(m_settingsFile) : null;
-            DataService = new ValrerenDataServiceStandIn(DataServicePort, Configuration("PLUGIN-TEST", FileServicePort, Folder));
-            FileService = new FileServiceStandIn(FileServicePort, Path.Combine(Folder, "received"));
+            for (int port = 19610; FileService == null; port += 20)
+            {
+                try
+                {
+                    DataService = new ValrerenDataServiceStandIn(port, Configuration("PLUGIN-TEST", port + 1, Folder));
+                    FileService = new FileServiceStandIn(port + 1, Path.Combine(Folder, "received"));
+                    DataServicePort = port;
+                    FileServicePort = port + 1;
+                }
+                catch (Exception) when (port < 19670)
+                {
+                    DataService?.Dispose();
+                }
+            }
             Settings.Instance.ServerAdress = "127.0.0.1";
             Settings.Instance.ServerPort = DataServicePort;
             Controller.Start();
@@ -125,7 +138,7 @@ namespace Valreren.Tests
             }
             finally
             {
-                m_plugin.FileService = new FileServiceStandIn(PluginFixture.FileServicePort, received);
+                m_plugin.FileService = new FileServiceStandIn(m_plugin.FileServicePort, received);
             }
             int delivered = Directory.GetFiles(received).Length;
 
@@ -176,35 +189,38 @@ namespace Valreren.Tests
             var reloaded = (Settings)Activator.CreateInstance(typeof(Settings), true);
             Assert.Equal(5, reloaded.ContainerUpdateIntervalMin);
             Assert.Equal("test@localhost", reloaded.MailReceiver);
-            Assert.Equal(PluginFixture.DataServicePort, reloaded.ServerPort);
+            Assert.Equal(m_plugin.DataServicePort, reloaded.ServerPort);
         }
 
         [Fact]
-        public void ServicePathRunsTheSameControllerUnderMonoService()
+        public void ServicePathRunsTheSameControllerUnderMonoServiceAndWaitsForValreren()
         {
-            const int port = 19620;
-            using (var dataService = new ValrerenDataServiceStandIn(port, PluginFixture.Configuration("SERVICE-TEST", PluginFixture.FileServicePort, m_plugin.Folder)))
+            int port = m_plugin.DataServicePort + 10;
+            var saved = (Settings)Activator.CreateInstance(typeof(Settings), true);
+            saved.ServerAdress = "127.0.0.1";
+            saved.ServerPort = port;
+            saved.Save();
+            string exe = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "GaldalorPlugin.exe");
+            var info = new ProcessStartInfo("mono-service", "--debug \"-l:" + Path.Combine(m_plugin.Folder, "service.lock") + "\" \"" + exe + "\" /service")
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (var process = Process.Start(info))
             {
-                var saved = (Settings)Activator.CreateInstance(typeof(Settings), true);
-                saved.ServerAdress = "127.0.0.1";
-                saved.ServerPort = port;
-                saved.Save();
-                string exe = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "GaldalorPlugin.exe");
-                var info = new ProcessStartInfo("mono-service", "--debug \"-l:" + Path.Combine(m_plugin.Folder, "service.lock") + "\" \"" + exe + "\" /service")
-                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-                using (var process = Process.Start(info))
+                try
                 {
-                    try
+                    // VALREREN is not running yet: the service keeps waiting for it.
+                    Thread.Sleep(3000);
+                    Assert.False(process.HasExited);
+
+                    using (var dataService = new ValrerenDataServiceStandIn(port, PluginFixture.Configuration("SERVICE-TEST", m_plugin.FileServicePort, m_plugin.Folder)))
                     {
-                        PluginFixture.WaitFor(() => dataService.Connected.ContainsKey(ValrerenInterface.PlugInName)
-                            && dataService.Events.Any(e => e.Type == "VALREREN_Startup"), 30);
+                        PluginFixture.WaitFor(() => dataService.Connected.ContainsKey(ValrerenInterface.PlugInName), 30);
                         Assert.True(dataService.Connected.ContainsKey(ValrerenInterface.PlugInName));
                     }
-                    finally
-                    {
-                        process.Kill();
-                        process.WaitForExit(10000);
-                    }
+                }
+                finally
+                {
+                    process.Kill();
+                    process.WaitForExit(10000);
                 }
             }
         }

@@ -19,10 +19,10 @@ namespace SELTEVIA.Util.Logging {
         public static event EventHandler<LogEntryEventArgs> EntryWritten;
 
         /// <summary>
-        /// The folder of the log files: "Logs" beside the program.
+        /// The folder of the log files: "Logs" beside the program's libraries.
         /// </summary>
         public static string LogFolder {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"); }
+            get { return Path.Combine(Path.GetDirectoryName(typeof(LogManager).Assembly.Location), "Logs"); }
         }
 
         public static ILog GetLogger(object owner) {
