@@ -124,7 +124,7 @@ namespace Valreren.Tests
         }
 
         [Fact]
-        public void ALogThatCannotBeDeliveredStaysQueuedAndGoesFirstOnceTheServiceIsBack()
+        public void ALogThatCannotBeDeliveredStaysQueuedAndIsDeliveredOnceTheServiceIsBack()
         {
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
             string received = m_plugin.FileService.Folder;
