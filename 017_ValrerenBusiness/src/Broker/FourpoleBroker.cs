@@ -6,7 +6,6 @@ using System.Linq;
 using Valreren.Business.Interfaces;
 using Valreren.Business.Settings;
 using Valreren.Business.Slaves;
-using Valreren.Framework.Persistation;
 using Valreren.Business.FMM_RML;
 using Valreren.Framework.Utilities;
 using Valreren.Framework.Business.Interfaces;
@@ -1019,7 +1018,7 @@ namespace Valreren.Business.Broker
                             { }
 
                         bool createdNew = false;
-                        ReeferContainer reefer = ReeferContainerBroker.Instance.GetNewOrExisting(newLocation, ref createdNew, false);
+                        ReeferContainer reefer = ReeferContainerBroker.Instance.GetNewOrExisting(newLocation, out createdNew, false);
                         // If it's new, the rest is done below
                         if (!createdNew)        // Created new is not relevant because this is an extra assurance
                             continue;
