@@ -27,7 +27,10 @@ namespace Valreren.Framework.Business.IBroker
     StartPTI                        = 10,
     QuickPoll                       = 11,
     ChangeContainerID               = 12,
-    QuickLogin                      = 13
+    QuickLogin                      = 13,
+    // Named so by the business layer (017).
+    InitialiseController            = 14,
+    QuickLogout                     = 15
   }
   #endregion
 
@@ -37,7 +40,7 @@ namespace Valreren.Framework.Business.IBroker
   public class StartDefrostBrokerCommand : BrokerCommand
   {
     public StartDefrostBrokerCommand(ICommandable reeferBroker, IReeferContainer targetReefer, string requester, IConfirmCommand confirmDialog)
-      : base(reeferBroker, (int)ContainerAction.StartDefrost, "Start Defrost", new StartDefrostParams(targetReefer.Id, targetReefer.ContainerID), requester, confirmDialog)
+      : base(reeferBroker, (int)ContainerAction.StartDefrost, "Start Defrost", new StartDefrostParams(targetReefer.Id, targetReefer.ContainerID), requester, confirmDialog, false)
     { }
   }
 
@@ -85,7 +88,7 @@ namespace Valreren.Framework.Business.IBroker
     /// the unit. "F1" rounds only the label: 4.96 shows "+5.0" while NewSetpoint keeps 4.96.
     /// </summary>
     public ChangeSetpointBrokerCommand(ICommandable reeferBroker, IReeferContainer targetReefer, double newSetpoint, string requester, IConfirmCommand confirmDialog)
-      : base(reeferBroker, (int)ContainerAction.ChangeSetpoint, "Change setpoint to " + Sign(newSetpoint) + newSetpoint.ToString("F1") + " �C", new ChangeSetpointParams(targetReefer.Id, targetReefer.ContainerID, newSetpoint), requester, confirmDialog)
+      : base(reeferBroker, (int)ContainerAction.ChangeSetpoint, "Change setpoint to " + Sign(newSetpoint) + newSetpoint.ToString("F1") + " �C", new ChangeSetpointParams(targetReefer.Id, targetReefer.ContainerID, newSetpoint), requester, confirmDialog, false)
     { }
 
     /// <summary>
@@ -137,14 +140,14 @@ namespace Valreren.Framework.Business.IBroker
     /// newID goes into the label and the parameters as given, without validation.
     /// </summary>
     public ChangeContainerIDBrokerCommand(ICommandable reeferBroker, IReeferContainer targetReefer, string newID, string requester, IConfirmCommand confirmDialog)
-      : base(reeferBroker, (int)ContainerAction.ChangeContainerID, "Change Container ID to " + newID, new ChangeContainerIDParams(targetReefer.Id, targetReefer.ContainerID, newID), requester, confirmDialog)
+      : base(reeferBroker, (int)ContainerAction.ChangeContainerID, "Change Container ID to " + newID, new ChangeContainerIDParams(targetReefer.Id, targetReefer.ContainerID, newID), requester, confirmDialog, false)
     { }
   }
 
   public class QuickPollBrokerCommand : BrokerCommand
   {
     public QuickPollBrokerCommand(ICommandable reeferBroker, IReeferContainer targetReefer, string requester, IConfirmCommand confirmDialog)
-      : base(reeferBroker, (int)ContainerAction.QuickPoll, "Refresh", new QuickPollParams(targetReefer.Id, targetReefer.ContainerID), requester, confirmDialog)
+      : base(reeferBroker, (int)ContainerAction.QuickPoll, "Refresh", new QuickPollParams(targetReefer.Id, targetReefer.ContainerID), requester, confirmDialog, false)
     { }
   }
 
@@ -161,7 +164,15 @@ namespace Valreren.Framework.Business.IBroker
       None                  = 0,
       StillCommunicating    = 1,
       HasUnackedAlarms      = 2,
-      DidNotExist           = 4
+      DidNotExist           = 4,
+      // Named so by the business layer (017).
+      ContainerIsCommunicating = StillCommunicating,
+      PluggedIn             = StillCommunicating,
+      UnackedAlarmsExists   = HasUnackedAlarms,
+      AlarmActive           = HasUnackedAlarms,
+      ContainerDoesNotExist = DidNotExist,
+      DoesNotExist          = DidNotExist,
+      NotFound              = DidNotExist
     }
 
     int                                 TotalToDelete_;

@@ -76,6 +76,8 @@ namespace Valreren.Framework.Business.Interfaces
     Unit4pole,
     ValrerenContainerAlarms,
     ValrerenHwAlarmStart,
+    // Named so by the business layer (017).
+    GeneralAlarms = 4477,
   };
   public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority,
 		// Named so by the business layer (017).

@@ -3,9 +3,20 @@ namespace Valreren.Framework.Business.Interfaces
 	/// <summary>
 	/// MainRule sets whether this clock follows the main PC clock or runs independently.
 	/// </summary>
-	public enum ClockConfigMainRule		{ EqualsMainPCclock, Independent }
-	public enum ClockConfigControlOrigin	{ Externally, BothInternAndExtern }
-	public enum ClockConfigLMTsetMethod	{ ByTimeZones, ByAdvanceRetard }
+	public enum ClockConfigMainRule		{ EqualsMainPCclock, Independent,
+		// Named so by the business layer (017).
+		ExternalSyncSource = 2,
+		ValrerenSystemTime,
+	}
+	public enum ClockConfigControlOrigin	{ Externally, BothInternAndExtern,
+		// Named so by the business layer (017).
+		Manual = 2,
+	}
+	public enum ClockConfigLMTsetMethod	{ ByTimeZones, ByAdvanceRetard,
+		// Named so by the business layer (017).
+		Internal = 2,
+		Manual,
+	}
 
 	public interface IClockConfigParams
 	{

@@ -4,7 +4,7 @@
 //   T17: byte 17, uint sequence number, long UTC ticks, 15 bytes IMEI, 11 bytes container ID,
 //        4 bytes equipment ID, byte flags (bit 0 defrosting, 1 power, 2 controller connected,
 //        3 on PCT, 4 ASC, 5 ACT, 6 smart PTI), byte smart PTI days, string PTI status, byte alarm
-//        count and one ushort per alarm, then records of (byte field, value) up to the end: a
+//        count and per alarm a ushort number and a priority byte, then records of (byte field, value) up to the end: a
 //        field below 100 is a DynamicFields member, from 100 an AdditionalDynamicFields member.
 //        Temperatures, pressures and set points are shorts in tenths, times are long UTC ticks,
 //        the location two ints in millionths of a degree, currents three shorts in tenths.
@@ -33,9 +33,17 @@ namespace RMMPlus.Telegrams
         High
     }
 
+    public enum AlarmPriorityEnum
+    {
+        Warning,
+        Notice,
+        Critical
+    }
+
     public class DynamicAlarmInfo
     {
         public int AlarmNumber { get; set; }
+        public AlarmPriorityEnum DynamicPriority { get; set; }
     }
 
     public class PhaseCurrents
@@ -112,7 +120,7 @@ namespace RMMPlus.Telegrams
                 PTIstatus = TelegramReader.ReadString(br);
                 ActiveAlarmNumbers = new List<DynamicAlarmInfo>();
                 for (int n = br.ReadByte(); n > 0; n--)
-                    ActiveAlarmNumbers.Add(new DynamicAlarmInfo { AlarmNumber = br.ReadUInt16() });
+                    ActiveAlarmNumbers.Add(new DynamicAlarmInfo { AlarmNumber = br.ReadUInt16(), DynamicPriority = (AlarmPriorityEnum)br.ReadByte() });
 
                 while (br.BaseStream.Position < br.BaseStream.Length)
                 {

@@ -1239,6 +1239,20 @@ namespace Valreren.Business.Broker
 		#region UpdateAlarm
 
 		/// <summary>
+		/// Alarms read from an RMM+ quick status telegram: definition names the controller family
+		/// whose alarm table the number belongs to, and is kept as the alarm's origin.
+		/// </summary>
+		public void UpdateAlarm(AlarmKey key, IAlarmable owner, bool inAlarm, string definition)
+		{
+			UpdateAlarm(key, owner, inAlarm, AlarmCreator.RMM, definition);
+		}
+
+		public void UpdateAlarmDynamic(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, string definition, AlarmPriorityEnum overridePriority)
+		{
+			UpdateAlarmDynamic(alarmGroup, alarmNumber, owner, inAlarm, AlarmCreator.RMM, overridePriority, definition);
+		}
+
+		/// <summary>
 		/// Updates the alarm according to its alarmgroup and alarmNo
 		/// </summary>
 		/// <param name="alarmGroup"></param>

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Markup;
+using Valreren.Utilities.DataBinding;
 using System.Xml;
 using JALBERIO.ValreRen.Options;
 using Valreren.Foundation.Persistation.CustomSerializing;
@@ -385,6 +386,46 @@ namespace Valreren.Business.Broker
 					Log.DebugWarning("Unable to load persisted settings for '" + this.GetType().Name + "' broker", "Persistence", false, ValreRenCategory.Everything, ValreRenCategory.System);
 				}
 			}
+		}
+
+		protected virtual void LoadFromXamlFile()
+		{
+			string persistFile = CalcPersistFileName();
+			if (File.Exists(persistFile))
+				LoadPersistedObjects(LoadFromXamlFile(persistFile) as IEnumerable);
+		}
+
+		protected virtual void LoadFromCustomXmlFile()
+		{
+			string persistFile = CalcPersistFileName();
+			if (File.Exists(persistFile))
+				LoadPersistedObjects(LoadFromCustomXmlFile(persistFile) as IEnumerable);
+		}
+
+		protected virtual void LoadFromDataContractFile()
+		{
+			string persistFile = CalcPersistFileName();
+			if (File.Exists(persistFile))
+				LoadPersistedObjects(LoadFromDataContractFile(GetPersistationTypesInvolved(), persistFile) as IEnumerable);
+		}
+
+		/// <summary>
+		/// The XML methods store plain copies of the business objects; each is turned back into a
+		/// data-bound object through its copy constructor, as the copies were made. Objects this
+		/// broker does not accept are left out, as with the binary file.
+		/// </summary>
+		private void LoadPersistedObjects(IEnumerable storedCopies)
+		{
+			if (storedCopies == null)
+				return;
+			List<T> loaded = new List<T>();
+			foreach (object stored in storedCopies)
+			{
+				T obj = (T)DataBoundObject.CreateClassProxy(stored.GetType(), stored);
+				if (AcceptBusinessObject(obj))
+					loaded.Add(obj);
+			}
+			brokerObjects_ = new BusinessObjectList<T>(loaded);
 		}
 
 		private class MyBinder : SerializationBinder

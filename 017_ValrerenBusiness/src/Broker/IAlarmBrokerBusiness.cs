@@ -27,5 +27,7 @@ namespace Valreren.Business.Broker
         void UpdateDelayedAlarm(AlarmKey key, IAlarmable owner, int delayAppear, int delayDisappear, bool inAlarm, AlarmCreator creator, string generatedBy);
         void UpdateUserAlarm(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, string alarmText, AlarmCreator creator, string generatedBy);
         void ClearAlarmCondition(AlarmKey key, IAlarmable owner);
+        void UpdateAlarm(AlarmKey key, IAlarmable owner, bool inAlarm, string definition);
+        void UpdateAlarmDynamic(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, string definition, AlarmPriorityEnum overridePriority);
     }
 }

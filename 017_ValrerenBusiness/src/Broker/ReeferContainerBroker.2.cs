@@ -33,7 +33,7 @@ using Valreren.Utilities.Collections;
 using Valreren.Utilities.Exceptions;
 using Valreren.Utilities.Logging;
 using ValrerenTimeHandling;
-using ValrerenEvent = Valreren.Framework.Business.Interfaces.ValrerenEvent;
+using LGPRSserver;
 
 #endregion
 
@@ -727,7 +727,7 @@ namespace Valreren.Business.Broker
                 {
                     try
                     { 
-                        if (!TemperatureAndAirFlowHelper.TryParseDouble(newValue, ref dTmp))
+                        if (!TemperatureAndAirFlowHelper.TryParseDouble(newValue, out dTmp))
                             return false;
                     }
                     catch (Exception exc)
@@ -771,8 +771,8 @@ namespace Valreren.Business.Broker
             // other updates stay in memory only.
             bool serialize = false;
             if (origin == UpdateSource.Init)
-                serialize = (whichDataPoint.GetDataPointGroup()==DataPointGroup.Configuration);
-            else if (origin == UpdateSource.PLS && whichDataPoint.GetDataPointGroup() == DataPointGroup.Configuration)            
+                serialize = (ContainerDataPointConverter.GetDataPointGroup(whichDataPoint)==DataPointGroup.Configuration);
+            else if (origin == UpdateSource.PLS && ContainerDataPointConverter.GetDataPointGroup(whichDataPoint) == DataPointGroup.Configuration)            
                 serialize = true;
             else if (origin == UpdateSource.RDC_GOOD || 
                         origin == UpdateSource.EvanGuiChange ||

@@ -17,6 +17,7 @@ using ContainerPlanModel;
 using Valreren.Business.PLS;
 using Valreren.Domain.DataInterChange.FileBasedGALDALORData;
 using ValrerenTimeHandling;
+using LGPRSserver;
 
 namespace Valreren.Business.Broker
 {

@@ -9,6 +9,7 @@ using Valreren.Framework.Utilities;
 using ValrerenTimeHandling;
 using Valreren.Domain.TechnicalServices.DataInterchange;
 using Valreren.Domain.TechnicalServices.DataInterchange.Messages;
+using LGPRSserver;
 
 namespace Valreren.Business.Broker
 {

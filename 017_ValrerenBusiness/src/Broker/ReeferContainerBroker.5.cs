@@ -25,6 +25,7 @@ using ValrerenTimeHandling;
 
 using Valreren.Business.Broker;
 using Valreren.Domain.DataInterChange.RDCcommon;
+using LGPRSserver;
 
 
 
@@ -176,7 +177,7 @@ namespace Valreren.Business.Broker
             {
                 // The true argument is passed through to GetNewOrExisting. A null result means the
                 // message is ignored.
-                Slaves.ReeferContainer cont = GetNewOrExisting(contId, ref isNew, true);
+                Slaves.ReeferContainer cont = GetNewOrExisting(contId, out isNew, true);
                 if (cont != null)
                 {
                     IDataPoint arrTime = cont.GetDataPoint(ContainerDataPoint.Tag_IP_ArrivalTime);

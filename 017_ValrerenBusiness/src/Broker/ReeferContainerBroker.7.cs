@@ -12,7 +12,9 @@ using Valreren.Foundation.EmailSending;
 using RMMPlus.Telegrams;
 using Valreren.Foundation.UserAuthenticationCommon;
 using Valreren.Business.Slaves;
+using Valreren.Business.Slaves.ControllerSpecific;
 using Valreren.Business.Alarms;
+using LGPRSserver;
 
 namespace Valreren.Business.Broker
 {
@@ -432,7 +434,7 @@ namespace Valreren.Business.Broker
                 LGPRSbroker.Instance.AcknowledgeT33handling(callsReceived);
 
                 // Register in Local GALDALOR-queue
-                GlobalMonitoring.GALDALOR.RegisterTelegram33s(cont.ContainerID, tlg33s);
+                global::GlobalMonitoring.GALDALOR.RegisterTelegram33s(cont.ContainerID, tlg33s);
 
                 // True is only reached after both GALDALOR registrations succeed.
                 retOk = true;

@@ -26,6 +26,7 @@ using Valreren.Utilities.Exceptions;
 using Valreren.Framework.Utilities;
 using Valreren.Translation;
 using Timer = System.Timers.Timer;
+using LGPRSserver;
 
 namespace Valreren.Business.Broker
 {

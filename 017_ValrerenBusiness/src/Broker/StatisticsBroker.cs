@@ -9,6 +9,7 @@ using Valreren.Utilities;
 using ALVITIA.Valreren6.Business.LoadData;
 using JALBERIO.ValreRen.Options;
 using ValrerenTimeHandling;
+using Valreren.Framework.Utilities;
 
 namespace Valreren.Business.Broker
 {
@@ -94,7 +95,7 @@ namespace Valreren.Business.Broker
             {
                 int alarms, unacked, system, unackedSystem, stdReefer, unackedStdReefer, special, unackedSpecial;
                 string testString = string.Empty;
-                AlarmBroker.Instance.GetAlarmStatistics(out alarms, out unacked, out system, out unackedSystem,
+                ((AlarmBroker)AlarmBroker.BusinessInstance).GetAlarmStatistics(out alarms, out unacked, out system, out unackedSystem,
                     out stdReefer, out unackedStdReefer, out special, out unackedSpecial, m_WriteStatisticsToTestFile, ref testString);
                 m_Statistics.NoOfAlarms = alarms;
                 m_Statistics.NoOfUnackedAlarms = unacked;
@@ -222,8 +223,9 @@ namespace Valreren.Business.Broker
         public DoubleTime GetServerTime(out string currentTimeZoneName, out TimeSpan largeUtcChange, out int largeUtcChangeUniqueID)
         {
             currentTimeZoneName = ValrerenTime.CurrentTimeZoneName;
-            largeUtcChangeUniqueID = ValrerenTime.LargeUtcChangeUniqueID;
-            largeUtcChange = ValrerenTime.LargeUtcChange;
+            largeUtcChangeUniqueID = 0;
+            largeUtcChange = TimeSpan.Zero;
+            ValrerenTime.IsLatestLargeUtcChangeNew(ref largeUtcChangeUniqueID, ref largeUtcChange);
             return DoubleTime.Now;
         }
 
@@ -267,7 +269,7 @@ namespace Valreren.Business.Broker
         /// </summary>
         public bool SetServerTime_LMTOffset(int newLMTOffset)
         {
-            ValrerenTime.LMTOffset = TimeSpan.FromMinutes(newLMTOffset);
+            ValrerenTime.SetLMTOffset(TimeSpan.FromMinutes(newLMTOffset), ValrerenTime.CurrentTimeZoneName);
             m_Statistics.UTCOffset = ValrerenTime.LMTOffset;
             m_Statistics.TimeOfLastExternalLMTChange = DoubleTime.Now;
             m_Statistics.OnMainPCtimeChange();
@@ -293,9 +295,11 @@ namespace Valreren.Business.Broker
             {
                 if (tzi.StandardName == timeZoneName || tzi.Id == timeZoneName)
                 {
-                    bool set = SetServerTime_LMTOffset((int)tzi.GetUtcOffset(DateTime.UtcNow).TotalMinutes);
-                    ValrerenTime.CurrentTimeZoneName = tzi.StandardName;
-                    return set;
+                    ValrerenTime.SetLMTOffset(tzi.GetUtcOffset(DateTime.UtcNow), tzi.StandardName);
+                    m_Statistics.UTCOffset = ValrerenTime.LMTOffset;
+                    m_Statistics.TimeOfLastExternalLMTChange = DoubleTime.Now;
+                    m_Statistics.OnMainPCtimeChange();
+                    return true;
                 }
             }
             return false;
@@ -307,6 +311,15 @@ namespace Valreren.Business.Broker
             data.allZones = new List<TimeZoneInfo>(TimeZoneInfo.GetSystemTimeZones());
             data.msg = ValrerenTime.CurrentTimeZoneName;
             return data;
+        }
+
+        /// <summary>
+        /// The PLS reports that the main PC's clock was changed.
+        /// </summary>
+        public void SystemEvents_TimeChanged(object sender, EventArgs e)
+        {
+            m_Statistics.UTCOffset = ValrerenTime.LMTOffset;
+            m_Statistics.OnMainPCtimeChange();
         }
 
         public string GetVersionString()

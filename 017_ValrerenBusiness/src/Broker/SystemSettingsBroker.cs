@@ -32,6 +32,7 @@ using Valreren.Domain.TechnicalServices.BackupRestore;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
 using Valreren.Foundation.UserAuthenticationCommon;
 using Valreren.Foundation.UserAuthenticationServer;
+using LGPRSserver;
 
 //Disable static class is never used error due to it being managed in xml remoting configurations
 #pragma warning disable 169

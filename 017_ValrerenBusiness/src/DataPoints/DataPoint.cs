@@ -33,22 +33,38 @@ namespace Valreren.Business.DataPoints
             m_Obsoletable = obsoletable;
             m_State = state;
             m_LastUpdate = lastUpdate ?? DoubleTime.Now;
-            if (typeof(T) == typeof(double) || typeof(T) == typeof(float))
+            Type type;
+            GetDatapointParameters(key, out m_Unit, out m_Kind, out type);
+            if (typeof(T) != type)
             {
-                // Temperatures are the only measured doubles the name tells apart from others.
-                string name = key.ToString();
-                if (name.IndexOf("Temp", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("SetPoint", StringComparison.OrdinalIgnoreCase) >= 0)
-                {
-                    m_Kind = Kind.Temperature;
-                    m_Unit = Unit.Celcius;
-                }
+                m_Unit = Unit.None;
+                m_Kind = typeof(T) == typeof(bool) ? Kind.Flag
+                    : typeof(T) == typeof(TimeSpan) ? Kind.TimeSpan
+                    : typeof(T) == typeof(DateTime) || typeof(T) == typeof(DoubleTime) ? Kind.Time
+                    : Kind.None;
             }
-            else if (typeof(T) == typeof(bool))
-                m_Kind = Kind.Flag;
-            else if (typeof(T) == typeof(TimeSpan))
-                m_Kind = Kind.TimeSpan;
-            else if (typeof(T) == typeof(DateTime) || typeof(T) == typeof(DoubleTime))
-                m_Kind = Kind.Time;
+        }
+
+        /// <summary>
+        /// The unit, kind and value type a data point has by its key: temperatures and set points
+        /// are doubles in degrees Celsius, anything else text until a value of another type is
+        /// written.
+        /// </summary>
+        public static void GetDatapointParameters(ContainerDataPoint key, out Unit unit, out Kind kind, out Type type)
+        {
+            string name = key.ToString();
+            if (name.IndexOf("Temp", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("SetPoint", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                unit = Unit.Celcius;
+                kind = Kind.Temperature;
+                type = typeof(double);
+            }
+            else
+            {
+                unit = Unit.None;
+                kind = Kind.None;
+                type = typeof(string);
+            }
         }
 
         public T Value

@@ -14,6 +14,7 @@ using Valreren.Framework.Utilities;
 using RMMPlus.Telegrams;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Framework.TelraVik;
+using LGPRSserver;
 
 namespace GlobalMonitoring
 {

@@ -2,6 +2,11 @@ using System;
 namespace Valreren.Business.PLS
 {
     /// <summary>
+    /// Handler of PLSInterface.ConnectionStatusChanged.
+    /// </summary>
+    public delegate void ConnectionStatusChangedHandler(object sender, ConnectionStatusChangedEventArgs e);
+
+    /// <summary>
     /// Carries the new state of a connection when it opens or closes.
     /// </summary>
     public class ConnectionStatusChangedEventArgs : System.EventArgs

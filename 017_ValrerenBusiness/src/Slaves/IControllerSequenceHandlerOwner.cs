@@ -12,7 +12,7 @@ namespace Valreren.Business.Slaves
     {
         bool ContainsKey(ContainerDataPoint cdp);
         TimeSpan GetDataPointAge(ContainerDataPoint cdp);
-        void UpdateDatapointValue(ContainerDataPoint cdp, object value, bool obsoletable = false, ErrorState errorState = ErrorState.OK);
+        void UpdateDatapointValue(ContainerDataPoint cdp, object value, bool noError = false, ErrorState errorState = ErrorState.OK);
         void UpdateDatapointValue(ContainerDataPoint cdp, object value, UpdateSource source, bool obsoletable = false, ErrorState errorState = ErrorState.OK, DoubleTime when = null);
 
         /// <summary>

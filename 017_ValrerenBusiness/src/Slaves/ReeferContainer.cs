@@ -27,6 +27,17 @@ namespace Valreren.Business.Slaves
         /// </summary>
         private const int c_MaxLoginAttempts = 3;
 
+        /// <summary>
+        /// Reply length of a J-bus telegram that answers with seven bytes.
+        /// </summary>
+        public const int jbus_Seven_Bytes = 7;
+
+        /// <summary>
+        /// PrepareNewSequence returns this count while the container's ID is being changed: the
+        /// PLS then gets no sequence for it.
+        /// </summary>
+        private const int c_RenameInProgress = 999;
+
         private Dictionary<ContainerDataPoint, IDataPoint> m_DataPoints = new Dictionary<ContainerDataPoint, IDataPoint>();
         private Dictionary<string, object> m_PersistentSequenceData = new Dictionary<string, object>();
         private bool m_IsSpecialReefer;
@@ -44,6 +55,8 @@ namespace Valreren.Business.Slaves
         private Dictionary<SequenceType, ControllerSequenceHandlerBase> m_SequenceHandlers = new Dictionary<SequenceType, ControllerSequenceHandlerBase>();
         [NonSerialized]
         private ContainerCommand m_Command;
+        [NonSerialized]
+        private bool m_BeingRenamed;
         [NonSerialized]
         private int m_LoginAttempts;
         [NonSerialized]
@@ -154,6 +167,24 @@ namespace Valreren.Business.Slaves
             get { return m_Command == null ? "Idling" : m_Command.Description; }
         }
 
+        /// <summary>
+        /// The command running on this container; the broker clears it when the command is done.
+        /// </summary>
+        public virtual ContainerCommand CurrentCommand
+        {
+            get { return m_Command; }
+            set { m_Command = value; OnPropertyChanged("CurrentCommandString"); }
+        }
+
+        /// <summary>
+        /// True from the start of a change of container ID until the broker has finished it.
+        /// </summary>
+        public virtual bool BeingRenamed
+        {
+            get { return m_BeingRenamed; }
+            set { m_BeingRenamed = value; }
+        }
+
         #endregion
 
         #region Data points
@@ -204,9 +235,13 @@ namespace Valreren.Business.Slaves
                 return new List<IDataPoint>(m_DataPoints.Values);
         }
 
-        public virtual void UpdateDatapointValue(ContainerDataPoint cdp, object value, bool obsoletable = false, ErrorState errorState = ErrorState.OK)
+        /// <summary>
+        /// Writes a value read from the controller: noError marks a live reading, which becomes
+        /// obsolete when it is not refreshed.
+        /// </summary>
+        public virtual void UpdateDatapointValue(ContainerDataPoint cdp, object value, bool noError = false, ErrorState errorState = ErrorState.OK)
         {
-            UpdateDatapointValue(cdp, value, UpdateSource.System, obsoletable, errorState, null);
+            UpdateDatapointValue(cdp, value, UpdateSource.System, noError, errorState, null);
         }
 
         /// <summary>
@@ -625,8 +660,8 @@ namespace Valreren.Business.Slaves
         /// </summary>
         public virtual void ExecuteContainerCommand(ContainerCommand command)
         {
-            m_Command = command;
-            OnPropertyChanged("CurrentCommandString");
+            BeingRenamed = command.CommandKey == Valreren.Framework.Business.IBroker.ContainerAction.ChangeContainerID;
+            CurrentCommand = command;
         }
 
         /// <summary>
@@ -635,6 +670,8 @@ namespace Valreren.Business.Slaves
         /// </summary>
         public virtual int PrepareNewSequence(SequenceType sequenceType)
         {
+            if (m_BeingRenamed && sequenceType != SequenceType.Command)
+                return c_RenameInProgress;
             SequenceType toRun = sequenceType;
             if (!TypeKnown && m_LoginAttempts < c_MaxLoginAttempts && sequenceType != SequenceType.Command)
                 toRun = SequenceType.Login;

@@ -93,6 +93,30 @@ namespace Valreren.Business.Telegrams
         }
 
         /// <summary>
+        /// The same telegram with the fields named as the slave sees them: the master command, if
+        /// any, goes first in the payload, ahead of the slave data.
+        /// </summary>
+        public ContainerTelegramRequest(TelegramCommandType commandType, TimeSpan maxDuration, int slaveTargetAddress, byte[] slaveData, RCDCommand? masterCommand = null)
+            : this(commandType, maxDuration, slaveTargetAddress, masterCommand, slaveData)
+        {
+        }
+
+        public ContainerTelegramRequest(TelegramCommandType xmitType, TimeSpan timeout, byte container, byte[] slaveData, RCDCommand? command = null)
+            : this(xmitType, timeout, container, command, slaveData)
+        {
+        }
+
+        private ContainerTelegramRequest(TelegramCommandType xmitType, TimeSpan interactDelay, int replyLength, RCDCommand? rcdCommand, byte[] payload)
+        {
+            m_xmitType = xmitType;
+            this.InteractDelay = interactDelay;
+            m_replyLength = replyLength;
+            if (rcdCommand.HasValue)
+                m_payload.Add((byte)rcdCommand.Value);
+            m_payload.AddRange(payload);
+        }
+
+        /// <summary>
         /// Xmit telegram type.
         /// </summary>
         public TelegramCommandType XmitType

@@ -20,7 +20,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         /// </summary>
         private int m_currentIndex = -1;
 
-        public void AddStandardTelegram(SlaveRequestGenerator generator, QueuePlacement placement)
+        public void AddStandardTelegram(SlaveRequestGenerator generator, QueuePlacement placement = QueuePlacement.DontCare)
         {
             switch (placement)
             {
@@ -31,7 +31,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             }
         }
 
-        public void AddStandardTelegramIfNotPresent(SlaveRequestGenerator generator, QueuePlacement placement)
+        public void AddStandardTelegramIfNotPresent(SlaveRequestGenerator generator, QueuePlacement placement = QueuePlacement.DontCare)
         {
             if (!ContainsStandardTelegram(generator))
                 AddStandardTelegram(generator, placement);
