@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GaldalorFileService;
+using GaldalorMail;
 using GALDALOR.Interface.Valreren.Client;
 using GALDALOR.Interface.Valreren.Client.Application;
 using GALDALOR.Interface.Valreren.Client.Application.UI;
@@ -121,6 +122,32 @@ namespace Valreren.Tests
                 Assert.Contains("ALARM;VALU1000002;101;", log);
             }
             Assert.NotEmpty(Directory.GetFiles(Path.Combine(m_plugin.Folder, "logs"), "VALREREN6_PLUGIN-TEST_*.log"));
+        }
+
+        [Fact]
+        public void WithSendMailTheLogIsMailedZippedToTheReceiver()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            using (var mail = new MailStandIn(m_plugin.DataServicePort + 2, Path.Combine(m_plugin.Folder, "mail")))
+            {
+                Settings.Instance.MailServerAddress = "127.0.0.1";
+                Settings.Instance.MailServerPort = m_plugin.DataServicePort + 2;
+                Settings.Instance.SendMail = true;
+                try
+                {
+                    File.WriteAllText("LogNow.txt", "Log now");
+                    PluginFixture.WaitFor(() => Directory.GetFiles(mail.Folder).Length > 0, 30);
+                }
+                finally
+                {
+                    Settings.Instance.SendMail = false;
+                }
+
+                string message = File.ReadAllText(Directory.GetFiles(mail.Folder).Single());
+                Assert.Contains("To: galdalor@localhost", message);
+                Assert.Contains("VALREREN log from site PLUGIN-TEST", message);
+                Assert.Matches("name=\"?VALREREN6_PLUGIN-TEST_[0-9_]+\\.log\\.zip", message);
+            }
         }
 
         [Fact]
