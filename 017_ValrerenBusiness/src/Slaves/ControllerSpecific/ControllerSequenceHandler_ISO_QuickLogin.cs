@@ -1,13 +1,11 @@
 using System;
 using Valreren.Business.Slaves.ControllerSpecific;
-using Valreren.Business.Slaves.GenericControllerCode;
-using Valreren.Business.Slaves.GenericMastersCode;
 namespace Valreren.Business.Slaves.ControllerSpecific
 {
   public class ControllerSequenceHandler_ISO_QuickLogin : ControllerCommandSequenceHandler
   {
 
-    public ControllerSequenceHandler_ISO_QuickLogin(Valreren.Business.Interfaces.IControllerSequenceHandlerOwner owner, ContainerCommand cc)
+    public ControllerSequenceHandler_ISO_QuickLogin(IControllerSequenceHandlerOwner owner, ContainerCommand cc)
       : base(owner, cc)
     {
     }
