@@ -67,7 +67,7 @@ namespace Valreren.Business
         }
 
         protected BusinessObjectBase( SerializationInfo info, StreamingContext context )
-            : base( info, context )
+            : base()
         {
         }
 
@@ -129,7 +129,7 @@ namespace Valreren.Business
             name_ = name;
 
             PrimaryClientInterfaceAttribute primaryClientAttribute = null;
-            if ( !Utilities.Reflection.ReflectionHelper.TypeHasAttribute<PrimaryClientInterfaceAttribute>( this.GetType(), out primaryClientAttribute ) )
+            if ( !Utilities.Reflection.ReflectionHelper.TypeHasAttribute<PrimaryClientInterfaceAttribute>( this.GetType(), ref primaryClientAttribute ) )
             {
                 throw new BusinessException( "Business objects must be marked with the PrimaryClientInterfaceAttribute attribute to indicate which interface is the primary one to be used by the client" );
             }

@@ -627,5 +627,8 @@ namespace Valreren.Framework.Business.Interfaces
 		rdcms_container_fmm_status_noresponce,
 		rdcms_container_online,
 		rdcms_container_rmlserver_version,
+		// Named so by the business layer (017).
+		AnotherSetting = 122411,
+		CargoProbe1SetpointIdle,
 	}
 }

@@ -21,9 +21,9 @@ namespace Valreren.Business.Broker
         IAlarmBusiness GetSpecificAlarmForOwner(AlarmKey id, IAlarmable owner);
         bool OwnerHasUnackedAlarms(IAlarmable owner);
         void RecalcAlarmCategories();
-        void UpdateAlarm(AlarmKey key, IAlarmable owner, bool inAlarm, AlarmCreator creator, string generatedBy);
+        void UpdateAlarm(AlarmKey key, IAlarmable owner, bool inAlarm, AlarmCreator creator, string generatedBy = "");
         void UpdateAlarm(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, AlarmCreator creator, string generatedBy);
-        void UpdateAlarmDynamic(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, AlarmCreator creator, AlarmPriorityEnum controllerPriority, string generatedBy);
+        void UpdateAlarmDynamic(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, AlarmCreator creator, AlarmPriorityEnum controllerPriority, string generatedBy = "");
         void UpdateDelayedAlarm(AlarmKey key, IAlarmable owner, int delayAppear, int delayDisappear, bool inAlarm, AlarmCreator creator, string generatedBy);
         void UpdateUserAlarm(AlarmGroupEnum alarmGroup, int alarmNumber, IAlarmable owner, bool inAlarm, string alarmText, AlarmCreator creator, string generatedBy);
         void ClearAlarmCondition(AlarmKey key, IAlarmable owner);

@@ -34,6 +34,7 @@ using Valreren.Utilities.Exceptions;
 using Valreren.Utilities.Logging;
 using ValrerenTimeHandling;
 using LGPRSserver;
+using Valreren.Business.Telegrams;
 
 #endregion
 
@@ -119,7 +120,7 @@ namespace Valreren.Business.Broker
 
                 // The broker lock is held for the whole pass, so containers cannot be added or
                 // removed while the collection is being enumerated.
-                using (brokerObjects_.GetLockObject().Lock())
+                using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
                 {
                     DateTime start = ValrerenTime.UtcNow;
 
@@ -383,7 +384,7 @@ namespace Valreren.Business.Broker
             m_Settings = SystemSettingsBroker.BusinessInstance.Settings;
             if (null != containerId2reefer)
             {
-                using (brokerObjects_.GetLockObject().Lock())
+                using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
                 {
                     lock (containerId2reefer)
                     {
@@ -425,7 +426,7 @@ namespace Valreren.Business.Broker
         public void RemoveItem(Guid id)
         {
             ReeferContainer index;
-            using (this.brokerObjects_.GetLockObject().Lock())
+            using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
             {
                 index = this.brokerObjects_[id] as ReeferContainer;
                 if (index != null)
@@ -465,7 +466,7 @@ namespace Valreren.Business.Broker
         public ContainerDeleteResult DeleteContainers(List<Guid> toBeDeleted, bool force)
         {
             ContainerDeleteResult result = new ContainerDeleteResult(toBeDeleted.Count);
-            using (brokerObjects_.GetLockObject().Lock())
+            using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
             {
                 foreach (Guid id in toBeDeleted)
                 {
@@ -488,7 +489,7 @@ namespace Valreren.Business.Broker
         public ContainerDeleteResult DeleteContainers(List<string> toBeDeleted, bool force, bool markForAutodeletionIfStillOnline = false)
         {
             ContainerDeleteResult result = null;
-            using (brokerObjects_.GetLockObject().Lock())
+            using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
             {
                 // A single entry "ALL", matched case-insensitively, expands to every container
                 // currently in the broker.
@@ -580,7 +581,7 @@ namespace Valreren.Business.Broker
                 if (tmpl != null && tmpl.Priority != null)
                     AlarmBroker.BusinessInstance.UpdateAlarm(key, cont, false, AlarmCreator.RDC);
                 else
-                    AlarmBroker.BusinessInstance.UpdateAlarmDynamic(key.Group.Value, key.AlarmNo, cont, false, AlarmCreator.RDC, AlarmPriorityEnum.SHIPS_MID);
+                    AlarmBroker.BusinessInstance.UpdateAlarmDynamic((AlarmGroupEnum)key.Group.Value, key.AlarmNo, cont, false, AlarmCreator.RDC, AlarmPriorityEnum.SHIPS_MID);
 
                 return true;
             }
@@ -837,7 +838,7 @@ namespace Valreren.Business.Broker
             List<IReeferContainer> containers = new List<IReeferContainer>();
             // Returns a snapshot copy taken under the lock, so callers can enumerate it without
             // holding the broker lock.
-            using (brokerObjects_.GetLockObject().Lock())
+            using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
             {
                 foreach (IReeferContainer cont in brokerObjects_)
                 {

@@ -336,7 +336,7 @@ namespace Valreren.Business.Broker
             bFound = false;
             try
             {
-                ok = OptionControl.OptionEnabled(anOption, ref bFound);
+                ok = OptionControl.OptionEnabled(anOption, out bFound);
             }
             catch (Exception exc)
             {
@@ -631,12 +631,12 @@ namespace Valreren.Business.Broker
         {
             m_GMSpluginSupervisionCount = 0;
 
-            return GALDALOR.GenerateGALDALORFile();
+            return global::GlobalMonitoring.GALDALOR.GenerateGALDALORFile();
         }
 
         public void RetrievedGALDALORFileHasBeenProcessedOK()
         {
-            GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
+            global::GlobalMonitoring.GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
         }
         #endregion
 
@@ -1393,9 +1393,9 @@ namespace Valreren.Business.Broker
             else if (m_GMSpluginSupervisionCount == 2)
             {
                 // make up a fictive buyer of the forgotten file
-                GALDALOR.GenerateGALDALORFile();
+                global::GlobalMonitoring.GALDALOR.GenerateGALDALORFile();
                 Thread.Sleep(20);
-                GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
+                global::GlobalMonitoring.GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
 
                 m_GMSpluginSupervisionTime = DateTime.UtcNow;
                 m_GMSpluginSupervisionCount = 3;

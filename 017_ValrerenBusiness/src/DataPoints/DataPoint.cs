@@ -67,7 +67,15 @@ namespace Valreren.Business.DataPoints
             }
         }
 
-        public T Value
+        /// <summary>
+        /// The value with its own type; through IDataPoint it is an object.
+        /// </summary>
+        public T ObjectValue
+        {
+            get { return m_Value; }
+        }
+
+        object IDataPoint.ObjectValue
         {
             get { return m_Value; }
         }
@@ -111,7 +119,6 @@ namespace Valreren.Business.DataPoints
         public ContainerDataPoint Key { get { return m_Key; } }
         public Kind Kind { get { return m_Kind; } }
         public Type DataPointType { get { return typeof(T); } }
-        public object ObjectValue { get { return m_Value; } }
         public bool Obsoletable { get { return m_Obsoletable; } }
 
         public string UnitString

@@ -29,6 +29,6 @@ namespace Valreren.Business.Slaves
         bool IsFourpolePCTenabled();
         bool IsRTESlave();
         bool IsISOTreated();
-        void ClearPersistedRDCalarm(AlarmGroupEnum group, int alarmNo);
+        void ClearPersistedRDCalarm(int group, int alarmNo);
     }
 }

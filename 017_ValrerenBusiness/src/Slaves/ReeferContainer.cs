@@ -148,9 +148,9 @@ namespace Valreren.Business.Slaves
             get { return m_RDCalarms; }
         }
 
-        public virtual void ClearPersistedRDCalarm(AlarmGroupEnum group, int alarmNo)
+        public virtual void ClearPersistedRDCalarm(int group, int alarmNo)
         {
-            m_RDCalarms.Remove((int)group, alarmNo);
+            m_RDCalarms.Remove(group, alarmNo);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 
 using Valreren.Business.Telegrams;
+using Valreren.Framework.Utilities;
 using Valreren.Business.Alarms;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.TelraVik;
@@ -46,7 +47,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             string data_str = String.Empty;
 
             foreach (byte b in data) data_str += " " + b;
-            TextLog.WriteToCustomLog(TraceSubject.CommandSequenceLog, "HandleTel_ChangeContainerID received following reply:" + data_str + ", Length = " + data.Length);
+            TextLog.WriteToCustomLog("CommandSequenceLog", "HandleTel_ChangeContainerID received following reply:" + data_str + ", Length = " + data.Length);
             SequenceStatus result = SequenceStatus.SlaveReplyInvalid;
 
             /* Possible answers

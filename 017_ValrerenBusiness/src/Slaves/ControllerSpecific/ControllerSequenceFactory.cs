@@ -1,4 +1,5 @@
 using System;
+using Valreren.Utilities;
 using Valreren.Framework.TelraVik;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Business.Telegrams;

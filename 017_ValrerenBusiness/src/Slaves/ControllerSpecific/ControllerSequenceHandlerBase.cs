@@ -488,7 +488,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             if (dynamicPriority == AlarmPriorityEnum.DefaultPriority)
                 AlarmBroker.UpdateAlarm(key, Owner, inAlarm, AlarmCreator.RDC, GeneratedBy);
             else
-                AlarmBroker.UpdateAlarmDynamic(key.Group.Value, key.AlarmNo, Owner, inAlarm, AlarmCreator.RDC, dynamicPriority, GeneratedBy);
+                AlarmBroker.UpdateAlarmDynamic((AlarmGroupEnum)key.Group.Value, key.AlarmNo, Owner, inAlarm, AlarmCreator.RDC, dynamicPriority, GeneratedBy);
 
             if (!inAlarm)
                 Owner.ClearPersistedRDCalarm(key.Group.Value, key.AlarmNo);

@@ -28,6 +28,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         /// </summary>
         /// <param name="owner"></param>
         /// <param name="cc"></param>
+        /// <summary>
+        /// How the current sequence is going where a reply handler cannot tell it alone, e.g.
+        /// that an earlier telegram got no reply.
+        /// </summary>
+        protected SequenceStatus SequenceResult = SequenceStatus.Undefined;
+
         protected ControllerSequenceHandler_CarrierBase(IControllerSequenceHandlerOwner owner, ContainerCommand cc)
             : base(owner, cc)
         {
@@ -908,14 +914,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             // Values outside 2..100 count as no data.
             if (info_bytes[7] <= 100 && info_bytes[7] >= 2)
-                Owner.UpdateDatapointValue(ContainerDataPoint.SuctionModuleRunHours, info_bytes[7].ToDouble(), true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.SuctionModuleRunHours, (double)info_bytes[7], true, ErrorState.HasData);
             else Owner.UpdateDatapointValue(ContainerDataPoint.SuctionModuleRunHours, 0, true, ErrorState.NeverHadData);
 
             // A humidity byte outside 60..95 marks the humidity as missing and also reports power
             // as Off. Power is always written, even when humidity is missing.
             string power = "On";
             if (info_bytes[8] <= 95 && info_bytes[8] >= 60)
-                Owner.UpdateDatapointValue(ContainerDataPoint.Humidity, info_bytes[8].ToDouble(), true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Humidity, (double)info_bytes[8], true, ErrorState.HasData);
             else
             {
                 Owner.UpdateDatapointValue(ContainerDataPoint.Humidity, 0, true, ErrorState.NeverHadData);

@@ -179,10 +179,10 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			if (bytes != null && bytes[0] == 0x00)
 			{
 				var idleDegrees = GetFormat38Double(bytes, 12);
-				Owner.UpdateDatapointValue((ContainerDataPoint)Business.Common.EquipmentList.MqttDatapoints.CargoProbe1SetpointIdle, idleDegrees, true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.CargoProbe1SetpointIdle, idleDegrees, true);
 
 				var anotherSetting = GetFormat39Double(bytes, 14);
-				Owner.UpdateDatapointValue((ContainerDataPoint)Business.Common.EquipmentList.MqttDatapoints.AnotherSetting, anotherSetting, true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.AnotherSetting, anotherSetting, true);
 
 				var timestamp = GetFormat13DateTime(bytes, 22);
 				Owner.UpdateDatapointValue(ContainerDataPoint.ClockForSetpoints, timestamp, true);

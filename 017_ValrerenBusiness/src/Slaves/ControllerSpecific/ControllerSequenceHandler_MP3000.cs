@@ -396,7 +396,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       if (reply.ReplyType != ReplyType.Valid || data == null || data.Length < 7)
         return SequenceStatus.Busy;
 
-      bool conversionWorked = HexUtils.TryGetShortFromAsciiHex(data, 3, ref val, 0.1);
+      bool conversionWorked = HexUtils.TryGetShortFromAsciiHex(data, 3, out val, 0.1);
 
       if (val <= -100 || val >= 100 || !conversionWorked)
         Owner.UpdateDatapointValue(ContainerDataPoint.CDP_ReturnAirTemperature, 0, true, ErrorState.Invalid);

@@ -33,7 +33,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
     private const string FilePostFix = ".txt";
     private const int MaxNumberOfLogsToRetain = 50;
 
-    private readonly IFileServerBroker FileServer = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, Valreren.Business.Interfaces.IFileServerStatus>();
+    private readonly IFileServerBroker FileServer = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, global::Valreren.Business.Interfaces.IFileServerStatus>();
 
     public List<byte> Data = new List<byte>();
     private static readonly string LatestBaplieFileSentToGALDALORFileName = LoadDataImportLogsFolder + Path.DirectorySeparatorChar + "LatestBaplieFileSentToGALDALOR.edi";
@@ -635,7 +635,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
 
       // An existing alarm is looked up first so repeated calls never create a duplicate; when not
       // due, an existing one is cleared.
-      Valreren.Business.Alarms.IAlarmBusiness alarmTC = AlarmBroker.BusinessInstance.GetSpecificAlarmForOwner(alarmKey, m_AlarmOwner);
+      global::Valreren.Business.Alarms.IAlarmBusiness alarmTC = AlarmBroker.BusinessInstance.GetSpecificAlarmForOwner(alarmKey, m_AlarmOwner);
       if (alarmIsActive)
       {
         if (alarmTC == null)
