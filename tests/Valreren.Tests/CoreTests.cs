@@ -330,4 +330,17 @@ namespace Valreren.Tests
             Assert.Contains(typeof(Node).FullName, converter.Asked);
         }
     }
+    public class OptionControlTests
+    {
+        [Fact]
+        public void WithoutALicenceFileTheProgramRunsInDemoMode()
+        {
+            string missing = Path.Combine(ProgramRunner.NewTempFolder(), "Data", "License.xml");
+
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.Initialize(missing));
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.LicenseFileOK());
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.OptionEnabled(Valreren.Utilities.ConfigOptions.RDC));
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.IsSYSALIX);
+        }
+    }
 }
