@@ -343,4 +343,54 @@ namespace Valreren.Tests
             Assert.False(JALBERIO.ValreRen.Options.OptionControl.IsSYSALIX);
         }
     }
+    public class TextLogTests : IDisposable
+    {
+        private readonly string folder_ = ProgramRunner.NewTempFolder();
+
+        public TextLogTests()
+        {
+            DebugLog.BaseDir = folder_.Replace('/', '\\') + "\\";
+        }
+
+        public void Dispose()
+        {
+            DebugLog.BaseDir = "";
+            ValrerenTime.SyncValrerenTime(DateTime.MinValue);
+        }
+
+        [Fact]
+        public void ProgramErrorsAreMarkedAndCopiedToTheErrorLog()
+        {
+            var log = new TextLog("PLSComTest");
+
+            log.WriteToLog("no answer from PLS", true, Valreren.Framework.Utilities.LogLevel.ProgramError);
+            log.WriteToLog("polling", false, Valreren.Framework.Utilities.LogLevel.Normal);
+
+            Assert.Contains(" >>!<< no answer from PLS", log.GetLogText());
+            Assert.DoesNotContain("polling", log.GetLogText());
+            Assert.Contains("PLSComTest: no answer from PLS", TextLog.ErrorLog);
+            string file = File.ReadAllText(Path.Combine(folder_, "PLSComTest.txt"));
+            Assert.Contains("no answer from PLS", file);
+            Assert.Contains("polling", file);
+        }
+
+        [Fact]
+        public void ANewUtcDateMovesTheDaysFileAside()
+        {
+            ValrerenTime.SyncValrerenTime(new DateTime(2023, 6, 30, 23, 59, 59, 700, DateTimeKind.Utc));
+            TimeStamp.Now.ToString();
+            var log = new TextLog("RollTest");
+            log.WriteToLog("yesterday", false, Valreren.Framework.Utilities.LogLevel.Normal);
+
+            Thread.Sleep(400);
+            log.WriteToLog("today", false, Valreren.Framework.Utilities.LogLevel.Normal);
+
+            string moved = File.ReadAllText(Path.Combine(folder_, "DebugLogs", "1_Days_RollTest.txt"));
+            string current = File.ReadAllText(Path.Combine(folder_, "RollTest.txt"));
+            Assert.Contains("yesterday", moved);
+            Assert.DoesNotContain("today", moved);
+            Assert.Contains("Continuing Log", current);
+            Assert.Contains("today", current);
+        }
+    }
 }
