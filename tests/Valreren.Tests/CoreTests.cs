@@ -9,6 +9,12 @@ using Valreren.Foundation.Persistation.CustomSerializing;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Utilities;
 using Valreren.Utilities.Remoting.Messaging;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Remoting.Configuration;
+using Valreren.Utilities.Collections;
+using Valreren.Utilities.EventsAndDelegates;
+using System.ComponentModel;
+using System.Runtime.Remoting;
 using ValrerenTimeHandling;
 using Xunit;
 using LogLevel = Valreren.Foundation.LogHandling.LogLevel;
@@ -330,6 +336,116 @@ namespace Valreren.Tests
             Assert.Contains(typeof(Node).FullName, converter.Asked);
         }
     }
+    public class EventManagerTests
+    {
+        // The client notification port comes from the config file of its application domain.
+        private const string Config = "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"ClientNotificationPort\" value=\"19103\" /></appSettings></configuration>";
+
+        // Runs the client in its own application domain, whose config file the test writes.
+        public class Client : MarshalByRefObject
+        {
+            // The client's remoting configuration for the test: the server is this machine.
+            private class LoopbackConfig : RemotingConfigBase
+            {
+                public override string Type { get { return "Loopback"; } }
+                protected override void InternalConfigure() { }
+                protected override string GetBrokerUrl(TypeEntry entry) { return null; }
+                protected override Type GetBrokerType(TypeEntry entry) { return null; }
+            }
+
+            // A client-side broker sink for reefer containers.
+            private class ContainerSink : IBrokerEvents
+            {
+                public readonly List<PropagateChangesEventArgs> Changes = new List<PropagateChangesEventArgs>();
+                public void OnDataIsDirty(BusinessObjectEventArgs e) { }
+                public void PropagateChangesHandler(object sender, PropagateChangesEventArgs e) { lock (Changes) Changes.Add(e); }
+                public void PropagateCachedChangesHandler(object sender, PropagateCachedChangesEventArgs e) { }
+                public void BusinessObjectAddedHandler(object sender, ItemAddedEventArgs e) { }
+                public void BusinessObjectRemovedHandler(object sender, ItemRemovedEventArgs e) { }
+                public ISynchronizeInvoke SynchronizeInvoke { get { return null; } }
+                public void InvokeSyncedDelegate(Delegate handler, params object[] args) { }
+                public IEnumerable<string> BusinessObjectTypes { get { return new[] { "IReeferContainer" }; } }
+                public bool IsInScope { get { return false; } }
+                public IList<PropagateChangesEventArgs> CachedPropagateChangesEventArgs { get { return new List<PropagateChangesEventArgs>(); } }
+            }
+
+            private readonly List<string> seen_ = new List<string>();
+
+            private void Lost(object sender, LostConnectionToServerEventArgs e)
+            {
+                lock (seen_) seen_.Add("lost " + e.ServerName);
+            }
+
+            private void Connected(object sender, ConnectedToServerEventArgs e)
+            {
+                lock (seen_) seen_.Add("connected " + e.ServerName);
+            }
+
+            private static void WaitUntil(Func<bool> condition)
+            {
+                for (int i = 0; i < 100 && !condition(); i++)
+                    Thread.Sleep(50);
+            }
+
+            /// <summary>
+            /// What the client saw: changes handed to the sink, then the link's ups and downs.
+            /// </summary>
+            public string[] SeeChangesAndServerRestart()
+            {
+                new LoopbackConfig();
+                var server = new TcpMessagingServer(19103);
+                var sink = new ContainerSink();
+                EventManager.Instance.AddBrokerSink(sink);
+                EventManager.Instance.AddInternalEventHandler<LostConnectionToServerEventArgs>(Lost);
+                EventManager.Instance.AddInternalEventHandler<ConnectedToServerEventArgs>(Connected);
+                try
+                {
+                    EventManager.Instance.Connect();
+                    WaitUntil(() => server.ConnectionCount > 0);
+                    var method = typeof(string).GetMethod("Trim", Type.EmptyTypes);
+                    server.Send(new PropagateChangesEventArgs("IAlarm", Guid.NewGuid(), method));
+                    server.Send(new PropagateChangesEventArgs("IReeferContainer", Guid.NewGuid(), method, -18.5));
+                    WaitUntil(() => sink.Changes.Count > 0);
+                    Thread.Sleep(100);
+                    lock (sink.Changes)
+                        foreach (var change in sink.Changes)
+                            seen_.Add(change.PrimaryClientInterfaceName + " " + change.Args[0]);
+
+                    server.Dispose();
+                    WaitUntil(() => seen_.Count == 3);
+                    server = new TcpMessagingServer(19103);
+                    WaitUntil(() => EventManager.Instance.IsConnected && seen_.Count == 4);
+                    return seen_.ToArray();
+                }
+                finally
+                {
+                    EventManager.Instance.Disconnect();
+                    server.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void ServerChangesReachTheSinksOfTheirBusinessTypeAndTheLinkIsRestored()
+        {
+            string config = Path.Combine(ProgramRunner.NewTempFolder(), "client.config");
+            File.WriteAllText(config, Config);
+            AppDomain domain = AppDomain.CreateDomain("EventManager", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var client = (Client)domain.CreateInstanceAndUnwrap(typeof(Client).Assembly.FullName, typeof(Client).FullName);
+
+                Assert.Equal(new[] { "connected localhost", "IReeferContainer -18.5", "lost localhost", "connected localhost" },
+                    client.SeeChangesAndServerRestart());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+
     public class OptionControlTests
     {
         [Fact]
