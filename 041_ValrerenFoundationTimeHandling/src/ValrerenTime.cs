@@ -55,19 +55,6 @@ namespace ValrerenTimeHandling
 			OnSyncPartners();
 		}
 
-		/// <summary>
-		/// Sets LMT (UTC stays) and the name of the time zone it belongs to.
-		/// </summary>
-		public static void SetLMTOffset(TimeSpan lmtOffset, string timeZoneName)
-		{
-			lock (LockObj)
-			{
-				m_LMTOffset = lmtOffset;
-				m_CurrentTimeZoneName = timeZoneName ?? c_TimeZoneNotDefined;
-			}
-			OnSyncPartners();
-		}
-
 		private static void OnSyncPartners()
 		{
 			EventHandler handler = SyncPartners;
@@ -102,6 +89,9 @@ namespace ValrerenTimeHandling
 			get { return CalculateLmt(UtcNow); }
 		}
 
+		/// <summary>
+		/// LMT minus UTC. Setting it moves LMT only (UTC stays) and tells the partners.
+		/// </summary>
 		public static TimeSpan LMTOffset
 		{
 			get
@@ -109,11 +99,34 @@ namespace ValrerenTimeHandling
 				lock (LockObj)
 					return m_LMTOffset ?? TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow);
 			}
+			set
+			{
+				lock (LockObj)
+					m_LMTOffset = value;
+				OnSyncPartners();
+			}
 		}
 
+		/// <summary>
+		/// The standard name of the time zone LMT follows, or c_TimeZoneNotDefined.
+		/// </summary>
 		public static string CurrentTimeZoneName
 		{
 			get { lock (LockObj) return m_CurrentTimeZoneName; }
+			set
+			{
+				lock (LockObj)
+					m_CurrentTimeZoneName = value ?? c_TimeZoneNotDefined;
+				OnSyncPartners();
+			}
+		}
+
+		/// <summary>
+		/// The latest large change of the UTC clock, the one LargeUtcChangeUniqueID numbers.
+		/// </summary>
+		public static TimeSpan LargeUtcChange
+		{
+			get { lock (LockObj) return m_LargeUtcChange; }
 		}
 
 		public static int LargeUtcChangeUniqueID

@@ -81,13 +81,14 @@ namespace Valreren.Tests
             try
             {
                 ValrerenTime.SyncValrerenTime(DateTime.UtcNow);
-                ValrerenTime.SetLMTOffset(TimeSpan.FromHours(1), "CET");
+                ValrerenTime.LMTOffset = TimeSpan.FromHours(1);
+                ValrerenTime.CurrentTimeZoneName = "CET";
             }
             finally
             {
                 ValrerenTime.SyncPartners -= partner;
             }
-            Assert.Equal(2, told);
+            Assert.Equal(3, told);
         }
 
         [Fact]
