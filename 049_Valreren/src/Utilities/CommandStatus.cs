@@ -48,7 +48,25 @@ namespace Valreren.Utilities
         /// <summary>
         /// The request has aborted. This is used for the case where the command commits a destructive action partially and then cannot continue
         /// </summary>
-        Aborted
+        Aborted,
+
+        /// <summary>
+        /// States named by the brokers, commands and the monitor (idle, running, finished, busy).
+        /// </summary>
+        Unknown,
+        NoCommand,
+        NotActive,
+        Idle,
+        Running,
+        Executing,
+        BusyWithOtherCommand,
+        Completed,
+        Success,
+        PartialSuccess,
+        FinishedOk,
+        FinishedWithErrors,
+        Error,
+        Canceled
     }
 
     #endregion
