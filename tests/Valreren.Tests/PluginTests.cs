@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GaldalorFileService;
+using GaldalorMail;
 using GALDALOR.Interface.Valreren.Client;
 using GALDALOR.Interface.Valreren.Client.Application;
 using GALDALOR.Interface.Valreren.Client.Application.UI;
@@ -23,10 +24,11 @@ namespace Valreren.Tests
     /// </summary>
     public sealed class PluginFixture : IDisposable
     {
-        public const int DataServicePort = 19610, FileServicePort = 19611;
+        /// <summary>Ports from 19610, 19630, 19650 or 19670 (the first that is free): data service, file service, and +10 for the service test.</summary>
+        public readonly int DataServicePort, FileServicePort;
         public readonly string Folder = ProgramRunner.NewTempFolder();
-        public readonly ValrerenDataServiceStandIn DataService;
-        public readonly FileServiceStandIn FileService;
+        public ValrerenDataServiceStandIn DataService;
+        public FileServiceStandIn FileService;
         public readonly ApplicationController Controller = new ApplicationController();
         readonly string m_settingsFile = Settings.Instance.FileName;
         readonly byte[] m_savedSettings;
@@ -34,8 +36,20 @@ namespace Valreren.Tests
         public PluginFixture()
         {
             m_savedSettings = File.Exists(m_settingsFile) ? File.ReadAllBytes(m_settingsFile) : null;
-            DataService = new ValrerenDataServiceStandIn(DataServicePort, Configuration("PLUGIN-TEST", FileServicePort, Folder));
-            FileService = new FileServiceStandIn(FileServicePort, Path.Combine(Folder, "received"));
+            for (int port = 19610; FileService == null; port += 20)
+            {
+                try
+                {
+                    DataService = new ValrerenDataServiceStandIn(port, Configuration("PLUGIN-TEST", port + 1, Folder));
+                    FileService = new FileServiceStandIn(port + 1, Path.Combine(Folder, "received"));
+                    DataServicePort = port;
+                    FileServicePort = port + 1;
+                }
+                catch (Exception) when (port < 19670)
+                {
+                    DataService?.Dispose();
+                }
+            }
             Settings.Instance.ServerAdress = "127.0.0.1";
             Settings.Instance.ServerPort = DataServicePort;
             Controller.Start();
@@ -88,7 +102,7 @@ namespace Valreren.Tests
         }
 
         [Fact]
-        public void LogNowDeliversVALREERENsLogZippedToTheFileServiceAndKeepsALocalCopy()
+        public void LogNowDeliversTheLogZippedToTheFileServiceAndKeepsALocalCopy()
         {
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
             string received = m_plugin.FileService.Folder;
@@ -111,6 +125,83 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void WithSendMailTheLogIsMailedZippedToTheReceiver()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            using (var mail = new MailStandIn(m_plugin.DataServicePort + 2, Path.Combine(m_plugin.Folder, "mail")))
+            {
+                Settings.Instance.MailServerAddress = "127.0.0.1";
+                Settings.Instance.MailServerPort = m_plugin.DataServicePort + 2;
+                Settings.Instance.SendMail = true;
+                try
+                {
+                    File.WriteAllText("LogNow.txt", "Log now");
+                    PluginFixture.WaitFor(() => Directory.GetFiles(mail.Folder).Length > 0, 30);
+                }
+                finally
+                {
+                    Settings.Instance.SendMail = false;
+                }
+
+                string message = File.ReadAllText(Directory.GetFiles(mail.Folder).Single());
+                Assert.Contains("To: galdalor@localhost", message);
+                Assert.Contains("VALREREN log from site PLUGIN-TEST", message);
+                Assert.Matches("name=\"?VALREREN6_PLUGIN-TEST_[0-9_]+\\.log\\.zip", message);
+            }
+        }
+
+        [Fact]
+        public void ALogThatCannotBeDeliveredStaysQueuedAndIsDeliveredOnceTheServiceIsBack()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            string received = m_plugin.FileService.Folder;
+            int generated = m_plugin.DataService.GeneratedLogs.Count;
+            m_plugin.FileService.Dispose();
+            try
+            {
+                File.WriteAllText("LogNow.txt", "Log now");
+                PluginFixture.WaitFor(() => m_plugin.DataService.GeneratedLogs.Count > generated, 20);
+                Thread.Sleep(1000);
+            }
+            finally
+            {
+                m_plugin.FileService = new FileServiceStandIn(m_plugin.FileServicePort, received);
+            }
+            int delivered = Directory.GetFiles(received).Length;
+
+            File.WriteAllText("LogNow.txt", "Log now");
+            PluginFixture.WaitFor(() => Directory.GetFiles(received).Length >= delivered + 2, 30);
+
+            Assert.Equal(delivered + 2, Directory.GetFiles(received).Length);
+        }
+
+        [Fact]
+        public void ASendRequestFromValrerensSetupSendsATestLogAtOnce()
+        {
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            int generated = m_plugin.DataService.GeneratedLogs.Count;
+
+            m_plugin.DataService.AddEvent("VALREREN_Setup", "Initiating sending VALREREN data to GALDALOR", "", "Setup");
+            PluginFixture.WaitFor(() => m_plugin.DataService.GeneratedLogs.Count > generated, 20);
+
+            Assert.True(m_plugin.DataService.GeneratedLogs.Skip(generated).First().Item1);
+        }
+
+        [Fact]
+        public void WithoutWindowsServicesTheWindowOffersTheInProcessStartAndTheInstall()
+        {
+            using (var form = new MainForm())
+            {
+                form.Show();
+                Application.DoEvents();
+
+                Assert.True(Field<ToolStripButton>(form, "btnStart").Enabled);
+                Assert.True(Field<ToolStripButton>(form, "btnInstallService").Enabled);
+                Assert.False(Field<ToolStripButton>(form, "btnStartService").Enabled);
+            }
+        }
+
+        [Fact]
         public void SettingsFormSavesAndTheSettingsReload()
         {
             using (var form = new SettingsForm())
@@ -125,35 +216,38 @@ namespace Valreren.Tests
             var reloaded = (Settings)Activator.CreateInstance(typeof(Settings), true);
             Assert.Equal(5, reloaded.ContainerUpdateIntervalMin);
             Assert.Equal("test@localhost", reloaded.MailReceiver);
-            Assert.Equal(PluginFixture.DataServicePort, reloaded.ServerPort);
+            Assert.Equal(m_plugin.DataServicePort, reloaded.ServerPort);
         }
 
         [Fact]
-        public void ServicePathRunsTheSameControllerUnderMonoService()
+        public void ServicePathRunsTheSameControllerUnderMonoServiceAndWaitsForValreren()
         {
-            const int port = 19620;
-            using (var dataService = new ValrerenDataServiceStandIn(port, PluginFixture.Configuration("SERVICE-TEST", PluginFixture.FileServicePort, m_plugin.Folder)))
+            int port = m_plugin.DataServicePort + 10;
+            var saved = (Settings)Activator.CreateInstance(typeof(Settings), true);
+            saved.ServerAdress = "127.0.0.1";
+            saved.ServerPort = port;
+            saved.Save();
+            string exe = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "GaldalorPlugin.exe");
+            var info = new ProcessStartInfo("mono-service", "--debug \"-l:" + Path.Combine(m_plugin.Folder, "service.lock") + "\" \"" + exe + "\" /service")
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (var process = Process.Start(info))
             {
-                var saved = (Settings)Activator.CreateInstance(typeof(Settings), true);
-                saved.ServerAdress = "127.0.0.1";
-                saved.ServerPort = port;
-                saved.Save();
-                string exe = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "GaldalorPlugin.exe");
-                var info = new ProcessStartInfo("mono-service", "--debug \"-l:" + Path.Combine(m_plugin.Folder, "service.lock") + "\" \"" + exe + "\" /service")
-                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-                using (var process = Process.Start(info))
+                try
                 {
-                    try
+                    // VALREREN is not running yet: the service keeps waiting for it.
+                    Thread.Sleep(3000);
+                    Assert.False(process.HasExited);
+
+                    using (var dataService = new ValrerenDataServiceStandIn(port, PluginFixture.Configuration("SERVICE-TEST", m_plugin.FileServicePort, m_plugin.Folder)))
                     {
-                        PluginFixture.WaitFor(() => dataService.Connected.ContainsKey(ValrerenInterface.PlugInName)
-                            && dataService.Events.Any(e => e.Type == "VALREREN_Startup"), 30);
+                        PluginFixture.WaitFor(() => dataService.Connected.ContainsKey(ValrerenInterface.PlugInName), 30);
                         Assert.True(dataService.Connected.ContainsKey(ValrerenInterface.PlugInName));
                     }
-                    finally
-                    {
-                        process.Kill();
-                        process.WaitForExit(10000);
-                    }
+                }
+                finally
+                {
+                    process.Kill();
+                    process.WaitForExit(10000);
                 }
             }
         }
