@@ -63,6 +63,17 @@ namespace Valreren.Graphics
 
 
         /// <summary>
+        /// The menu's link to the given item, or null when the menu has none.
+        /// </summary>
+        private static BarItemLink GetLink(PopupMenu menu, BarItem searchItem)
+        {
+            foreach (BarItemLink link in menu.ItemLinks)
+                if (link.Item == searchItem) return link;
+            return null;
+        }
+
+
+        /// <summary>
         /// Shows or hides the link of the given item in the menu.
         /// </summary>
         /// <param name="menu"></param>
