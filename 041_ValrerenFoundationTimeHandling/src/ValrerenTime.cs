@@ -19,6 +19,8 @@ namespace ValrerenTimeHandling
 		private static string m_CurrentTimeZoneName = c_TimeZoneNotDefined;
 		private static TimeSpan m_LargeUtcChange = TimeSpan.Zero;
 		private static int m_LargeUtcChangeUniqueID = 0;
+		private static DateTime m_CheckedPcUtc = DateTime.UtcNow;
+		private static long m_TickCountWhenChecked = Environment.TickCount;
 
 		/// <summary>
 		/// Raised after every sync, so partners (the PLS, clock views) take over the new time.
@@ -53,6 +55,32 @@ namespace ValrerenTimeHandling
 				m_LargeUtcChangeUniqueID = largeUtcChangeUniqueID;
 			}
 			OnSyncPartners();
+		}
+
+		/// <summary>
+		/// For when this PC's clock may have been set (its time-changed event): compares the clock
+		/// with where the tick count since the last check puts it, and tells the partners. A step
+		/// larger than the limit is recorded as a large UTC change with a new ID. Returns the step.
+		/// </summary>
+		public static TimeSpan CheckForUtcChange(TimeSpan largeUtcChangeLimit)
+		{
+			TimeSpan step;
+			lock (LockObj)
+			{
+				DateTime pcUtc = DateTime.UtcNow;
+				long tickCount = Environment.TickCount;
+				long passed = tickCount >= m_TickCountWhenChecked ? tickCount - m_TickCountWhenChecked : tickCount - m_TickCountWhenChecked + 4294967296L;
+				step = pcUtc - m_CheckedPcUtc.AddMilliseconds(passed);
+				m_CheckedPcUtc = pcUtc;
+				m_TickCountWhenChecked = tickCount;
+				if (step.Duration() > largeUtcChangeLimit)
+				{
+					m_LargeUtcChange = step;
+					m_LargeUtcChangeUniqueID++;
+				}
+			}
+			OnSyncPartners();
+			return step;
 		}
 
 		private static void OnSyncPartners()

@@ -73,6 +73,20 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void AnUnsetPcClockIsNoLargeUtcChange()
+        {
+            int seenID = ValrerenTime.LargeUtcChangeUniqueID;
+            TimeSpan delta = TimeSpan.Zero;
+
+            ValrerenTime.CheckForUtcChange(TimeSpan.FromSeconds(60));
+            Thread.Sleep(300);
+            TimeSpan step = ValrerenTime.CheckForUtcChange(TimeSpan.FromSeconds(60));
+
+            Assert.InRange(step.Duration(), TimeSpan.Zero, TimeSpan.FromMilliseconds(100));
+            Assert.False(ValrerenTime.IsLatestLargeUtcChangeNew(ref seenID, ref delta));
+        }
+
+        [Fact]
         public void SyncTellsThePartners()
         {
             int told = 0;
