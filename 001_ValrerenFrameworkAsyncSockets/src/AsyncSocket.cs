@@ -979,11 +979,15 @@ namespace Valreren.Framework.AsyncSockets
                         WriteLog("Exception on Connect-callback:", SocEx, aSocket);
                         TextLog.WriteErrorLog("Socket error on EndConnect: " + SocEx.ErrorCode);
                     }
+                    // A socket whose connect failed cannot connect again under Mono, so the next
+                    // tick makes a new one.
+                    mSocket = null;
+                    aSocket.Close();
                 }
                 ConnectOngoing = false;
                 if (OnConnectOngoingChanged != null)
                     OnConnectOngoingChanged(this, new ConnectOngoingChangedEventArgs(ConnectOngoing));
-                if (mSocket.Connected)
+                if (Connected)
                 {
                     if (OnConnect != null)
                         OnConnect(this, new EventArgs());     // let it be known
@@ -1041,6 +1045,10 @@ namespace Valreren.Framework.AsyncSockets
                                 // Never reads past the free space left in aDataArray.
                                 numReadBytes = mSocket.Receive(NewDataArray, 0,
                                     Math.Min(NewDataArray.Length, aDataArray.Length - RxCount), SocketFlags.None);
+                                // A read of 0 bytes without an error means the peer has closed the
+                                // connection; closing this end ends the wait below.
+                                if (numReadBytes == 0)
+                                    mSocket.Close();
                             }
                             catch (SocketException se)
                             {

@@ -135,6 +135,29 @@ namespace Valreren.Tests
             }
         }
 
+        [Fact]
+        public void ClientConnectsOnceThePeerListensAndAgainAfterItDrops()
+        {
+            var socket = new AsyncSocket("127.0.0.1", 19206, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.SendAndReceive, "test PLS client");
+            var listener = new TcpListener(IPAddress.Loopback, 19206);
+            try
+            {
+                socket.Start();
+                // The first attempts are refused: nothing listens yet.
+                Thread.Sleep(1500);
+                listener.Start();
+                using (AcceptWithin(listener, 10000))
+                    Assert.True(SpinWait.SpinUntil(() => socket.Connected, 5000));
+                using (AcceptWithin(listener, 10000))
+                    Assert.True(SpinWait.SpinUntil(() => socket.Connected, 5000));
+            }
+            finally
+            {
+                socket.Dispose();
+                listener.Stop();
+            }
+        }
+
         private static TcpClient AcceptWithin(TcpListener listener, int milliseconds)
         {
             var accept = listener.AcceptTcpClientAsync();
