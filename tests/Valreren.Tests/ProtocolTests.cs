@@ -95,7 +95,7 @@ namespace Valreren.Tests
         [Fact]
         public void ClientCarriesFramedDataBothWaysAndSkipsKeepOns()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 19201);
+            var listener = Listener(19201);
             listener.Start();
             var socket = new AsyncSocket("127.0.0.1", 19201, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.SendAndReceive, "test PLS client");
             var received = new BlockingCollection<byte[]>();
@@ -139,7 +139,7 @@ namespace Valreren.Tests
         public void ClientConnectsOnceThePeerListensAndAgainAfterItDrops()
         {
             var socket = new AsyncSocket("127.0.0.1", 19206, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.SendAndReceive, "test PLS client");
-            var listener = new TcpListener(IPAddress.Loopback, 19206);
+            var listener = Listener(19206);
             try
             {
                 socket.Start();
@@ -156,6 +156,14 @@ namespace Valreren.Tests
                 socket.Dispose();
                 listener.Stop();
             }
+        }
+
+        /// <summary>A loopback listener that may bind while an earlier run's connections wait out TIME_WAIT.</summary>
+        private static TcpListener Listener(int port)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            return listener;
         }
 
         private static TcpClient AcceptWithin(TcpListener listener, int milliseconds)
