@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Valreren.Business.Interfaces;
+using Valreren.Business.Telegrams;
 using Valreren.Domain.Protocol.Comspec;
 using Valreren.Domain.Protocol.Comspec.Messages;
 using Valreren.Domain.Protocol.Comspec.Messages.Fragments;
@@ -30,10 +31,11 @@ namespace Valreren.Tests
         [Fact]
         public void OrdersBuiltUnderTheBusinessNamesDecodeToTheSameFields()
         {
-            // As ReeferContainerBroker.3 answers QuerySlaveTelegram with the base class's C0 request.
-            byte[] payload = new byte[] { (byte)RCDCommand.RCD_NONSTD_REMOTE, (byte)'?', (byte)'C', (byte)'0' };
+            // As ReeferContainerBroker.3 answers QuerySlaveTelegram with the sequence handlers' C0 request.
+            var request = new ContainerTelegramRequest(TelegramCommandType.Get_Data, new TimeSpan(0, 0, 2), 59, RCDCommand.RCD_NONSTD_REMOTE, "?C0");
             var slaveTelegram = new ValrerenOrderTelegram_SlaveTelegram("ABCU1234567", true, SequenceType.Polling,
-                TelegramCommandType.Get_Data, new TimeSpan(0, 0, 2), 59, payload);
+                request.XmitType, request.InteractDelay, request.ReplyLength, request.Payload);
+            byte[] payload = new byte[] { (byte)RCDCommand.RCD_NONSTD_REMOTE, (byte)'?', (byte)'C', (byte)'0' };
 
             var decoded = (ValrerenOrderTelegram_SlaveTelegram)ValrerenOrderTelegram.FromBytes(slaveTelegram.Bytes());
 
