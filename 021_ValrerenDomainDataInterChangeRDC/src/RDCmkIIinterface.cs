@@ -215,7 +215,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         /// </summary>
         private void CarryOutDataFileRetrieval()
         {
-            RDCenums.RDCdataFileRetrieveResult retrieveRes = RDCenums.RDCdataFileRetrieveResult.Success;
+            RDCenums.RDCdataFileRetrieveResult retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileRetrievedOK;
             // Default entry with empty content. The older path always adds this entry, even when
             // the file was missing or could not be read, so the result list is never empty there.
             RDCdataFileGeneric file = new RDCdataFileGeneric(string.Empty, c_dataFileRetriveName);
@@ -317,12 +317,12 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                                                     newFileFound = true;
                                                 }
                                                 else
-                                                    retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileReadErrorFromRDC;
+                                                    retrieveRes = RDCenums.RDCdataFileRetrieveResult.OtherError;
                                             }
                                         }
                                         catch (Exception)
                                         {
-                                            retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileReadErrorFromRDC;
+                                            retrieveRes = RDCenums.RDCdataFileRetrieveResult.OtherError;
                                         }
 
                                         //and delete temporary file
@@ -341,7 +341,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                             // here, even when some files failed to read.
                             if ((newFileFound) || ((firstPass) && (anyFilesFound)))
                             {
-                                retrieveRes = RDCenums.RDCdataFileRetrieveResult.Success;
+                                retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileRetrievedOK;
                                 RDCdataFileRetrieveResultEventArgs e = new RDCdataFileRetrieveResultEventArgs(retrieveRes, containerFiles);
                                 ThreadSafeStatusUpdate(e);
                             }
@@ -382,12 +382,12 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                         if (fileContents != string.Empty)
                             file = new RDCdataFileGeneric(fileContents, c_dataFileRetriveName);
                         else
-                            retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileReadErrorFromRDC;
+                            retrieveRes = RDCenums.RDCdataFileRetrieveResult.OtherError;
                     }
                 }
                 catch (Exception)
                 {
-                    retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileReadErrorFromRDC;
+                    retrieveRes = RDCenums.RDCdataFileRetrieveResult.OtherError;
                 }
 
                 //and delete temporary file
@@ -396,7 +396,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             else
             {
                 //no file on RDC
-                retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileNotFoundOnRDC;
+                retrieveRes = RDCenums.RDCdataFileRetrieveResult.FileNotFound;
             }
 
             //fill container files
@@ -421,7 +421,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             string exeFileCopy = Path.Combine(Path.GetTempPath(), "RDCTEMP.EXE");
             string debugFileCopy = Path.Combine(Path.GetTempPath(), "RDCTEMP.RDC");
 
-            RDCenums.RDCsoftwareVersionStatus stat = RDCenums.RDCsoftwareVersionStatus.Same;
+            RDCenums.RDCsoftwareVersionStatus stat = RDCenums.RDCsoftwareVersionStatus.SWisOK;
             string statMsg = string.Empty;
 
             if (!b_SWversionCheckPossible)
@@ -451,7 +451,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                         ReadXmlFileContentFailures readFileErrors;
                         if (RDCversion.ReadXmlFileContent(readFormatString, out readRDCversion, out readFileErrors))
                         {
-                            if (readRDCversion.RDCswVersion == RDCversions.RDCmkIIplus)
+                            if (readRDCversion.RDCswVersion == RDCversions.RDCplus)
                             {
                                 rdcArgs.IsRdcPlus = true;
                                 rdcArgs.RdcPlusVersion = readRDCversion.FileFormatVersion;
@@ -485,13 +485,13 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             // through to the version text check.
             if (m_PDAinterface.GetDeviceFileSize(DeviceFolders.Program_Files,
                                 m_PDAinterface.CombineDeviceSubfolders(c_Level1RDCsubFolderName, c_Level2RDCsubFolderName),
-                                c_RDCmkIIMainFileName, out deviceFileSize))
+                                c_RDCmkIIMainFileName, ref deviceFileSize))
             {
                 FileInfo localFI = new FileInfo(pathNameOfExeFileToCompareWith);
                 long localFileSize = localFI.Length;
                 if (deviceFileSize != localFileSize)
                 {
-                    stat = RDCenums.RDCsoftwareVersionStatus.DifferentFileSize;
+                    stat = RDCenums.RDCsoftwareVersionStatus.UnitSWmightNeedUpdate;
                     RDCsoftwareVersionEventArgs args = new RDCsoftwareVersionEventArgs(stat, "Different sizes");
                     ThreadSafeStatusUpdate(args);
                     return;
@@ -531,7 +531,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                         Version exeVersion = (Version)asm.Version.Clone();
                         if (devVersion == exeVersion.ToString())
                         {
-                            stat = RDCenums.RDCsoftwareVersionStatus.Same;
+                            stat = RDCenums.RDCsoftwareVersionStatus.SWisOK;
                             RDCsoftwareVersionEventArgs args = new RDCsoftwareVersionEventArgs(stat, devVersion);
                             ThreadSafeStatusUpdate(args);
                             return;
@@ -552,7 +552,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                 //compare contents
                 if (FilesAreIdentical(debugFileCopy, Path.Combine(m_SWdownloadFileFolder, c_RDCmkIIMainDebugFileName)))
                 {
-                    stat = RDCenums.RDCsoftwareVersionStatus.Same;
+                    stat = RDCenums.RDCsoftwareVersionStatus.SWisOK;
                     FileInfo localFI = new FileInfo(Path.Combine(m_SWdownloadFileFolder, c_RDCmkIIMainDebugFileName));
 
                     // When the debug files are identical, the message carries the local debug
@@ -562,14 +562,14 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                 else
                 {
                     //if debug is different => assume EXE different as well => file copy required
-                    stat = RDCenums.RDCsoftwareVersionStatus.DifferentFileSize;
+                    stat = RDCenums.RDCsoftwareVersionStatus.UnitSWmightNeedUpdate;
                     resultArgs = new RDCsoftwareVersionEventArgs(stat, "Different PDBs");
                 }
             }
             else
             {
                 //things are way off
-                stat = RDCenums.RDCsoftwareVersionStatus.NotKnown;
+                stat = RDCenums.RDCsoftwareVersionStatus.Unknown;
                 resultArgs = new RDCsoftwareVersionEventArgs(stat, "Neither exe nor pdb could be read");
             }
             ThreadSafeStatusUpdate(resultArgs);
@@ -589,7 +589,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         private bool CompareRDCexeVersions(out RDCenums.RDCsoftwareVersionStatus stat, out string statMsg)
         {
             //not known upfront
-            stat = RDCenums.RDCsoftwareVersionStatus.NotKnown;
+            stat = RDCenums.RDCsoftwareVersionStatus.Unknown;
             statMsg = string.Empty;
 
             string pathNameOfExeFileToCompareWith = Path.Combine(m_SWdownloadFileFolder, c_RDCmkIIMainFileName);
@@ -634,19 +634,19 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             // transfer is then started.
             if (!fVjustThere)
             {
-                stat = RDCenums.RDCsoftwareVersionStatus.Same;
+                stat = RDCenums.RDCsoftwareVersionStatus.SWisOK;
                 statMsg = "No RDC software found in VALREREN";
                 return true;
             }
 
             if (exeVersion > devVersion)
-                stat = RDCenums.RDCsoftwareVersionStatus.Less;
+                stat = RDCenums.RDCsoftwareVersionStatus.UnitSWisOlder;
             else
             {
                 if (exeVersion == devVersion)
-                    stat = RDCenums.RDCsoftwareVersionStatus.Same;
+                    stat = RDCenums.RDCsoftwareVersionStatus.SWisOK;
                 else
-                    stat = RDCenums.RDCsoftwareVersionStatus.Greater;
+                    stat = RDCenums.RDCsoftwareVersionStatus.UnitSWisNewer;
             }
 
             statMsg = devVersion.ToString();
@@ -727,15 +727,15 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         private void CarryOutRDCsoftwareTransfer()
         {
             //double the safety
-            RDCenums.RDCsoftwareVersionStatus ret = RDCenums.RDCsoftwareVersionStatus.NotKnown;
+            RDCenums.RDCsoftwareVersionStatus ret = RDCenums.RDCsoftwareVersionStatus.Unknown;
             string devVersion = string.Empty;
 
-            RDCsoftwareTransferResultEventArgs info = new RDCsoftwareTransferResultEventArgs(RDCenums.RDCsoftwareTransferResult.Success);
+            RDCsoftwareTransferResultEventArgs info = new RDCsoftwareTransferResultEventArgs(RDCenums.RDCsoftwareTransferResult.SWtranferredOK);
 
             if (CompareRDCexeVersions(out ret, out devVersion))
             {
                 // nothing to do
-                if (ret == RDCenums.RDCsoftwareVersionStatus.Same)
+                if (ret == RDCenums.RDCsoftwareVersionStatus.SWisOK)
                     ThreadSafeStatusUpdate(info);
                 else
                 {
@@ -771,9 +771,9 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                     }
 
                     //tell result
-                    RDCenums.RDCsoftwareTransferResult transferRes = RDCenums.RDCsoftwareTransferResult.Success;
+                    RDCenums.RDCsoftwareTransferResult transferRes = RDCenums.RDCsoftwareTransferResult.SWtranferredOK;
                     if (!res)
-                        transferRes = RDCenums.RDCsoftwareTransferResult.FileTransferError;
+                        transferRes = RDCenums.RDCsoftwareTransferResult.SWtransferError;
                     info = new RDCsoftwareTransferResultEventArgs(transferRes);
 
                     ThreadSafeStatusUpdate(info);
@@ -782,7 +782,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             else
             { 
                 //not able to get RDC software version!
-                info = new RDCsoftwareTransferResultEventArgs(RDCenums.RDCsoftwareTransferResult.FileNotFoundError);
+                info = new RDCsoftwareTransferResultEventArgs(RDCenums.RDCsoftwareTransferResult.OtherError);
 
                 ThreadSafeStatusUpdate(info);
             }
@@ -888,10 +888,10 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         private void CarryOutDataFileTransfer(object tempFile)
         {
             //template check
-            RDCenums.RDCdataFileTransferResult transferResult = RDCenums.RDCdataFileTransferResult.Success;
+            RDCenums.RDCdataFileTransferResult transferResult = RDCenums.RDCdataFileTransferResult.FileTransferredOK;
 
             if (!(tempFile is DataFileTransferInfo))
-                transferResult = RDCenums.RDCdataFileTransferResult.FileTransferError;
+                transferResult = RDCenums.RDCdataFileTransferResult.OtherError;
             else
             {
                 //transfer
@@ -906,7 +906,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 
                     if (m_PDAinterface.TransferFileToDeviceFolder(DeviceFolders.Root, path,
                                 c_ToRDCfileName, info.TempFile, true) == false)
-                        transferResult = RDCenums.RDCdataFileTransferResult.FileTransferError;
+                        transferResult = RDCenums.RDCdataFileTransferResult.OtherError;
                     else
                     {
                         // Errors while handling the alarm definitions are swallowed and never
@@ -959,7 +959,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                     path.Add(c_Level2RDCsubFolderName);
                     if (m_PDAinterface.TransferFileToDeviceFolder(DeviceFolders.Program_Files, path,
                                 c_dataFileTransferName, ((DataFileTransferInfo)tempFile).TempFile, true) == false)
-                        transferResult = RDCenums.RDCdataFileTransferResult.FileTransferError;
+                        transferResult = RDCenums.RDCdataFileTransferResult.OtherError;
                 }
             }
 

@@ -32,9 +32,9 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         private bool m_IsRDCplus = false;
         private FileFormatVersions m_FileFormatVersion = FileFormatVersions.Undefined;
         private string m_RDCsoftwareVersion = "";
-        private RDCenums.RDCdataFileImportStatus m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.NotYetStarted;
+        private RDCenums.RDCdataFileImportStatus m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.Unknown;
         private System.Windows.Forms.Timer m_PreparationObsoleteTimer = new System.Windows.Forms.Timer();
-        private RDCenums.RDCdataFileTransferStatus m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.NotYetStarted;
+        private RDCenums.RDCdataFileTransferStatus m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.Unknown;
         /// <summary>
         /// This is -1 until the first prepared file reports its record count.
         /// </summary>
@@ -59,10 +59,10 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             m_RDCtypesAllowedByLicense = AllowedRDCtype;
 
             // Keep it simple, because of MkII = fixed RDC or MkI = mobile, we could chose MkII if both are assigned
-            if (m_RDCtypesAllowedByLicense == RDCenums.RDCtypesAllowedByLicense.MarkII_fixed)
-                m_RDCtype = RDCenums.RDCtypes.MarkII;
-            else if (m_RDCtypesAllowedByLicense == RDCenums.RDCtypesAllowedByLicense.MarkI_mobileKit)
-                m_RDCtype = RDCenums.RDCtypes.MarkI;
+            if (m_RDCtypesAllowedByLicense == RDCenums.RDCtypesAllowedByLicense.RDCmkII)
+                m_RDCtype = RDCenums.RDCtypes.RDCmkII;
+            else if (m_RDCtypesAllowedByLicense == RDCenums.RDCtypesAllowedByLicense.RDCunitDecides)
+                m_RDCtype = RDCenums.RDCtypes.RDCmkI;
 
             m_RDCbroker = theRDCbroker;
             m_RcCreateEventDelegate = rcCreateEvent;
@@ -109,9 +109,9 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         {
             // The timer stops only after it has turned a Prepared file into Obsolete. In any other
             // status it keeps ticking.
-            if (m_FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.Prepared)
+            if (m_FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileIsFresh)
             {
-                m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Obsolete;
+                m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileIsOld;
 
                 if (RDCgeneralStateChanged != null)
                     RDCgeneralStateChanged(this, new RDCgeneralStateChangeEventArgs(RDCgeneralStateChangeEventTypes.PreparationGotOld));
@@ -121,14 +121,14 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         }
         private void m_RDCunit_RDCsoftwareTransferResult(object sender, RDCsoftwareTransferResultEventArgs e)
         {//Possible events: SoftwareTransfered, SoftwareVersionRetrieved
-            if (e.Result == RDCenums.RDCsoftwareTransferResult.Success)
+            if (e.Result == RDCenums.RDCsoftwareTransferResult.SWtranferredOK)
             {
-                m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.Done;
-                m_RDCunitSWstatus = RDCenums.RDCsoftwareVersionStatus.OperationalUpToDate;
+                m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.DownloadSucceeded;
+                m_RDCunitSWstatus = RDCenums.RDCsoftwareVersionStatus.SWisOK;
 
-                m_RcCreateEventDelegate(RDCenums.RDCeventTypes.SoftwareTransferSuccess);
+                m_RcCreateEventDelegate(RDCenums.RDCeventTypes.SoftwareDownloadOK);
             }
-            else if (e.Result == RDCenums.RDCsoftwareTransferResult.Cancelled)
+            else if (e.Result == RDCenums.RDCsoftwareTransferResult.Unknown)
             {
                 // A cancelled transfer resets both statuses without reporting an event through the
                 // delegate.
@@ -137,9 +137,9 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             }
             else
             {
-                m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.Failed;
+                m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.DownloadFailed;
                 m_RDCunitSWstatus = RDCenums.RDCsoftwareVersionStatus.Unknown;
-                m_RcCreateEventDelegate(RDCenums.RDCeventTypes.SoftwareTransferFailed);
+                m_RcCreateEventDelegate(RDCenums.RDCeventTypes.SoftwareDownloadFailed);
             }
 
             if (RDCgeneralStateChanged != null)
@@ -156,23 +156,23 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             {
                 //Results:
                 m_RetrievedDataFiles = receivedFiles;
-                m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.NotYetStarted;
+                m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.Unknown;
 
                 //Serie of checks:
-                if (e.Result == RDCenums.RDCdataFileRetrieveResult.NoFile)
+                if (e.Result == RDCenums.RDCdataFileRetrieveResult.FileNotFound)
                 {
-                    m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.NoFile;
-                    m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.NoFileToImport;
+                    m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileNotFound;
+                    m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.AwaitingUser;
                 }
-                else if (e.Result == RDCenums.RDCdataFileRetrieveResult.Success)
-                    m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Ready;
+                else if (e.Result == RDCenums.RDCdataFileRetrieveResult.FileRetrievedOK)
+                    m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileReadOKAwaitsImport;
                 else
                 {
                     // A file with an invalid format leaves the status Unknown, while every other
                     // failure marks it Invalid.
-                    if (e.Result == RDCenums.RDCdataFileRetrieveResult.InvalidFormat)
+                    if (e.Result == RDCenums.RDCdataFileRetrieveResult.Unknown)
                         m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Unknown;
-                    else m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Invalid;
+                    else m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileNotReadable;
                 }
 
                 if (RDCgeneralStateChanged != null)
@@ -207,11 +207,11 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             // The status is reset to Unknown before the result is read. Only a successful transfer
             // sets it to Prepared.
             m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Unknown;
-            if (e.Result == RDCenums.RDCdataFileTransferResult.Success)
+            if (e.Result == RDCenums.RDCdataFileTransferResult.FileTransferredOK)
             {
-                m_RDCdataFileTransferStatus =  RDCenums.RDCdataFileTransferStatus.Success;
-                m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Prepared;
-                m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileTransferToRDCSuccess);
+                m_RDCdataFileTransferStatus =  RDCenums.RDCdataFileTransferStatus.FileTransferredOK;
+                m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileIsFresh;
+                m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileExportOK);
 
                 //Stop and restart the timer that will warn the user about the file being too old
                 m_PreparationObsoleteTimer.Stop();
@@ -223,12 +223,12 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             }
             else
             {
-                if (e.Result == RDCenums.RDCdataFileTransferResult.Cancelled)
-                    m_RDCdataFileTransferStatus =  RDCenums.RDCdataFileTransferStatus.NotYetStarted;
+                if (e.Result == RDCenums.RDCdataFileTransferResult.Unknown)
+                    m_RDCdataFileTransferStatus =  RDCenums.RDCdataFileTransferStatus.Unknown;
                 else
                 {
-                    m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.Failed;
-                    m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileTransferToRDCFailed);
+                    m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.FileTransferFailed;
+                    m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileExportFailed);
                 }
             }
 
@@ -246,11 +246,11 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 
             // These software statuses make a download pending. Any other status resets the
             // download status to Unknown.
-            if (m_RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.TooOldObsolete
-                || m_RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.OperationalObsolete
-                ||m_RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.NotOperationalBranded)
+            if (m_RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.UnitSWisOlder
+                || m_RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.UnitSWmightNeedUpdate
+                ||m_RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.NotReadable)
             {
-                m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.Pending;
+                m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.AwaitingUser;
             }
             else
                 m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.Unknown;
@@ -268,8 +268,8 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                 //Reinitialize:
                 m_RDCunitSWstatus = RDCenums.RDCsoftwareVersionStatus.Unknown;
                 m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Unknown;
-                m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.NotYetStarted;             
-                m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.NotYetStarted;
+                m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.Unknown;             
+                m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.Unknown;
                 m_RDCisConnectedSWNotYetReady = true;
                 m_RDCisConnectedFileNotYetReady = true;
                 // Clearing the list makes the first retrieve result after the next connection be
@@ -291,7 +291,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         public bool PrepareInspection(RDCcontainerSelection contSelection, RDCwalkRoute walkRoute, RDCenums.RDCwalkRouteTypes walkRouteType, string user)
         {
             //Update flag
-            m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.PreparingDataFile;
+            m_RDCdataFileTransferStatus = RDCenums.RDCdataFileTransferStatus.FileIsBeingPrepared;
 
             //Start thread
             PrepareInspectionParameters parameters = new PrepareInspectionParameters(contSelection, walkRoute, walkRouteType, user);
@@ -351,7 +351,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                     try
                     {
                         RDCdataFileGeneric alarmDefiXml = null, alarmDefiXsd = null, alarmDefiVer = null;
-                        if (m_RDCbroker.RequestAlarmDefinitionFiles(ref alarmDefiXml, ref alarmDefiXsd, ref alarmDefiVer))
+                        if (m_RDCbroker.RequestAlarmDefinitionFiles(out alarmDefiXml, out alarmDefiXsd, out alarmDefiVer))
                         {
                             // Each file goes to the user's temp folder under its own file name,
                             // and a later fetch overwrites it. Only the paths are kept, and they
@@ -382,9 +382,9 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                 RDCdataFileGeneric theFile = new RDCdataFileGeneric("","");
                 // The unit's RDC+ flag and format version come from the last software version
                 // info. Before that info arrives, the standard type and Undefined are used.
-                RDCenums.RDCfileTypes fileType = RDCenums.RDCfileTypes.StandardRdcOrRdc2;
+                RDCenums.RDCfileTypes fileType = RDCenums.RDCfileTypes.RDCmkI_II;
                 if (m_IsRDCplus)
-                    fileType = RDCenums.RDCfileTypes.rdcPlus;
+                    fileType = RDCenums.RDCfileTypes.RDCplus;
 
                 RDCenums.RDCdataFilePreparationResult PreparationResultCode =
                                                         m_RDCbroker.RequestPreparedRDCdataFile(fileType, 
@@ -396,12 +396,12 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                                                                                                out theFile);
 
                 //Interpret result
-                RDCenums.RDCdataFileTransferStatus status = RDCenums.RDCdataFileTransferStatus.PreparationFailed;
+                RDCenums.RDCdataFileTransferStatus status = RDCenums.RDCdataFileTransferStatus.FilePreparationFailed;
                 // Any result other than Success or NothingToExport counts as PreparationFailed.
-                if (PreparationResultCode == RDCenums.RDCdataFilePreparationResult.Success)
-                    status = RDCenums.RDCdataFileTransferStatus.DataFilePrepared;
-                else if (PreparationResultCode == RDCenums.RDCdataFilePreparationResult.NothingToExport)
-                    status = RDCenums.RDCdataFileTransferStatus.NoInspections;
+                if (PreparationResultCode == RDCenums.RDCdataFilePreparationResult.FileOK)
+                    status = RDCenums.RDCdataFileTransferStatus.FileIsBeingTransferred;
+                else if (PreparationResultCode == RDCenums.RDCdataFilePreparationResult.NoContainersSelected)
+                    status = RDCenums.RDCdataFileTransferStatus.FileIsEmpty;
 
                 //update status in main thread
                 ReturnPreparationResult result = new ReturnPreparationResult(status, theFile);
@@ -432,7 +432,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                     if (((ReturnPreparationResult)newStatus).TheFile != null)
                         m_RDCdataFileTransferedRecCount = ((ReturnPreparationResult)newStatus).TheFile.NoOfRecords;
 
-                    if (m_RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.DataFilePrepared)
+                    if (m_RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileIsBeingTransferred)
                     {
                         //Use the event for offering to transfer the RDC file (size=format version or length or whatever, e-ta)
                         if (RDCgeneralStateChanged != null)
@@ -451,7 +451,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                     {
                         // An empty preparation raises FilePreparedWasEmpty, and any other failure
                         // raises NotSpecified.
-                        if (RDCgeneralStateChanged != null && m_RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.NoInspections)
+                        if (RDCgeneralStateChanged != null && m_RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileIsEmpty)
                             RDCgeneralStateChanged(this, new RDCgeneralStateChangeEventArgs(RDCgeneralStateChangeEventTypes.FilePreparedWasEmpty));
                         else if (RDCgeneralStateChanged != null)
                             RDCgeneralStateChanged(this, new RDCgeneralStateChangeEventArgs(RDCgeneralStateChangeEventTypes.NotSpecified));
@@ -468,41 +468,41 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                     // override it. It becomes Obsolete when deleting from the unit fails after one
                     // of the four final outcomes, and Invalid when records were rejected or
                     // nothing was imported.
-                    m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.NoFile;    //After it has been checked it is removed forcefully!
+                    m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileNotFound;    //After it has been checked it is removed forcefully!
 
                     // Because of short-circuit evaluation, DeleteDataFileFromRDC is called only
                     // for these four statuses, and only then is the returned list of ignored
                     // records passed on.
-                    if ((m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportCompleted || 
-                         m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.NoValidInspectionsFound ||
-                         m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.AlarmDefinitionsDidNotWorkout ||
-                         m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.WriteDatabaseFailed) &&
+                    if ((m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedOK || 
+                         m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed ||
+                         m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedOK_SomeFileError ||
+                         m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedPartlyOK_SomeFileError) &&
                         !m_RDCunit.DeleteDataFileFromRDC(m_RDCstatusMain.RDCdatafileLatestImport_IgnoredRecords))
-                        m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Obsolete;
-                    else if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.SomeInspectionsWereRejected ||
-                             m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.NoInspectionsImportedFromFile)
-                        m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Invalid;
+                        m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileIsOld;
+                    else if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.RecordError ||
+                             m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.FileError)
+                        m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileNotReadable;
 
                     if (RDCgeneralStateChanged != null)
                         RDCgeneralStateChanged(this, new RDCgeneralStateChangeEventArgs(RDCgeneralStateChangeEventTypes.FileImported));
 
                     //for feedback to e.g. a webservice... for reporting test results, it was in the old version sent directly from the status object, but due to 100% OO, must be passed indirectly
-                    if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportCompleted)
+                    if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedOK)
                         if (m_RDCstatusMain.RDCdatafileLatestImport_ChangedRecordCount > 0)
-                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportedSuccessfullySomeInspChanged);
+                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportOK);
                         else
-                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportedSuccessfullyNoInspChanged);
-                    else if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.NoValidInspectionsFound || 
-                             m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.AlarmDefinitionsDidNotWorkout || 
-                             m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.WriteDatabaseFailed)
+                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportOKNoChanges);
+                    else if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed || 
+                             m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedOK_SomeFileError || 
+                             m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.ImportedPartlyOK_SomeFileError)
                         if (m_RDCstatusMain.RDCdatafileLatestImport_WriteErrorRecordCount > 0)
-                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportedIncompletedSomeInspRejected);
+                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportFailedRecordError);
                         else
-                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportedIncompletedErrorsUnknown);
-                    else if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.NoInspectionsImportedFromFile)
-                        m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportedButFileWasEmpty);
+                            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportFailedWriteError);
+                    else if (m_RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.FileError)
+                        m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportOKbutIgnoredData);
                     else
-                        m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportFailed);
+                        m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportFailedFileCorrupt);
                 }
             }
         }
@@ -510,7 +510,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         public bool TransferRDCsoftware()
         {
             //Update flags
-            m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.InProgress;
+            m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.BeingDownloaded;
 
             //Inform G.U.I. about transfer
             if (RDCgeneralStateChanged != null)
@@ -523,7 +523,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         }
         public bool DontTransferRDCsoftware()
         {
-            m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.Refused;
+            m_RDCsoftwareDownloadStatus = RDCenums.RDCsoftwareDownloadStatus.CancelledByUser;
             // After a refusal the software status becomes Unknown until the next version info
             // arrives.
             m_RDCunitSWstatus = RDCenums.RDCsoftwareVersionStatus.Unknown;
@@ -531,14 +531,14 @@ namespace Valreren.Domain.DataInterChange.RDCclient
             if (RDCgeneralStateChanged != null)
                 RDCgeneralStateChanged(this, new RDCgeneralStateChangeEventArgs(RDCgeneralStateChangeEventTypes.SoftwareTransferCancelled));
 
-            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.SoftwareTransferRefused);
+            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.SoftwareDownloadCancelledByUser);
 
             return true;
         }
         public bool ImportRetrievedDataFiles()                                          
         {
             //Update flags
-            m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.ImportingDataFile;
+            m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.BeingImported;
 
             //Can i actually determine it?............ Actually readonly
             List<RDCdataFileGeneric> fileTypes = m_RetrievedDataFiles;
@@ -577,14 +577,14 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         public bool IgnoreRetrievedDataFiles()
         {
             //Update flags
-            m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.Obsolete;
-            m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.Refused;
+            m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileIsOld;
+            m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.CancelledByUser;
 
             //Inform G.U.I. about transfer
             if (RDCgeneralStateChanged != null)
                 RDCgeneralStateChanged(this, new RDCgeneralStateChangeEventArgs(RDCgeneralStateChangeEventTypes.FileImportCancelled));
 
-            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.FileImportRefused);
+            m_RcCreateEventDelegate(RDCenums.RDCeventTypes.DataFileImportCancelledByUser);
 
             return true;
         }

@@ -232,7 +232,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			else
 			{	// the below only WILL work with a Ship ContainerPlan, i.e. it MUST have its "PlanType = plVESSEL"
 				// The bay-name parsing below needs a vessel plan; other plans leave success false.
-				if (!(contPlan.PlanType == ContainerPlanType.plVESSEL))
+				if (!(contPlan.PlanType == ContainerPlanType.Ship))
 					return;
 
             	SortedList<int,int>	bays = new SortedList<int, int>();
@@ -668,7 +668,8 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                         string name = string.Empty;
                         if (currentArea == int.MaxValue)
                         {
-                            kvp = m_SortedLocations.First(ld => ld.Value.WalkRouteIndex == currentIndex);
+                            int index = currentIndex;
+                            kvp = m_SortedLocations.First(ld => ld.Value.WalkRouteIndex == index);
                             name = kvp.Key;
                         }
                         else
@@ -693,7 +694,8 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                             }
                             else
                             {
-                                kvp = m_SortedLocations.First(ld => ld.Value.WalkRouteIndex == currentIndex && ld.Value.AreaId == currentArea);
+                                int index = currentIndex, area = currentArea;
+                                kvp = m_SortedLocations.First(ld => ld.Value.WalkRouteIndex == index && ld.Value.AreaId == area);
                                 name = kvp.Key;
                             }
                         }

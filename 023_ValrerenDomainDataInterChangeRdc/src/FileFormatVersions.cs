@@ -5,6 +5,7 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
     /// </summary>
     public enum FileFormatVersions
     {
+        Undefined = -1,
         v1_0 = 0,
         v1_1 = 1,
     }

@@ -371,11 +371,11 @@ namespace Valreren.Domain.DataInterChange.RDCserver
 
             if (s == null)
             {
-                ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.couldNotReadFile;
+                ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FileError;
                 return ret;
             }
 
-            ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ok;
+            ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK;
 
             int recCount = 0;
             while (true)
@@ -386,7 +386,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     // A file holding only its two header lines, or fewer, is reported as
                     // unreadable; a file with at least one record is not.
                     if (recCount <= 2)
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.couldNotReadFile;
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FileError;
                     break; //no more lines to read
                 }
                 recCount++;
@@ -396,7 +396,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 {
                     if (!ReadTopLine(strLine))
                     {
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.couldNotReadFile;
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FileError;
                         return ret;
                     }
                     continue;
@@ -407,7 +407,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 {
                     case RDCmkI_IIdataFile.ReadRecordResult.NotAcontainerRecord:
                         ret.RDCdatafileLatestImport_IllegalRecordsCount++;
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.illegalRecordFound; //unusable because of non-reconize format
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.RecordError; //unusable because of non-reconize format
                         break;
                     // ContainerNotFound and IsOnPCT add to the changed and ignored counts; the
                     // record can be used again after the container appears or PCT control ends.
@@ -415,7 +415,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
                         ret.RDCdatafileLatestImport_ChangedRecordCount++;
                         ret.RDCdatafileLatestImport_ChangesIgnoredRecordCount++;
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.someRecordNotUsed; //container is not existing
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed; //container is not existing
                         break;
                     case RDCmkI_IIdataFile.ReadRecordResult.NoChange:
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
@@ -425,7 +425,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
                         ret.RDCdatafileLatestImport_ChangedRecordCount++;
                         ret.RDCdatafileLatestImport_ChangesIgnoredRecordCount++;
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.someRecordNotUsed; //is on PCT
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed; //is on PCT
                         break;
                     // A record on PCT whose alarm or return code was still applied counts as
                     // partly used, not as ignored.
@@ -433,7 +433,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
                         ret.RDCdatafileLatestImport_ChangedRecordCount++;
                         ret.RDCdatafileLatestImport_PartlyUsedRecordCount++;
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.someRecordNotUsed;
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed;
                         break;
                     case RDCmkI_IIdataFile.ReadRecordResult.DataWasUpdated:
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
@@ -442,14 +442,14 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         //Update okay, nothing to do
                         break;
                     case RDCmkI_IIdataFile.ReadRecordResult.DataWasUpdatedButWriteError:
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.someRecordNotUsed; //good chance that the datafile is old
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed; //good chance that the datafile is old
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
                         ret.RDCdatafileLatestImport_ChangedRecordCount++;
                         ret.RDCdatafileLatestImport_PartlyNotUsedRecordCount++;
                         ret.RDCdatafileLatestImport_WriteErrorRecordCount++;
                         break;
                     case RDCmkI_IIdataFile.ReadRecordResult.DataWasUpdatedButSourceConflict:
-                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.someRecordNotUsed; //good chance that the datafile is using PCT, Serial port etc.
+                        ret.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed; //good chance that the datafile is using PCT, Serial port etc.
                         ret.RDCdatafileLatestImport_TotalRecordCount++;
                         ret.RDCdatafileLatestImport_ChangedRecordCount++;
                         ret.RDCdatafileLatestImport_PartlyNotUsedRecordCount++;

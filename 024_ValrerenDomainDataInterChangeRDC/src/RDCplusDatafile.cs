@@ -387,7 +387,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     if (newFiles.Count == 1)
                     {
                         // It is the only file.
-                        retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FailedCompletely;
+                        retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FileError;
                         return retVal;
                     }
 
@@ -453,20 +453,20 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         retVal.RDCdatafileLatestImport_IgnoredRecords.Add(ignoredRec);
                 }
             }
-            retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.OK;
+            retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK;
             if (fileDone)
             {
                 // Partly outranks Done. Done needs at least one fully used record; otherwise the
                 // import counts as failed.
                 if (retVal.RDCdatafileLatestImport_PartlyUsedRecordCount > 0 || retVal.RDCdatafileLatestImport_PartlyNotUsedRecordCount > 0)
-                    retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.Partly;
+                    retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedPartlyOK_SomeFileError;
                 else if (retVal.RDCdatafileLatestImport_FullyUsedRecordCount > 0)
-                    retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.Done;
+                    retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK;
                 else
-                    retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FailedCompletely;
+                    retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.FileError;
             }
             else if (retVal.RDCdatafileLatestImport_ChangesIgnoredRecordCount > 0 || retVal.RDCdatafileLatestImport_PartlyUsedRecordCount > 0 || retVal.RDCdatafileLatestImport_PartlyNotUsedRecordCount > 0)
-                retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.Warning;
+                retVal.RDCdataFileLatestImport_Result = RDCdataFileImportStatus.ImportedOK_SomeDataNotUsed;
 
             return retVal;
         }

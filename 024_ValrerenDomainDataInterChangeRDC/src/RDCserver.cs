@@ -126,7 +126,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
         public RDCenums.RDCdataFilePreparationResult RequestPreparedRDCdataFile(RDCenums.RDCfileTypes typeOfRDCfile, FileFormatVersions versionOfRDCplusFile, RDCcontainerSelection contSelection, string user, RDCwalkRoute walkRoute, RDCenums.RDCwalkRouteTypes walkRouteType, out RDCdataFileGeneric preparedFile)
         {
             preparedFile = null;
-            return RDCenums.RDCdataFilePreparationResult.not_ready;
+            return RDCenums.RDCdataFilePreparationResult.OtherError;
         }
 
         /// <summary>
@@ -235,23 +235,23 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             // No matching containers gives noCandidates and leaves preparedFile null, so no empty
             // file is ever built.
             if (dataFile.Count() == 0)
-                return RDCenums.RDCdataFilePreparationResult.noCandidates;
+                return RDCenums.RDCdataFilePreparationResult.NoContainersSelected;
 
             // The collected records are turned into the requested device format; any other file
             // type returns not_ready with preparedFile still null.
             switch (typeOfRDCfile)
             {
-                case RDCenums.RDCfileTypes.RDCfileTypeMkI_II:
+                case RDCenums.RDCfileTypes.RDCmkI_II:
                     preparedFile = RDCmkI_IIdataFile.PrepareRDCfile(dataFile, this);
                     break;
-                case RDCenums.RDCfileTypes.RDCfileTypePlus:
+                case RDCenums.RDCfileTypes.RDCplus:
                     preparedFile = RDCplusDatafile.PrepareRDCfile(dataFile, this, walkRoute, user, versionOfRDCplusFile, deletedIndicator, deletedIndicatorPrefixed);
                     break;
                 default:
-                    return RDCenums.RDCdataFilePreparationResult.not_ready;
+                    return RDCenums.RDCdataFilePreparationResult.OtherError;
             }
 
-            return RDCenums.RDCdataFilePreparationResult.ready;
+            return RDCenums.RDCdataFilePreparationResult.FileOK;
         }
 
         /// <summary>
@@ -262,12 +262,12 @@ namespace Valreren.Domain.DataInterChange.RDCserver
         {
             RDCimportResult fileImportResult = new RDCimportResult();
             // Set the default values...
-            fileImportResult.RDCdataFileLatestImport_Result = RDCenums.RDCdataFileImportStatus.unknownFileType;
+            fileImportResult.RDCdataFileLatestImport_Result = RDCenums.RDCdataFileImportStatus.FileError;
 
             // If no files were given as argument to the method then report an error
             if (newFiles == null || newFiles.Count == 0)
             {
-                fileImportResult.RDCdataFileLatestImport_Result = RDCenums.RDCdataFileImportStatus.noFilesReceived;
+                fileImportResult.RDCdataFileLatestImport_Result = RDCenums.RDCdataFileImportStatus.AwaitingUser;
                 return fileImportResult;
             }
 
@@ -275,7 +275,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             // If more than one file was retrieved we currently expect it to be the companion file to the main informations file...
             if (newFiles.Count == 1)
                 fileImportResult = RDCmkI_IIdataFile.ImportFetchedRDCdataFile(newFiles[0], this);
-            if (fileImportResult.RDCdataFileLatestImport_Result == RDCenums.RDCdataFileImportStatus.unknownFileType)
+            if (fileImportResult.RDCdataFileLatestImport_Result == RDCenums.RDCdataFileImportStatus.FileError)
                 fileImportResult = RDCplusDatafile.ImportFetchedRDCdataFile(newFiles, this);
 
             return fileImportResult;
