@@ -71,8 +71,15 @@ namespace Valreren.Foundation.EmailSending
             // The host stays empty for pickup delivery, because no server is contacted then.
             m_client = new SmtpClient(server);
 
-            // Set the credentials.
-            m_client.UseDefaultCredentials = true;
+            // Set the credentials. Mono has no default (Windows logon) credentials and throws here;
+            // the client then sends without credentials, which a pickup folder never needs.
+            try
+            {
+                m_client.UseDefaultCredentials = true;
+            }
+            catch (NotImplementedException)
+            {
+            }
 
             // If the delivery method directory exists, the messages are written to it.
             if (isDeliveredByPath)

@@ -141,7 +141,7 @@ namespace Valreren.Foundation.UserAuthenticationMonitor
                         return false;
                 }
 
-                m_UAmonitor.m_ShowLogOnForm(userID, RcUserActionIDs.LogonUser, parent, force);
+                m_UAmonitor.m_ShowLogOnForm(userID, RcUserActionIDs.Undefined, parent, force);
 
                 if (m_UAmonitor.m_CurrentUser == null)
                     return false;
@@ -163,7 +163,7 @@ namespace Valreren.Foundation.UserAuthenticationMonitor
                 return true;
 
             // user is not required to logon in this mode?
-            if (!m_UAmonitor.m_Settings.SecurityConfigParams.UseUserAuthentication && action.EventType!=RcGeneralEvent.RcEventTypes.UserDefined)
+            if (!m_UAmonitor.m_Settings.SecurityConfigParams.UseUserAuthentication && action.EventType!=RcGeneralEvent.RcEventTypes.User_Setup)
                 return true;
 
             // already logged on?

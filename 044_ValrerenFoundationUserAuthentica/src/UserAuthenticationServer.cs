@@ -159,16 +159,16 @@ namespace Valreren.Foundation.UserAuthenticationServer
                 if (ua != null && ua.Privilliged && ua.InUse)
                 {
                     if (typ == OriginalTreeType.PublicParts)
-                        if (ua.EventType == RcGeneralEvent.RcEventTypes.DevelopmentEvent ||
-                            ua.EventType == RcGeneralEvent.RcEventTypes.TestEvent)
+                        if (ua.EventType == RcGeneralEvent.RcEventTypes.Security_Setup ||
+                            ua.EventType == RcGeneralEvent.RcEventTypes.User_Setup)
                             continue;
 
                     if (typ == OriginalTreeType.SecurityParts)
-                        if (ua.EventType != RcGeneralEvent.RcEventTypes.DevelopmentEvent)
+                        if (ua.EventType != RcGeneralEvent.RcEventTypes.Security_Setup)
                             continue;
 
                     if (typ == OriginalTreeType.UserAdminParts)
-                        if (ua.EventType != RcGeneralEvent.RcEventTypes.TestEvent)
+                        if (ua.EventType != RcGeneralEvent.RcEventTypes.User_Setup)
                             continue;
 
                     PermissionNode eventNode = null;
@@ -396,14 +396,14 @@ namespace Valreren.Foundation.UserAuthenticationServer
                 return false;
 
             UserAccount acc = m_CustomUsers.GetUserAccount(userID);
-            RcUserActionIDs uaid = RcUserActionIDs.UserAccountCreated;
+            RcUserActionIDs uaid = RcUserActionIDs.CreateNewUser;
             bool result;
             if (acc == null)
                 result = m_CustomUsers.AddUserAccount(userID, password, userName, userDescription, roleID, userRoleName);
             else
             {
                 result = m_CustomUsers.EditUserAccount(userID, password, userName, userDescription, roleID, userRoleName);
-                uaid = RcUserActionIDs.UserAccountEdited;
+                uaid = RcUserActionIDs.EditUser;
             }
             if (result)
             {
@@ -418,13 +418,13 @@ namespace Valreren.Foundation.UserAuthenticationServer
         public bool CreateOrEditUserRole(int roleID, string roleName, string roleDescription, PermissionNode permissions)
         {
             bool result;
-            RcUserActionIDs uaid = RcUserActionIDs.UserRoleCreated;
+            RcUserActionIDs uaid = RcUserActionIDs.CreateNewUserRole;
             if (roleID < 0)
                 result = m_CustomRoles.AddRole(roleName, roleDescription, permissions, true);
             else
             {
                 result = m_CustomRoles.UpdateRole(roleID, roleName, roleDescription, permissions);
-                uaid = RcUserActionIDs.UserRoleEdited;
+                uaid = RcUserActionIDs.EditUserRole;
             }
 
             if (result)
@@ -448,7 +448,7 @@ namespace Valreren.Foundation.UserAuthenticationServer
             {
                 m_FileServerBroker.StoreFile(c_PersistFileNameUsers, m_CustomUsers.Save());
 
-                RcGeneralEvent evt = new RcGeneralEvent(RcUserActionIDs.UserAccountDeleted, string.Empty, userID, string.Empty, Guid.Empty, "User administration", string.Empty, "Administrator");
+                RcGeneralEvent evt = new RcGeneralEvent(RcUserActionIDs.DeleteUser, string.Empty, userID, string.Empty, Guid.Empty, "User administration", string.Empty, "Administrator");
                 m_RcEventLogBroker.RcSubmitEvent(evt);
             }
 
@@ -470,12 +470,12 @@ namespace Valreren.Foundation.UserAuthenticationServer
                     }
             }
 
-            bool result = m_CustomRoles.DeleteRole(roleID, out notFound, out roleName);
+            bool result = m_CustomRoles.DeleteRole(roleID, out notFound, ref roleName);
             if (result)
             {
                 m_FileServerBroker.StoreFile(c_PersistFileNameRoles, m_CustomRoles.Save());
 
-                RcGeneralEvent evt = new RcGeneralEvent(RcUserActionIDs.UserRoleDeleted, string.Empty, roleName, string.Empty, Guid.Empty, "User role administration", string.Empty, "Administrator");
+                RcGeneralEvent evt = new RcGeneralEvent(RcUserActionIDs.DeleteUserRole, string.Empty, roleName, string.Empty, Guid.Empty, "User role administration", string.Empty, "Administrator");
                 m_RcEventLogBroker.RcSubmitEvent(evt);
             }
 
