@@ -6,7 +6,6 @@ using Valreren.Business.Danbuss;
 using Valreren.Framework.Business.IBroker;
 using JALBERIO.ValreRen.Options;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Foundition.Persistation.CustomSerializing;
 using Valreren.Remoting.Configuration;
 using Valreren.Domain.TechnicalServices.ActionsServer;
 using Valreren.Domain.TechnicalServices.RcEventLog;
@@ -706,7 +705,7 @@ namespace Valreren.Business.Broker
 
     internal static void HandleEvent_DanbussNodeContID(ValrerenEventTelegram_DanbussNodeContID telegram)
     {
-      Valreren.Business.PLS.StatisticsBroker.BusinessInstance.SetLastSlave(telegram.ContainerID);
+      StatisticsBroker.BusinessInstance.SetLastSlave(telegram.ContainerID);
     }
 
     internal static void HandleEvent_DanbussNodeTraffic(ValrerenEventTelegram_DanbussNodeTraffic telegram)
