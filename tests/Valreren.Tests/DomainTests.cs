@@ -1,10 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Data;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
+using ALVITIA.Valreren6.Business.LoadData;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
+using Valreren.Domain.LoadData.BaplieReader;
+using Valreren.Domain.LoadData.GenericCsvReader;
+using Valreren.Domain.LoadData.LoadStarReader;
 using Valreren.Domain.TechnicalServices.BackupRestore;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Xunit;
@@ -109,6 +115,73 @@ namespace Valreren.Tests
             Assert.False(RdcPlusToValrerenXmlFileData.ReadXmlFileContent("<RdcPlusToValrerenXmlFileData><UserName>", out RdcPlusToValrerenXmlFileData read, out ReadXmlFileContentFailures failure));
             Assert.Equal(ReadXmlFileContentFailures.Fatal, failure);
             Assert.Null(read);
+        }
+    }
+
+    public class LoadDataReaderTests
+    {
+        static LoadDataStatus Strict(string file) => new LoadDataStatus(LoadDataImportStrictnesses.RejectIfAnyError, LoadDataImportLocationRequirements.MustBeNotEmpty,
+            LoadDataImportBadSetpointResults.BadRecord, LoadDataImportErrorAlarmSettings.AlarmIfRecordRejected, file);
+
+        [Fact]
+        public void BaplieFileGivesItsReefersAndRejectsABadContainerId()
+        {
+            string edi = "UNB+UNOA:2+SENDER+RECEIVER+261201:0900+1'UNH+1+BAPLIE:D:95B:UN:SMDG20'\r\n" +
+                "LOC+147+0120182:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:21000'TMP+2+-18.0:CEL'EQD+CN+ABCU1234567+45R1:102:5'\r\n" +
+                "LOC+147+0120184:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'TMP+2+5.0:CEL'EQD+CN+AB12+45R1:102:5'UNT+12+1'UNZ+1+1'";
+            var status = new ReaderStatusData("BAPLIE");
+
+            var message = new BaplieMessage(Encoding.ASCII.GetBytes(edi), Strict("bay.edi"), status);
+
+            Assert.Equal(2, message.Containers.Count);
+            BaplieContainer reefer = message.Containers[0];
+            Assert.True(reefer.MetaData_HasUsefulData);
+            Assert.Equal("ABCU1234567", reefer.ContainerId);
+            Assert.Equal("120182", reefer.Position);
+            Assert.Equal("DEHAM", reefer.LoadPort);
+            Assert.Equal("NLRTM", reefer.DischargePort);
+            Assert.Equal(-18.0, reefer.Temperature);
+            Assert.False(message.Containers[1].MetaData_HasUsefulData);
+            Assert.Contains("invalid container id", status.TopOfErrorLog);
+        }
+
+        [Fact]
+        public void LoadStarLinesGiveReefersAndAShortLineIsRejected()
+        {
+            string file = "ABCU1234567,010203,21.5,R,40,DEHAM,x,Booking 7,-18.0C,30,85,5,3,x,x\r\nDEFU7654321,010204\r\n";
+            var status = new ReaderStatusData("LoadStar");
+
+            var message = new LoadStarMessage(Encoding.ASCII.GetBytes(file), Strict("load.txt"), status);
+
+            LoadStarContainer reefer = message.Containers[0];
+            Assert.True(reefer.MetaData_HasUsefulData);
+            Assert.Equal("ABCU1234567", reefer.ContainerId);
+            Assert.Equal("010203", reefer.Position);
+            Assert.Equal("40' 21500kg", reefer.Size_InFeetAndAndWeightInKg);
+            Assert.Equal(-18.0, reefer.Temperature);
+            Assert.Equal(30, reefer.Ventilation);
+            Assert.False(message.Containers[1].MetaData_HasUsefulData);
+            Assert.Contains("14 commas", status.TopOfErrorLog);
+        }
+
+        [Fact]
+        public void CsvFormatMapsColumnsAndMarksAnUnreadableCell()
+        {
+            var format = new CsvReaderFormat { Delimiter = ";", NumberOfHeaderLines = 1 };
+            format.ColumnNumber2DataPointMapping[1] = new ColumnNumber2DataPoint(CsvReaderFormat.ContainerID_string, typeof(string));
+            format.ColumnNumber2DataPointMapping[2] = new ColumnNumber2DataPoint("Generic_LoadData_Temperature", typeof(double));
+            format.ColumnNumber2DataPointMapping[3] = new ColumnNumber2DataPoint("Generic_LoadData_Location", typeof(string));
+            format = CsvReaderFormat.Load(format.Save());
+
+            DataTable rows = format.ParseFile(Encoding.ASCII.GetBytes("id;setpoint;position\r\n\"ABCU1234567\";-18,5;010203\r\nDEFU7654321;warm;010204\r\n"));
+
+            Assert.Equal(2, rows.Rows.Count);
+            Assert.False(rows.Rows[0].HasErrors);
+            Assert.Equal("ABCU1234567", rows.Rows[0][CsvReaderFormat.ContainerID_string]);
+            Assert.Equal(-18.5, rows.Rows[0]["Generic_LoadData_Temperature"]);
+            Assert.Equal("010203", rows.Rows[0]["Generic_LoadData_Location"]);
+            Assert.True(rows.Rows[1].HasErrors);
+            Assert.Contains("Error parsing 'warm'", rows.Rows[1].RowError);
         }
     }
 }
