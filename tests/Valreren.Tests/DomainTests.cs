@@ -11,8 +11,11 @@ using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Domain.LoadData.BaplieReader;
 using Valreren.Domain.LoadData.GenericCsvReader;
 using Valreren.Domain.LoadData.LoadStarReader;
+using Valreren.Domain.TechnicalServices.ActionsGeneral;
+using Valreren.Domain.TechnicalServices.ActionsServer;
 using Valreren.Domain.TechnicalServices.BackupRestore;
 using Valreren.Domain.TechnicalServices.RcEventLog;
+using IMailServerParams = Valreren.Framework.Business.Interfaces.IMailServerParams;
 using Xunit;
 
 namespace Valreren.Tests
@@ -182,6 +185,65 @@ namespace Valreren.Tests
             Assert.Equal("010203", rows.Rows[0]["Generic_LoadData_Location"]);
             Assert.True(rows.Rows[1].HasErrors);
             Assert.Contains("Error parsing 'warm'", rows.Rows[1].RowError);
+        }
+    }
+
+    public class AlarmActionTests
+    {
+        class MailServer : IMailServerParams
+        {
+            public string MailServerName { get; set; }
+            public int MailServerPort { get { return 25; } }
+            public string MailSenderDomain { get { return "example.org"; } }
+            public string MailUsername { get { return ""; } }
+            public string MailPassword { get { return ""; } }
+            public string MailDomain { get { return ""; } }
+            public bool MailUseSSL { get { return false; } }
+        }
+
+        /// <summary>Demo rule set, e-mail actions only, evaluated for a new alarm of the given category.</summary>
+        static string[] Evaluate(int alarmCategory, bool emailEnabled)
+        {
+            var rules = new ActionsGeneralCommon(false, true);
+            foreach (var spec in rules.Actions.ActionSpec.Where(s => s.ActionTypeRow.UniqueName != ActionTypeTags.EmailNotification.ToString()).ToList())
+                rules.Actions.ActionSpec.Rows.Remove(spec);
+            rules.EmailNotificationParms.EmailCommonParameters[0].EmailNotificationEnabled = emailEnabled;
+            string pickup = ProgramRunner.NewTempFolder();
+            var performer = new ActionsPerformer(rules, null, new MailServer { MailServerName = pickup });
+            var answers = new Dictionary<string, object>
+            {
+                [ActionTags.EmailNotificationOptionEnabled.ToString()] = true,
+                [ActionTags.Alarm.ToString()] = true,
+                [ActionTags.AlarmPriority.ToString()] = alarmCategory,
+                [ActionTags.AlarmText.ToString()] = "High supply temperature",
+                [ActionTags.ContainerId.ToString()] = "ABCU1234567",
+                [ActionTags.OperandProgramName.ToString()] = "VALREREN",
+                [ActionTags.EventType.ToString()] = "Alarm",
+                [ActionTags.OperandHospitalName.ToString()] = "harbour",
+            };
+            performer.OperandNeeded += (s, e) => { if (answers.ContainsKey(e.m_OperandName)) e.Value = answers[e.m_OperandName]; };
+
+            performer.EvaluateAndExecute();
+
+            return Directory.GetFiles(pickup).Select(File.ReadAllText).ToArray();
+        }
+
+        [Fact]
+        public void NewAlarmOfACategorySendsThatCategorysEmail()
+        {
+            string mail = Assert.Single(Evaluate(1, true));
+
+            Assert.Contains("To: ImportantReceiver@somewhere.com", mail);
+            Assert.Contains("From: harbour@example.org", mail);
+            Assert.Contains("Subject: VALREREN Alarm: High supply temperature", mail);
+            Assert.Contains("Container: ABCU1234567", mail);
+        }
+
+        [Fact]
+        public void NothingIsSentWhenNotificationIsDisabledOrNoConditionHolds()
+        {
+            Assert.Empty(Evaluate(1, false));
+            Assert.Empty(Evaluate(7, true));
         }
     }
 }
