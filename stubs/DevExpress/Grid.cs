@@ -464,12 +464,14 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
+        /// <summary>A reset or a change of the item properties (a binding source given a new list) reads the properties and columns again.</summary>
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ItemProperties();
-            if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke((Action)RefreshData);
-            else RefreshData();
+            bool reread = e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorAdded
+                || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged;
+            Action refresh = () => { if (reread) { properties = ItemProperties(); Relayout(); } RefreshData(); };
+            if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke(refresh);
+            else refresh();
         }
 
         /// <summary>The properties of the list's items: from a typed list, else from the item type or the first item.</summary>
