@@ -250,7 +250,15 @@ namespace DevExpress.XtraGrid.Columns
         public bool Visible
         {
             get => visible;
-            set { if (visible == value) return; visible = value; if (value && visibleIndex < 0) visibleIndex = int.MaxValue; if (!value) visibleIndex = -1; View?.Relayout(); }
+            set
+            {
+                if (visible == value) return;
+                visible = value;
+                // A column shown again goes after the visible ones.
+                if (value && visibleIndex < 0) visibleIndex = View == null ? 0 : View.Columns.Where(c => c != this && c.visible).Select(c => c.visibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                if (!value) visibleIndex = -1;
+                View?.Relayout();
+            }
         }
 
         public int VisibleIndex
@@ -731,8 +739,6 @@ namespace DevExpress.XtraGrid.Views.Base
             relayouting = true;
             try
             {
-                int n = 0;
-                foreach (var c in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList()) c.VisibleIndexSilently(n++);
                 Grid.Columns.Clear();
                 foreach (var c in ShownColumns)
                 {
