@@ -1,7 +1,8 @@
 // Stand-in for the DevExpress WinForms printing (DevExpress.XtraPrinting): only the members the client
 // calls. A link lays out its component (a grid's rows, or a picture of any other control) in pages with
-// the header and footer bricks its handlers draw; pages are previewed and printed through a Windows Forms
-// PrintDocument and exported to PDF (PDFsharp), CSV, text and spreadsheets. Not the vendor's code.
+// the header and footer bricks its handlers draw; pages are previewed in a window of page pictures, printed
+// through a Windows Forms PrintDocument and exported to PDF (PDFsharp), CSV, text and spreadsheets.
+// Not the vendor's code.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -121,20 +122,43 @@ namespace DevExpress.XtraPrinting
     /// <summary>Prints, previews and exports the document of its first link.</summary>
     public class PrintingSystem : Component
     {
-        PrintPreviewDialog preview;
+        PreviewForm preview;
         public PrintingSystem() { PageSettings = new XtraPageSettings(this); Links = new LinkCollection(this); }
         public XtraPageSettings PageSettings { get; }
         public LinkCollection Links { get; }
         public event EventHandler PageSettingsChanged;
         internal void OnPageSettingsChanged() => PageSettingsChanged?.Invoke(this, EventArgs.Empty);
-        public Form PreviewFormEx => preview ?? (preview = new PrintPreviewDialog { Width = 900, Height = 700 });
+        public Form PreviewFormEx => preview ?? (preview = new PreviewForm(this));
         PrintableComponentLink Link => Links.FirstOrDefault() ?? throw new InvalidOperationException("The printing system has no link.");
 
         internal void ShowPreview(IWin32Window owner)
         {
-            var form = (PrintPreviewDialog)PreviewFormEx;
-            form.Document = Link.CreatePrintDocument();
+            var form = (PreviewForm)PreviewFormEx;
+            form.ShowPages(Link.RenderPages(1f));
             form.ShowDialog(owner);
+        }
+
+        /// <summary>The document's pages one under the other, with buttons to print them and to close.</summary>
+        internal class PreviewForm : Form
+        {
+            readonly FlowLayoutPanel pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = SystemColors.AppWorkspace };
+            public PreviewForm(PrintingSystem ps)
+            {
+                Text = "Print Preview"; Size = new Size(900, 700); StartPosition = FormStartPosition.CenterScreen;
+                var bar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+                bar.Items.Add("Print...", null, (s, e) =>
+                {
+                    using (var dialog = new PrintDialog { UseEXDialog = true })
+                        if (dialog.ShowDialog(this) == DialogResult.OK) ps.Print(dialog.PrinterSettings.PrinterName);
+                });
+                bar.Items.Add("Close", null, (s, e) => Close());
+                Controls.Add(pages); Controls.Add(bar);
+            }
+            internal void ShowPages(IEnumerable<Bitmap> bitmaps)
+            {
+                foreach (Control c in pages.Controls.Cast<Control>().ToList()) { (c as PictureBox)?.Image?.Dispose(); c.Dispose(); }
+                foreach (var b in bitmaps) pages.Controls.Add(new PictureBox { Image = b, Size = b.Size, Margin = new Padding(10), BorderStyle = BorderStyle.FixedSingle });
+            }
         }
 
         public void Print(string printerName)
@@ -260,22 +284,15 @@ namespace DevExpress.XtraPrinting
             return new TableData { Header = columns.Select(c => c.Caption).ToArray(), Rows = view.ExportRows(columns).ToList(), Widths = columns.Select(c => Math.Max(c.Width, 20)).ToArray() };
         }
 
-        PageSettings Page()
-        {
-            var ps = PrintingSystem.PageSettings;
-            var p = new PageSettings { Landscape = ps.Landscape, Margins = new Margins(ps.LeftMargin, ps.RightMargin, ps.TopMargin, ps.BottomMargin) };
-            foreach (PaperSize size in new PrinterSettings().PaperSizes) if (size.Kind == ps.PaperKind) { p.PaperSize = size; break; }
-            return p;
-        }
-
         /// <summary>A print document whose pages are drawn by DrawPage.</summary>
         internal PrintDocument CreatePrintDocument()
         {
             var doc = new PrintDocument();
-            var page = Page();
-            doc.DefaultPageSettings.Landscape = page.Landscape;
-            doc.DefaultPageSettings.Margins = page.Margins;
-            if (page.PaperSize != null) doc.DefaultPageSettings.PaperSize = page.PaperSize;
+            var ps = PrintingSystem.PageSettings;
+            var size = PaperSizeOf(ps.PaperKind);
+            doc.DefaultPageSettings.Landscape = ps.Landscape;
+            doc.DefaultPageSettings.Margins = new Margins(ps.LeftMargin, ps.RightMargin, ps.TopMargin, ps.BottomMargin);
+            doc.DefaultPageSettings.PaperSize = new PaperSize(ps.PaperKind.ToString(), size.Width, size.Height) { RawKind = (int)ps.PaperKind };
             int index = 0;
             doc.BeginPrint += (s, e) => index = 0;
             doc.PrintPage += (s, e) =>
