@@ -477,7 +477,10 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             bool reread = e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorAdded
                 || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged;
-            Action refresh = () => { if (reread) { properties = ItemProperties(); Relayout(); } RefreshData(); };
+            bool inPlace = e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && Columns.All(c => c.SortOrder == ColumnSortOrder.None)
+                && (!activeFilterEnabled || string.IsNullOrWhiteSpace(activeFilterString));
+            // A changed item that moves no row (nothing sorted or filtered) only has its row repainted.
+            Action refresh = () => { if (inPlace) RefreshRow(GetRowHandle(e.NewIndex)); else { if (reread) { properties = ItemProperties(); Relayout(); } RefreshData(); } };
             if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke(refresh);
             else refresh();
         }
