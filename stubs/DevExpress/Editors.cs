@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -561,11 +562,14 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A date and time in a Windows Forms DateTimePicker.</summary>
+    /// <summary>A date and time in a Windows Forms DateTimePicker; with no value (null) its check box is cleared.</summary>
     public abstract class DateTimeEditBase : TextEdit
     {
+        readonly DateTimePickerFormat plainFormat;
         protected DateTimeEditBase(RepositoryItemDateTimeEdit properties, DateTimePicker picker) : base(properties, picker)
         {
-            picker.ValueChanged += (s, e) => SetEditValue(picker.Value, true);
+            plainFormat = picker.Format;
+            picker.ValueChanged += (s, e) => SetEditValue(picker.ShowCheckBox && !picker.Checked ? null : (object)picker.Value, true);
             EditValue = picker.Value;
         }
         protected DateTimePicker Picker => (DateTimePicker)Inner;
@@ -574,14 +578,20 @@ namespace DevExpress.XtraEditors
         protected override void ShowValue(object value)
         {
             if (value is DateTime d && d >= Picker.MinDate && d <= Picker.MaxDate) Picker.Value = d;
+            // Without a value the picker's box is unchecked; checking it gives the editor the shown date.
+            if (!(value is DateTime)) Picker.ShowCheckBox = true;
+            if (Picker.ShowCheckBox) Picker.Checked = value is DateTime;
         }
+
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
             Picker.Enabled = !Properties.ReadOnly;
-            string f = (Properties as RepositoryItemDateTimeEdit)?.EditMask;
-            if (string.IsNullOrEmpty(f)) f = Properties.Mask.MaskType == Mask.MaskType.DateTime ? Properties.Mask.EditMask : null;
-            if (!string.IsNullOrEmpty(f)) { Picker.Format = DateTimePickerFormat.Custom; Picker.CustomFormat = f; }
+            // The format: the edit mask, else a date display format, else the picker's own.
+            var p = (RepositoryItemDateTimeEdit)Properties;
+            string f = new[] { p.EditMask, p.DisplayFormat.FormatType == FormatType.DateTime ? p.DisplayFormat.FormatString : null, p.Mask.EditMask }.FirstOrDefault(x => !string.IsNullOrEmpty(x));
+            if (f != null) { Picker.Format = DateTimePickerFormat.Custom; Picker.CustomFormat = f; }
+            else Picker.Format = plainFormat;
         }
     }
 
