@@ -126,7 +126,7 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateStripItem(bool inMenu)
         {
-            var item = new ToolStripMenuItem();
+            ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
             item.DropDownItems.Add(new ToolStripMenuItem());   // lets the drop-down open
             item.DropDownOpening += (s, e) =>
             {
