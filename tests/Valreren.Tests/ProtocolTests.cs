@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Valreren.Business.Interfaces;
+using Valreren.Business.Telegrams;
 using Valreren.Domain.Protocol.Comspec;
 using Valreren.Domain.Protocol.Comspec.Messages;
 using Valreren.Domain.Protocol.Comspec.Messages.Fragments;
@@ -30,10 +31,11 @@ namespace Valreren.Tests
         [Fact]
         public void OrdersBuiltUnderTheBusinessNamesDecodeToTheSameFields()
         {
-            // As ReeferContainerBroker.3 answers QuerySlaveTelegram with the base class's C0 request.
-            byte[] payload = new byte[] { (byte)RCDCommand.RCD_NONSTD_REMOTE, (byte)'?', (byte)'C', (byte)'0' };
+            // As ReeferContainerBroker.3 answers QuerySlaveTelegram with the sequence handlers' C0 request.
+            var request = new ContainerTelegramRequest(TelegramCommandType.Get_Data, new TimeSpan(0, 0, 2), 59, RCDCommand.RCD_NONSTD_REMOTE, "?C0");
             var slaveTelegram = new ValrerenOrderTelegram_SlaveTelegram("ABCU1234567", true, SequenceType.Polling,
-                TelegramCommandType.Get_Data, new TimeSpan(0, 0, 2), 59, payload);
+                request.XmitType, request.InteractDelay, request.ReplyLength, request.Payload);
+            byte[] payload = new byte[] { (byte)RCDCommand.RCD_NONSTD_REMOTE, (byte)'?', (byte)'C', (byte)'0' };
 
             var decoded = (ValrerenOrderTelegram_SlaveTelegram)ValrerenOrderTelegram.FromBytes(slaveTelegram.Bytes());
 
@@ -95,7 +97,7 @@ namespace Valreren.Tests
         [Fact]
         public void ClientCarriesFramedDataBothWaysAndSkipsKeepOns()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 19201);
+            var listener = Listener(19201);
             listener.Start();
             var socket = new AsyncSocket("127.0.0.1", 19201, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.SendAndReceive, "test PLS client");
             var received = new BlockingCollection<byte[]>();
@@ -133,6 +135,37 @@ namespace Valreren.Tests
                 socket.Dispose();
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void ClientConnectsOnceThePeerListensAndAgainAfterItDrops()
+        {
+            var socket = new AsyncSocket("127.0.0.1", 19206, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.SendAndReceive, "test PLS client");
+            var listener = Listener(19206);
+            try
+            {
+                socket.Start();
+                // The first attempts are refused: nothing listens yet.
+                Thread.Sleep(1500);
+                listener.Start();
+                using (AcceptWithin(listener, 10000))
+                    Assert.True(SpinWait.SpinUntil(() => socket.Connected, 5000));
+                using (AcceptWithin(listener, 10000))
+                    Assert.True(SpinWait.SpinUntil(() => socket.Connected, 5000));
+            }
+            finally
+            {
+                socket.Dispose();
+                listener.Stop();
+            }
+        }
+
+        /// <summary>A loopback listener that may bind while an earlier run's connections wait out TIME_WAIT.</summary>
+        private static TcpListener Listener(int port)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            return listener;
         }
 
         private static TcpClient AcceptWithin(TcpListener listener, int milliseconds)
