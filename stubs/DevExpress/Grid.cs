@@ -250,7 +250,15 @@ namespace DevExpress.XtraGrid.Columns
         public bool Visible
         {
             get => visible;
-            set { if (visible == value) return; visible = value; if (value && visibleIndex < 0) visibleIndex = int.MaxValue; if (!value) visibleIndex = -1; View?.Relayout(); }
+            set
+            {
+                if (visible == value) return;
+                visible = value;
+                // A column shown again goes after the visible ones.
+                if (value && visibleIndex < 0) visibleIndex = View == null ? 0 : View.Columns.Where(c => c != this && c.visible).Select(c => c.visibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                if (!value) visibleIndex = -1;
+                View?.Relayout();
+            }
         }
 
         public int VisibleIndex
@@ -464,12 +472,17 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
+        /// <summary>A reset or a change of the item properties (a binding source given a new list) reads the properties and columns again.</summary>
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ItemProperties();
-            if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke((Action)RefreshData);
-            else RefreshData();
+            bool reread = e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorAdded
+                || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged;
+            bool inPlace = e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && Columns.All(c => c.SortOrder == ColumnSortOrder.None)
+                && (!activeFilterEnabled || string.IsNullOrWhiteSpace(activeFilterString));
+            // A changed item that moves no row (nothing sorted or filtered) only has its row repainted.
+            Action refresh = () => { if (inPlace) RefreshRow(GetRowHandle(e.NewIndex)); else { if (reread) { properties = ItemProperties(); Relayout(); } RefreshData(); } };
+            if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke(refresh);
+            else refresh();
         }
 
         /// <summary>The properties of the list's items: from a typed list, else from the item type or the first item.</summary>
@@ -729,8 +742,6 @@ namespace DevExpress.XtraGrid.Views.Base
             relayouting = true;
             try
             {
-                int n = 0;
-                foreach (var c in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList()) c.VisibleIndexSilently(n++);
                 Grid.Columns.Clear();
                 foreach (var c in ShownColumns)
                 {
