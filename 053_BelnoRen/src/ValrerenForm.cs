@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using BelnoRen.Help;
+using Valreren.Foundation.UserAuthenticationMonitor;
+using Valreren.Framework.Business.Interfaces;
+using Valreren.Translation;
+
+namespace BelnoRen
+{
+    /// <summary>
+    /// Lets the tray form pass the alarm flash colour on to a window.
+    /// </summary>
+    public interface IAlarmFlash
+    {
+        void AlarmFlash(Color flashColor);
+    }
+
+    /// <summary>
+    /// When a window shows the wait form while it opens.
+    /// </summary>
+    public enum WaitFormOptions
+    {
+        Never,
+        FirstTimeOpen,
+        Always
+    }
+
+    /// <summary>
+    /// Base of the monitor's windows: the signed-on user, the close lock of the tray form, the
+    /// alarm flash, the wait form while a window opens, and F1 help.
+    /// </summary>
+    public class ValrerenForm : Form, IAlarmFlash
+    {
+        private static readonly HashSet<Type> s_OpenedOnce = new HashSet<Type>();
+
+        /// <summary>
+        /// While false, the user cannot close the application's first form (the tray form).
+        /// </summary>
+        public static bool AllowClose = true;
+
+        public ValrerenForm()
+        {
+            KeyPreview = true;
+        }
+
+        /// <summary>
+        /// The signed-on user, or "no person" when nobody is signed on.
+        /// </summary>
+        public static Person CurrentUser
+        {
+            get
+            {
+                var user = UserAuthenticationMonitor.CurrentUser;
+                return user == null ? new Person() : new Person(user.UserID);
+            }
+        }
+
+        protected virtual void LanguageChanged()
+        {
+            Text = Translator.Translate(Text);
+        }
+
+        protected virtual void Disconnected()
+        {
+        }
+
+        public void AlarmFlash(Color flashColor)
+        {
+            AlarmFlashInternal(flashColor);
+        }
+
+        protected virtual void AlarmFlashInternal(Color flashColor)
+        {
+        }
+
+        public void ApplyNightColor(bool night)
+        {
+            BackColor = night ? Color.DimGray : SystemColors.Control;
+        }
+
+        protected virtual WaitFormOptions ShowWaitWindow()
+        {
+            return WaitFormOptions.Never;
+        }
+
+        protected virtual string WaitFormTitle()
+        {
+            return Translator.Translate("Initializing...");
+        }
+
+        /// <summary>
+        /// The name under which F1 looks up help when no control is named; empty for the window's
+        /// own entry.
+        /// </summary>
+        protected virtual string GetF1control()
+        {
+            return string.Empty;
+        }
+
+        public void HelpButtonAction(object sender, Control control)
+        {
+            HelpButtonAction(control != null ? control.Name : GetF1control());
+        }
+
+        public void HelpButtonAction(string controlName)
+        {
+            try
+            {
+                OnlineHelpInterface.ShowHelp(GetType(), controlName ?? string.Empty);
+            }
+            catch (FileNotFoundException ex)
+            {
+                MessageBox.Show(this, ex.Message + ": " + ex.FileName, Translator.Translate("Help"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            WaitFormOptions options = ShowWaitWindow();
+            bool show = options == WaitFormOptions.Always || (options == WaitFormOptions.FirstTimeOpen && s_OpenedOnce.Add(GetType()));
+            if (show)
+                WaitForm.Show(WaitFormTitle(), true);
+            try
+            {
+                base.OnLoad(e);
+            }
+            finally
+            {
+                if (show)
+                    WaitForm.Close();
+            }
+        }
+
+        protected override void OnHelpRequested(HelpEventArgs hevent)
+        {
+            hevent.Handled = true;
+            HelpButtonAction(GetF1control());
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (!AllowClose && e.CloseReason == CloseReason.UserClosing && Application.OpenForms.Count > 0 && Application.OpenForms[0] == this)
+                e.Cancel = true;
+            base.OnFormClosing(e);
+        }
+    }
+}
