@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.Skins;
 using DevExpress.UserSkins;
 using ALVITIA.VALREREN6.Install;
-using Valreren.Framework.Exceptions;
 using Valreren.Framework.Utilities;
 using Valreren.Translation;
 using Valreren.Utilities.Exceptions;

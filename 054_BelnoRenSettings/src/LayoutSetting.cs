@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace BelnoRen.Settings
 {
-    using Xml.Serialization;
+    using System.Xml.Serialization;
     using System.IO;
     using System.Xml;
     using Valreren.Business.Interfaces;

@@ -16,7 +16,7 @@ namespace BelnoRen.Configuration
     {
         private static readonly Dictionary<string, string> s_ControllerOfView = new Dictionary<string, string>
         {
-            { "BelnoRen.MainForm", "Valreren.ModelViewController.MainFormController" },
+            { "BelnoRen.MainForm", "BelnoRen.MainFormController" },
             { "BelnoRen.Views.AlarmSummaryGrid", "BelnoRen.Views.AlarmSummaryController" },
             { "BelnoRen.Views.AlarmSummaryGridOneOwner", "BelnoRen.Views.AlarmSummaryOneOwnerController" },
             { "BelnoRen.Views.ContainerSummaryGrid", "BelnoRen.Views.ContainerSummaryController" },

@@ -7,7 +7,6 @@ using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using Valreren.Foundation.LogHandling;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Exceptions;
 using Valreren.Framework.Utilities;
 using Valreren.Translation;
 using Valreren.Utilities.Exceptions;

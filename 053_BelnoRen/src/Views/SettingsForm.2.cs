@@ -10,27 +10,17 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid;
 using ALVITIA.Valreren6.Business.LoadData;
-using MailServiceModule;
 using BelnoRen.Properties;
-using Valreren.Business.Elements.Keystore;
-using Valreren.Business.Elements.Keystore.APIs;
 using Valreren.Utilities;
 using Valreren.Foundation.DigitalAndAnalogIO;
-using Valreren.Business.Elements.Network;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Remoting.Configuration;
 using Valreren.Translation;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Utilities;
-using Valreren.Utilities.ApplicationInformation;
 using Valreren.Utilities.Logging;
 using Valreren.ModelViewController;
-using VALREREN6.Install.InstallationFolders;
-using BelnoRen.Views.ServiceTools;
 using BelnoRen.Views.Settings.Controls;
-using BelnoRen.ConfigurationSettings;
-using Valreren.Graphics.BrowserSupport;
-using Valreren.Domain.TechService.RcEventLog.WinClient;
 
 namespace BelnoRen.Views
 {

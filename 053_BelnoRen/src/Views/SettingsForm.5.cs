@@ -12,7 +12,6 @@ using JALBERIO.ControlValidator;
 
 using BelnoRen.Configuration.EmailSettings;
 using Valreren.Domain.TechnicalServices.ActionsGeneral;
-using Valreren.Domain.TechService.RcEventLog;
 using Valreren.Translation;
 
 

@@ -248,7 +248,7 @@ namespace BelnoRen.Views
         #endregion
 
         #region Implementation of methods in WpfBase that override abstract methods in base
-        protected override  WpfBase.FlashStyle GetRowDisplayStyle(ColumnView gridView, int rowHandle)
+        protected override FlashStyle GetRowDisplayStyle(ColumnView gridView, int rowHandle)
         {
             // The AlarmStatus cell is unboxed straight to WpfBase.FlashStyle, so that column must
             // hold values of that enum type for every row the grid paints.

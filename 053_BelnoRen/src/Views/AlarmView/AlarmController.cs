@@ -1,4 +1,3 @@
-using Valreren.BusinessLogic.ReeferCommunicator;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
 using Valreren.ModelViewController;

@@ -1,4 +1,3 @@
-using BelnoRen.Utils;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using Valreren.Framework.Business;

@@ -8,15 +8,12 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 
-using Valreren.Link.Commands;
 using Valreren.Translation;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business;
 using Valreren.Framework.Business.IBroker;
-using Valreren.Framework.Model;
 using Valreren.ModelViewController;
 
-using Valreren.Link.Events;
 
 namespace BelnoRen.Views.ContainerDetails2 {
     public partial class UserAlarmForm : MVCViewBase {

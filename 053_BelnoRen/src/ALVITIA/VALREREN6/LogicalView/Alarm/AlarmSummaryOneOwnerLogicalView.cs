@@ -6,11 +6,9 @@ using System.ComponentModel;
 
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Utilities.Collections;
-using Valreren.Utilities.Collections.SynchronizedCollections;
 using Valreren.Utilities;
 
 using Valreren.Framework.Utilities;
-using Valreren.Framework.BAO;
 using Valreren.Framework.Business.IBroker;
 
 namespace ALVITIA.VALREREN6.LogicalView.Alarm

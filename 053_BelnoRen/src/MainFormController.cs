@@ -1,8 +1,9 @@
 using System.Collections;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.ModelViewController;
 
-namespace Valreren.ModelViewController
+namespace BelnoRen
 {
     /// <summary>
     /// Controller of the tray form: the server's statistics object drives the tray icon and the
