@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using BelnoRen.Help;
@@ -82,6 +83,35 @@ namespace BelnoRen
             BackColor = night ? Color.DimGray : SystemColors.Control;
         }
 
+        /// <summary>
+        /// The window's own icon, set when it loads; null keeps the icon it has.
+        /// </summary>
+        protected virtual Icon WindowIcon
+        {
+            get { return null; }
+        }
+
+        public virtual bool CanPrint()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Prints the window as it is shown, on the printer the user picks.
+        /// </summary>
+        public virtual void Print()
+        {
+            using (var image = new Bitmap(Width, Height))
+            using (var document = new PrintDocument { DocumentName = Text })
+            using (var dialog = new PrintDialog { Document = document })
+            {
+                DrawToBitmap(image, new Rectangle(0, 0, Width, Height));
+                document.PrintPage += (s, e) => e.Graphics.DrawImage(image, e.MarginBounds.Location);
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    document.Print();
+            }
+        }
+
         protected virtual WaitFormOptions ShowWaitWindow()
         {
             return WaitFormOptions.Never;
@@ -124,6 +154,8 @@ namespace BelnoRen
             bool show = options == WaitFormOptions.Always || (options == WaitFormOptions.FirstTimeOpen && s_OpenedOnce.Add(GetType()));
             if (show)
                 WaitForm.Show(WaitFormTitle(), true);
+            if (WindowIcon != null)
+                Icon = WindowIcon;
             try
             {
                 base.OnLoad(e);
