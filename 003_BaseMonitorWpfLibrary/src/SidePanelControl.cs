@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using Valreren.Domain.DataInterChange.RDCcommon;
@@ -196,7 +195,7 @@ namespace BaseMonitorWpfLibrary
                             PrepreparedListSelected(this, new SingleStringArgs(key));
                     };
             }
-            ShowOptions(options);
+            OptionsPopup.Show(null, options);
         }
 
         private void RaiseCreateNewContainerList()
@@ -299,7 +298,7 @@ namespace BaseMonitorWpfLibrary
             }
             options.Add(Translator.Translate("Information"), () => RaiseLaunchPlanningDataView(PlanningSysDropDownOptions.Info));
             options.Add(Translator.Translate("Setup"), () => RaiseLaunchPlanningDataView(PlanningSysDropDownOptions.Setup));
-            ShowOptions(options);
+            OptionsPopup.Show(null, options);
         }
 
         private void RaiseLaunchPlanningDataView(PlanningSysDropDownOptions option)
@@ -370,20 +369,6 @@ namespace BaseMonitorWpfLibrary
         {
             if (SomeItemClicked != null)
                 SomeItemClicked(this, new SingleStringArgs(who));
-        }
-
-        private void ShowOptions(Dictionary<string, Action> options)
-        {
-            ListBox list = new ListBox() { Background = Background };
-            Popup popup = new Popup() { Child = list, Placement = PlacementMode.Mouse, StaysOpen = false };
-            foreach (KeyValuePair<string, Action> option in options)
-            {
-                Action action = option.Value;
-                TextBlock tb = new TextBlock() { Text = option.Key, Foreground = Brushes.White, Margin = new Thickness(4, 5, 4, 5) };
-                tb.MouseLeftButtonDown += (s, e) => { popup.IsOpen = false; action(); };
-                list.Items.Add(new ListBoxItem() { Content = tb });
-            }
-            popup.IsOpen = true;
         }
 
         /// <summary>

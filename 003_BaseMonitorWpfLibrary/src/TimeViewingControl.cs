@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using Valreren.Foundation.TimeHandling;
 using Valreren.Translation;
@@ -18,7 +18,7 @@ namespace BaseMonitorWpfLibrary
         public event EventHandler OpenClockSetting;
 
         private readonly TextBlock m_Time = new TextBlock() { Foreground = Brushes.White, FontSize = 14, Margin = new Thickness(8, 0, 8, 0), VerticalAlignment = VerticalAlignment.Center };
-        private Popup m_Popup = null;
+        private System.Windows.Controls.Primitives.Popup m_Popup = null;
 
         public TimeViewingControl()
         {
@@ -51,32 +51,25 @@ namespace BaseMonitorWpfLibrary
 
         private void ShowPopup()
         {
-            ListBox list = new ListBox() { Background = new SolidColorBrush(Color.FromRgb(0x05, 0x22, 0x5C)) };
-            m_Popup = new Popup() { Child = list, PlacementTarget = this, StaysOpen = false };
-            AddCommand(list, ShowingLMT ? Translator.Translate("Show UTC") : Translator.Translate("Show local time"),
-                ShowingLMT ? TimeSelectCommands.ChangeToUTC : TimeSelectCommands.ChangeToLMT);
-            AddCommand(list, Translator.Translate("Clock settings"), TimeSelectCommands.ShowClockSetting);
-            m_Popup.IsOpen = true;
+            Dictionary<string, Action> options = new Dictionary<string, Action>();
+            TimeSelectCommands change = ShowingLMT ? TimeSelectCommands.ChangeToUTC : TimeSelectCommands.ChangeToLMT;
+            options.Add(ShowingLMT ? Translator.Translate("Show UTC") : Translator.Translate("Show local time"), () => DoCommand(change));
+            options.Add(Translator.Translate("Clock settings"), () => DoCommand(TimeSelectCommands.ShowClockSetting));
+            m_Popup = OptionsPopup.Show(this, options);
         }
 
-        private void AddCommand(ListBox list, string text, TimeSelectCommands command)
+        private void DoCommand(TimeSelectCommands command)
         {
-            TextBlock tb = new TextBlock() { Text = text, Foreground = Brushes.White, Margin = new Thickness(4, 5, 4, 5) };
-            tb.MouseLeftButtonDown += (s, e) =>
+            switch (command)
             {
-                m_Popup.IsOpen = false;
-                switch (command)
-                {
-                    case TimeSelectCommands.ChangeToUTC: ShowingLMT = false; break;
-                    case TimeSelectCommands.ChangeToLMT: ShowingLMT = true; break;
-                    case TimeSelectCommands.ShowClockSetting:
-                        if (OpenClockSetting != null)
-                            OpenClockSetting(this, EventArgs.Empty);
-                        break;
-                }
-                TwiceAsecond(false);
-            };
-            list.Items.Add(new ListBoxItem() { Content = tb });
+                case TimeSelectCommands.ChangeToUTC: ShowingLMT = false; break;
+                case TimeSelectCommands.ChangeToLMT: ShowingLMT = true; break;
+                case TimeSelectCommands.ShowClockSetting:
+                    if (OpenClockSetting != null)
+                        OpenClockSetting(this, EventArgs.Empty);
+                    break;
+            }
+            TwiceAsecond(false);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using Valreren.Translation;
 
@@ -90,23 +89,16 @@ namespace BaseMonitorWpfLibrary
 
         private void ShowSeaHarbourPopup()
         {
-            ListBox list = new ListBox() { Background = Background };
-            Popup popup = new Popup() { Child = list, PlacementTarget = m_SeaHarbour, StaysOpen = false };
-            AddSeaHarbourOption(list, popup, Translator.Translate("Change to sea mode"), SeaHarbourOptions.ChangeToSea);
-            AddSeaHarbourOption(list, popup, Translator.Translate("Change to harbour mode"), SeaHarbourOptions.ChangeToHarbour);
-            popup.IsOpen = true;
+            Dictionary<string, Action> options = new Dictionary<string, Action>();
+            options.Add(Translator.Translate("Change to sea mode"), () => OnSeaHarbourChange(SeaHarbourOptions.ChangeToSea));
+            options.Add(Translator.Translate("Change to harbour mode"), () => OnSeaHarbourChange(SeaHarbourOptions.ChangeToHarbour));
+            OptionsPopup.Show(m_SeaHarbour, options);
         }
 
-        private void AddSeaHarbourOption(ListBox list, Popup popup, string text, SeaHarbourOptions option)
+        private void OnSeaHarbourChange(SeaHarbourOptions option)
         {
-            TextBlock tb = new TextBlock() { Text = text, Foreground = Brushes.White, Margin = new Thickness(4, 5, 4, 5) };
-            tb.MouseLeftButtonDown += (s, e) =>
-            {
-                popup.IsOpen = false;
-                if (SeaHarbourChangePopupClicked != null)
-                    SeaHarbourChangePopupClicked(this, new SeaHarbourChangeEventArgs(option));
-            };
-            list.Items.Add(new ListBoxItem() { Content = tb });
+            if (SeaHarbourChangePopupClicked != null)
+                SeaHarbourChangePopupClicked(this, new SeaHarbourChangeEventArgs(option));
         }
     }
 }
