@@ -12,7 +12,6 @@ using Valreren.Business.Stats;
 using Valreren.Framework.Utilities;
 using Valreren.Business.Slaves;
 using Valreren.Business.Telegrams;
-using Valreren.ContainerPlanHandler;
 using ContainerPlanModel.Generator;
 using ContainerPlanModel;
 using Valreren.Business.PLS;
@@ -92,8 +91,9 @@ namespace Valreren.Business.Broker
 			return theContainer;
 		}
 
-		public ReeferContainer GetNewOrExisting(string containerID, ref bool createdNew, bool creatingFromPlanningData)
+		public ReeferContainer GetNewOrExisting(string containerID, out bool createdNew, bool creatingFromPlanningData)
 		{
+			createdNew = false;
 			ReeferContainer theContainer = GetNewOrExistingBasic(
 				containerID, 
 				ref createdNew, 
