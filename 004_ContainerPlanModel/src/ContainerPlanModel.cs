@@ -69,7 +69,7 @@ namespace ContainerPlanModel
                 DetachContainer (cont);
             // A container whose Location is null or names no known socket is still tracked and
             // subscribed, just not attached to any socket.
-            string spot = (string) cont.GetDataPointValue (ContainerDataPoint.Location);
+            string spot = (string) cont.GetDataPointValue (ContainerDataPoint.Generic_LoadData_Location);
             if (spot != null && _all_sockets.ContainsKey (spot))
             {
                 _all_sockets [spot].Reefer = cont;
@@ -296,7 +296,7 @@ namespace ContainerPlanModel
         }
         void cont_DataPointChanged (object sender, DataPointChangedEventArgs e)
         {
-            if (e.ChangedDataPoint == ContainerDataPoint.Location)
+            if (e.ChangedDataPoint == ContainerDataPoint.Generic_LoadData_Location)
             {
                 // Detach runs first so the container leaves its old socket and its old entry in
                 // _all_containers_copy before being attached at the new location.

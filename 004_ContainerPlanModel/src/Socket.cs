@@ -35,7 +35,7 @@ namespace ContainerPlanModel
                 {
                     // Raised on every assignment, including null, so listeners see each connect
                     // and disconnect.
-                    _dataPointChanged(this, new DataPointChangedEventArgs(ContainerDataPoint.Connection));
+                    _dataPointChanged(this, new DataPointChangedEventArgs(ContainerDataPoint.Generic_General_Online));
                 }
             }
         }

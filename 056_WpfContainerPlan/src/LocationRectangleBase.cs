@@ -524,13 +524,12 @@ namespace WpfContainerPlan
                     tt += " (" + Translator.Translate("SPECIAL") + ")";
                 tt += ":\n";
 
-                // Do not show the Equipment number twice if shorter than 7 digits; 
+                // The equipment number is shown split after its four-letter owner code; a name
+                // shorter than 7 characters has no such code and is left out.
                 if (!string.IsNullOrEmpty(reefer.Name) && reefer.Name.Length >= 7)
                     tt += tt_indent + reefer.Name.Substring(0, 4) + " " + reefer.Name.Substring(4) + "\n";
 
-                tt += this.GetData(reefer, ContainerDataPoint.EQUIPMENT_NUMBER);
-
-                tt += this.GetData(reefer, ContainerDataPoint.SIZE_TYPE);
+                tt += this.GetData(reefer, ContainerDataPoint.Generic_LoadData_Size);
 
                 tt += "\n" + Translator.Translate("Data") + ":\n";
                 // Containers on an extra plug show no readings.
@@ -538,23 +537,19 @@ namespace WpfContainerPlan
                    tt += tt_indent + Translator.Translate("< Hidden due to license limitation >") + "\n";
                 else
                 {
-                    tt += this.GetData(reefer, ContainerDataPoint.PORT_AIR_RETURN);
-                    tt += this.GetData(reefer, ContainerDataPoint.SETPOINT);
-                    tt += this.GetData(reefer, ContainerDataPoint.TEMP_CONTROL_STATE);
-                    tt += this.GetData(reefer, ContainerDataPoint.PORT_AIR_SUPPLY);
+                    tt += this.GetData(reefer, ContainerDataPoint.Generic_Measurement_ReturnTemp);
+                    tt += this.GetData(reefer, ContainerDataPoint.Generic_Setpoint_Temperature);
+                    tt += this.GetData(reefer, ContainerDataPoint.Generic_General_InRange);
+                    tt += this.GetData(reefer, ContainerDataPoint.Generic_Measurement_SupplyTemp);
                 }
 
                 if (reefer.Is4poleMonitored)
                 {
                     tt += "\n";
-                    tt += this.GetData(reefer, ContainerDataPoint.SECONDARY_COMPRESSOR_CURRENT);
-                    tt += this.GetData(reefer, ContainerDataPoint.SECONDARY_INDOOR_FAN_CURRENT);
-                    tt += this.GetData(reefer, ContainerDataPoint.SECONDARY_OUTDOOR_FAN_CURRENT);
+                    tt += this.GetData(reefer, ContainerDataPoint.Fourpole_General_CompressorRunning);
+                    tt += this.GetData(reefer, ContainerDataPoint.Fourpole_General_Defrosting);
+                    tt += this.GetData(reefer, ContainerDataPoint.Fourpole_General_InRange);
                 }
-
-                tt += "\n";
-                tt += this.GetData(reefer, ContainerDataPoint.CURRENT_ALARM_SUMMARY);
-                tt += this.GetData(reefer, ContainerDataPoint.COMMANDED_ALARM_SUMMARY);
 
                 // Maybe a location has more than one alarm
                 if (reefer.Alarms.Count > 0)
@@ -616,13 +611,13 @@ namespace WpfContainerPlan
 
                 switch (dp.State)
                 {
-                    case ErrorState.Ok:
+                    case ErrorState.OK:
                         data = dp.ValueString + aux;
                         break;
-                    case ErrorState.Obsolete:
+                    case ErrorState.ValueObsolete:
                         data = "<obsolete>";
                         break;
-                    case ErrorState.Unknown:
+                    case ErrorState.ValueUnknown:
                         data = "<unknown>";
                         break;
                 }
