@@ -268,6 +268,38 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void ChangesMadeInAScopeReachTheClientAsOneBatch()
+        {
+            using (var server = new TcpMessagingServer(19104))
+            using (var client = new TcpMessagingClient("127.0.0.1", 19104, true))
+            {
+                var received = new List<PropagateCachedChangesEventArgs>();
+                client.AddHandler<PropagateCachedChangesEventArgs>((s, e) => { lock (received) received.Add(e); });
+                client.Connect();
+                for (int i = 0; i < 100 && server.ConnectionCount == 0; i++)
+                    Thread.Sleep(20);
+                var method = typeof(string).GetMethod("Trim", Type.EmptyTypes);
+                Guid id = Guid.NewGuid();
+                Action<PropagateCachedChangesEventArgs> send = batch => { if (batch.HasEvents) server.Send(batch); };
+
+                Valreren.Utilities.Transactions.ScopeHelper.EnterScope(() =>
+                {
+                    Valreren.Utilities.Transactions.Scope<PropagateCachedChangesEventArgs>.Current.Add(new PropagateChangesEventArgs("IReeferContainer", id, method, -18.0));
+                    Valreren.Utilities.Transactions.ScopeHelper.EnterScope(() =>
+                        Valreren.Utilities.Transactions.Scope<PropagateCachedChangesEventArgs>.Current.Add(new PropagateChangesEventArgs("IReeferContainer", id, method, 5.5)),
+                        send, true);
+                }, send, true);
+                Assert.Null(Valreren.Utilities.Transactions.Scope<PropagateCachedChangesEventArgs>.Current);
+
+                PropagateCachedChangesEventArgs batchReceived = WaitFor(received);
+                Thread.Sleep(100);
+                Assert.Single(received);
+                Assert.Equal(new object[] { -18.0, 5.5 }, batchReceived.EventArgs.Select(e => e.Args[0]).ToArray());
+                Assert.All(batchReceived.EventArgs, e => Assert.Equal(id, e.Id));
+            }
+        }
+
+        [Fact]
         public void EachSideReportsTheOthersComingAndGoing()
         {
             using (var server = new TcpMessagingServer(19102))
