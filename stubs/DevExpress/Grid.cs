@@ -583,24 +583,24 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!activeFilterEnabled || string.IsNullOrWhiteSpace(activeFilterString)) return null;
             var names = System.Text.RegularExpressions.Regex.Matches(activeFilterString, @"\[([^\]]+)\]").Cast<System.Text.RegularExpressions.Match>()
                 .Select(m => m.Groups[1].Value).Distinct().ToList();
-            var cols = Columns.Where(c => !string.IsNullOrEmpty(c.FieldName) && activeFilterString.Contains(c.FieldName))
-                .Concat(names.Where(n => Columns[n] == null && properties?.Find(n, true) != null).Select(n => new GridColumn { FieldName = n }))
-                .GroupBy(c => c.FieldName).Select(g => g.First()).ToList();
+            // Each field the filter names: a column's value, or a property of the items that no column shows.
+            var fields = Columns.Where(c => !string.IsNullOrEmpty(c.FieldName) && activeFilterString.Contains(c.FieldName))
+                .Select(c => (name: c.FieldName, type: ValueType(c), value: (Func<int, object>)(i => GetListValue(i, c))))
+                .Concat(names.Where(n => Columns[n] == null).Select(n => properties?.Find(n, true)).Where(p => p != null)
+                    .Select(p => (name: p.Name, type: Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, value: (Func<int, object>)(i => p.GetValue(list[i])))))
+                .GroupBy(f => f.name).Select(g => g.First()).ToList();
             var table = new DataTable();
             var index = table.Columns.Add("\u0001row", typeof(int));
-            foreach (var c in cols)
-            {
-                var t = ValueType(c);
-                table.Columns.Add(c.FieldName, t != null && (t.IsPrimitive || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)) ? t : typeof(string));
-            }
+            foreach (var f in fields)
+                table.Columns.Add(f.name, f.type != null && (f.type.IsPrimitive || f.type == typeof(string) || f.type == typeof(decimal) || f.type == typeof(DateTime)) ? f.type : typeof(string));
             for (int i = 0; i < list.Count; i++)
             {
                 var r = table.NewRow();
                 r[index] = i;
-                foreach (var c in cols)
+                foreach (var f in fields)
                 {
-                    object v = GetListValue(i, c);
-                    r[c.FieldName] = v == null ? DBNull.Value : table.Columns[c.FieldName].DataType == typeof(string) ? v.ToString() : v;
+                    object v = f.value(i);
+                    r[f.name] = v == null ? DBNull.Value : table.Columns[f.name].DataType == typeof(string) ? v.ToString() : v;
                 }
                 table.Rows.Add(r);
             }
@@ -683,7 +683,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row ?? GetRow(rowHandle) as DataRow;
         public object GetFocusedRow() => GetRow(focusedRowHandle);
         public object GetRowCellValue(int rowHandle, GridColumn column) => IsValidRowHandle(rowHandle) && column != null ? GetListValue(rows[rowHandle], column) : null;
-        public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns[fieldName] ?? new GridColumn { FieldName = fieldName });
+        public object GetRowCellValue(int rowHandle, string fieldName) => Columns[fieldName] is GridColumn c ? GetRowCellValue(rowHandle, c)
+            : IsValidRowHandle(rowHandle) ? properties?.Find(fieldName, true)?.GetValue(list[rows[rowHandle]]) : null;
         public string GetRowCellDisplayText(int rowHandle, GridColumn column) => column == null ? "" : column.DisplayFormat.Format(GetRowCellValue(rowHandle, column));
 
         internal void SetRowCellValue(int rowHandle, GridColumn column, object value)
