@@ -43,9 +43,12 @@ namespace DevExpress.Utils
 
     public class TextOptions
     {
-        public WordWrap WordWrap { get; set; }
-        public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
+        WordWrap wordWrap; HorzAlignment hAlignment; VertAlignment vAlignment;
+        readonly Action changed;
+        internal TextOptions(Action changed) { this.changed = changed; }
+        public WordWrap WordWrap { get => wordWrap; set { wordWrap = value; changed(); } }
+        public HorzAlignment HAlignment { get => hAlignment; set { hAlignment = value; changed(); } }
+        public VertAlignment VAlignment { get => vAlignment; set { vAlignment = value; changed(); } }
     }
 
     /// <summary>Colours, font and text layout of a part of a control; Changed tells the owner to repaint.</summary>
@@ -54,7 +57,8 @@ namespace DevExpress.Utils
         Font font; Color foreColor, backColor;
         public event EventHandler Changed;
         public AppearanceOptions Options { get; } = new AppearanceOptions();
-        public TextOptions TextOptions { get; } = new TextOptions();
+        public AppearanceObject() { TextOptions = new TextOptions(OnChanged); }
+        public TextOptions TextOptions { get; }
         public Font Font { get => font; set { font = value; Options.UseFont = true; OnChanged(); } }
         public Color ForeColor { get => foreColor; set { foreColor = value; Options.UseForeColor = true; OnChanged(); } }
         public Color BackColor { get => backColor; set { backColor = value; Options.UseBackColor = true; OnChanged(); } }
@@ -63,7 +67,7 @@ namespace DevExpress.Utils
         public LinearGradientMode GradientMode { get; set; }
         void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
 
-        public void Assign(AppearanceObject other)
+        internal void Assign(AppearanceObject other)
         {
             if (other.Options.UseFont) Font = other.Font;
             if (other.Options.UseForeColor) ForeColor = other.ForeColor;
