@@ -52,6 +52,12 @@ namespace Valreren.Tests
             Assert.Equal(SequenceType.UnRenameContainer, result.Sequence);
             Assert.Equal(SequenceStatus.Completed, result.Status);
 
+            // The setup orders PLSInterface sends after the PLS's hello.
+            var settings = (ValrerenOrderTelegram_Settings)ValrerenOrderTelegram.FromBytes(
+                new ValrerenOrderTelegram_Settings(true, UseOfQLToDiscoverSlavesSettings.QLGroupIfReceived, false, false, TimeSpan.FromSeconds(10)).Bytes());
+            Assert.Equal(UseOfQLToDiscoverSlavesSettings.QLGroupIfReceived, settings.UseQLToDiscoverSlaves);
+            Assert.Equal(TimeSpan.FromSeconds(10), settings.MasterMinOnlineTime);
+
             var network = (ValrerenOrderTelegram_AddNetwork)ValrerenOrderTelegram.FromBytes(
                 new ValrerenOrderTelegram_AddNetwork(NetworkTransmissionType.TCP_IP, 21, new byte[] { 127, 0, 0, 1 }, 12001, 125, 1016, 4, 19200, new byte[128]).Bytes());
             Assert.Equal(NetworkTransmissionType.RS2Lan, network.TransmissionType);

@@ -8,6 +8,11 @@ namespace Valreren.Framework.TelraVik.Orders
         NeverQL,
         QLOnPreferred,
         QLOnAllUseable,
-        QLOnAllMasters
+        QLOnAllMasters,
+        /// <summary>
+        /// The setting the DataEngine sends: a master group is quick-logged once a telegram has been
+        /// received from it.
+        /// </summary>
+        QLGroupIfReceived
     }
 }
