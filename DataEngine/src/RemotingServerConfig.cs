@@ -37,7 +37,7 @@ namespace Valreren.DataEngine
 
 		/// <summary>
 		/// The URL under which the server's own channel serves the broker, e.g.
-		/// tcp://127.0.0.1:19500/AlarmBroker.rem.
+		/// tcp://127.0.0.1:9500/AlarmBroker.rem.
 		/// </summary>
 		protected override string GetBrokerUrl(TypeEntry entry)
 		{
