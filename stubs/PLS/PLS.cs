@@ -42,6 +42,7 @@ namespace Valreren.Stubs.PLS
 		public double Supply = 20.0;
 		public bool LoggedIn;
 		public bool Busy;
+		public DateTime SequenceStarted;
 		public SequenceType Sequence;
 		public int Index;
 		public int Count;
@@ -67,6 +68,7 @@ namespace Valreren.Stubs.PLS
 		public const int Port = 11000;
 		private const byte Network = 21;
 		private static readonly TimeSpan PollInterval = TimeSpan.FromSeconds(2);
+		private static readonly TimeSpan SequenceTimeout = TimeSpan.FromSeconds(30);
 
 		private readonly AsyncSocket socket_;
 		private readonly Dictionary<string, SimulatedReefer> reefers_ = new Dictionary<string, SimulatedReefer>();
@@ -169,7 +171,10 @@ namespace Valreren.Stubs.PLS
 			}
 		}
 
-		/// <summary>Each poll round starts a sequence for every idle reefer: a login until one has succeeded, then a data poll.</summary>
+		/// <summary>
+		/// Each poll round starts a sequence for every idle reefer: a login until one has
+		/// succeeded, then a data poll.
+		/// </summary>
 		private void PollRound()
 		{
 			lock (reefers_)
@@ -179,6 +184,9 @@ namespace Valreren.Stubs.PLS
 				foreach (SimulatedReefer reefer in reefers_.Values)
 				{
 					reefer.Drift();
+					// A sequence the server stopped answering is given up, as a timed-out poll.
+					if (reefer.Busy && DateTime.UtcNow - reefer.SequenceStarted > SequenceTimeout)
+						reefer.Busy = false;
 					StartSequence(reefer);
 				}
 			}
@@ -189,6 +197,7 @@ namespace Valreren.Stubs.PLS
 			if (reefer.Busy || !started_)
 				return;
 			reefer.Busy = true;
+			reefer.SequenceStarted = DateTime.UtcNow;
 			reefer.Requested = reefer.PollRequests.Count > 0;
 			reefer.Sequence = reefer.Requested ? reefer.PollRequests.Dequeue() : reefer.LoggedIn ? SequenceType.Standard : SequenceType.Login;
 			Send(new ValrerenEventTelegram_QuerySequenceCount(reefer.ContainerID, reefer.Sequence));
