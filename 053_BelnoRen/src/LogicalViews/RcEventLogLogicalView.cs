@@ -7,7 +7,6 @@ using Valreren.Foundation.UserAuthenticationMonitor;
 using Valreren.Domain.TechnicalServices.ActionsGeneral;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Foundation.TimeHandling;
-using Valreren.Framework.Utilities.StringUtilities;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Framework.Utilities;

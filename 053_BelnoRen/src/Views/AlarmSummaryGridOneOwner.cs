@@ -5,7 +5,6 @@ using System.Linq;
 
 using Valreren.Utilities;
 using Valreren.Framework.Utilities;
-using Valreren.Framework.BAO;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Utilities.Collections;
@@ -16,7 +15,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using ALVITIA.VALREREN6.LogicalView.Alarm;
-using Valreren.Utilities.Collections.SynchronizedCollections;
 using Valreren.Foundation.TimeHandling;
 using Valreren.Foundation.UserAuthenticationMonitor;
 using Valreren.Domain.TechnicalServices.RcEventLog;

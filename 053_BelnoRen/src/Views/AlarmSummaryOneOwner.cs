@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Valreren.Translation;
 
-using Valreren.Framework.Business.BusinessObjects;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
-using Valreren.BusinessLogic.ReeferCommunicator;
 using ALVITIA.VALREREN6.LogicalView.Alarm;
 using Valreren.Graphics;
 

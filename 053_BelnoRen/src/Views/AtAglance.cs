@@ -9,15 +9,9 @@ using System.Windows.Forms;
 
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
-using Valreren.Framework.Utilities.ProjectScope;
-using Valreren.IDescription;
 using Valreren.Remoting.Configuration;
-using Valreren.Remoting.Events.AlarmUserTaskEvents;
 using Valreren.Framework.Utilities;
-using Valreren.Framework.Utilities.Extensions;
 using Valreren.Utilities;
-using Valreren.Framework.Business.Interfaces.DM;
-using Valreren.Framework.Utilities.Comparers;
 using Valreren.Foundation.UserAuthenticationCommon;
 using Valreren.Foundation.UserAuthenticationMonitor;
 using Valreren.Foundation.TimeHandling;

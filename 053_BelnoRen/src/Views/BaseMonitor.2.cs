@@ -16,40 +16,25 @@ using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 
 using Valreren.ModelViewController;                   //MVC-stuff
-using Valreren.GeneralControls;                       //#1
-using Valreren.MonitorSettings.ReeferMonitor;         //#1
-using Valreren.Business.CustomWcfLib;                 //To enable programmatic use of NetTCP
 using Valreren.Framework.Business.IBroker;            //MVC-stuff
 using Valreren.Framework.Business.Interfaces;         //MVC-stuff
 using Valreren.Business.Interfaces;
-using Valreren.Domain.PlanData;                       //#1
-using Valreren.Domain.TechnicalServices.ActionsReefer;//#1
-using Valreren.Domain.TechnicalServices.ActionsMonitor;//#1
 using Valreren.Domain.TechnicalServices.RcEventLog;   //#1
 using Valreren.Framework.Utilities;                   //MVC-stuff
 using Valreren.Utilities;
-using Valreren.Utilities.CommandLineArguments;
 using Valreren.Utilities.Exceptions;
-using Valreren.Common;
-using Valreren.ReportModel;                           //For container details
-using Valreren.Format;                                //For container details
 using Valreren.Translation;                           //For translations
-using Valreren.DataContracts;
-using Valreren.Common.Controls;                       //For container details
 using Valreren.Domain.TechnicalServices.UserTasksCommon;//To open a task
 using Valreren.Domain.TechnicalServices.UserTasksClient; // -"-
 using Valreren.Domain.DataInterChange.RDCcommon;      ///For RDC
 using Valreren.Domain.DataInterChange.RDCclient;      ///For RDC
-using Valreren.Domain.IcebergSystems;
 using Valreren.Graphics;
 using Valreren.Foundation.TimeHandling;
 using ValrerenTimeHandling;
 using BaseMonitorWpfLibrary;
 using System.Windows;
-using BelnoRen.WPFcontrols;
 using System.IO.Pipes;
 
-using Valreren.IDesign;
 using BelnoRen.Printing;
 
 using DevExpress.XtraBars;
@@ -71,12 +56,10 @@ using Valreren.Framework;
 using WpfContainerPlan;
 
 using Valreren.Foundation.UserAuthenticationMonitor;
-using BelnoRen.Internal;
 
 using BelnoRen.Settings;
 using BelnoRen.Configuration;
 using BelnoRen.Views.ContainerDetails2;
-using BelnoRen.Views.ContainerSummary;
 #endregion
 using System.Diagnostics.CodeAnalysis;
 

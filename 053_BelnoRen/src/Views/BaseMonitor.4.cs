@@ -23,7 +23,6 @@ using BelnoRen.Views.Settings.Controls;
 using Rc = Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs;
 using System.Windows.Forms.Integration;
 using System.Windows.Interop;
-using BelnoRen.util;
 
 namespace BelnoRen.Views
 {

@@ -11,14 +11,9 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList;
 
 using Valreren.ModelViewController;
-using Valreren.Graphics.Geometry;
-using Valreren.Graphics.Math;
 using Valreren.Graphics;
 
 using Valreren.Utilities;
-using Valreren.Utilities.CommonMethods;
-using Valreren.Utilities.WinFormTools;
-using Valreren.Utilities.WinFormTools.TreeViewTools;
 using Valreren.Framework.Utilities;
 
 using Valreren.Foundation.TimeHandling;
@@ -32,10 +27,8 @@ using Valreren.Framework.Business.IBroker;
 using Valreren.Translation;
 
 using WpfContainerPlan;
-using BelnoRen.Views.ContainerResults;
 using BelnoRen.Printing;
 
-using BelnoRen.Views.Main;
 
 namespace BelnoRen.Views
 {

@@ -17,13 +17,11 @@ using BelnoRen.Properties;
 using Valreren.Business.Interfaces;
 using Valreren.Graphics;
 
-using BelnoRen.Views.ContainerControlView;
 using Valreren.ModelViewController;
 using BelnoRen.Printing;
 using Valreren.Translation;
 using Valreren.Utilities;
 using Valreren.Utilities.Collections;
-using Valreren.Utilities.UI;
 using Valreren.Foundation.UserAuthenticationMonitor;
 
 using BelnoRen.Views.ContainerPlanView;
@@ -32,7 +30,6 @@ using BelnoRen.Settings;
 using Valreren.Remoting.Configuration;
 using WpfContainerPlan;
 using Valreren.Foundation.LogHandling.SimpleLogger;
-using Valreren.Domain.DataInterChange.GenericCsvReader;
 using Valreren.Domain.DataInterChange.RDCclient;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Domain.DataInterChange;

@@ -6,21 +6,11 @@ using Valreren.Translation;
 
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.DataModel.SystemSettingsNamespace;
-using Valreren.Framework.CommonLibrary;
-using Valreren.Framework.Business.BrokerOperationResult;
 using Valreren.Business.IBroker;
-using Valreren.Remoting.Client;
-using Valreren.Foundation.Logging;
 
-using Valreren.Framework.Dialogs;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 
-using Valreren.Framework.CommonLibrary.Constants;
-using Valreren.Domain.TechnicalServices.RcUserAuthentication.Common;
 
-using Valreren.Framework.ApplChecks;
-using Valreren.Remoting.Common.OperationInfo;
 
 namespace BelnoRen.Views
 {

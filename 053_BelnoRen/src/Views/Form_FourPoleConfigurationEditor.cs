@@ -6,12 +6,9 @@ using System.Reflection;
 using System.Collections;
 using Valreren.ModelViewController;
 using Valreren.Foundation.TimeHandling;
-using Valreren.Foundation.ErrorHandling;
 using Valreren.Foundation.UserAuthenticationMonitor;
-using Valreren.Foundation.DataTypes;
 
 using Valreren.Framework.Business.IBroker;
-using Valreren.Framework.Business.Rml.Generic;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Framework.Utilities;
 

@@ -15,7 +15,6 @@ using LoR = ALVITIA.Valreren6.Business.LogOnReasons;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using BelnoRen.Printing;
 using System.Net;
-using Valreren.Domain.TechnicalServices.ActionsGeneral.BusinessObjectInterface;
 using System.Linq.Expressions;
 
 namespace BelnoRen.Views

@@ -8,7 +8,6 @@ using Valreren.Domain.DataInterChange.RDCclient;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using BelnoRen.Settings;
 using Valreren.Framework.Business.IBroker;
-using Valreren.Domain.Common.ContainerPlan;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Foundation.LogHandling.SimpleLogger;
 using Valreren.Foundation.UserAuthenticationMonitor;

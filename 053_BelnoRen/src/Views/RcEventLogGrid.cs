@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Valreren.Framework.Business.Interfaces;
 using BelnoRen.Controllers.DetailControllers;
-using BelnoRen.Controllers.GeneralControllers;
 using BelnoRen.Views.StandardListGrid;
 using Valreren.Translation;
 using ValrerenTimeHandling;

@@ -3,21 +3,12 @@ using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
-using Valreren.App;
 using Valreren.Business.IBroker;
-using Valreren.Foundation.BackUp;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Configuration;
-using Valreren.Framework.Domain.DataInterChange.IDataInterChangeConfiguration;
-using Valreren.Framework.Domain.DataInterChange.ValrerenDataCollectors.Csv;
-using Valreren.Framework.Domain.TechnicalServices.DataInterchange.Configuration;
-using Valreren.Framework.Domain.TechnicalServices.DataInterchange.RDCcommon.DALs;
 using Valreren.Framework.Utilities;
 using Valreren.ModelViewController;
 using Valreren.Remoting.Configuration;
-using VALREREN.Install;
-using Valreren.Foundation.DigitalAndAnalogIO.Interface;
 
 namespace BelnoRen.Views
 {

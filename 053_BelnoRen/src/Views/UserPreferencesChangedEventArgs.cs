@@ -4,7 +4,7 @@ namespace BelnoRen.Views
 {
 	public class UserPreferencesChangedEventArgs : EventArgs
 	{
-		private Settings.UserPreferences m_UserPreferences;
+		private BelnoRen.Settings.UserPreferences m_UserPreferences;
 
 		/// <summary>
 		/// Private so the event can only be raised with a preferences object supplied; it still
@@ -14,12 +14,12 @@ namespace BelnoRen.Views
 		{
 		}
 
-		public UserPreferencesChangedEventArgs(Settings.UserPreferences userPreferences)
+		public UserPreferencesChangedEventArgs(BelnoRen.Settings.UserPreferences userPreferences)
 		{
 			m_UserPreferences = userPreferences;
 		}
 
-		public Settings.UserPreferences UserPreferences
+		public BelnoRen.Settings.UserPreferences UserPreferences
 		{
 			get{ return m_UserPreferences; }
 		}

@@ -3,8 +3,6 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Domain.TechnicalServices.ActionsGeneral;
 using Valreren.Translation;
 using BelnoRen.LogicalViews;
-using Valreren.Framework.Utilities.StringUtilities;
-using Valreren.Framework.Utilities.Image;
 
 
 namespace BelnoRen.Controllers.DetailControllers

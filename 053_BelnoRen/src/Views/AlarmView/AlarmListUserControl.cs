@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
-using Valreren.Framework.Utilities.ProjectScope;
-using Valreren.IDescription;
 using Valreren.Remoting.Configuration;
-using Valreren.Remoting.Events.AlarmUserTaskEvents;
 using Valreren.Foundation.UserAuthenticationCommon;
 using DevExpress.XtraGrid.Columns;
 

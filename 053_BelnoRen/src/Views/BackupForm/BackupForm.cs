@@ -11,7 +11,6 @@ namespace BelnoRen.Views.BackupForm
     using System.Globalization;
     using System.Threading;
 
-    using BelnoRen.Infrastructure;
     using Valreren.Framework.Business.IBroker;
     using Valreren.Utilities;
 

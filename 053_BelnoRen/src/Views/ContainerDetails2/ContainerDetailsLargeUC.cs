@@ -38,15 +38,6 @@ namespace BelnoRen.Views.ContainerDetails2
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling"), SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
     internal partial class ContainerDetailsLargeUC : UserControl
     {
-        private enum ControllerPicStates
-        {
-            NoContainer,
-            ModemMissing,
-            ModemAvailable,
-            Known,
-            KnownButNoPict,
-            Fourpole
-        }
 
         private ControllerPicStates ControllerPicState
         {

@@ -8,7 +8,6 @@ using ALVITIA.Valreren6.Business;
 using ALVITIA.Valreren6.Business.LoadData;
 using Valreren.Foundation.TimeHandling;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Business.BusinessObjects;
 using Valreren.Framework.Business.IBroker;
 using Valreren.ModelViewController;
 using Valreren.Translation;

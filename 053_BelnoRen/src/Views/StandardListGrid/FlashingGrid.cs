@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Layout;
-using BelnoRen.Views.Parts;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 

@@ -9,13 +9,10 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Base;
 using BelnoRen.Views.ContainerPlanView;
-using BelnoRen.Views.ContainerPlanView.MessageBoxUCs;
 using Valreren.Framework.Business;
-using Valreren.Framework.Business.Constants;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Remoting.Configuration;
 using Valreren.Translation;
-using Valreren.Utilities.Extensions;
 
 namespace BelnoRen.Views.StandardListGrid
 {

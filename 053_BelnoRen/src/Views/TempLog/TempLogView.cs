@@ -8,7 +8,6 @@ using DevExpress.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using Valreren.Framework.Utilities.Trend;
 using Valreren.Translation;
 using BelnoRen.Printing;
 using ValrerenTimeHandling;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
 using Valreren.Framework.Business.Interfaces;
-using Valreren.Framework.Utilities.Trend;
 using Valreren.Translation;
 using ValrerenTimeHandling;
 using System.Threading;

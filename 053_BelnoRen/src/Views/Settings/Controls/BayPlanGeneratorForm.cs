@@ -5,8 +5,6 @@ using DevExpress.XtraEditors;
 using ALVITIA.Valreren6.Business.LoadData;
 using Valreren.Translation;
 using Valreren.Utilities;
-using BelnoRen.Valreren6Skin;
-using BelnoRen.Objects;
 using System.Collections.Generic;
 using Valreren.Domain.LoadData.BaplieReader;
 using ContainerPlanModel.Generator;

@@ -7,14 +7,12 @@ using Valreren.Business.Interfaces;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Remoting.Configuration;
-using Valreren.Business.Client;
 using System.Net;
 using JALBERIO.ControlValidator;
 using Valreren.Utilities;
 using Valreren.Utilities.Logging;
 using Valreren.Foundation.UserAuthenticationMonitor;
 using DevExpress.XtraEditors.DXErrorProvider;
-using BelnoRen.Views.Settings.Forms;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using BelnoRen.Configuration;
 using DevExpress.XtraPrinting.Native;
@@ -354,7 +352,7 @@ namespace BelnoRen.Views.Settings.Controls
             if (null == containerBroker)
             {
                 IRemotingClientConfig  remotingConfig = RemotingConfigBase.Instance as IRemotingClientConfig;
-                IMVCController controller = remotingConfig.CreateController(this.ParentForm as BelnoRen.Views.Settings.Forms.SettingsForm );
+                IMVCController controller = remotingConfig.CreateController(this.ParentForm as BelnoRen.Views.SettingsForm );
                 containerBroker = controller.GetBroker<Valreren.Framework.Business.IBroker.IReeferContainerBroker, Valreren.Framework.Business.Interfaces.IReeferContainer>();
             }
 
