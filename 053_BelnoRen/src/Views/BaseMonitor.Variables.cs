@@ -46,7 +46,6 @@ namespace BelnoRen.Views
         #endregion
 
         private DevExpress.XtraGrid.Views.Grid.GridView m_GridView = null;
-        public BackUpModule.BackUpClass m_BackUpClass;
 
         private Collection<PictureUCbase> listOfPanels = new Collection<PictureUCbase>();
         private bool m_AlreadyWarnedAboutDownLoadingCompactController;

@@ -58,7 +58,7 @@ namespace BelnoRen.Views
         private Valreren.Framework.Business.Interfaces.IStatistics m_Statistics;
         private Valreren.Framework.Business.Interfaces.ISystemSettings m_Settings;
         private RDCmainClass m_RDCmainObject = null;
-        private CommandStatusView m_CurrentCommand = null;
+        private BelnoRen.Views.CommandStatusView.CommandStatusView m_CurrentCommand = null;
         private ContainerPlanModel.ContainerPlan m_ContainerPlan = null;
         private IAlarmFlash AtAGlanceFormAsIAlarmFlash;
         private List<IReeferContainer> m_TargetContainers;

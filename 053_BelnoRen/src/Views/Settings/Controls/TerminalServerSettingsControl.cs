@@ -17,7 +17,7 @@ using Valreren.Domain.TechnicalServices.RcEventLog;
 using BelnoRen.Configuration;
 using DevExpress.XtraPrinting.Native;
 using Valreren.Domain.TechnicalServices.DataInterchange.Configuration;
-using BaseMonitor = BaseMonitorWpfLibrary.BaseMonitor;
+using BaseMonitor = BelnoRen.Views.BaseMonitor;
 
 namespace BelnoRen.Views.Settings.Controls
 {
