@@ -11,7 +11,6 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
 using Valreren.ModelViewController;
 using ValrerenTimeHandling;
-using LoR = ALVITIA.Valreren6.Business.LogOnReasons;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using BelnoRen.Printing;
 using System.Net;
