@@ -19,6 +19,8 @@ namespace ValrerenTimeHandling
 		private static string m_CurrentTimeZoneName = c_TimeZoneNotDefined;
 		private static TimeSpan m_LargeUtcChange = TimeSpan.Zero;
 		private static int m_LargeUtcChangeUniqueID = 0;
+		private static DateTime m_CheckedPcUtc = DateTime.UtcNow;
+		private static long m_TickCountWhenChecked = Environment.TickCount;
 
 		/// <summary>
 		/// Raised after every sync, so partners (the PLS, clock views) take over the new time.
@@ -56,16 +58,29 @@ namespace ValrerenTimeHandling
 		}
 
 		/// <summary>
-		/// Sets LMT (UTC stays) and the name of the time zone it belongs to.
+		/// For when this PC's clock may have been set (its time-changed event): compares the clock
+		/// with where the tick count since the last check puts it, and tells the partners. A step
+		/// larger than the limit is recorded as a large UTC change with a new ID. Returns the step.
 		/// </summary>
-		public static void SetLMTOffset(TimeSpan lmtOffset, string timeZoneName)
+		public static TimeSpan CheckForUtcChange(TimeSpan largeUtcChangeLimit)
 		{
+			TimeSpan step;
 			lock (LockObj)
 			{
-				m_LMTOffset = lmtOffset;
-				m_CurrentTimeZoneName = timeZoneName ?? c_TimeZoneNotDefined;
+				DateTime pcUtc = DateTime.UtcNow;
+				long tickCount = Environment.TickCount;
+				long passed = tickCount >= m_TickCountWhenChecked ? tickCount - m_TickCountWhenChecked : tickCount - m_TickCountWhenChecked + 4294967296L;
+				step = pcUtc - m_CheckedPcUtc.AddMilliseconds(passed);
+				m_CheckedPcUtc = pcUtc;
+				m_TickCountWhenChecked = tickCount;
+				if (step.Duration() > largeUtcChangeLimit)
+				{
+					m_LargeUtcChange = step;
+					m_LargeUtcChangeUniqueID++;
+				}
 			}
 			OnSyncPartners();
+			return step;
 		}
 
 		private static void OnSyncPartners()
@@ -102,6 +117,9 @@ namespace ValrerenTimeHandling
 			get { return CalculateLmt(UtcNow); }
 		}
 
+		/// <summary>
+		/// LMT minus UTC. Setting it moves LMT only (UTC stays) and tells the partners.
+		/// </summary>
 		public static TimeSpan LMTOffset
 		{
 			get
@@ -109,11 +127,34 @@ namespace ValrerenTimeHandling
 				lock (LockObj)
 					return m_LMTOffset ?? TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow);
 			}
+			set
+			{
+				lock (LockObj)
+					m_LMTOffset = value;
+				OnSyncPartners();
+			}
 		}
 
+		/// <summary>
+		/// The standard name of the time zone LMT follows, or c_TimeZoneNotDefined.
+		/// </summary>
 		public static string CurrentTimeZoneName
 		{
 			get { lock (LockObj) return m_CurrentTimeZoneName; }
+			set
+			{
+				lock (LockObj)
+					m_CurrentTimeZoneName = value ?? c_TimeZoneNotDefined;
+				OnSyncPartners();
+			}
+		}
+
+		/// <summary>
+		/// The latest large change of the UTC clock, the one LargeUtcChangeUniqueID numbers.
+		/// </summary>
+		public static TimeSpan LargeUtcChange
+		{
+			get { lock (LockObj) return m_LargeUtcChange; }
 		}
 
 		public static int LargeUtcChangeUniqueID

@@ -32,6 +32,7 @@ using Valreren.Domain.TechnicalServices.BackupRestore;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
 using Valreren.Foundation.UserAuthenticationCommon;
 using Valreren.Foundation.UserAuthenticationServer;
+using LGPRSserver;
 
 //Disable static class is never used error due to it being managed in xml remoting configurations
 #pragma warning disable 169
@@ -335,7 +336,7 @@ namespace Valreren.Business.Broker
             bFound = false;
             try
             {
-                ok = OptionControl.OptionEnabled(anOption, ref bFound);
+                ok = OptionControl.OptionEnabled(anOption, out bFound);
             }
             catch (Exception exc)
             {
@@ -630,12 +631,12 @@ namespace Valreren.Business.Broker
         {
             m_GMSpluginSupervisionCount = 0;
 
-            return GALDALOR.GenerateGALDALORFile();
+            return global::GlobalMonitoring.GALDALOR.GenerateGALDALORFile();
         }
 
         public void RetrievedGALDALORFileHasBeenProcessedOK()
         {
-            GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
+            global::GlobalMonitoring.GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
         }
         #endregion
 
@@ -1392,9 +1393,9 @@ namespace Valreren.Business.Broker
             else if (m_GMSpluginSupervisionCount == 2)
             {
                 // make up a fictive buyer of the forgotten file
-                GALDALOR.GenerateGALDALORFile();
+                global::GlobalMonitoring.GALDALOR.GenerateGALDALORFile();
                 Thread.Sleep(20);
-                GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
+                global::GlobalMonitoring.GALDALOR.GeneratedGMSfileHasBeenProcessedOK();
 
                 m_GMSpluginSupervisionTime = DateTime.UtcNow;
                 m_GMSpluginSupervisionCount = 3;

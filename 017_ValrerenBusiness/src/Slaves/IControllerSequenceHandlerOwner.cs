@@ -12,7 +12,7 @@ namespace Valreren.Business.Slaves
     {
         bool ContainsKey(ContainerDataPoint cdp);
         TimeSpan GetDataPointAge(ContainerDataPoint cdp);
-        void UpdateDatapointValue(ContainerDataPoint cdp, object value, bool obsoletable = false, ErrorState errorState = ErrorState.OK);
+        void UpdateDatapointValue(ContainerDataPoint cdp, object value, bool noError = false, ErrorState errorState = ErrorState.OK);
         void UpdateDatapointValue(ContainerDataPoint cdp, object value, UpdateSource source, bool obsoletable = false, ErrorState errorState = ErrorState.OK, DoubleTime when = null);
 
         /// <summary>
@@ -29,6 +29,6 @@ namespace Valreren.Business.Slaves
         bool IsFourpolePCTenabled();
         bool IsRTESlave();
         bool IsISOTreated();
-        void ClearPersistedRDCalarm(AlarmGroupEnum group, int alarmNo);
+        void ClearPersistedRDCalarm(int group, int alarmNo);
     }
 }
