@@ -58,6 +58,11 @@ namespace Valreren.Framework.Business.Interfaces
 		Valid = OK,
 		ValidChanged = OK,
 		ValidFormatButFalseValue = ValueUnknown,
+		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		DataOk = OK,
+		NoCommunication = ValueUnknown,
+		NoteState = OK,
+		Unknown = ValueUnknown,
 	}
 
 }

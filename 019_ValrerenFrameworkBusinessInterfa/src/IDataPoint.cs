@@ -59,6 +59,8 @@ namespace Valreren.Framework.Business.Interfaces
 		// Named so by the business layer (017).
 		Flow = 11,
 		Timespan,
+		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		Double = 13,
 	}
 
 	/// <summary>

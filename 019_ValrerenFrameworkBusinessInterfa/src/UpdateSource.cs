@@ -55,5 +55,11 @@ namespace Valreren.Framework.Business.Interfaces
 		SQL,
 		Steel3OptionConfiguration,
 		SystemLoad,
+		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		LiveXmlFileFromMaster = 46,
+		Manual,
+		PCT,
+		RDCserver,
+		U,
 	}
 }

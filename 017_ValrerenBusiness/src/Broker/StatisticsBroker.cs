@@ -223,9 +223,8 @@ namespace Valreren.Business.Broker
         public DoubleTime GetServerTime(out string currentTimeZoneName, out TimeSpan largeUtcChange, out int largeUtcChangeUniqueID)
         {
             currentTimeZoneName = ValrerenTime.CurrentTimeZoneName;
-            largeUtcChangeUniqueID = 0;
-            largeUtcChange = TimeSpan.Zero;
-            ValrerenTime.IsLatestLargeUtcChangeNew(ref largeUtcChangeUniqueID, ref largeUtcChange);
+            largeUtcChangeUniqueID = ValrerenTime.LargeUtcChangeUniqueID;
+            largeUtcChange = ValrerenTime.LargeUtcChange;
             return DoubleTime.Now;
         }
 
@@ -269,7 +268,7 @@ namespace Valreren.Business.Broker
         /// </summary>
         public bool SetServerTime_LMTOffset(int newLMTOffset)
         {
-            ValrerenTime.SetLMTOffset(TimeSpan.FromMinutes(newLMTOffset), ValrerenTime.CurrentTimeZoneName);
+            ValrerenTime.LMTOffset = TimeSpan.FromMinutes(newLMTOffset);
             m_Statistics.UTCOffset = ValrerenTime.LMTOffset;
             m_Statistics.TimeOfLastExternalLMTChange = DoubleTime.Now;
             m_Statistics.OnMainPCtimeChange();
@@ -295,7 +294,8 @@ namespace Valreren.Business.Broker
             {
                 if (tzi.StandardName == timeZoneName || tzi.Id == timeZoneName)
                 {
-                    ValrerenTime.SetLMTOffset(tzi.GetUtcOffset(DateTime.UtcNow), tzi.StandardName);
+                    ValrerenTime.LMTOffset = tzi.GetUtcOffset(DateTime.UtcNow);
+                    ValrerenTime.CurrentTimeZoneName = tzi.StandardName;
                     m_Statistics.UTCOffset = ValrerenTime.LMTOffset;
                     m_Statistics.TimeOfLastExternalLMTChange = DoubleTime.Now;
                     m_Statistics.OnMainPCtimeChange();
