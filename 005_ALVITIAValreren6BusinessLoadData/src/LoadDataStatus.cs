@@ -263,7 +263,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
     {
         RejectIfAnyError,
         RejectRecordsWithError,
-        ReadAllMeaningful
+        ReadAllMeaningful,
+        // Named so by the business layer (017).
+        Lenient = 3,
+        NominalPosition,
+        strict,
     }
 
     [Serializable()]
@@ -271,7 +275,10 @@ namespace ALVITIA.Valreren6.Business.LoadData
     {
         MustBeInContainerPlan,
         MustBeNotEmpty,
-        AcceptAny
+        AcceptAny,
+        // Named so by the business layer (017).
+        AfterSetEqualsTrue = 3,
+        voyageExport,
     }
 
     [Serializable()]
@@ -280,7 +287,14 @@ namespace ALVITIA.Valreren6.Business.LoadData
         DryReefer,
         BadRecord,
         IgnoredRecord,
-        ReeferWithUnknownExpSp
+        ReeferWithUnknownExpSp,
+        // Named so by the business layer (017).
+        DontProcess = 4,
+        ImportWithError,
+        ReplaceWithCZero,
+        accept,
+        reject,
+        skipDRYreefers,
     }
 
     [Serializable()]
@@ -288,7 +302,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
     {
         AlarmIfFileRejected,
         AlarmIfRecordRejected,
-        NoAlarm
+        NoAlarm,
+        // Named so by the business layer (017).
+        AddAlarm = 3,
+        WarnAndDontYardUpdate,
+        WarnAndYardUpdated,
     }
 
     /// <summary>
@@ -301,7 +319,10 @@ namespace ALVITIA.Valreren6.Business.LoadData
         UnknownDataType,
         FileNotFound,
         NoFailure,
-        UnknownFormat
+        UnknownFormat,
+        // Named so by the business layer (017).
+        CouldNotIdentiyImportHandler = 4,
+        FileRejected,
     }
 
     /// <summary>
@@ -313,6 +334,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
         NotStarted,
         Done,
         Inprogress,
-        Failure
+        Failure,
+        // Named so by the business layer (017).
+        Executing = 4,
+        Imported,
+        Read,
+        Validating,
     }
 }
