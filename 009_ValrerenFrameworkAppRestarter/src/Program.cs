@@ -13,17 +13,15 @@ namespace Valreren.Framework.AppRestarter
             if (Debugger.IsAttached)
                 Debugger.Break();
 
-            foreach (var process in Process.GetProcesses())
+            // The name is matched without the ".exe" extension; a process that exits while the list
+            // is read is passed over instead of failing the scan.
+            foreach (var process in Process.GetProcessesByName(args[0]))
             {
-                // The name is matched exactly, without the ".exe" extension.
-                if (process.ProcessName == args[0])
-                {
-                    process.Kill();
-                    // Kill only requests termination, so poll every 100 ms until exit; otherwise
-                    // the program could start while the old instance still holds its files.
-                    while (!process.HasExited)
-                        System.Threading.Thread.Sleep(100);
-                }
+                process.Kill();
+                // Kill only requests termination, so poll every 100 ms until exit; otherwise
+                // the program could start while the old instance still holds its files.
+                while (!process.HasExited)
+                    System.Threading.Thread.Sleep(100);
             }
 
             Process.Start(args[1]);
