@@ -1,17 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Remoting.Configuration;
 using Valreren.Utilities.Collections;
+using Valreren.Utilities.EventsAndDelegates;
 
 namespace Valreren.ModelViewController
 {
     /// <summary>
     /// Controller over any number of brokers. Brokers come from the remoting configuration; the
     /// business objects of each broker are kept in one client-side list per broker type, shared by
-    /// all controllers and filled from the broker on first use. The view is told Initialized once
+    /// all controllers, filled from the broker on first use and kept up to date by the server's
+    /// change notifications (EventManager). The view is told Initialized once
     /// its window is loaded (or at once when it has no window).
     /// </summary>
     public class MVCMultiBrokerControllerBase : IMVCController
@@ -76,6 +79,7 @@ namespace Valreren.ModelViewController
                     var typed = new BusinessObjectList<BusinessType>();
                     Action refresh = () => Refresh<BrokerType, BusinessType>(typed);
                     refresh();
+                    EventManager.Instance.AddBrokerSink(new ListSink<BusinessType>(typed));
                     s_Lists[typeof(BrokerType)] = list = typed;
                     s_Refreshers[typeof(BrokerType)] = refresh;
                 }
@@ -121,6 +125,80 @@ namespace Valreren.ModelViewController
         public virtual void ShowHelp()
         {
             BelnoRen.Help.OnlineHelpInterface.ShowHelp(view_.GetType(), "");
+        }
+
+        /// <summary>
+        /// Applies the server's changes to one client-side list: a property change is replayed on
+        /// the local copy, added and removed objects join or leave the list. It runs on the UI
+        /// thread of the first open window, where the grids bound to the list live.
+        /// </summary>
+        private class ListSink<T> : IBrokerEvents where T : class, IBusinessObject
+        {
+            private readonly BusinessObjectList<T> m_List;
+            private readonly IList<PropagateChangesEventArgs> m_Cached = new List<PropagateChangesEventArgs>();
+
+            public ListSink(BusinessObjectList<T> list)
+            {
+                m_List = list;
+            }
+
+            public void OnDataIsDirty(BusinessObjectEventArgs e)
+            {
+            }
+
+            public void PropagateChangesHandler(object sender, PropagateChangesEventArgs e)
+            {
+                T item = m_List.FindT(e.Id);
+                if (item == null)
+                    return;
+                e.Method.Invoke(item, e.Args);
+                m_List.ResetItem(m_List.IndexOf(item));
+            }
+
+            public void PropagateCachedChangesHandler(object sender, PropagateCachedChangesEventArgs e)
+            {
+                foreach (PropagateChangesEventArgs change in e.EventArgs)
+                    if (change.PrimaryClientInterfaceName != null && change.PrimaryClientInterfaceName.StartsWith(typeof(T).Name))
+                        PropagateChangesHandler(sender, change);
+            }
+
+            public void BusinessObjectAddedHandler(object sender, ItemAddedEventArgs e)
+            {
+                T item = e.Object as T;
+                if (item != null && !m_List.Contains(item.Id))
+                    m_List.Add(item);
+            }
+
+            public void BusinessObjectRemovedHandler(object sender, ItemRemovedEventArgs e)
+            {
+                if (m_List.Contains(e.Id))
+                    m_List.Remove(e.Id);
+            }
+
+            public ISynchronizeInvoke SynchronizeInvoke
+            {
+                get { return Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null; }
+            }
+
+            public void InvokeSyncedDelegate(Delegate handler, params object[] args)
+            {
+                SynchronizeInvoke.Invoke(handler, args);
+            }
+
+            public IEnumerable<string> BusinessObjectTypes
+            {
+                get { return new[] { typeof(T).Name }; }
+            }
+
+            public bool IsInScope
+            {
+                get { return false; }
+            }
+
+            public IList<PropagateChangesEventArgs> CachedPropagateChangesEventArgs
+            {
+                get { return m_Cached; }
+            }
         }
     }
 }

@@ -57,7 +57,7 @@ namespace BelnoRen.Views.Settings.Controls
         public void RegisterValidator(ControlValidator validator)
         {
             foreach (Control c in new Control[] { m_SendAlarms, m_IgnoreNonComm, m_IgnoreNonRMM, m_StampByUTC, m_IgnoreIllegalPositions })
-                validator.AddControl(c, (int)RcUserActionIDs.ValrerenSettingsChange);
+                validator.AddControl(c, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
         }
 
         public bool sendOnAlarms { get { return m_SendAlarms.Checked; } }

@@ -148,16 +148,16 @@ namespace BelnoRen.Views.Settings.Controls
             TerminalServerSettings _oldTerminalServerSetting = m_OriginalSettings;
             m_AdvancedOptionsForm.SetData(_oldTerminalServerSetting.SendAlarms, _oldTerminalServerSetting.IgnoreNonCommPCT, _oldTerminalServerSetting.IgnoreNonRMM, _oldTerminalServerSetting.StampByUTC, _oldTerminalServerSetting.DiscardEmptyPos, true);
             m_AdvancedOptionsForm.RegisterValidator(m_Validator);
-            m_Validator.AddControl(enabledCheckbox, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(comspecCombo, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(adapterCombo, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(portnumberTextbox, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(maxConnTextbox, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(ce_UseTimerBasedTransmission, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(timeEdit1, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(comboBoxEdit1, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(spinEdit1, (int)RcUserActionIDs.ValrerenSettingsChange);
-            m_Validator.AddControl(nud_DaysToKeepLogFiles, (int)RcUserActionIDs.ValrerenSettingsChange);
+            m_Validator.AddControl(enabledCheckbox, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(comspecCombo, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(adapterCombo, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(portnumberTextbox, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(maxConnTextbox, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(ce_UseTimerBasedTransmission, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(timeEdit1, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(comboBoxEdit1, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(spinEdit1, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
+            m_Validator.AddControl(nud_DaysToKeepLogFiles, (int)RcUserActionIDs.UpdatePlanSysInterfaceSettings);
         }
 
         private void FillAdapterCombo(ITerminalServerSettings settings)
@@ -414,7 +414,7 @@ namespace BelnoRen.Views.Settings.Controls
         private void simpleButton1_Click(object sender, EventArgs e)
         {
             // Without the settings-change permission the log folder cannot be changed.
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ValrerenSettingsChange, simpleButton1))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UpdatePlanSysInterfaceSettings, simpleButton1))
                 return;
             string OldLogPath = logPathText.Text;
             FolderBrowserParameters parameters = new FolderBrowserParameters(logPathText.Text,
@@ -424,7 +424,7 @@ namespace BelnoRen.Views.Settings.Controls
                                                                             false,
                                                                             true,
                                                                             true,
-                                                                            RcUserActionIDs.ValrerenSettingsChange,
+                                                                            RcUserActionIDs.UpdatePlanSysInterfaceSettings,
                                                                             m_SettBroker,
                                                                             m_SystemSettings,
                                                                             m_RcEvLogBroker,
