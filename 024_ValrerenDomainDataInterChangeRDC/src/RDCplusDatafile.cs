@@ -14,6 +14,7 @@ using RMMPlus.Telegrams;
 using RDCdataFileRecordIgnoreReason = Valreren.Domain.DataInterChange.RDCcommon.RDCenums.RDCdataFileRecordIgnoreReason;
 using RDCdataFileImportStatus = Valreren.Domain.DataInterChange.RDCcommon.RDCenums.RDCdataFileImportStatus;
 using ContainerDataPoint = Valreren.Framework.Business.Interfaces.ContainerDataPoint;
+using Kind = Valreren.Framework.Business.Interfaces.Kind;
 
 
 namespace Valreren.Domain.DataInterChange.RDCserver
@@ -128,11 +129,11 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 // With no newest reading the origin is NotUsed. Otherwise the source of that
                 // reading decides between display readings and backup-file data.
                 if (first)
-                    cDat.RdcDataOrigin = RdcDataOrigins.NotUsed;
+                    cDat.RdcDataOrigin = RdcDataOrigins.Valreren;
                 else if (newestDP.LastUpdateSource == UpdateSource.RDC)
-                    cDat.RdcDataOrigin = RdcDataOrigins.BaseModuleDisplay;
+                    cDat.RdcDataOrigin = RdcDataOrigins.RdcUser;
                 else
-                    cDat.RdcDataOrigin = RdcDataOrigins.DataBackupFile;
+                    cDat.RdcDataOrigin = RdcDataOrigins.RmmPlus;
 
                 if (!first)
                 {
@@ -178,9 +179,9 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         cDatAlarm.OldAlarmGroup = alarm.Key.Group.Value;
                         cDatAlarm.OldAlarmNo = alarm.Key.AlarmNo;
                         // Alarms not raised by the RDC are marked NotUsed as their origin.
-                        cDatAlarm.Origin = RdcDataOrigins.NotUsed;
+                        cDatAlarm.Origin = RdcDataOrigins.Valreren;
                         if (alarm.AlarmCreator == AlarmCreator.RDC)
-                            cDatAlarm.Origin = RdcDataOrigins.BaseModuleDisplay;
+                            cDatAlarm.Origin = RdcDataOrigins.RdcUser;
                         cDat.UserAlarms.Add(cDatAlarm);
                     }
                 }
@@ -207,8 +208,8 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 }
                 else
                 {
-                    cDat.ControllerType = RdcPlusValrerenXmlFileLibrary.ReeferControllerType.UnspecifiedByUser;
-                    cDat.ControllerTypeV1_0 = ReeferControllerTypeV1_0.UNSPECIFIED;
+                    cDat.ControllerType = RdcPlusValrerenXmlFileLibrary.ReeferControllerType.Unknown;
+                    cDat.ControllerTypeV1_0 = ReeferControllerTypeV1_0.Unknown;
                     cDat.IsScroll = false;
                 }
 
@@ -217,7 +218,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 if (Enum.IsDefined(typeof(ControllerGroupNames), rec.Cont.ControllerGroup))
                     cDat.ControllerGroupName = (ControllerGroupNames)rec.Cont.ControllerGroup;
                 else
-                    cDat.ControllerGroupName = ControllerGroupNames.UNDEFINED;
+                    cDat.ControllerGroupName = ControllerGroupNames.Unknown;
 
                 // User note.
                 IDataPoint dpDone = rec.Cont.GetDataPoint(ContainerDataPoint.User_Updated);
@@ -355,7 +356,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
 
             if (dp.State != ErrorState.NoteState)
             {
-                if (dp.Kind == Kind.CentigradeTemperature)
+                if (dp.Kind == Kind.Temperature)
                 {
                     double tmpDbl = (double)dp.ObjectValue;
                     // Temperatures use one decimal in the current culture plus "C", so -18.5 gives
@@ -404,7 +405,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 if (dataFile.LastUpdatedDateTime.IsUsed)
                     lastUpdated = new DoubleTime(dataFile.LastUpdatedDateTime.DateTimeUtc, dataFile.LastUpdatedDateTime.DateTimeLmt);
 
-                foreach (RdcPlusValrerenXmlFileContainerData contData in dataFile.ContainerData)
+                foreach (RdcPlusValrerenXmlFileContainerData contData in new[] { dataFile.ContainerData })
                 {
                     RDCignoredContainerRecord ignoredRec;
                     QuickStatusTelegramsFromContainer tmpMsgToKeep;
@@ -516,10 +517,10 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             ignoredRec = null;
 
             // Records the RDC did not handle carry no changes.
-            if (cDat.ContainerFromRdcState == ContainerFromRdcStates.Unchanged || cDat.ContainerFromRdcState == ContainerFromRdcStates.NotVisited)
+            if (cDat.ContainerFromRdcState == ContainerFromRdcStates.Confirmed || cDat.ContainerFromRdcState == ContainerFromRdcStates.NotVisited)
                 return ReadRecordResult.NoChange;
 
-            if (cDat.ContainerFromRdcState == ContainerFromRdcStates.NotFoundByUser)
+            if (cDat.ContainerFromRdcState == ContainerFromRdcStates.NotFound)
                 return ReadRecordResult.ContainerNotFoundDueToRdcUser;
 
             IReeferContainer cont = rdcServer.m_IGetExisting(cDat.ContainerID);
@@ -549,7 +550,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             {
                 // A failed set with isUpdateValueThatWasUsed true is a source conflict, not a
                 // write error; both mark the record as not fully used.
-                if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LiveModuleCommunication_RmmPlus_BTmac, cDat.RmmPlusBTmac, UpdateSource.LiveXmlFileFromMaster, lastUpdated, out isUpdateValueThatWasUsed))
+                if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LiveModuleCommunication_RmmPlus_BTmac, cDat.RmmPlusBTmac, UpdateSource.LiveXmlFileFromMaster, lastUpdated, ref isUpdateValueThatWasUsed))
                 {
                     if (!isUpdateValueThatWasUsed)
                         writeError = true;
@@ -565,7 +566,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 // Do not set notes when there already is a note that says it all.
                 if ( !(dpUser != null && dpUser.ValueNoUnitString.Equals(str) ) && !(dpUser == null && str.Equals("")) )
                 {
-                    if (rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.User_Updated, str, UpdateSource.RDC, lastUpdated, out isUpdateValueThatWasUsed))
+                    if (rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.User_Updated, str, UpdateSource.RDC, lastUpdated, ref isUpdateValueThatWasUsed))
                     {
                         usedSomething = true;
                     }
@@ -634,7 +635,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     {
                         // LastDoneTime is stored as universal sortable UTC text, for example
                         // "2020-01-02 03:04:05Z".
-                        rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LastDoneTime, lastUpdated.UTC.ToString("u"), UpdateSource.RDC, lastUpdated, out isUpdateValueThatWasUsed);
+                        rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LastDoneTime, lastUpdated.UTC.ToString("u"), UpdateSource.RDC, lastUpdated, ref isUpdateValueThatWasUsed);
                         return ReadRecordResult.IsMonitoredNoteOrAlarmUsed;
                     }
 
@@ -653,13 +654,13 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 foreach (RdcPlusValrerenXmlFileDataPoint dp in cDat.DataPoints)
                 {
                     bool success = false;
-                    String valueString = dp.GetValueAsString(out success);
+                    String valueString = dp.GetValueAsString(ref success);
 
                     // A value that cannot be converted is stored as "E0".
                     if (!success)
                         valueString = "E0";
 
-                    if (!rdcServer.m_SetContainerDataPoint(cont.Id, RdcEnumConverter.ConvertContainerDataPointToSix(dp.DataPointID), valueString, UpdateSource.RDC, lastUpdated, out isUpdateValueThatWasUsed))
+                    if (!rdcServer.m_SetContainerDataPoint(cont.Id, RdcEnumConverter.ConvertContainerDataPointToSix(dp.DataPointID), valueString, UpdateSource.RDC, lastUpdated, ref isUpdateValueThatWasUsed))
                     {
                         if (!isUpdateValueThatWasUsed)
                             writeError = true;
@@ -693,7 +694,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             // LiveXmlFileFromMaster when telegrams are passed.
             RDCServer.OnRDC_ContainerUpdated(cont, usforEvent, rdcTelegrams);
 
-            rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LastDoneTime, lastUpdated.UTC.ToString("u"), UpdateSource.RDC, lastUpdated, out isUpdateValueThatWasUsed);
+            rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LastDoneTime, lastUpdated.UTC.ToString("u"), UpdateSource.RDC, lastUpdated, ref isUpdateValueThatWasUsed);
 
             if (somethingNotUsed)
             {

@@ -5,6 +5,7 @@ using ContainerPlanModel;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Framework.Business.Interfaces;
 using ContainerDataPoint = Valreren.Framework.Business.Interfaces.ContainerDataPoint;
+using ReeferControllerType = Valreren.Framework.Business.Interfaces.ReeferControllerType;
 
 namespace Valreren.Domain.DataInterChange.RDCserver
 {
@@ -143,14 +144,14 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             // order of the records added follows the order of this list.
             foreach (IReeferContainer container in m_GetContainers())
             {
-                // Containers whose reefer type is SENSOR are never put into a data file, whatever
+                // Containers whose reefer type is a modem without controller (a sensor) are never put into a data file, whatever
                 // the selection filters say.
                 IDataPoint value = container.GetDataPoint(ContainerDataPoint.SystemReeferType);
-                if (value != null && value.ObjectValue is ReeferControllerType && (ReeferControllerType)value.ObjectValue == ReeferControllerType.SENSOR)
+                if (value != null && value.ObjectValue is ReeferControllerType && (ReeferControllerType)value.ObjectValue == ReeferControllerType.ModemWithoutController)
                 {
                     continue;
                 }
-                RDCenums.RDCcontainerSelectionFilters containertype = RDCenums.RDCcontainerSelectionFilters.All;
+                RDCenums.RDCcontainerSelectionFilters containertype = RDCenums.RDCcontainerSelectionFilters.AllContainers;
                 bool alarmFilter = false, emptyFilter = false;
                 // The selection decides the container type filter and the alarm and empty flags
                 // per container ID, returning them through the ref arguments; containers it
@@ -180,16 +181,16 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     bool filtermatch = false;
                     switch (containertype)
                     {
-                        case RDCenums.RDCcontainerSelectionFilters.All:
+                        case RDCenums.RDCcontainerSelectionFilters.AllContainers:
                             filtermatch = true;
                             break;
-                        case RDCenums.RDCcontainerSelectionFilters.ContainersWithRealControllers:
+                        case RDCenums.RDCcontainerSelectionFilters.NoModemContainersOnly:
                             dblPrt = container.GetDataPoint(ContainerDataPoint.SystemReeferType);
                             // Matches when the reefer type is missing, reads "Unknown", or was
                             // last set by the system.
                             filtermatch = dblPrt == null || dblPrt.ValueNoUnitString.Equals("Unknown") || dblPrt.LastUpdateSource == UpdateSource.System;
                             break;
-                        case RDCenums.RDCcontainerSelectionFilters.ContainersWithoutRealControllers:
+                        case RDCenums.RDCcontainerSelectionFilters.NoFreshDataContainersOnly:
                             dblPrt = container.GetDataPoint(ContainerDataPoint.SystemReeferType);
                             filtermatch = dblPrt == null || dblPrt.ValueNoUnitString.Equals("Unknown") || dblPrt.LastUpdateSource == UpdateSource.System;
                             if (!filtermatch)
@@ -208,12 +209,12 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                                 }
                             }
                             break;
-                        case RDCenums.RDCcontainerSelectionFilters.ContaintersWithAlarms:
+                        case RDCenums.RDCcontainerSelectionFilters.ContainersWithAlarmsOnly:
                             // The container must implement IAlarmable here, otherwise the cast
                             // throws InvalidCastException.
                             filtermatch = ((IAlarmable)container).Alarms.Count > 0;
                             break;
-                        case RDCenums.RDCcontainerSelectionFilters.SpecialReefers:
+                        case RDCenums.RDCcontainerSelectionFilters.SpecialReefersOnly:
                             // An unlisted filter value leaves filtermatch false, so such
                             // containers are left out.
                             filtermatch = container.IsSpecialReefer;
@@ -224,7 +225,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                         // Container walk routes leave the route value at 0; every other route type
                         // looks up the index of the active port, which needs a non-null walkRoute.
                         int routeValue = 0;
-                        if (walkRouteType != RDCenums.RDCwalkRouteTypes.ContainerWalkRoute)
+                        if (walkRouteType != RDCenums.RDCwalkRouteTypes.AlphabeticalByID)
                             routeValue = walkRoute.GetWalkRouteIndex(activePort);
 
                         dataFile.Add(new RDCcontRecord(routeValue, container.ContainerID, activePort, container));
