@@ -250,7 +250,15 @@ namespace DevExpress.XtraGrid.Columns
         public bool Visible
         {
             get => visible;
-            set { if (visible == value) return; visible = value; if (value && visibleIndex < 0) visibleIndex = int.MaxValue; if (!value) visibleIndex = -1; View?.Relayout(); }
+            set
+            {
+                if (visible == value) return;
+                visible = value;
+                // A column shown again goes after the visible ones.
+                if (value && visibleIndex < 0) visibleIndex = View == null ? 0 : View.Columns.Where(c => c != this && c.visible).Select(c => c.visibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                if (!value) visibleIndex = -1;
+                View?.Relayout();
+            }
         }
 
         public int VisibleIndex
@@ -464,12 +472,17 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
+        /// <summary>A reset or a change of the item properties (a binding source given a new list) reads the properties and columns again.</summary>
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ItemProperties();
-            if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke((Action)RefreshData);
-            else RefreshData();
+            bool reread = e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorAdded
+                || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged;
+            bool inPlace = e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && Columns.All(c => c.SortOrder == ColumnSortOrder.None)
+                && (!activeFilterEnabled || string.IsNullOrWhiteSpace(activeFilterString));
+            // A changed item that moves no row (nothing sorted or filtered) only has its row repainted.
+            Action refresh = () => { if (inPlace) RefreshRow(GetRowHandle(e.NewIndex)); else { if (reread) { properties = ItemProperties(); Relayout(); } RefreshData(); } };
+            if (GridControl != null && GridControl.InvokeRequired) GridControl.BeginInvoke(refresh);
+            else refresh();
         }
 
         /// <summary>The properties of the list's items: from a typed list, else from the item type or the first item.</summary>
@@ -570,24 +583,24 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!activeFilterEnabled || string.IsNullOrWhiteSpace(activeFilterString)) return null;
             var names = System.Text.RegularExpressions.Regex.Matches(activeFilterString, @"\[([^\]]+)\]").Cast<System.Text.RegularExpressions.Match>()
                 .Select(m => m.Groups[1].Value).Distinct().ToList();
-            var cols = Columns.Where(c => !string.IsNullOrEmpty(c.FieldName) && activeFilterString.Contains(c.FieldName))
-                .Concat(names.Where(n => Columns[n] == null && properties?.Find(n, true) != null).Select(n => new GridColumn { FieldName = n }))
-                .GroupBy(c => c.FieldName).Select(g => g.First()).ToList();
+            // Each field the filter names: a column's value, or a property of the items that no column shows.
+            var fields = Columns.Where(c => !string.IsNullOrEmpty(c.FieldName) && activeFilterString.Contains(c.FieldName))
+                .Select(c => (name: c.FieldName, type: ValueType(c), value: (Func<int, object>)(i => GetListValue(i, c))))
+                .Concat(names.Where(n => Columns[n] == null).Select(n => properties?.Find(n, true)).Where(p => p != null)
+                    .Select(p => (name: p.Name, type: Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, value: (Func<int, object>)(i => p.GetValue(list[i])))))
+                .GroupBy(f => f.name).Select(g => g.First()).ToList();
             var table = new DataTable();
             var index = table.Columns.Add("\u0001row", typeof(int));
-            foreach (var c in cols)
-            {
-                var t = ValueType(c);
-                table.Columns.Add(c.FieldName, t != null && (t.IsPrimitive || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)) ? t : typeof(string));
-            }
+            foreach (var f in fields)
+                table.Columns.Add(f.name, f.type != null && (f.type.IsPrimitive || f.type == typeof(string) || f.type == typeof(decimal) || f.type == typeof(DateTime)) ? f.type : typeof(string));
             for (int i = 0; i < list.Count; i++)
             {
                 var r = table.NewRow();
                 r[index] = i;
-                foreach (var c in cols)
+                foreach (var f in fields)
                 {
-                    object v = GetListValue(i, c);
-                    r[c.FieldName] = v == null ? DBNull.Value : table.Columns[c.FieldName].DataType == typeof(string) ? v.ToString() : v;
+                    object v = f.value(i);
+                    r[f.name] = v == null ? DBNull.Value : table.Columns[f.name].DataType == typeof(string) ? v.ToString() : v;
                 }
                 table.Rows.Add(r);
             }
@@ -670,7 +683,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row ?? GetRow(rowHandle) as DataRow;
         public object GetFocusedRow() => GetRow(focusedRowHandle);
         public object GetRowCellValue(int rowHandle, GridColumn column) => IsValidRowHandle(rowHandle) && column != null ? GetListValue(rows[rowHandle], column) : null;
-        public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns[fieldName] ?? new GridColumn { FieldName = fieldName });
+        public object GetRowCellValue(int rowHandle, string fieldName) => Columns[fieldName] is GridColumn c ? GetRowCellValue(rowHandle, c)
+            : IsValidRowHandle(rowHandle) ? properties?.Find(fieldName, true)?.GetValue(list[rows[rowHandle]]) : null;
         public string GetRowCellDisplayText(int rowHandle, GridColumn column) => column == null ? "" : column.DisplayFormat.Format(GetRowCellValue(rowHandle, column));
 
         internal void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -729,8 +743,6 @@ namespace DevExpress.XtraGrid.Views.Base
             relayouting = true;
             try
             {
-                int n = 0;
-                foreach (var c in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList()) c.VisibleIndexSilently(n++);
                 Grid.Columns.Clear();
                 foreach (var c in ShownColumns)
                 {

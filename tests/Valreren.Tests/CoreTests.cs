@@ -9,6 +9,12 @@ using Valreren.Foundation.Persistation.CustomSerializing;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Utilities;
 using Valreren.Utilities.Remoting.Messaging;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Remoting.Configuration;
+using Valreren.Utilities.Collections;
+using Valreren.Utilities.EventsAndDelegates;
+using System.ComponentModel;
+using System.Runtime.Remoting;
 using ValrerenTimeHandling;
 using Xunit;
 using LogLevel = Valreren.Foundation.LogHandling.LogLevel;
@@ -67,6 +73,20 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void AnUnsetPcClockIsNoLargeUtcChange()
+        {
+            int seenID = ValrerenTime.LargeUtcChangeUniqueID;
+            TimeSpan delta = TimeSpan.Zero;
+
+            ValrerenTime.CheckForUtcChange(TimeSpan.FromSeconds(60));
+            Thread.Sleep(300);
+            TimeSpan step = ValrerenTime.CheckForUtcChange(TimeSpan.FromSeconds(60));
+
+            Assert.InRange(step.Duration(), TimeSpan.Zero, TimeSpan.FromMilliseconds(100));
+            Assert.False(ValrerenTime.IsLatestLargeUtcChangeNew(ref seenID, ref delta));
+        }
+
+        [Fact]
         public void SyncTellsThePartners()
         {
             int told = 0;
@@ -75,13 +95,14 @@ namespace Valreren.Tests
             try
             {
                 ValrerenTime.SyncValrerenTime(DateTime.UtcNow);
-                ValrerenTime.SetLMTOffset(TimeSpan.FromHours(1), "CET");
+                ValrerenTime.LMTOffset = TimeSpan.FromHours(1);
+                ValrerenTime.CurrentTimeZoneName = "CET";
             }
             finally
             {
                 ValrerenTime.SyncPartners -= partner;
             }
-            Assert.Equal(2, told);
+            Assert.Equal(3, told);
         }
 
         [Fact]
@@ -247,6 +268,38 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void ChangesMadeInAScopeReachTheClientAsOneBatch()
+        {
+            using (var server = new TcpMessagingServer(19104))
+            using (var client = new TcpMessagingClient("127.0.0.1", 19104, true))
+            {
+                var received = new List<PropagateCachedChangesEventArgs>();
+                client.AddHandler<PropagateCachedChangesEventArgs>((s, e) => { lock (received) received.Add(e); });
+                client.Connect();
+                for (int i = 0; i < 100 && server.ConnectionCount == 0; i++)
+                    Thread.Sleep(20);
+                var method = typeof(string).GetMethod("Trim", Type.EmptyTypes);
+                Guid id = Guid.NewGuid();
+                Action<PropagateCachedChangesEventArgs> send = batch => { if (batch.HasEvents) server.Send(batch); };
+
+                Valreren.Utilities.Transactions.ScopeHelper.EnterScope(() =>
+                {
+                    Valreren.Utilities.Transactions.Scope<PropagateCachedChangesEventArgs>.Current.Add(new PropagateChangesEventArgs("IReeferContainer", id, method, -18.0));
+                    Valreren.Utilities.Transactions.ScopeHelper.EnterScope(() =>
+                        Valreren.Utilities.Transactions.Scope<PropagateCachedChangesEventArgs>.Current.Add(new PropagateChangesEventArgs("IReeferContainer", id, method, 5.5)),
+                        send, true);
+                }, send, true);
+                Assert.Null(Valreren.Utilities.Transactions.Scope<PropagateCachedChangesEventArgs>.Current);
+
+                PropagateCachedChangesEventArgs batchReceived = WaitFor(received);
+                Thread.Sleep(100);
+                Assert.Single(received);
+                Assert.Equal(new object[] { -18.0, 5.5 }, batchReceived.EventArgs.Select(e => e.Args[0]).ToArray());
+                Assert.All(batchReceived.EventArgs, e => Assert.Equal(id, e.Id));
+            }
+        }
+
+        [Fact]
         public void EachSideReportsTheOthersComingAndGoing()
         {
             using (var server = new TcpMessagingServer(19102))
@@ -328,6 +381,188 @@ namespace Valreren.Tests
             Assert.Equal(12, a2.Counts["reefers"]);
             Assert.Null(a2.Cache);
             Assert.Contains(typeof(Node).FullName, converter.Asked);
+        }
+    }
+    public class EventManagerTests
+    {
+        // The client notification port comes from the config file of its application domain.
+        private const string Config = "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"ClientNotificationPort\" value=\"19103\" /></appSettings></configuration>";
+
+        // Runs the client in its own application domain, whose config file the test writes.
+        public class Client : MarshalByRefObject
+        {
+            // The client's remoting configuration for the test: the server is this machine.
+            private class LoopbackConfig : RemotingConfigBase
+            {
+                public override string Type { get { return "Loopback"; } }
+                protected override void InternalConfigure() { }
+                protected override string GetBrokerUrl(TypeEntry entry) { return null; }
+                protected override Type GetBrokerType(TypeEntry entry) { return null; }
+            }
+
+            // A client-side broker sink for reefer containers.
+            private class ContainerSink : IBrokerEvents
+            {
+                public readonly List<PropagateChangesEventArgs> Changes = new List<PropagateChangesEventArgs>();
+                public void OnDataIsDirty(BusinessObjectEventArgs e) { }
+                public void PropagateChangesHandler(object sender, PropagateChangesEventArgs e) { lock (Changes) Changes.Add(e); }
+                public void PropagateCachedChangesHandler(object sender, PropagateCachedChangesEventArgs e) { }
+                public void BusinessObjectAddedHandler(object sender, ItemAddedEventArgs e) { }
+                public void BusinessObjectRemovedHandler(object sender, ItemRemovedEventArgs e) { }
+                public ISynchronizeInvoke SynchronizeInvoke { get { return null; } }
+                public void InvokeSyncedDelegate(Delegate handler, params object[] args) { }
+                public IEnumerable<string> BusinessObjectTypes { get { return new[] { "IReeferContainer" }; } }
+                public bool IsInScope { get { return false; } }
+                public IList<PropagateChangesEventArgs> CachedPropagateChangesEventArgs { get { return new List<PropagateChangesEventArgs>(); } }
+            }
+
+            private readonly List<string> seen_ = new List<string>();
+
+            private void Lost(object sender, LostConnectionToServerEventArgs e)
+            {
+                lock (seen_) seen_.Add("lost " + e.ServerName);
+            }
+
+            private void Connected(object sender, ConnectedToServerEventArgs e)
+            {
+                lock (seen_) seen_.Add("connected " + e.ServerName);
+            }
+
+            private static void WaitUntil(Func<bool> condition)
+            {
+                for (int i = 0; i < 100 && !condition(); i++)
+                    Thread.Sleep(50);
+            }
+
+            /// <summary>
+            /// What the client saw: changes handed to the sink, then the link's ups and downs.
+            /// </summary>
+            public string[] SeeChangesAndServerRestart()
+            {
+                new LoopbackConfig();
+                var server = new TcpMessagingServer(19103);
+                var sink = new ContainerSink();
+                EventManager.Instance.AddBrokerSink(sink);
+                EventManager.Instance.AddInternalEventHandler<LostConnectionToServerEventArgs>(Lost);
+                EventManager.Instance.AddInternalEventHandler<ConnectedToServerEventArgs>(Connected);
+                try
+                {
+                    EventManager.Instance.Connect();
+                    WaitUntil(() => server.ConnectionCount > 0);
+                    var method = typeof(string).GetMethod("Trim", Type.EmptyTypes);
+                    server.Send(new PropagateChangesEventArgs("IAlarm", Guid.NewGuid(), method));
+                    server.Send(new PropagateChangesEventArgs("IReeferContainer", Guid.NewGuid(), method, -18.5));
+                    WaitUntil(() => sink.Changes.Count > 0);
+                    Thread.Sleep(100);
+                    lock (sink.Changes)
+                        foreach (var change in sink.Changes)
+                            seen_.Add(change.PrimaryClientInterfaceName + " " + change.Args[0]);
+
+                    server.Dispose();
+                    WaitUntil(() => seen_.Count == 3);
+                    server = new TcpMessagingServer(19103);
+                    WaitUntil(() => EventManager.Instance.IsConnected && seen_.Count == 4);
+                    return seen_.ToArray();
+                }
+                finally
+                {
+                    EventManager.Instance.Disconnect();
+                    server.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void ServerChangesReachTheSinksOfTheirBusinessTypeAndTheLinkIsRestored()
+        {
+            string config = Path.Combine(ProgramRunner.NewTempFolder(), "client.config");
+            File.WriteAllText(config, Config);
+            AppDomain domain = AppDomain.CreateDomain("EventManager", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var client = (Client)domain.CreateInstanceAndUnwrap(typeof(Client).Assembly.FullName, typeof(Client).FullName);
+
+                Assert.Equal(new[] { "connected localhost", "IReeferContainer -18.5", "lost localhost", "connected localhost" },
+                    client.SeeChangesAndServerRestart());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+
+    public class OptionControlTests
+    {
+        [Fact]
+        public void WithoutALicenceFileTheProgramRunsInDemoMode()
+        {
+            string missing = Path.Combine(ProgramRunner.NewTempFolder(), "Data", "License.xml");
+
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.Initialize(missing));
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.LicenseFileOK());
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.OptionEnabled(Valreren.Utilities.ConfigOptions.RDC));
+            Assert.False(JALBERIO.ValreRen.Options.OptionControl.IsSYSALIX);
+        }
+    }
+    public class TextLogTests : IDisposable
+    {
+        private readonly string folder_ = ProgramRunner.NewTempFolder();
+
+        public TextLogTests()
+        {
+            DebugLog.BaseDir = folder_.Replace('/', '\\') + "\\";
+        }
+
+        public void Dispose()
+        {
+            DebugLog.BaseDir = "";
+            ValrerenTime.SyncValrerenTime(DateTime.MinValue);
+        }
+
+        [Fact]
+        public void ProgramErrorsAreMarkedAndCopiedToTheErrorLog()
+        {
+            var log = new TextLog("PLSComTest");
+
+            log.WriteToLog("no answer from PLS", true, Valreren.Framework.Utilities.LogLevel.ProgramError);
+            log.WriteToLog("polling", false, Valreren.Framework.Utilities.LogLevel.Normal);
+
+            Assert.Contains(" >>!<< no answer from PLS", log.GetLogText());
+            Assert.DoesNotContain("polling", log.GetLogText());
+            Assert.Contains("PLSComTest: no answer from PLS", TextLog.ErrorLog);
+            string file = File.ReadAllText(Path.Combine(folder_, "PLSComTest.txt"));
+            Assert.Contains("no answer from PLS", file);
+            Assert.Contains("polling", file);
+        }
+
+        [Fact]
+        public void ANewUtcDateMovesTheDaysFileAside()
+        {
+            ValrerenTime.SyncValrerenTime(new DateTime(2023, 6, 30, 23, 59, 59, 700, DateTimeKind.Utc));
+            TimeStamp.Now.ToString();
+            var log = new TextLog("RollTest");
+            log.WriteToLog("yesterday", false, Valreren.Framework.Utilities.LogLevel.Normal);
+
+            Thread.Sleep(400);
+            log.WriteToLog("today", false, Valreren.Framework.Utilities.LogLevel.Normal);
+
+            string moved = File.ReadAllText(Path.Combine(folder_, "DebugLogs", "1_Days_RollTest.txt"));
+            string current = File.ReadAllText(Path.Combine(folder_, "RollTest.txt"));
+            Assert.Contains("yesterday", moved);
+            Assert.DoesNotContain("today", moved);
+            Assert.Contains("Continuing Log", current);
+            Assert.Contains("today", current);
+        }
+    }
+    public class GraphicResourcesTests
+    {
+        [Fact]
+        public void CaptionIconsAndAlarmDiodesLoadFromTheLibrarysResources()
+        {
+            Assert.Equal(16, Valreren.Graphics.GraphicResources.ContCaptionGreen(false).Width);
+            Assert.NotNull(Valreren.Graphics.GraphicResources.AlarmDiodeRed(true));
         }
     }
 }
