@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
 using ALVITIA.Valreren6.Business.LoadData;
+using Castle.DynamicProxy;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Domain.LoadData.BaplieReader;
 using Valreren.Domain.LoadData.GenericCsvReader;
@@ -15,6 +16,9 @@ using Valreren.Domain.TechnicalServices.ActionsGeneral;
 using Valreren.Domain.TechnicalServices.ActionsServer;
 using Valreren.Domain.TechnicalServices.BackupRestore;
 using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Foundation.UserAuthenticationCommon;
+using Valreren.Foundation.UserAuthenticationServer;
+using Valreren.Framework.Business.IBroker;
 using IMailServerParams = Valreren.Framework.Business.Interfaces.IMailServerParams;
 using Xunit;
 
@@ -244,6 +248,59 @@ namespace Valreren.Tests
         {
             Assert.Empty(Evaluate(1, false));
             Assert.Empty(Evaluate(7, true));
+        }
+    }
+
+    public class UserAuthenticationTests
+    {
+        /// <summary>
+        /// The file server and event log brokers the server is handed, kept in memory: files by
+        /// name, events in a list.
+        /// </summary>
+        class Brokers : IInterceptor
+        {
+            public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+            public readonly List<RcGeneralEvent> Events = new List<RcGeneralEvent>();
+
+            public void Intercept(IInvocation call)
+            {
+                object[] a = call.Arguments;
+                switch (call.Method.Name)
+                {
+                    case "FileExists": call.ReturnValue = Files.ContainsKey((string)a[0]); break;
+                    case "ReadFile": call.ReturnValue = Files[(string)a[0]]; break;
+                    case "StoreFile": Files[(string)a[0]] = (byte[])a[1]; break;
+                    case "RcSubmitEvent": Events.Add((RcGeneralEvent)a[0]); break;
+                    default: throw new NotSupportedException(call.Method.Name);
+                }
+            }
+        }
+
+        [Fact]
+        public void RoleAndAccountAreCreatedStoredAndChecked()
+        {
+            var brokers = new Brokers();
+            var proxies = new ProxyGenerator();
+            var server = new UserAuthenticationServer(proxies.CreateInterfaceProxyWithoutTarget<IFileServerBroker>(brokers),
+                proxies.CreateInterfaceProxyWithoutTarget<IRcEventLogBroker>(brokers), false);
+            var permissions = new PermissionNode(server.GetOriginalPermissionNode());
+            Func<PermissionNode, IEnumerable<PermissionNode>> all = null;
+            all = n => new[] { n }.Concat((n.SubNodes ?? new List<PermissionNode>()).SelectMany(all));
+            foreach (PermissionNode node in all(permissions)) node.Checked = node.ActionID == RcUserActionIDs.AcknowledgeAlarm;
+
+            Assert.True(server.CreateOrEditUserRole(-1, "Night shift", "Acknowledges alarms", permissions));
+            Assert.True(server.CreateOrEditUser("anna", "secret", "Night shift", "Anna", "operator"));
+            Assert.False(server.CreateOrEditUser("bob", "secret", "No such role", "Bob", ""));
+
+            UserAccountExtract anna = server.GetUserAccountExtracts().UserExtracts.Single(u => u.UserID == "anna");
+            Assert.True(anna.IsUserPermitted(RcUserActionIDs.AcknowledgeAlarm));
+            Assert.False(anna.IsUserPermitted(RcUserActionIDs.DeleteUser));
+            Assert.Equal("anna", UserAccountList.Load(brokers.Files.Values.Last()).GetUserAccount("anna").UserID);
+            Assert.Equal(new[] { RcUserActionIDs.CreateNewUserRole, RcUserActionIDs.CreateNewUser }, brokers.Events.Select(e => e.RcUserActionID).ToArray());
+
+            int roleId = server.GetUserRoleList().GetRoleId("Night shift");
+            Assert.False(server.DeleteRole(roleId, out bool notFound, out bool roleInUse));
+            Assert.True(roleInUse);
         }
     }
 }
