@@ -205,10 +205,15 @@ namespace Valreren.Tests
             public bool MailUseSSL { get { return false; } }
         }
 
-        /// <summary>Demo rule set, e-mail actions only, evaluated for a new alarm of the given category.</summary>
+        /// <summary>
+        /// Demo rule set, saved to and read back from its XML files as the settings broker does,
+        /// e-mail actions only, evaluated for a new alarm of the given category.
+        /// </summary>
         static string[] Evaluate(int alarmCategory, bool emailEnabled)
         {
-            var rules = new ActionsGeneralCommon(false, true);
+            string folder = ProgramRunner.NewTempFolder();
+            new ActionsGeneralCommon(folder, "Config", true);
+            var rules = new ActionsGeneralCommon(folder, "Config", false);
             foreach (var spec in rules.Actions.ActionSpec.Where(s => s.ActionTypeRow.UniqueName != ActionTypeTags.EmailNotification.ToString()).ToList())
                 rules.Actions.ActionSpec.Rows.Remove(spec);
             rules.EmailNotificationParms.EmailCommonParameters[0].EmailNotificationEnabled = emailEnabled;
