@@ -230,7 +230,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 				success = true;
 			}
 			else
-			{	// the below only WILL work with a Ship ContainerPlan, i.e. it MUST have its "PlanType = plVESSEL"
+			{	// the below only WILL work with a Ship ContainerPlan, i.e. it MUST have its "PlanType = Ship"
 				// The bay-name parsing below needs a vessel plan; other plans leave success false.
 				if (!(contPlan.PlanType == ContainerPlanType.Ship))
 					return;

@@ -213,7 +213,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     cDat.IsScroll = false;
                 }
 
-                // Any group number that is not a defined enum value is sent as UNDEFINED rather
+                // Any group number that is not a defined enum value is sent as Unknown rather
                 // than as a raw number.
                 if (Enum.IsDefined(typeof(ControllerGroupNames), rec.Cont.ControllerGroup))
                     cDat.ControllerGroupName = (ControllerGroupNames)rec.Cont.ControllerGroup;
