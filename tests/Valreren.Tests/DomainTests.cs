@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
+using ALVITIA.Valreren.Utils.Domain.LoadData.Navis;
 using ALVITIA.Valreren6.Business.LoadData;
 using Castle.DynamicProxy;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
@@ -169,6 +170,25 @@ namespace Valreren.Tests
             Assert.Equal(30, reefer.Ventilation);
             Assert.False(message.Containers[1].MetaData_HasUsefulData);
             Assert.Contains("14 commas", status.TopOfErrorLog);
+        }
+
+        [Fact]
+        public void NavisExportGivesItsReefersAndRejectsBadLines()
+        {
+            string file = "Unit\tPosition\tType\tTemp\tOut\tIn\r\nABCU1234567\t010203\t45R1\t-18.5\u00b0C\tVESSEL1\tTRUCK\r\nAB12\t010204\t45R1\t5.0 C\tV\tT\r\n" +
+                "DEFU7654321\t010205\r\nGHIU1111111\t010206\t45R1\t4,5\u00b0C\tV\tT\r\n";
+            var status = new ReaderStatusData("Navis");
+
+            NavisResult result = new NavisReader(false, false).ReadNavis(file, Strict("navis.txt"), status);
+
+            Assert.Equal(2, result.Records.Length);
+            NavisRecord reefer = result.Records[0];
+            Assert.Equal("ABCU1234567", reefer.ContainerID);
+            Assert.Equal("010203", reefer.Location);
+            Assert.Equal(-18.5, reefer.Temp);
+            Assert.Equal(TemperatureUnit.Celcius, reefer.Unit);
+            Assert.Equal(4.5, result.Records[1].Temp);
+            Assert.Equal(new[] { ErrorReason.BadContainerID, ErrorReason.MalformedLine }, result.RejectedRecords.Select(r => r.Error).ToArray());
         }
 
         [Fact]
