@@ -64,9 +64,18 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange
 				received.AddRange(new ArraySegment<byte>(receiveBuffer, 0, count));
 		}
 
+		/// <summary>
+		/// A failed send shows as a dropped connection on the receiving side.
+		/// </summary>
 		public void Write(byte[] data)
 		{
-			socket.BeginSend(data, 0, data.Length, SocketFlags.None, EndWrite, null);
+			try
+			{
+				socket.BeginSend(data, 0, data.Length, SocketFlags.None, EndWrite, null);
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		private void EndWrite(IAsyncResult ar)
@@ -77,7 +86,6 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange
 			}
 			catch (Exception)
 			{
-				// A failed send shows as a dropped connection on the receiving side.
 			}
 		}
 

@@ -112,12 +112,22 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange
 				// The listener was stopped.
 				return;
 			}
-			if (acceptedOn != listener)
+			bool listening = acceptedOn == listener;
+			try
 			{
+				if (listening)
+					acceptedOn.BeginAcceptSocket(EndAccept, acceptedOn);
+			}
+			catch (Exception)
+			{
+				listening = false;
+			}
+			if (!listening)
+			{
+				// The listener was stopped meanwhile.
 				socket.Close();
 				return;
 			}
-			acceptedOn.BeginAcceptSocket(EndAccept, acceptedOn);
 
 			if (MaxConnections > 0 && CurrentConnections >= MaxConnections)
 			{
@@ -162,7 +172,16 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange
 				return;
 			}
 			state.Append(count);
-			state.provider.OnReceiveData(state);
+			try
+			{
+				state.provider.OnReceiveData(state);
+			}
+			catch (Exception ex)
+			{
+				UniLog.Write(this, "Data from " + state.RemoteEndPoint + " not handled: " + ex.Message, LogLevel.Error);
+				DropConnection(state);
+				return;
+			}
 			BeginReceive(state);
 		}
 
