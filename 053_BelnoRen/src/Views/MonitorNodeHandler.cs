@@ -11,11 +11,9 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
 using Valreren.ModelViewController;
 using ValrerenTimeHandling;
-using LoR = ALVITIA.Valreren6.Business.LogOnReasons;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using BelnoRen.Printing;
 using System.Net;
-using Valreren.Domain.TechnicalServices.ActionsGeneral.BusinessObjectInterface;
 using System.Linq.Expressions;
 
 namespace BelnoRen.Views
