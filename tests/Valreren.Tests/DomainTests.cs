@@ -6,7 +6,9 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
+using ALVITIA.Valreren.Utils.Domain.LoadData.Navis;
 using ALVITIA.Valreren6.Business.LoadData;
+using Castle.DynamicProxy;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Domain.LoadData.BaplieReader;
 using Valreren.Domain.LoadData.GenericCsvReader;
@@ -15,6 +17,9 @@ using Valreren.Domain.TechnicalServices.ActionsGeneral;
 using Valreren.Domain.TechnicalServices.ActionsServer;
 using Valreren.Domain.TechnicalServices.BackupRestore;
 using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Foundation.UserAuthenticationCommon;
+using Valreren.Foundation.UserAuthenticationServer;
+using Valreren.Framework.Business.IBroker;
 using IMailServerParams = Valreren.Framework.Business.Interfaces.IMailServerParams;
 using Xunit;
 
@@ -168,6 +173,25 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void NavisExportGivesItsReefersAndRejectsBadLines()
+        {
+            string file = "Unit\tPosition\tType\tTemp\tOut\tIn\r\nABCU1234567\t010203\t45R1\t-18.5\u00b0C\tVESSEL1\tTRUCK\r\nAB12\t010204\t45R1\t5.0 C\tV\tT\r\n" +
+                "DEFU7654321\t010205\r\nGHIU1111111\t010206\t45R1\t4,5\u00b0C\tV\tT\r\n";
+            var status = new ReaderStatusData("Navis");
+
+            NavisResult result = new NavisReader(false, false).ReadNavis(file, Strict("navis.txt"), status);
+
+            Assert.Equal(2, result.Records.Length);
+            NavisRecord reefer = result.Records[0];
+            Assert.Equal("ABCU1234567", reefer.ContainerID);
+            Assert.Equal("010203", reefer.Location);
+            Assert.Equal(-18.5, reefer.Temp);
+            Assert.Equal(TemperatureUnit.Celcius, reefer.Unit);
+            Assert.Equal(4.5, result.Records[1].Temp);
+            Assert.Equal(new[] { ErrorReason.BadContainerID, ErrorReason.MalformedLine }, result.RejectedRecords.Select(r => r.Error).ToArray());
+        }
+
+        [Fact]
         public void CsvFormatMapsColumnsAndMarksAnUnreadableCell()
         {
             var format = new CsvReaderFormat { Delimiter = ";", NumberOfHeaderLines = 1 };
@@ -201,10 +225,15 @@ namespace Valreren.Tests
             public bool MailUseSSL { get { return false; } }
         }
 
-        /// <summary>Demo rule set, e-mail actions only, evaluated for a new alarm of the given category.</summary>
+        /// <summary>
+        /// Demo rule set, saved to and read back from its XML files as the settings broker does,
+        /// e-mail actions only, evaluated for a new alarm of the given category.
+        /// </summary>
         static string[] Evaluate(int alarmCategory, bool emailEnabled)
         {
-            var rules = new ActionsGeneralCommon(false, true);
+            string folder = ProgramRunner.NewTempFolder();
+            new ActionsGeneralCommon(folder, "Config", true);
+            var rules = new ActionsGeneralCommon(folder, "Config", false);
             foreach (var spec in rules.Actions.ActionSpec.Where(s => s.ActionTypeRow.UniqueName != ActionTypeTags.EmailNotification.ToString()).ToList())
                 rules.Actions.ActionSpec.Rows.Remove(spec);
             rules.EmailNotificationParms.EmailCommonParameters[0].EmailNotificationEnabled = emailEnabled;
@@ -244,6 +273,59 @@ namespace Valreren.Tests
         {
             Assert.Empty(Evaluate(1, false));
             Assert.Empty(Evaluate(7, true));
+        }
+    }
+
+    public class UserAuthenticationTests
+    {
+        /// <summary>
+        /// The file server and event log brokers the server is handed, kept in memory: files by
+        /// name, events in a list.
+        /// </summary>
+        class Brokers : IInterceptor
+        {
+            public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+            public readonly List<RcGeneralEvent> Events = new List<RcGeneralEvent>();
+
+            public void Intercept(IInvocation call)
+            {
+                object[] a = call.Arguments;
+                switch (call.Method.Name)
+                {
+                    case "FileExists": call.ReturnValue = Files.ContainsKey((string)a[0]); break;
+                    case "ReadFile": call.ReturnValue = Files[(string)a[0]]; break;
+                    case "StoreFile": Files[(string)a[0]] = (byte[])a[1]; break;
+                    case "RcSubmitEvent": Events.Add((RcGeneralEvent)a[0]); break;
+                    default: throw new NotSupportedException(call.Method.Name);
+                }
+            }
+        }
+
+        [Fact]
+        public void RoleAndAccountAreCreatedStoredAndChecked()
+        {
+            var brokers = new Brokers();
+            var proxies = new ProxyGenerator();
+            var server = new UserAuthenticationServer(proxies.CreateInterfaceProxyWithoutTarget<IFileServerBroker>(brokers),
+                proxies.CreateInterfaceProxyWithoutTarget<IRcEventLogBroker>(brokers), false);
+            var permissions = new PermissionNode(server.GetOriginalPermissionNode());
+            Func<PermissionNode, IEnumerable<PermissionNode>> all = null;
+            all = n => new[] { n }.Concat((n.SubNodes ?? new List<PermissionNode>()).SelectMany(all));
+            foreach (PermissionNode node in all(permissions)) node.Checked = node.ActionID == RcUserActionIDs.AcknowledgeAlarm;
+
+            Assert.True(server.CreateOrEditUserRole(-1, "Night shift", "Acknowledges alarms", permissions));
+            Assert.True(server.CreateOrEditUser("anna", "secret", "Night shift", "Anna", "operator"));
+            Assert.False(server.CreateOrEditUser("bob", "secret", "No such role", "Bob", ""));
+
+            UserAccountExtract anna = server.GetUserAccountExtracts().UserExtracts.Single(u => u.UserID == "anna");
+            Assert.True(anna.IsUserPermitted(RcUserActionIDs.AcknowledgeAlarm));
+            Assert.False(anna.IsUserPermitted(RcUserActionIDs.DeleteUser));
+            Assert.Equal("anna", UserAccountList.Load(brokers.Files.Values.Last()).GetUserAccount("anna").UserID);
+            Assert.Equal(new[] { RcUserActionIDs.CreateNewUserRole, RcUserActionIDs.CreateNewUser }, brokers.Events.Select(e => e.RcUserActionID).ToArray());
+
+            int roleId = server.GetUserRoleList().GetRoleId("Night shift");
+            Assert.False(server.DeleteRole(roleId, out bool notFound, out bool roleInUse));
+            Assert.True(roleInUse);
         }
     }
 }
