@@ -10,6 +10,7 @@ using System.Threading;
 using System.Globalization;
 using Valreren.Foundation.TimeHandling;
 using BelnoRen.Printing;
+using Valreren.Business;
 using System.IO;
 
 namespace BelnoRen.Views.Trend
