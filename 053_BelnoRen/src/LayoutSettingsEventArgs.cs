@@ -16,5 +16,10 @@ namespace BelnoRen
         public LayoutSetting LayoutSetting { get; private set; }
 
         public bool Result { get; set; }
+
+        /// <summary>
+        /// The name offered for a layout copied from another.
+        /// </summary>
+        public string ProposedName { get; set; }
     }
 }

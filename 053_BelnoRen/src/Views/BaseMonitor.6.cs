@@ -201,6 +201,8 @@ namespace BelnoRen.Views
         /// <summary>
         /// A static event, so subscribers hear flashes from every monitor instance.
         /// </summary>
+        private static EventHandler<AlarmFlashEventArgs> em;
+
         public new static event EventHandler<AlarmFlashEventArgs> AlarmFlashEvent
         {
             add { em += value; }

@@ -168,6 +168,11 @@ namespace BelnoRen.Views
             return m_Grid.GetIDsOfAllContainersInList();
         }
 
+        public void MarkAsNew()
+        {
+            m_Grid.MarkAsNew();
+        }
+
         public string CreateNewLayout()
         {
             return m_Grid.CreateNewLayout();
