@@ -1412,9 +1412,20 @@ namespace Valreren.Business.Broker
         {
             if (Monitor.TryEnter(m_CheckingWindowsUsersSync))
             {
-                ShareHelper.CheckMainPcWindowsUsers();            
-
-                Monitor.Exit(m_CheckingWindowsUsersSync);
+                try
+                {
+                    ShareHelper.CheckMainPcWindowsUsers();
+                }
+                catch (FileNotFoundException ex)
+                {
+                    // Windows account management (System.DirectoryServices.AccountManagement) is
+                    // missing where the server runs on Mono; the timer thread must not die of it.
+                    TextLog.WriteErrorLog("Windows users cannot be checked here: " + ex.Message);
+                }
+                finally
+                {
+                    Monitor.Exit(m_CheckingWindowsUsersSync);
+                }
             }
         }
 

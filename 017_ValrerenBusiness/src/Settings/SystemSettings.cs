@@ -18,6 +18,11 @@ namespace Valreren.Business.Settings
     [PrimaryClientInterface(typeof(ISystemSettings))]
     public class SystemSettings : BusinessObjectBase<SystemSettings>, ISystemSettings
     {
+        /// <summary>
+        /// The one settings object's name; the persisted copy does not carry it.
+        /// </summary>
+        private const string c_Name = "SystemSettings";
+
         [DataMember] private CleaningUpParams m_CleaningUpParams = new CleaningUpParams();
         [DataMember] private AlarmOptions m_AlarmOptions = new AlarmOptions();
         [DataMember] private FourPoleParams m_FourPoleParams = new FourPoleParams();
@@ -44,7 +49,7 @@ namespace Valreren.Business.Settings
         /// ship.
         /// </summary>
         public SystemSettings()
-            : base("SystemSettings")
+            : base(c_Name)
         {
             bool isTerminal = !JALBERIO.ValreRen.Options.OptionControl.LicenseFileOK()
                 || JALBERIO.ValreRen.Options.OptionControl.GetFlag(Valreren.Utilities.ConfigFlags.IsTerminal);
@@ -65,13 +70,14 @@ namespace Valreren.Business.Settings
         }
 
         /// <summary>
-        /// Copy made for persisting: it shares the parts of the object it copies.
+        /// Copy made for persisting, and back from the persisted copy: it shares the parts of the
+        /// object it copies.
         /// </summary>
         public SystemSettings(object copyFrom)
             : base(copyFrom)
         {
             SystemSettings from = (SystemSettings)copyFrom;
-            name_ = from.name_;
+            name_ = c_Name;
             m_CleaningUpParams = from.m_CleaningUpParams;
             m_AlarmOptions = from.m_AlarmOptions;
             m_FourPoleParams = from.m_FourPoleParams;
