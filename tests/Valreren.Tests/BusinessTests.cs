@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using Valreren.Business.Alarms;
 using Valreren.Business.Broker;
+using Valreren.Business.Interfaces;
+using Valreren.Framework.Business.Interfaces;
 using Xunit;
 
 namespace Valreren.Tests
@@ -54,6 +57,44 @@ namespace Valreren.Tests
             list.AddContainer("MSKU1234565", "040506");
 
             Assert.Equal("040506", list.CurrentInList().Single().LastKnownLocation);
+        }
+    }
+
+    /// <summary>
+    /// Alarm priorities (Alarms\AlarmDefinitions.xml defaults, Data\TempPriorities.xml overrides):
+    /// an operator's temporary priority for one owner's alarm is stored and comes back after a
+    /// reload; setting it to the default again removes the override.
+    /// </summary>
+    public class AlarmPriorityTests
+    {
+        /// <summary>Gives the factory its folder before anything else loads it.</summary>
+        private class FactoryFolder : AlarmParamsFactory
+        {
+            public static void Use(string folder) { SetFileNames(folder); }
+        }
+
+        [Fact]
+        public void TemporaryPriorityOutlivesAReloadAndTheDefaultPriorityRemovesIt()
+        {
+            string folder = ProgramRunner.NewTempFolder();
+            foreach (string file in Directory.GetFiles(Path.Combine(ProgramRunner.BinFolder(".."), "DataEngine", "files", "Alarms")))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            Directory.CreateDirectory(Path.Combine(folder, "Data"));
+            FactoryFolder.Use(folder);
+            Assert.True(AlarmParamsFactory.LoadFromDisk());
+
+            var container = new AlarmOwner("MSKU1234565");
+            var alarm = new AlarmKey(AlarmGroupEnum.System, 1);   // DefPrio 0, Important
+            AlarmParamsFactory.SetTemporaryPriority(container, alarm, AlarmPriorityEnum.Normal);
+            AlarmParamsFactory.StoreOnDisk();
+            AlarmParamsFactory.ClearAllTemporaryPriorities();
+            Assert.True(AlarmParamsFactory.LoadFromDisk());
+
+            Assert.Equal(AlarmPriorityEnum.Normal, AlarmParamsFactory.GetTemporaryPriority(container.Id, alarm).EnumValue);
+            Assert.Equal(AlarmPriorityEnum.Normal, AlarmParamsFactory.CreateAlarmParams(container, alarm).Priority.EnumValue);
+
+            AlarmParamsFactory.SetTemporaryPriority(container, alarm, AlarmPriorityEnum.Important);
+            Assert.Null(AlarmParamsFactory.GetTemporaryPriority(container.Id, alarm));
         }
     }
 }
