@@ -97,4 +97,49 @@ namespace Valreren.Tests
             Assert.Null(AlarmParamsFactory.GetTemporaryPriority(container.Id, alarm));
         }
     }
+
+    /// <summary>
+    /// One alarm and its owner's counters (Alarm with an AlarmOwner, as the brokers pair them for
+    /// system alarms): it appears after its delay, is acknowledged and de-acknowledged, and once
+    /// its condition is gone it stays until someone acknowledges it.
+    /// </summary>
+    public class AlarmAcknowledgeTests
+    {
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                System.Threading.Thread.Sleep(20);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void AcknowledgedAndDeAcknowledgedAlarmMovesBetweenTheOwnersCountsAndLeavesOnlyWhenAckedAndGone()
+        {
+            var owner = new AlarmOwner("System");
+            var parameters = new AlarmParams(new AlarmKey(AlarmGroupEnum.System, 1), new AlarmPriority(AlarmPriorityEnum.Important),
+                null, "Device Went Offline", new AlarmActionCategory(1), 0, "");
+            var alarm = new Alarm(parameters, owner, TimeSpan.FromMilliseconds(10), TimeSpan.FromMilliseconds(10), AlarmCreator.VALREREN, "test");
+
+            alarm.SetAlarmCondition();
+            WaitFor(() => alarm.InAlarm);
+            Assert.Equal(1, owner.UnackedAlarms);
+
+            Assert.True(alarm.Acknowledge(new Person("operator")));
+            Assert.Equal("operator", alarm.AckName);
+            Assert.Equal((1, 0), (owner.AckedAlarms, owner.UnackedAlarms));
+            Assert.False(alarm.Acknowledge(new Person("operator")));
+
+            Assert.True(alarm.DeAcknowledge());
+            Assert.Equal((0, 1), (owner.AckedAlarms, owner.UnackedAlarms));
+
+            alarm.ClearAlarmCondition();
+            WaitFor(() => !alarm.InAlarm_Filtered);
+            Assert.True(alarm.InAlarm);   // gone, but not yet acknowledged
+
+            Assert.True(alarm.Acknowledge(null));
+            Assert.False(alarm.InAlarm);
+            Assert.Equal((0, 0), (owner.AckedAlarms, owner.UnackedAlarms));
+            Assert.Empty(owner.Alarms);
+        }
+    }
 }
