@@ -270,7 +270,7 @@ namespace Valreren.Business.Broker
 
             string s = node.UniqueName + ipString + ": " + logString;
 
-            m_Log.WriteToLog(s);
+            m_Log.WriteToLog(s, true, LogLevel.Normal);
 
             Debug.WriteLine(s );
 

@@ -7,6 +7,7 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
 using ALVITIA.Valreren6.Business.LoadData;
 using Valreren.Utilities.Exceptions;
+using Valreren.Utilities.Logging;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Business.Stats;
 using Valreren.Framework.Utilities;
@@ -721,7 +722,7 @@ namespace Valreren.Business.Broker
 				}
 				catch (Exception ex)
 				{
-					ExceptionHelper.HandleException(ex);
+					ExceptionHelper.HandleException(ex, ValreRenCategory.System);
 					TextLog.WriteErrorLog("Exception while handling slave telegram: " + ex);
 				}
 				finally

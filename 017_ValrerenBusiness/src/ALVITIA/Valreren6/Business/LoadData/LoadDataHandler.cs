@@ -117,7 +117,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
         }
         catch (Exception ex)
         {
-          ExceptionHelper.HandleException(ex);
+          ExceptionHelper.HandleException(ex, ValreRenCategory.Other);
         }
         AlreadRemovingOldLogFiles = false;
       }
@@ -259,7 +259,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
       }
       catch (Exception ex)
       {
-        ExceptionHelper.HandleException(ex);
+        ExceptionHelper.HandleException(ex, ValreRenCategory.Other);
       }
     }
 
@@ -328,7 +328,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
       }
       catch (Exception ex)
       {
-        ExceptionHelper.HandleException(ex);
+        ExceptionHelper.HandleException(ex, ValreRenCategory.Other);
       }
     }
 
@@ -356,7 +356,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
       }
       catch (Exception ex)
       {
-        ExceptionHelper.HandleException(ex);
+        ExceptionHelper.HandleException(ex, ValreRenCategory.Other);
       }
     }
 
@@ -399,7 +399,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
       }
       catch (Exception ex)
       {
-        ExceptionHelper.HandleException(ex);
+        ExceptionHelper.HandleException(ex, ValreRenCategory.Other);
       }
 
     }
