@@ -172,7 +172,7 @@ namespace Valreren.Business.Broker
 
 						PositionAndSize positionAndSize = new PositionAndSize();
 						positionAndSize.Position = (string)location;
-						positionAndSize.Size = SizeInFeet.feet40;
+						positionAndSize.Size = SizeInFeet.Feet40;
 
 						// The first two characters of the position are the bay number; odd bays
 						// are treated as 20-foot slots and even bays as 40-foot, so "0312..."
@@ -181,7 +181,7 @@ namespace Valreren.Business.Broker
 						byte bay = Byte.Parse(positionAndSize.Position.Substring(0, 2));
 
 						if (bay % 2 == 1)
-							positionAndSize.Size = SizeInFeet.feet20;
+							positionAndSize.Size = SizeInFeet.Feet20;
 
 						// Keyed by position, so two containers reporting the same position produce
 						// a single plan entry; the last one seen wins.
