@@ -7,6 +7,7 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Framework.Business.IBroker;
 using ALVITIA.Valreren6.Business.LoadData;
 using Valreren.Utilities.Exceptions;
+using Valreren.Utilities.Logging;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Business.Stats;
 using Valreren.Framework.Utilities;
@@ -171,7 +172,7 @@ namespace Valreren.Business.Broker
 
 						PositionAndSize positionAndSize = new PositionAndSize();
 						positionAndSize.Position = (string)location;
-						positionAndSize.Size = SizeInFeet.feet40;
+						positionAndSize.Size = SizeInFeet.Feet40;
 
 						// The first two characters of the position are the bay number; odd bays
 						// are treated as 20-foot slots and even bays as 40-foot, so "0312..."
@@ -180,7 +181,7 @@ namespace Valreren.Business.Broker
 						byte bay = Byte.Parse(positionAndSize.Position.Substring(0, 2));
 
 						if (bay % 2 == 1)
-							positionAndSize.Size = SizeInFeet.feet20;
+							positionAndSize.Size = SizeInFeet.Feet20;
 
 						// Keyed by position, so two containers reporting the same position produce
 						// a single plan entry; the last one seen wins.
@@ -721,7 +722,7 @@ namespace Valreren.Business.Broker
 				}
 				catch (Exception ex)
 				{
-					ExceptionHelper.HandleException(ex);
+					ExceptionHelper.HandleException(ex, ValreRenCategory.System);
 					TextLog.WriteErrorLog("Exception while handling slave telegram: " + ex);
 				}
 				finally
