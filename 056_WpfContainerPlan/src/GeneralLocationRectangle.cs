@@ -8,7 +8,7 @@ namespace WpfContainerPlan
     /// monitor's colour indication: license hidden, new alarm (flashing), alarm, obsolete, online,
     /// RDC data, modem missing, modem expected, neutral.
     /// </summary>
-    internal static class GeneralLocationRectangle
+    public static class GeneralLocationRectangle
     {
         public static void DrawContainerSquare(ContainerSquare square, IReeferContainer first, IReeferContainer second,
             out bool flashing, out bool flashing2)
