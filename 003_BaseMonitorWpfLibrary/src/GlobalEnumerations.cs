@@ -8,7 +8,9 @@ namespace BaseMonitorWpfLibrary
     {
         ChangeToHarbour,
         ChangeToSea,
-        NoChange
+        NoChange,
+        // Names the monitor uses for the same values
+        Harbour = ChangeToHarbour, Toggle = NoChange
     }
 
     /// <summary>
@@ -32,7 +34,9 @@ namespace BaseMonitorWpfLibrary
         NeverGotData,
         DataIsBad,
         DataIsObsolete,
-        OK
+        OK,
+        // Names the monitor uses for the same values
+        InformationNotAvailable = NeverGotData, Bad = DataIsBad, Good = OK
     }
 
     public enum SplitScreenStates 
@@ -42,7 +46,10 @@ namespace BaseMonitorWpfLibrary
         HorizontalTop,
         HorizontalBottom,
         VerticalLeft,
-        VerticalRight
+        VerticalRight,
+        // Names the monitor uses for the same values
+        None = Full, FullScreen = Full, Horizontal = HorizontalTop, HorizontalChanged = HorizontalBottom, Vertical = VerticalLeft, VerticalChanged = VerticalRight,
+        SplitH1 = HorizontalTop, SplitH2 = HorizontalBottom, SplitV1 = VerticalLeft, bottom = HorizontalBottom, left = VerticalLeft, right = VerticalRight
     }
 
     /// <summary>
@@ -74,7 +81,10 @@ namespace BaseMonitorWpfLibrary
         ReprepareSelect,
         ShowStatus,
         SimulateJustConnected,
-        NoCommand
+        NoCommand,
+        // Names the monitor uses for the same values
+        ImportRetrievedFile = ImportDataFile, IgnoreRetrievedFile = IgnoreDataFile, PrepareInspectionSelect = PrepareSelect, PrepareInspectionRedo = ReprepareQuick,
+        PrepareInspectionChange = ReprepareSelect, InspectReady = PrepareQuick, InspectCancel = NoCommand, SimulatedConnectToggling = SimulateJustConnected
     }
 
     public enum PlanningSysDropDownOptions 
@@ -84,7 +94,10 @@ namespace BaseMonitorWpfLibrary
         ReadAllOnline,
         SendAllOnline,
         Info,
-        Setup
+        Setup,
+        // Names the monitor uses for the same values
+        ReadPlanFile = ReadFile, ResendReadPlanFile = ReadAllOnline, ActOnPlanningData = SendAllOnline, OpenPlanningDataView = Info, OpenPlanningDataViewSetup = Setup,
+        ImportLocalFile = ReadFile, RequestPlanningData = ReadAllOnline, SendPlanningData = SendAllOnline
     }  // PlanningSysDropDownOptions
 
     public enum PointingDirections 
@@ -116,14 +129,18 @@ namespace BaseMonitorWpfLibrary
     {
         Stop,
         Warning,
-        Information
+        Information,
+        // Names the monitor uses for the same values
+        Info = Information, Error = Stop, Attention = Warning, yellow = Warning, Monitors = Stop
     }
 
     public enum GeneralOptionIcons
       : int
     {
         None,
-        Plus
+        Plus,
+        // Names the monitor uses for the same values
+        Add = Plus
     }
 
     public enum ChangedItemStates
@@ -131,6 +148,8 @@ namespace BaseMonitorWpfLibrary
     {
         NotChanged,
         ChangedNoNumber,
-        ChangedShowNumber
+        ChangedShowNumber,
+        // Names the monitor uses for the same values
+        None = NotChanged, NewActivity = ChangedNoNumber, NewAlarm = ChangedShowNumber
     }
 }

@@ -25,7 +25,9 @@ namespace BaseMonitorWpfLibrary
             NoWarning,
             Prewarning,
             Warning,
-            Alarm
+            Alarm,
+            // Names the monitor uses
+            None = NoWarning, NeedForAttention = Warning, LicenceExceededWarning = Warning
         }
 
         #region Animations

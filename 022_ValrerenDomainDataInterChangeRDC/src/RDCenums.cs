@@ -11,7 +11,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             ListOfIDs,
             FilterDefinition,
             BothListAndFilter,
-            ContSummDecides
+            ContSummDecides,
+            // Names the monitor uses for the same values
+            listOnly = ListOfIDs, filterOnly = FilterDefinition, filter_list = BothListAndFilter, FilterDefAndListOfIDs = BothListAndFilter, ContainerSummary = ContSummDecides
         }
 
         /// <summary>
@@ -24,7 +26,10 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             NoModemContainersOnly = 1,
             NoFreshDataContainersOnly = 2,
             ContainersWithAlarmsOnly = 3,
-            SpecialReefersOnly = 4
+            SpecialReefersOnly = 4,
+            // Names the monitor uses for the same values
+            All = AllContainers, allContainersInList = AllContainers, NoModemOnly = NoModemContainersOnly, NoModemOrMissingData = NoModemContainersOnly,
+            DataMissing = NoFreshDataContainersOnly, NoTempTransm = NoFreshDataContainersOnly, WithAlarms = ContainersWithAlarmsOnly, AlarmsPresent = ContainersWithAlarmsOnly, UserTag = SpecialReefersOnly
         }
 
 		public enum RDCdataFilePreparationResult
@@ -75,7 +80,10 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			FileTransferFailed,
 			FilePreparationFailed,
 			FileIsEmpty,
-			Unknown
+			Unknown,
+			// Names the monitor uses for the same values
+			TransferStatusOK = FileTransferredOK, InProgress = FileIsBeingTransferred, TransferStatusTransferInProgress = FileIsBeingTransferred,
+			TransferStatusTransferFailed = FileTransferFailed, NoRecordsFound = FileIsEmpty, NoRDCrecordsExported = FileIsEmpty
 		}
 
 		public enum RDCdataFileInUnitStatus
@@ -85,7 +93,10 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			FileNotReadable,
 			FileIsOld,
 			FileIsFresh,
-			Unknown
+			Unknown,
+			// Names the monitor uses for the same values
+			ReadCompletedOK = FileReadOKAwaitsImport, FileNotPresent = FileNotFound, ReadStartedTerminatedWithError = FileNotReadable, ReadyForPreparation = FileIsOld,
+			InspectInProgress = FileIsFresh, NotInitialized = Unknown
 		}
 
 		public enum RDCdataFileImportStatus
@@ -99,7 +110,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			ImportedPartlyOK_SomeFileError,
 			FileError,
 			RecordError,
-			Unknown
+			Unknown,
+			// Names the monitor uses for the same values
+			UnhandledFileInInCBox = AwaitingUser, InitialOrFileImportInProgress = BeingImported
 		}
 
 		public enum RDCdataFileRecordIgnoreReason
@@ -122,14 +135,18 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			Normal,
 			Success,
 			FailureNotSelectable,
-			FailureSelectable
+			FailureSelectable,
+			// Names the monitor uses for the same values
+			NoInfoAvailable = NotSelectable, Unknown = NotSelectable, ActionNeeded = Normal, WarningPresent = FailureNotSelectable, ErrorOrAlarm = FailureSelectable
 		}
 
 		public enum RdcInfoStates
 		{
 			OK,
 			Warning,
-			Error
+			Error,
+			// Names the monitor uses for the same values
+			ImportOK = OK
 		}
 
 		public enum RdcIconStates
@@ -143,7 +160,10 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			WaitingForPreparation,
 			IsPrepared,
 			AttentionRequired,
-			NoActiveSync
+			NoActiveSync,
+			// Names the monitor uses for the same values
+			NoConnectionYet = NotConnected, ConnectedNoCommunicationYet = UnderConnection, ReadyForUse = NewDataReady, WaitingForPrepareOrInspect = WaitingForPreparation,
+			ReadyForInspection = IsPrepared, ErrorOccurred = AttentionRequired, Unknown = NoActiveSync
 		}
 
 		public enum RDCsoftwareVersionStatus
@@ -153,7 +173,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			UnitSWisOlder,
 			UnitSWisNewer,
 			UnitSWmightNeedUpdate,
-			Unknown
+			Unknown,
+			// Names the monitor uses for the same values
+			LowerVersionMust = UnitSWisOlder, LowerVersionRecommended = UnitSWmightNeedUpdate, HigherVersionAlarm = UnitSWisNewer
 		}
 
 		public enum RDCsoftwareDownloadStatus
@@ -163,7 +185,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			BeingDownloaded,
 			DownloadSucceeded,
 			DownloadFailed,
-			Unknown
+			Unknown,
+			// Names the monitor uses for the same values
+			Aborted = CancelledByUser, InProgress = BeingDownloaded, VersionOKowerVersion = DownloadSucceeded
 		}
 
 		/// <summary>
@@ -174,7 +198,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 		{
 			RDCunitDecides,
 			RDCmkII,
-			RDCplus
+			RDCplus,
+			// Names the monitor uses for the same values
+			T200_T300_T500 = RDCunitDecides
 		}
 
 		public enum RDCtypes
@@ -194,7 +220,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 		{
 			AlphabeticalByID,
 			DefinedByFile,
-			DefaultWalkRoute
+			DefaultWalkRoute,
+			// Names the monitor uses for the same values
+			alphabeticByID = AlphabeticalByID, Alphabet = AlphabeticalByID, Custom = DefinedByFile, CustomWalkRoute = DefinedByFile, Default = DefaultWalkRoute
 		}
 
         public enum RDCeventTypes
@@ -210,7 +238,12 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             DataFileImportCancelledByUser,
             SoftwareDownloadOK,
             SoftwareDownloadFailed,
-            SoftwareDownloadCancelledByUser
+            SoftwareDownloadCancelledByUser,
+            // Names the monitor uses for the same values
+            WriteOk = DataFileExportOK, WriteFailed = DataFileExportFailed, ImportCompletedOk = DataFileImportOK, ImportCompletedNoChange = DataFileImportOKNoChanges,
+            ImportCompletedSystemWarnings = DataFileImportOKbutIgnoredData, ImportFileIsCorrupt = DataFileImportFailedFileCorrupt, ImportRecordCorrupt = DataFileImportFailedRecordError,
+            ImportSystemProblem = DataFileImportFailedWriteError, ImportCancelledByUser = DataFileImportCancelledByUser, SwDownloadOk = SoftwareDownloadOK, SwDowloadFailed = SoftwareDownloadFailed,
+            SwDownloadCancelledByUser = SoftwareDownloadCancelledByUser
         }
 
 	}

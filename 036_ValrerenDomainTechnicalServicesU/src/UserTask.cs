@@ -13,9 +13,9 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskPriorities
         {
-            Low,
-            Normal,
-            High
+            LowPriority,
+            NormalPriority,
+            HighPriority
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskStates
         {
-            Draft,
+            NewTask,
             Scheduled,
             InAction,
             Passed,
@@ -35,10 +35,10 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskTimings
         {
-            Urgent,
-            Soon,
-            Timed,
-            Recurrence
+            UrgentTask,
+            TaskAsSoonAsReasonable,
+            TaskAtSelectedTime,
+            TaskAtRecurrentSelectedTime
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskActionTypes
         {
-            ChangeTempSetpoint,
+            SetNewTempSetpoint,
             RetrieveLogFiles,
             UploadControllerSW,
             StartPTI,
@@ -77,7 +77,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         {
             switch (typ)
             {
-                case TaskActionTypes.ChangeTempSetpoint:
+                case TaskActionTypes.SetNewTempSetpoint:
                     return Translation.Translator.Translate("Change temperature setpoint");
                 case TaskActionTypes.RetrieveLogFiles:
                     return Translation.Translator.Translate("Retrieve Log files");
@@ -190,7 +190,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// <summary>
         /// How often the task should be repeated, 
         /// only valid for tasks with action type <see cref="TaskEnums.TaskActionTypes.RetrieveLogFiles"/>
-        /// and timing mode <see cref="TaskEnums.TaskTimings.Recurrence"/>.
+        /// and timing mode <see cref="TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime"/>.
         /// </summary>
         [DataMember]
         public TimeSpan RecurrenceInterval
@@ -249,7 +249,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         public bool IsDue(DateTime utc)
         {
             // Only Scheduled and PassedRecurrence get past this check.
-            bool returnValue = TaskState != TaskEnums.TaskStates.Draft &&
+            bool returnValue = TaskState != TaskEnums.TaskStates.NewTask &&
                                TaskState != TaskEnums.TaskStates.Passed &&
                                TaskState != TaskEnums.TaskStates.InAction;
             if (!returnValue)
@@ -265,7 +265,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
             }
 
             // soon and urgent tasks
-            if (TaskTiming == TaskEnums.TaskTimings.Soon || TaskTiming == TaskEnums.TaskTimings.Urgent)
+            if (TaskTiming == TaskEnums.TaskTimings.TaskAsSoonAsReasonable || TaskTiming == TaskEnums.TaskTimings.UrgentTask)
                 return true;
 
             // timed and recurrence tasks
@@ -361,11 +361,11 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
             UserTask retLogTaskPassed = new UserTask(NextVacantTaskId);
             // Named as a log retrieval task, but the action set here is ChangeTempSetpoint, with
             // "12.3" as its parameter.
-            retLogTaskPassed.TaskActionType = TaskEnums.TaskActionTypes.ChangeTempSetpoint;
+            retLogTaskPassed.TaskActionType = TaskEnums.TaskActionTypes.SetNewTempSetpoint;
             retLogTaskPassed.TaskParameter = "12.3";
-            retLogTaskPassed.TaskPriority = TaskEnums.TaskPriorities.Normal;
+            retLogTaskPassed.TaskPriority = TaskEnums.TaskPriorities.NormalPriority;
             retLogTaskPassed.TaskState = TaskEnums.TaskStates.Passed;
-            retLogTaskPassed.TaskTiming = TaskEnums.TaskTimings.Timed;
+            retLogTaskPassed.TaskTiming = TaskEnums.TaskTimings.TaskAtSelectedTime;
 
             retLogTaskPassed.AutoContainersGroup.GiveAlarmIfLate = false;
             string[] autoArray = {"DEMO1000201", "DEMO1000204", "DEMO1000207", "DEMO1000210"};
@@ -389,9 +389,9 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
             // recurring task
             UserTask recurrenceTask = new UserTask(NextVacantTaskId);
             recurrenceTask.TaskActionType = TaskEnums.TaskActionTypes.RetrieveLogFiles;
-            recurrenceTask.TaskPriority = TaskEnums.TaskPriorities.Normal;
+            recurrenceTask.TaskPriority = TaskEnums.TaskPriorities.NormalPriority;
             recurrenceTask.TaskState = TaskEnums.TaskStates.Scheduled;
-            recurrenceTask.TaskTiming = TaskEnums.TaskTimings.Recurrence;
+            recurrenceTask.TaskTiming = TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime;
             // Twelve hours, the only demo task that sets an interval, matching the
             // RetrieveLogFiles and Recurrence pairing the property comment requires.
             recurrenceTask.RecurrenceInterval = new TimeSpan(12, 0, 0);
@@ -413,13 +413,13 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
 
             // change setpoint task
             UserTask chSetpointTask = new UserTask(NextVacantTaskId);
-            chSetpointTask.TaskActionType = TaskEnums.TaskActionTypes.ChangeTempSetpoint;
+            chSetpointTask.TaskActionType = TaskEnums.TaskActionTypes.SetNewTempSetpoint;
             // The parameter is text, so the setpoint value is never checked for format or range
             // here.
             chSetpointTask.TaskParameter = "-21.0";
-            chSetpointTask.TaskPriority = TaskEnums.TaskPriorities.High;
+            chSetpointTask.TaskPriority = TaskEnums.TaskPriorities.HighPriority;
             chSetpointTask.TaskState = TaskEnums.TaskStates.Scheduled;
-            chSetpointTask.TaskTiming = TaskEnums.TaskTimings.Timed;
+            chSetpointTask.TaskTiming = TaskEnums.TaskTimings.TaskAtSelectedTime;
 
             chSetpointTask.AutoContainersGroup.GiveAlarmIfLate = false;
             string[] autoArray3 = { "DEMO1000401", "DEMO1000404", "DEMO1000407", "DEMO1000410" };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Valreren.Foundation.UserAuthenticationCommon;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Domain.TechnicalServices.RcEventLog;
@@ -151,7 +152,7 @@ namespace Valreren.Foundation.UserAuthenticationServer
             PermissionNode eventGrp;
             PermissionNode eventNdn;
 
-            foreach (RcUserActionIDs actId in Enum.GetValues(typeof(RcUserActionIDs)))
+            foreach (RcUserActionIDs actId in Enum.GetValues(typeof(RcUserActionIDs)).Cast<RcUserActionIDs>().Distinct()) // once per value: the monitor's names are aliases
             {
                 RcUserAction ua = RcUserActions.TheInstance.GetUserActionByID(actId);
 
