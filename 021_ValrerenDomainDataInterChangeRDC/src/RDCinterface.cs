@@ -40,7 +40,10 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         /// <summary>
         /// Fallback for changes that match none of the kinds above.
         /// </summary>
-        NotSpecified
+        NotSpecified,
+        // Names the monitor uses for the same values
+        FileImportCompleted = FileImported, FileTransferToRDCfinished = FileTransfered, NoRecordsWasExported = FilePreparedWasEmpty,
+        ConnectionChanged = UnitConnectionChange, SimulateOnceASecond = NotSpecified
     }
 
     /// <summary>

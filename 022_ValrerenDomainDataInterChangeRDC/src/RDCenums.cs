@@ -28,8 +28,8 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             ContainersWithAlarmsOnly = 3,
             SpecialReefersOnly = 4,
             // Names the monitor uses for the same values
-            All = AllContainers, allContainersInList = AllContainers, NoModemOnly = NoModemContainersOnly, NoModemOrMissingData = NoModemContainersOnly,
-            DataMissing = NoFreshDataContainersOnly, NoTempTransm = NoFreshDataContainersOnly, WithAlarms = ContainersWithAlarmsOnly, AlarmsPresent = ContainersWithAlarmsOnly, UserTag = SpecialReefersOnly
+            All = AllContainers, allContainersInList = AllContainers, NoModemOnly = NoModemContainersOnly, NoModemOrMissingData = NoFreshDataContainersOnly,
+            DataMissing = NoFreshDataContainersOnly, NoTempTransm = NoModemContainersOnly, WithAlarms = ContainersWithAlarmsOnly, AlarmsPresent = ContainersWithAlarmsOnly, UserTag = SpecialReefersOnly
         }
 
 		public enum RDCdataFilePreparationResult

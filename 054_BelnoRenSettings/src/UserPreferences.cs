@@ -10,7 +10,10 @@ namespace BelnoRen.Settings
   public enum LayoutOwner
   {
     ContainerSummary,
-    RcEventLogList
+    RcEventLogList,
+    // Names the monitor uses; container summary layouts are the only ones registered (FlashingGridBase)
+    ConSumView = ContainerSummary, ContainerSummaryGrid = ContainerSummary, ContainerSummaryPage = ContainerSummary, Containers = ContainerSummary,
+    FlashingGrid = ContainerSummary, Server = ContainerSummary, RDCselectorForm = ContainerSummary
   }
 
   /// <summary>

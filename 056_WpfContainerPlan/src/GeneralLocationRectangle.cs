@@ -23,6 +23,21 @@ namespace WpfContainerPlan
             square.InvalidateVisual();
         }
 
+        /// <summary>
+        /// Draws a square outside the plan (the monitor's container details) as DrawContainerSquare
+        /// does; while flashOn, the parts that flash take the flashing brush. The last argument is
+        /// not read.
+        /// </summary>
+        public static void DrawContainerSquareGeneral(ContainerSquare square, IReeferContainer first, out bool flashing,
+            bool flashOn, IReeferContainer second, out bool flashing2, bool notUsed)
+        {
+            DrawContainerSquare(square, first, second, out flashing, out flashing2);
+            if (flashOn && flashing)
+                square.Fill = GraphicalSettings.GetFlashingBrush();
+            if (flashOn && flashing2)
+                square.Fill2 = GraphicalSettings.GetFlashingBrush();
+        }
+
         static Brush GetBrush(IReeferContainer reefer, out bool flashing)
         {
             flashing = false;
