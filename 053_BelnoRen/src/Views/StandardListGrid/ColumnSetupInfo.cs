@@ -14,7 +14,7 @@ namespace BelnoRen.Views.StandardListGrid
         {
         }
 
-        public ColumnSetupInfo(GridColumn column, int width, string caption, ColumnSortOrder sortByDefault, bool keepInvisible)
+        public ColumnSetupInfo(GridColumn column, int width, string caption, ColumnSortOrder sortByDefault, bool keepInvisible = false)
         {
             Column = column;
             Width = width;
