@@ -8,9 +8,7 @@ namespace BaseMonitorWpfLibrary
     {
         ChangeToHarbour,
         ChangeToSea,
-        NoChange,
-        // Names the monitor uses for the same values
-        Harbour = ChangeToHarbour, Toggle = NoChange
+        NoChange
     }
 
     /// <summary>
@@ -34,9 +32,7 @@ namespace BaseMonitorWpfLibrary
         NeverGotData,
         DataIsBad,
         DataIsObsolete,
-        OK,
-        // Names the monitor uses for the same values
-        InformationNotAvailable = NeverGotData, Bad = DataIsBad, Good = OK
+        OK
     }
 
     public enum SplitScreenStates 
@@ -46,10 +42,7 @@ namespace BaseMonitorWpfLibrary
         HorizontalTop,
         HorizontalBottom,
         VerticalLeft,
-        VerticalRight,
-        // Names the monitor uses for the same values
-        None = Full, FullScreen = Full, Horizontal = HorizontalTop, HorizontalChanged = HorizontalBottom, Vertical = VerticalLeft, VerticalChanged = VerticalRight,
-        SplitH1 = HorizontalTop, SplitH2 = HorizontalBottom, SplitV1 = VerticalLeft, bottom = HorizontalBottom, left = VerticalLeft, right = VerticalRight
+        VerticalRight
     }
 
     /// <summary>
@@ -81,10 +74,7 @@ namespace BaseMonitorWpfLibrary
         ReprepareSelect,
         ShowStatus,
         SimulateJustConnected,
-        NoCommand,
-        // Names the monitor uses for the same values
-        ImportRetrievedFile = ImportDataFile, IgnoreRetrievedFile = IgnoreDataFile, PrepareInspectionSelect = PrepareSelect, PrepareInspectionRedo = ReprepareQuick,
-        PrepareInspectionChange = ReprepareSelect, InspectReady = PrepareQuick, InspectCancel = NoCommand, SimulatedConnectToggling = SimulateJustConnected
+        NoCommand
     }
 
     public enum PlanningSysDropDownOptions 
@@ -94,10 +84,7 @@ namespace BaseMonitorWpfLibrary
         ReadAllOnline,
         SendAllOnline,
         Info,
-        Setup,
-        // Names the monitor uses for the same values
-        ReadPlanFile = ReadFile, ResendReadPlanFile = ReadAllOnline, ActOnPlanningData = SendAllOnline, OpenPlanningDataView = Info, OpenPlanningDataViewSetup = Setup,
-        ImportLocalFile = ReadFile, RequestPlanningData = ReadAllOnline, SendPlanningData = SendAllOnline
+        Setup
     }  // PlanningSysDropDownOptions
 
     public enum PointingDirections 
@@ -129,18 +116,14 @@ namespace BaseMonitorWpfLibrary
     {
         Stop,
         Warning,
-        Information,
-        // Names the monitor uses for the same values
-        Info = Information, Error = Stop, Attention = Warning, yellow = Warning, Monitors = Stop
+        Information
     }
 
     public enum GeneralOptionIcons
       : int
     {
         None,
-        Plus,
-        // Names the monitor uses for the same values
-        Add = Plus
+        Plus
     }
 
     public enum ChangedItemStates
@@ -148,8 +131,6 @@ namespace BaseMonitorWpfLibrary
     {
         NotChanged,
         ChangedNoNumber,
-        ChangedShowNumber,
-        // Names the monitor uses for the same values
-        None = NotChanged, NewActivity = ChangedNoNumber, NewAlarm = ChangedShowNumber
+        ChangedShowNumber
     }
 }

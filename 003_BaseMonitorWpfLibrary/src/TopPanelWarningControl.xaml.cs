@@ -25,9 +25,7 @@ namespace BaseMonitorWpfLibrary
             NoWarning,
             Prewarning,
             Warning,
-            Alarm,
-            // Names the monitor uses
-            None = NoWarning, NeedForAttention = Warning, LicenceExceededWarning = Warning
+            Alarm
         }
 
         #region Animations

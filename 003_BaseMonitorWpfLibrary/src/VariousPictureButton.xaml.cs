@@ -243,11 +243,6 @@ public enum VariousPictureButtonTypes
     DownDoubleArrow, 
     Info,
     Reset,
-    Ministatus,
-    // Names the monitor uses for the same buttons
-    CLOSE = ClosePicture, Close = ClosePicture, PRINT = PrintPicture, Print = PrintPicture, printPreview = PrintPicture,
-    HELP = ContextHelp, Help = ContextHelp, help = ContextHelp, Options = PictureOptions, SOMEALARMACK = AckSome, ALLALARMACK = AckAll,
-    DATAGRIDRESET = Reset, DiskLayout = Reset, ButtonGridFilters = Reset, MINIMIZE = Ministatus, restore = Ministatus,
-    Unknown
+    Ministatus
 }
 }  // BaseMonitorWpfLibrary

@@ -268,10 +268,6 @@ namespace ALVITIA.Valreren6.Business.LoadData
         Lenient = 3,
         NominalPosition,
         strict,
-        // Names the monitor uses for the same values
-        RequireErrorFree = RejectIfAnyError, RequireErrorFreeImportFile = RejectIfAnyError, IsErrorFreeFile = RejectIfAnyError, OnErrorStopImport = RejectIfAnyError,
-        RejectRecordsWithErrors = RejectRecordsWithError, RejectRecordsWithAnyError = RejectRecordsWithError, ErrorFreeRecords = RejectRecordsWithError,
-        RejectUnreadable = ReadAllMeaningful, RejectUnreadableRecords = ReadAllMeaningful, UnreadableRecords = ReadAllMeaningful
     }
 
     [Serializable()]
@@ -283,9 +279,6 @@ namespace ALVITIA.Valreren6.Business.LoadData
         // Named so by the business layer (017).
         AfterSetEqualsTrue = 3,
         voyageExport,
-        // Names the monitor uses for the same values
-        InContainerPlan = MustBeInContainerPlan, RequireLocationInCPplan = MustBeInContainerPlan, LocationNotEmpty = MustBeNotEmpty, RequireNonEmptyLocation = MustBeNotEmpty,
-        NotEmpty = MustBeNotEmpty, LocationAny = AcceptAny, NoLocationRequirement = AcceptAny, Any = AcceptAny, LocationFormat_BBBRRTT = AcceptAny
     }
 
     [Serializable()]
@@ -302,10 +295,6 @@ namespace ALVITIA.Valreren6.Business.LoadData
         accept,
         reject,
         skipDRYreefers,
-        // Names the monitor uses for the same values
-        FlagMySelf = DryReefer, DryExpectedSPisDryReefer = DryReefer, IsDryReefer = DryReefer, DryExpectedSPisBadRecord = BadRecord, IsBadRecord = BadRecord,
-        Ignore = IgnoredRecord, DryExpectedSPisRecordToIgnore = IgnoredRecord, IsRecordToIgnore = IgnoredRecord,
-        UnKnown = ReeferWithUnknownExpSp, DryExpectedSPisUnknownSP = ReeferWithUnknownExpSp, IsUnknownSetpoint = ReeferWithUnknownExpSp, ChangeToDefaultSetpoint = ReplaceWithCZero
     }
 
     [Serializable()]
@@ -318,9 +307,6 @@ namespace ALVITIA.Valreren6.Business.LoadData
         AddAlarm = 3,
         WarnAndDontYardUpdate,
         WarnAndYardUpdated,
-        // Names the monitor uses for the same values
-        AlarmOnFileReject = AlarmIfFileRejected, AlarmOnFileRejected = AlarmIfFileRejected, OnError = AlarmIfFileRejected,
-        AlarmOnRecordReject = AlarmIfRecordRejected, AlarmOnRecordRejected = AlarmIfRecordRejected, NoAlarmOnImport = NoAlarm, NoErrorAlarms = NoAlarm
     }
 
     /// <summary>
@@ -337,8 +323,6 @@ namespace ALVITIA.Valreren6.Business.LoadData
         // Named so by the business layer (017).
         CouldNotIdentiyImportHandler = 4,
         FileRejected,
-        // Names the monitor uses for the same values
-        None = NoFailure, NoFileFound = FileNotFound, FilenameTimeDateKeyIsUnprocessed = UnknownFormat
     }
 
     /// <summary>
@@ -356,7 +340,5 @@ namespace ALVITIA.Valreren6.Business.LoadData
         Imported,
         Read,
         Validating,
-        // Names the monitor uses for the same values
-        Fail = Failure, IsDone = Done, InProgress = Inprogress, Running = Executing
     }
 }

@@ -40,10 +40,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         /// <summary>
         /// Fallback for changes that match none of the kinds above.
         /// </summary>
-        NotSpecified,
-        // Names the monitor uses for the same values
-        FileImportCompleted = FileImported, FileTransferToRDCfinished = FileTransfered, NoRecordsWasExported = FilePreparedWasEmpty,
-        ConnectionChanged = UnitConnectionChange, SimulateOnceASecond = NotSpecified
+        NotSpecified
     }
 
     /// <summary>

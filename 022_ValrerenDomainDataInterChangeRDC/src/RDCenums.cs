@@ -11,9 +11,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             ListOfIDs,
             FilterDefinition,
             BothListAndFilter,
-            ContSummDecides,
-            // Names the monitor uses for the same values
-            listOnly = ListOfIDs, filterOnly = FilterDefinition, filter_list = BothListAndFilter, FilterDefAndListOfIDs = BothListAndFilter, ContainerSummary = ContSummDecides
+            ContSummDecides
         }
 
         /// <summary>
@@ -26,10 +24,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             NoModemContainersOnly = 1,
             NoFreshDataContainersOnly = 2,
             ContainersWithAlarmsOnly = 3,
-            SpecialReefersOnly = 4,
-            // Names the monitor uses for the same values
-            All = AllContainers, allContainersInList = AllContainers, NoModemOnly = NoModemContainersOnly, NoModemOrMissingData = NoFreshDataContainersOnly,
-            DataMissing = NoFreshDataContainersOnly, NoTempTransm = NoModemContainersOnly, WithAlarms = ContainersWithAlarmsOnly, AlarmsPresent = ContainersWithAlarmsOnly, UserTag = SpecialReefersOnly
+            SpecialReefersOnly = 4
         }
 
 		public enum RDCdataFilePreparationResult
@@ -80,10 +75,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			FileTransferFailed,
 			FilePreparationFailed,
 			FileIsEmpty,
-			Unknown,
-			// Names the monitor uses for the same values
-			TransferStatusOK = FileTransferredOK, InProgress = FileIsBeingTransferred, TransferStatusTransferInProgress = FileIsBeingTransferred,
-			TransferStatusTransferFailed = FileTransferFailed, NoRecordsFound = FileIsEmpty, NoRDCrecordsExported = FileIsEmpty
+			Unknown
 		}
 
 		public enum RDCdataFileInUnitStatus
@@ -93,10 +85,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			FileNotReadable,
 			FileIsOld,
 			FileIsFresh,
-			Unknown,
-			// Names the monitor uses for the same values
-			ReadCompletedOK = FileReadOKAwaitsImport, FileNotPresent = FileNotFound, ReadStartedTerminatedWithError = FileNotReadable, ReadyForPreparation = FileIsOld,
-			InspectInProgress = FileIsFresh, NotInitialized = Unknown
+			Unknown
 		}
 
 		public enum RDCdataFileImportStatus
@@ -110,9 +99,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			ImportedPartlyOK_SomeFileError,
 			FileError,
 			RecordError,
-			Unknown,
-			// Names the monitor uses for the same values
-			UnhandledFileInInCBox = AwaitingUser, InitialOrFileImportInProgress = BeingImported
+			Unknown
 		}
 
 		public enum RDCdataFileRecordIgnoreReason
@@ -135,18 +122,14 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			Normal,
 			Success,
 			FailureNotSelectable,
-			FailureSelectable,
-			// Names the monitor uses for the same values
-			NoInfoAvailable = NotSelectable, Unknown = NotSelectable, ActionNeeded = Normal, WarningPresent = FailureNotSelectable, ErrorOrAlarm = FailureSelectable
+			FailureSelectable
 		}
 
 		public enum RdcInfoStates
 		{
 			OK,
 			Warning,
-			Error,
-			// Names the monitor uses for the same values
-			ImportOK = OK
+			Error
 		}
 
 		public enum RdcIconStates
@@ -160,10 +143,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			WaitingForPreparation,
 			IsPrepared,
 			AttentionRequired,
-			NoActiveSync,
-			// Names the monitor uses for the same values
-			NoConnectionYet = NotConnected, ConnectedNoCommunicationYet = UnderConnection, ReadyForUse = NewDataReady, WaitingForPrepareOrInspect = WaitingForPreparation,
-			ReadyForInspection = IsPrepared, ErrorOccurred = AttentionRequired, Unknown = NoActiveSync
+			NoActiveSync
 		}
 
 		public enum RDCsoftwareVersionStatus
@@ -173,9 +153,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			UnitSWisOlder,
 			UnitSWisNewer,
 			UnitSWmightNeedUpdate,
-			Unknown,
-			// Names the monitor uses for the same values
-			LowerVersionMust = UnitSWisOlder, LowerVersionRecommended = UnitSWmightNeedUpdate, HigherVersionAlarm = UnitSWisNewer
+			Unknown
 		}
 
 		public enum RDCsoftwareDownloadStatus
@@ -185,9 +163,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			BeingDownloaded,
 			DownloadSucceeded,
 			DownloadFailed,
-			Unknown,
-			// Names the monitor uses for the same values
-			Aborted = CancelledByUser, InProgress = BeingDownloaded, VersionOKowerVersion = DownloadSucceeded
+			Unknown
 		}
 
 		/// <summary>
@@ -198,9 +174,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 		{
 			RDCunitDecides,
 			RDCmkII,
-			RDCplus,
-			// Names the monitor uses for the same values
-			T200_T300_T500 = RDCunitDecides
+			RDCplus
 		}
 
 		public enum RDCtypes
@@ -220,9 +194,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 		{
 			AlphabeticalByID,
 			DefinedByFile,
-			DefaultWalkRoute,
-			// Names the monitor uses for the same values
-			alphabeticByID = AlphabeticalByID, Alphabet = AlphabeticalByID, Custom = DefinedByFile, CustomWalkRoute = DefinedByFile, Default = DefaultWalkRoute
+			DefaultWalkRoute
 		}
 
         public enum RDCeventTypes
@@ -238,12 +210,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             DataFileImportCancelledByUser,
             SoftwareDownloadOK,
             SoftwareDownloadFailed,
-            SoftwareDownloadCancelledByUser,
-            // Names the monitor uses for the same values
-            WriteOk = DataFileExportOK, WriteFailed = DataFileExportFailed, ImportCompletedOk = DataFileImportOK, ImportCompletedNoChange = DataFileImportOKNoChanges,
-            ImportCompletedSystemWarnings = DataFileImportOKbutIgnoredData, ImportFileIsCorrupt = DataFileImportFailedFileCorrupt, ImportRecordCorrupt = DataFileImportFailedRecordError,
-            ImportSystemProblem = DataFileImportFailedWriteError, ImportCancelledByUser = DataFileImportCancelledByUser, SwDownloadOk = SoftwareDownloadOK, SwDowloadFailed = SoftwareDownloadFailed,
-            SwDownloadCancelledByUser = SoftwareDownloadCancelledByUser
+            SoftwareDownloadCancelledByUser
         }
 
 	}

@@ -180,9 +180,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             success = true;
         }
 
-        public enum DefaultWalkRouteTypes {LikeValreren556, Simple,
-            // Names the monitor uses: plan order is Simple, the area walk LikeValreren556
-            ByRowInStack = Simple, Relative = Simple, Absolute = LikeValreren556, HappyFlow = LikeValreren556, automationWalkroute = LikeValreren556};
+        public enum DefaultWalkRouteTypes {LikeValreren556, Simple};
         public RDCwalkRoute(ContainerPlan contPlan, Dictionary<string, string> openLocations, DefaultWalkRouteTypes walkRouteType, RDCwalkRoute original, ref bool success)
         {
             success = false;

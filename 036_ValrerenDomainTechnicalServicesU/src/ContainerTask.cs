@@ -93,7 +93,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// <summary>
         /// How often the task should be repeated, 
         /// only valid for tasks with action type <see cref="TaskEnums.TaskActionTypes.RetrieveLogFiles"/>
-        /// and timing mode <see cref="TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime"/>.
+        /// and timing mode <see cref="TaskEnums.TaskTimings.Recurrence"/>.
         /// </summary>
         public TimeSpan RecurrenceInterval
         {

@@ -13,9 +13,9 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskPriorities
         {
-            LowPriority,
-            NormalPriority,
-            HighPriority
+            Low,
+            Normal,
+            High
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskStates
         {
-            NewTask,
+            Draft,
             Scheduled,
             InAction,
             Passed,
@@ -35,10 +35,10 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskTimings
         {
-            UrgentTask,
-            TaskAsSoonAsReasonable,
-            TaskAtSelectedTime,
-            TaskAtRecurrentSelectedTime
+            Urgent,
+            Soon,
+            Timed,
+            Recurrence
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// </summary>
         public enum TaskActionTypes
         {
-            SetNewTempSetpoint,
+            ChangeTempSetpoint,
             RetrieveLogFiles,
             UploadControllerSW,
             StartPTI,
@@ -77,7 +77,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         {
             switch (typ)
             {
-                case TaskActionTypes.SetNewTempSetpoint:
+                case TaskActionTypes.ChangeTempSetpoint:
                     return Translation.Translator.Translate("Change temperature setpoint");
                 case TaskActionTypes.RetrieveLogFiles:
                     return Translation.Translator.Translate("Retrieve Log files");
@@ -190,7 +190,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         /// <summary>
         /// How often the task should be repeated, 
         /// only valid for tasks with action type <see cref="TaskEnums.TaskActionTypes.RetrieveLogFiles"/>
-        /// and timing mode <see cref="TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime"/>.
+        /// and timing mode <see cref="TaskEnums.TaskTimings.Recurrence"/>.
         /// </summary>
         [DataMember]
         public TimeSpan RecurrenceInterval
@@ -249,7 +249,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
         public bool IsDue(DateTime utc)
         {
             // Only Scheduled and PassedRecurrence get past this check.
-            bool returnValue = TaskState != TaskEnums.TaskStates.NewTask &&
+            bool returnValue = TaskState != TaskEnums.TaskStates.Draft &&
                                TaskState != TaskEnums.TaskStates.Passed &&
                                TaskState != TaskEnums.TaskStates.InAction;
             if (!returnValue)
@@ -265,7 +265,7 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
             }
 
             // soon and urgent tasks
-            if (TaskTiming == TaskEnums.TaskTimings.TaskAsSoonAsReasonable || TaskTiming == TaskEnums.TaskTimings.UrgentTask)
+            if (TaskTiming == TaskEnums.TaskTimings.Soon || TaskTiming == TaskEnums.TaskTimings.Urgent)
                 return true;
 
             // timed and recurrence tasks
@@ -361,11 +361,11 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
             UserTask retLogTaskPassed = new UserTask(NextVacantTaskId);
             // Named as a log retrieval task, but the action set here is ChangeTempSetpoint, with
             // "12.3" as its parameter.
-            retLogTaskPassed.TaskActionType = TaskEnums.TaskActionTypes.SetNewTempSetpoint;
+            retLogTaskPassed.TaskActionType = TaskEnums.TaskActionTypes.ChangeTempSetpoint;
             retLogTaskPassed.TaskParameter = "12.3";
-            retLogTaskPassed.TaskPriority = TaskEnums.TaskPriorities.NormalPriority;
+            retLogTaskPassed.TaskPriority = TaskEnums.TaskPriorities.Normal;
             retLogTaskPassed.TaskState = TaskEnums.TaskStates.Passed;
-            retLogTaskPassed.TaskTiming = TaskEnums.TaskTimings.TaskAtSelectedTime;
+            retLogTaskPassed.TaskTiming = TaskEnums.TaskTimings.Timed;
 
             retLogTaskPassed.AutoContainersGroup.GiveAlarmIfLate = false;
             string[] autoArray = {"DEMO1000201", "DEMO1000204", "DEMO1000207", "DEMO1000210"};
@@ -389,9 +389,9 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
             // recurring task
             UserTask recurrenceTask = new UserTask(NextVacantTaskId);
             recurrenceTask.TaskActionType = TaskEnums.TaskActionTypes.RetrieveLogFiles;
-            recurrenceTask.TaskPriority = TaskEnums.TaskPriorities.NormalPriority;
+            recurrenceTask.TaskPriority = TaskEnums.TaskPriorities.Normal;
             recurrenceTask.TaskState = TaskEnums.TaskStates.Scheduled;
-            recurrenceTask.TaskTiming = TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime;
+            recurrenceTask.TaskTiming = TaskEnums.TaskTimings.Recurrence;
             // Twelve hours, the only demo task that sets an interval, matching the
             // RetrieveLogFiles and Recurrence pairing the property comment requires.
             recurrenceTask.RecurrenceInterval = new TimeSpan(12, 0, 0);
@@ -413,13 +413,13 @@ namespace Valreren.Domain.TechnicalServices.UserTasksCommon
 
             // change setpoint task
             UserTask chSetpointTask = new UserTask(NextVacantTaskId);
-            chSetpointTask.TaskActionType = TaskEnums.TaskActionTypes.SetNewTempSetpoint;
+            chSetpointTask.TaskActionType = TaskEnums.TaskActionTypes.ChangeTempSetpoint;
             // The parameter is text, so the setpoint value is never checked for format or range
             // here.
             chSetpointTask.TaskParameter = "-21.0";
-            chSetpointTask.TaskPriority = TaskEnums.TaskPriorities.HighPriority;
+            chSetpointTask.TaskPriority = TaskEnums.TaskPriorities.High;
             chSetpointTask.TaskState = TaskEnums.TaskStates.Scheduled;
-            chSetpointTask.TaskTiming = TaskEnums.TaskTimings.TaskAtSelectedTime;
+            chSetpointTask.TaskTiming = TaskEnums.TaskTimings.Timed;
 
             chSetpointTask.AutoContainersGroup.GiveAlarmIfLate = false;
             string[] autoArray3 = { "DEMO1000401", "DEMO1000404", "DEMO1000407", "DEMO1000410" };

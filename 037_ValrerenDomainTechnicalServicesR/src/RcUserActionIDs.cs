@@ -452,22 +452,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
 		/// Last value. New actions need a new number above this and a matching entry in the
 		/// catalogue, or the user-action constructor throws.
 		/// </summary>
-		SwapFourpolePlugLocation = 168,
-        // Names the monitor uses for the same values
-        GENERAL_UNSPECIFIED_ACTION = Undefined, LogWhenPushButtonLogOff = Undefined, SwitchHarbourSeaMode = Undefined, TS_RicStringChanged = Undefined,
-        UceMarkContainerSpecial = SelectSpecialReefer, UceUnmarkContainerSpecial = DeselectSpecialReefer, UceCommandStartDefrost = StartDefrost, UceChangeContainerID = ChangeContainerID,
-        AckAlarm = AcknowledgeAlarm, UceAcknowledgeAlarm = AcknowledgeAlarm, UceCommandQuickPoll = RefreshContainerData, UceDeleteContainer = UserDeletesContainers,
-        UserActionResetPCTCommunicationStatistics = ResetCommStatistics1, SetupDatabaseBackup = BackupSettingsAndLogs, RDCtransferred = SendListToRDC, RDCimportExport = ReceiveListFromRDC,
-        RDCpocketInspSwDownload = SendNewSoftwareToRDC, RDCspecialPreparationHandling = DecidePreparationListForRdc, NewList = CreateNewListLayout, SaveList = SaveListLayout,
-        ListConfiguration = SaveListLayout, UserActionSettingGridLayout = SaveListLayout, DeleteList = DeleteListLayout, ReadPlanFile = FetchPlanningDataFileNow, ReadLoadDataFile = FetchPlanningDataFileNow,
-        RequestPlanningData = ReadFromPlanningSystem, ResendReadPlanFile = ReadFromPlanningSystem, SendPlanningData = SendToPlanningSystem, ActOnPlanningData = SendToPlanningSystem,
-        RM_CHANGE_LANGUAGE = ChangeUIlanguage, NameAltered = ChangeEmailGroupName, EmailTemplateAltered = ChangeEmailTemplateSelection, EmailRecipRemoved = ChangeEmailRecipientList,
-        ClockLMToffsetSetByUser = ChangeLMToffset, ClockUTCSetByUser = ChangeUTCDateTime, ClockTimeZoneSetByUser = ChangeTimeZone, AbcPositionsModified = GenerateContainerPlan,
-        EditAndChangeStackingPlanMenu = GenerateContainerPlan, USER_ACTION_CFG_DownloadFile = GenerateCSVreader, UA_CfgChanged = ToggleUseUserAuthentication, ADD_NEW_USER = CreateNewUser,
-        EDIT_USER = EditUser, DELETE_USER = DeleteUser, CreateWindowsUser = SelectValrerenDefinedWindowsUser, siChanges = SelectValrerenDefinedWindowsUser, Shutdown_the_BelnoRen = ExitBelnoRen,
-        ValrerenEndMonitor = ExitBelnoRen, cret_ChangeApplicationNaming = EditSysDeviceDescr, CAN_ADD_AUTO_PRINT_EXPORT_JOB = CreateAutoPrintExportJob, NewPrintExportSchedule = CreateAutoPrintExportJob,
-        CAN_EDIT_AUTO_PRINT_EXPORT_JOB = EditAutoPrintExportJob, UpdatePrintExportSchedule = EditAutoPrintExportJob, CAN_REMOVE_AUTO_PRINT_EXPORT_JOB = DeleteAutoPrintExportJob,
-        CHANGE_FOURPOLE_USER_DESCRIPTION = ChangeFourpoleStationUsersDescription, REPLACE_FOURPOLE_STATION = ReplaceFourpoleStation, SWAP_FOURPOLE_PLUG_LOCATIONS = SwapFourpolePlugLocation
+		SwapFourpolePlugLocation = 168
 	}
 
 }

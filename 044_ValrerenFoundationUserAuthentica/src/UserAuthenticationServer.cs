@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Valreren.Foundation.UserAuthenticationCommon;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Domain.TechnicalServices.RcEventLog;
@@ -152,7 +151,7 @@ namespace Valreren.Foundation.UserAuthenticationServer
             PermissionNode eventGrp;
             PermissionNode eventNdn;
 
-            foreach (RcUserActionIDs actId in Enum.GetValues(typeof(RcUserActionIDs)).Cast<RcUserActionIDs>().Distinct()) // once per value: the monitor's names are aliases
+            foreach (RcUserActionIDs actId in Enum.GetValues(typeof(RcUserActionIDs)))
             {
                 RcUserAction ua = RcUserActions.TheInstance.GetUserActionByID(actId);
 

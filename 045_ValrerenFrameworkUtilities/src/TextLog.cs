@@ -27,7 +27,7 @@ namespace Valreren.Framework.Utilities
         {
         }
 
-        public void WriteToLog(string newEntry, bool includeInMemoryLog, LogLevel logLevel = LogLevel.Normal)
+        public void WriteToLog(string newEntry, bool includeInMemoryLog, LogLevel logLevel)
         {
             // Krav i Windows7 om, at logfiler skulle være dansk.
             CultureInfo oldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;

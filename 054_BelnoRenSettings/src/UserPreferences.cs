@@ -10,10 +10,7 @@ namespace BelnoRen.Settings
   public enum LayoutOwner
   {
     ContainerSummary,
-    RcEventLogList,
-    // Names the monitor uses; container summary layouts are the only ones registered (FlashingGridBase)
-    ConSumView = ContainerSummary, ContainerSummaryGrid = ContainerSummary, ContainerSummaryPage = ContainerSummary, Containers = ContainerSummary,
-    FlashingGrid = ContainerSummary, Server = ContainerSummary, RDCselectorForm = ContainerSummary
+    RcEventLogList
   }
 
   /// <summary>

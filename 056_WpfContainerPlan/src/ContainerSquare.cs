@@ -9,7 +9,7 @@ namespace WpfContainerPlan
     /// lower part the second one's when there is a second. One square of the whole plan is
     /// selected at a time; selecting another clears it.
     /// </summary>
-    public class ContainerSquare : FrameworkElement, IDisposable
+    internal class ContainerSquare : FrameworkElement, IDisposable
     {
         /// <summary>
         /// Height, in the square's own units, that divides the first container (above) from the
@@ -21,21 +21,7 @@ namespace WpfContainerPlan
         /// While set, hidden locations are drawn dimmed and clicks toggle them instead of
         /// selecting containers; shared by all plans.
         /// </summary>
-        public static bool EditMode
-        {
-            get { return s_EditMode; }
-            set
-            {
-                bool finished = s_EditMode && !value;
-                s_EditMode = value;
-                if (finished && FinishedWithEditMode != null)
-                    FinishedWithEditMode(null, EventArgs.Empty);
-            }
-        }
-        static bool s_EditMode = false;
-
-        /// <summary>Raised when edit mode is switched off, for any plan.</summary>
-        public static event EventHandler FinishedWithEditMode;
+        public static bool EditMode = false;
 
         static ContainerSquare s_SelectedSquare = null;
 

@@ -108,9 +108,7 @@ namespace Valreren.Utilities
         DanbussOnCOM1,          // Danbuss on serial port COM1
         configFlagPremiumSW,
         OffGateSlaverHeatExist,
-        UnusedFlag,
-        // Names the monitor uses for the same flags
-        DanbussOnCom1 = DanbussOnCOM1, ShipOrTerminal = IsTerminal
+        UnusedFlag
     }
     /// <summary>
     /// This is a list of configuration strings for the Broker. 

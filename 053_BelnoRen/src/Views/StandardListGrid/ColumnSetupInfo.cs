@@ -14,7 +14,7 @@ namespace BelnoRen.Views.StandardListGrid
         {
         }
 
-        public ColumnSetupInfo(GridColumn column, int width, string caption, ColumnSortOrder sortByDefault, bool keepInvisible = false)
+        public ColumnSetupInfo(GridColumn column, int width, string caption, ColumnSortOrder sortByDefault, bool keepInvisible)
         {
             Column = column;
             Width = width;
