@@ -24,7 +24,13 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             NoModemContainersOnly = 1,
             NoFreshDataContainersOnly = 2,
             ContainersWithAlarmsOnly = 3,
-            SpecialReefersOnly = 4
+            SpecialReefersOnly = 4,
+            // Named so by the business layer (017).
+            All = 5,
+            ContainersWithRealControllers,
+            ContainersWithoutRealControllers,
+            ContaintersWithAlarms,
+            SpecialReefers,
         }
 
 		public enum RDCdataFilePreparationResult
@@ -194,7 +200,9 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 		{
 			AlphabeticalByID,
 			DefinedByFile,
-			DefaultWalkRoute
+			DefaultWalkRoute,
+			// Named so by the business layer (017).
+			ContainerWalkRoute = 3,
 		}
 
         public enum RDCeventTypes

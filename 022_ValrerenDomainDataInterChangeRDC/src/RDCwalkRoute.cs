@@ -180,7 +180,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             success = true;
         }
 
-        public enum DefaultWalkRouteTypes {LikeValreren556, Simple};
+        public enum DefaultWalkRouteTypes {LikeValreren556, Simple, Default};
         public RDCwalkRoute(ContainerPlan contPlan, Dictionary<string, string> openLocations, DefaultWalkRouteTypes walkRouteType, RDCwalkRoute original, ref bool success)
         {
             success = false;

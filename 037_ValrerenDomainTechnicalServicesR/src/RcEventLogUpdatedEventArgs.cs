@@ -8,7 +8,10 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
     /// </summary>
     public class RcEventLogUpdatedEventArgs : EventArgs
     {
-        public enum RcEventLogUpdateKind { RcEL_Inserted, RcEL_Removed, RcEL_InsertedAndRemoved };
+        public enum RcEventLogUpdateKind { RcEL_Inserted, RcEL_Removed, RcEL_InsertedAndRemoved,
+		// Named so by the business layer (017).
+		Updated = 3,
+};
 
         private RcEventLogUpdateKind m_UpdatedKind;
         private int m_RcOldestEventID;

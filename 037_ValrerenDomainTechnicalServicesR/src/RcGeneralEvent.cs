@@ -479,6 +479,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
         /// </summary>
         public enum RcEventTypes // main categories, top-level to be able to structure the DB entries
         {
+ Information=900, Alarm, AlarmGone, UnitCreation, VoyageUpdated, NotAssigned, ContainerDataDeletion, SystemEvent,
             Operation = 1,
             Monitor_Setup = 2,
             VALREREN_Setup = 3,
@@ -516,7 +517,14 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
             RDC = 4,
             Planning_system = 5,
             Other = 6,
-            Undetermined = 7
+            Undetermined = 7,
+            // Named so by the business layer (017).
+            FromServer = 8,
+            NetworkUnit,
+            Reefer,
+            Site,
+            Slave,
+            Unit,
         }
 
         /// <summary>
@@ -529,7 +537,18 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
             Planning_system = 3,
             External = 4,
             System = 5,
-            RDC = 6
+            RDC = 6,
+            // Named so by the business layer (017).
+            Application = 7,
+            Controller,
+            DataProcessing,
+            ExternalEvent,
+            LoadData,
+            Manual,
+            NotSpecified,
+            RdtDriver,
+            Server,
+            SystemDerived,
         }
 
 		#endregion

@@ -452,7 +452,14 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
 		/// Last value. New actions need a new number above this and a matching entry in the
 		/// catalogue, or the user-action constructor throws.
 		/// </summary>
-		SwapFourpolePlugLocation = 168
+		SwapFourpolePlugLocation = 168,
+        // Named so by the business layer (017).
+        AUA_PartnerDataConfiguration = 169,
+        ChangeId,
+        ChangeSetpoint,
+        None,
+        Poll,
+        StartPTI,
 	}
 
 }

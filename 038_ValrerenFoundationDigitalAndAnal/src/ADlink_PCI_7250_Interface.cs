@@ -16,14 +16,21 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
         /// </summary>
         DigitalInput,       // Designator used to differentiate these drivers in the event handlers
         DigitalOutput,              //       --   ditto for these drivers
-        Both
+        Both,
+        // Named so by the business layer (017).
+        PCI_7250 = 3,
     };
 
     public enum DigitalInputTypes
     {
         DI_Standard,
         DI_Pushbutton,
-        DI_LowPassFiltered
+        DI_LowPassFiltered,
+        // Named so by the business layer (017).
+        Filtered = 3,
+        Normal,
+        Standard,
+        Virtual,
     };
 
     public enum DigitalOutputTypes
@@ -38,13 +45,30 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
         DO_DIflicker,
         DO_DOsetDIreset,
         DO_DOsetDIorDOreset,
-        DO_DOmirror
+        DO_DOmirror,
+        // Named so by the business layer (017).
+        DECAY = 11,
+        FLASHING,
+        FLIPFLOP_EXT1_EXT2,
+        FLIPFLOP_INVERTEXTCHANNEL,
+        FLIPFLOP_LIKEEXT2EXT3,
+        FLIPFLOP_MIRROREXTCHANNEL,
+        FLIPFLOP_OPPOSITETOEXT2EXT3,
+        LOGICOR_EXTS,
+        Normal,
+        PULS_EXT1,
+        TIMED,
+        iBufferControlWorker,
+        iBufopStatusWorker,
     };
 
     public enum IOchannelTypes
     {
         DigitalInput,
-        DigitalOutput
+        DigitalOutput,
+        // Named so by the business layer (017).
+        InputChannel = 2,
+        OutputChannel,
     };
 
     #endregion

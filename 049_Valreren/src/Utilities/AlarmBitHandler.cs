@@ -1,13 +1,18 @@
 using System;
 
 namespace Valreren.Utilities {
-    public class AlarmBitHandler {
+    public class AlarmBitHandler { public const int BitsInReesLogic = 8;
 
         public enum AlarmBitDistribution {
             LsbMsbLeftRight,
             LsbMsbRightLeft,
             MsbLsbLeftRight,
-            MsbLsbRightLeft
+            MsbLsbRightLeft,
+            // Named so by the business layer (017).
+            FourBytesPerAlarm = 4,
+            LSB_First,
+            LittleEndian,
+            NotOverlapping,
         }
 
         byte[] m_bytes;

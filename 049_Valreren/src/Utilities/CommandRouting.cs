@@ -23,7 +23,11 @@ namespace Valreren.Utilities
         /// <summary>
         /// Issue command to Griffin.
         /// </summary>
-        LGPRS
+        LGPRS,
+        // Named so by the business layer (017).
+        Manual = 3,
+        VIA_LGRPS,
+        VIA_RDC,
     }
 
     #endregion

@@ -93,6 +93,13 @@ namespace Valreren.Utilities
         /// Placeholder option that keeps the indexes stable when a new option is added.
         /// </summary>
         UnusedOption,
+        // Named so by the business layer (017).
+        Enable_Four_pole = 19,
+        FourPoleMonitoring,
+        OptionDemo,
+        PLCcontrolledLocalAlarmPanel,
+        PlanningInterface,
+        PlanningInterfaceServer,
     }
 
     /// <summary>
@@ -183,6 +190,16 @@ namespace Valreren.Utilities
         /// that when adding a new string the indexes will not be changed when a new
         /// string is added.
         /// </summary>
-        UnusedString
+        UnusedString,
+        // Named so by the business layer (017).
+        FileCapacity = 11,
+        GMSunitName,
+        HospitalName,
+        IMONo,
+        MaxRMMmstr,
+        MaxRS2LANs,
+        NumberOfReefersAllowed,
+        OlsuName,
+        OptionNumberOfMonitors,
     }
 }
