@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Threading;
+using Valreren.Business.Interfaces;
+using Valreren.Domain.TechnicalServices.DataInterchange.Configuration;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Framework.Business.Interfaces;
+using Valreren.Utilities;
+using Castle.DynamicProxy;
+using Valreren.Interceptors;
+using Xunit;
+
+namespace Valreren.Tests
+{
+	/// <summary>The PLS stand-in and the DataEngine, started once for the server tests, and a remoting client to the brokers.</summary>
+	public class ServerFixture : IDisposable
+	{
+		public const string Url = "tcp://127.0.0.1:9500/";
+		private readonly List<Process> processes_ = new List<Process>();
+
+		public ServerFixture()
+		{
+			if (ChannelServices.GetChannel("tcp") == null)
+				ChannelServices.RegisterChannel(new TcpClientChannel(), false);
+			// The client's interceptor, as RemotingConfigBase.Configure sets it from BelnoRen's CastleInterceptor setting:
+			// the containers arrive as Castle proxies that call through it.
+			CastleInterceptorBase.Instance = (IInterceptor)Activator.CreateInstance(typeof(NotifyPropertyChangedInterceptor), true);
+			string data = Path.Combine(ProgramRunner.BinFolder("DataEngine"), "Data");
+			if (Directory.Exists(data))
+				Directory.Delete(data, true);
+			Start("PLS");
+			Start("DataEngine");
+			Assert.True(WaitFor(() => Broker<IStatisticsBroker>("StatisticsBroker").ReadyForClientConnect, 120), "DataEngine did not get ready");
+		}
+
+		private void Start(string project)
+		{
+			Process process = ProgramRunner.Start(project, "", new Dictionary<string, string> { { "MONO_IOMAP", "all" } });
+			process.OutputDataReceived += (sender, e) => { };
+			process.ErrorDataReceived += (sender, e) => { };
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
+			processes_.Add(process);
+		}
+
+		public T Broker<T>(string name)
+		{
+			return (T)Activator.GetObject(typeof(T), Url + name + ".rem");
+		}
+
+		/// <summary>Polls the condition twice a second until it holds or the seconds have passed; exceptions count as not yet.</summary>
+		public static bool WaitFor(Func<bool> condition, int seconds)
+		{
+			var watch = Stopwatch.StartNew();
+			while (watch.Elapsed.TotalSeconds < seconds)
+			{
+				try
+				{
+					if (condition())
+						return true;
+				}
+				catch (Exception)
+				{
+				}
+				Thread.Sleep(500);
+			}
+			return false;
+		}
+
+		public void Dispose()
+		{
+			foreach (Process process in processes_)
+			{
+				try { process.Kill(); } catch (InvalidOperationException) { }
+				process.WaitForExit(10000);
+			}
+		}
+	}
+
+	public class ServerTests : IClassFixture<ServerFixture>
+	{
+		private static readonly string[] SimulatedReefers = { "SIMU0000018", "SIMU0000023", "SIMU0000039" };
+		private readonly ServerFixture server_;
+
+		public ServerTests(ServerFixture server)
+		{
+			server_ = server;
+		}
+
+		private IReeferContainerBroker Containers
+		{
+			get { return server_.Broker<IReeferContainerBroker>("ReeferContainerBroker"); }
+		}
+
+		private IReeferContainer OnlineWithValues(string containerID)
+		{
+			IReeferContainer reefer = null;
+			ServerFixture.WaitFor(() =>
+			{
+				reefer = Containers.GetAll().FirstOrDefault(c => c.ContainerID == containerID);
+				return reefer != null && Equals(reefer.GetDataPointValue(ContainerDataPoint.OnlineStatus), true) && reefer.GetDataPointValue(ContainerDataPoint.SupplyTemperature) != null;
+			}, 90);
+			return reefer;
+		}
+
+		[Fact]
+		public void ContainerListShowsThePlsReefersOnlineWithTheirValues()
+		{
+			foreach (string id in SimulatedReefers)
+			{
+				IReeferContainer reefer = OnlineWithValues(id);
+				Assert.NotNull(reefer);
+				double supply = Convert.ToDouble(reefer.GetDataPointValue(ContainerDataPoint.SupplyTemperature));
+				Assert.InRange(supply, -30.0, 30.0);
+			}
+		}
+
+		[Fact]
+		public void SetpointCommandCompletesAndTheReeferReportsTheNewSetpoint()
+		{
+			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[1]);
+			Assert.NotNull(reefer);
+			CommandResult started = Containers.PerformCommand(new CommandRequest((int)ContainerAction.ChangeSetpoint, "Change Setpoint",
+				new ChangeSetpointParams(reefer.Id, reefer.ContainerID, -18.0), "ServerTests", false));
+			// A finished command is handed out once, so polling stops at the first state that is no longer running.
+			var running = new[] { CommandStatus.NotStarted, CommandStatus.InProgress, CommandStatus.Running, CommandStatus.Executing };
+			CommandResult state = started;
+			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = Containers.PollActionState(started.CommandID)).Status), 90));
+			Assert.True(state.Status == CommandStatus.FinishedOk, "Set-point command ended as " + state.Status + ": " + state.FailureReason);
+			Assert.True(ServerFixture.WaitFor(() => Math.Abs(Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID)
+				.GetDataPointValue(ContainerDataPoint.Setpoint)) + 18.0) < 0.05, 30));
+			// The command's start and end stand in the container's event log.
+			var events = server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetContainerEventLog(reefer.ContainerID, true, "", 0);
+			Assert.Contains(events, e => e.NewValue != null && e.NewValue.Contains("18"));
+		}
+
+		[Fact]
+		public void AlarmsEventLogAndServerTimeAreServed()
+		{
+			Assert.NotNull(server_.Broker<IAlarmBroker>("AlarmBroker").GetAll());
+			Assert.NotNull(server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(true, 100, 0));
+			DateTime serverUtc = server_.Broker<IStatisticsBroker>("StatisticsBroker").GetServerTime().UTC;
+			Assert.InRange(serverUtc, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+		}
+
+		/// <summary>
+		/// The planning interface needs its two licence options; in demo mode the server forces it
+		/// off whatever the settings say, so its port takes no peer.
+		/// </summary>
+		[Fact]
+		public void PlanningInterfaceStaysClosedWithoutItsLicenceOptions()
+		{
+			var settings = new TerminalServerSettings { Portnumber = 19520, ServerEnabled = true };
+			settings.SetIPAddress(System.Net.IPAddress.Parse("127.0.0.1"));
+			var systemSettings = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
+			systemSettings.ConfigureTerminalServerSettings(settings);
+			ITerminalServerSettings stored = systemSettings.GetAll().First().TerminalServerSettings;
+			Assert.Equal(19520, stored.Portnumber);
+			Assert.False(stored.ServerEnabled);
+			using (var peer = new TcpClient())
+				Assert.Throws<SocketException>(() => peer.Connect("127.0.0.1", 19520));
+		}
+	}
+}
