@@ -175,7 +175,7 @@ namespace Valreren.Business.Broker
             if (!Directory.Exists(folderPath))
                 return false;
 
-            string pathRoot = Path.GetPathRoot(folderPath);
+            string pathRoot = Path.GetPathRoot(Path.GetFullPath(folderPath));
             DriveInfo dInfo = new DriveInfo(pathRoot);
             if (dInfo.DriveType != DriveType.Fixed)
                 return false;

@@ -237,7 +237,7 @@ namespace Valreren.Business.Broker
             #region LoadData folder, share
             if (m_Settings.LoadDataParams != null && !string.IsNullOrEmpty(m_Settings.LoadDataParams.FilePath))
             {
-                string drive = System.IO.Path.GetPathRoot(m_Settings.LoadDataParams.FilePath);
+                string drive = System.IO.Path.GetPathRoot(Path.GetFullPath(m_Settings.LoadDataParams.FilePath));
                 DriveInfo loadDataDriveInfo = new DriveInfo(drive);
                 if (loadDataDriveInfo.DriveType == DriveType.Fixed)
                 {
@@ -257,7 +257,7 @@ namespace Valreren.Business.Broker
             #region GMSexport folder, share
             if (m_Settings.GALDALORExportParams != null && !string.IsNullOrEmpty(m_Settings.GALDALORExportParams.GALDALORExportFileFolder))
             {
-                string drive = System.IO.Path.GetPathRoot(m_Settings.GALDALORExportParams.GALDALORExportFileFolder);
+                string drive = System.IO.Path.GetPathRoot(Path.GetFullPath(m_Settings.GALDALORExportParams.GALDALORExportFileFolder));
                 DriveInfo loadDataDriveInfo = new DriveInfo(drive);
                 if (loadDataDriveInfo.DriveType == DriveType.Fixed)
                 {
@@ -985,7 +985,7 @@ namespace Valreren.Business.Broker
             if (!Directory.Exists(folderPath))
                 return false;
 
-            string drive = Path.GetPathRoot(folderPath);
+            string drive = Path.GetPathRoot(Path.GetFullPath(folderPath));
             DriveInfo logDataDriveInfo = new DriveInfo(drive);
             if (logDataDriveInfo.DriveType != DriveType.Fixed)
                 return false;
