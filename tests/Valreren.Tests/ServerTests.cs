@@ -121,7 +121,7 @@ namespace Valreren.Tests
 			}
 		}
 
-		[Fact(Skip = "The command path does not run yet: RcUserActionIDs.ChangeSetpoint is not in the user-action catalogue, and ReeferContainer sends no command sequence to the PLS (issue 7)")]
+		[Fact(Skip = "The command round-trip does not finish yet: the set-point sequence is asked of the PLS, but the command is not reported finished (issue 7)")]
 		public void SetpointCommandCompletesAndTheReeferReportsTheNewSetpoint()
 		{
 			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[1]);

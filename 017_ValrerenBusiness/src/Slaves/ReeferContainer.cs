@@ -662,6 +662,8 @@ namespace Valreren.Business.Slaves
         {
             BeingRenamed = command.CommandKey == Valreren.Framework.Business.IBroker.ContainerAction.ChangeContainerID;
             CurrentCommand = command;
+            // The PLS runs the command sequence when it is asked for one.
+            Valreren.Business.PLS.PLSInterface.SendOrderToPLS(new Valreren.Framework.TelraVik.Orders.ValrerenOrderTelegram_PollRequest(ContainerID, SequenceType.Command));
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace Valreren.Utilities
         NotActive,
         Idle,
         Running,
-        Executing,
+        Executing = Running,
         BusyWithOtherCommand,
         Completed,
         Success,
