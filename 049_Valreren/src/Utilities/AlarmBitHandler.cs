@@ -10,9 +10,9 @@ namespace Valreren.Utilities {
             MsbLsbRightLeft,
             // Named so by the business layer (017).
             FourBytesPerAlarm = 4,
-            LSB_First,
-            LittleEndian,
-            NotOverlapping,
+            LSB_First = LsbMsbRightLeft,
+            LittleEndian = LsbMsbRightLeft,
+            NotOverlapping = 5,
         }
 
         byte[] m_bytes;
