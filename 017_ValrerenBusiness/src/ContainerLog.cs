@@ -16,7 +16,7 @@ namespace Valreren.Business
     /// Holds one container's log file. The file path is kept relative to BaseDir, so a change of
     /// BaseDir redirects every later read and write without touching the instances.
     /// </summary>
-    class ContainerLog : IXmlSerializable
+    public class ContainerLog : IXmlSerializable
     {
         private const string m_ActiveDir = "Active log files";
         private string m_Name;

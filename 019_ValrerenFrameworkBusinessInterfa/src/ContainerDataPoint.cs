@@ -662,5 +662,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Usda2,
 		Usda3,
 		User_Updated,
+		// One past the last data point: marks a data point as not used.
+		NUM_CONTAINER_DATA_POINTS,
 	}
 }

@@ -9,7 +9,7 @@ namespace WpfContainerPlan
     /// lower part the second one's when there is a second. One square of the whole plan is
     /// selected at a time; selecting another clears it.
     /// </summary>
-    internal class ContainerSquare : FrameworkElement, IDisposable
+    public class ContainerSquare : FrameworkElement, IDisposable
     {
         /// <summary>
         /// Height, in the square's own units, that divides the first container (above) from the
