@@ -207,6 +207,15 @@ namespace ALVITIA.Valreren6.Business.LoadData
         #endregion properties
     }
 
+    /// <summary>
+    /// Values of ReaderStatusData.Rating: how far a reader got with an import file.
+    /// </summary>
+    public static class ReaderRatings
+    {
+        /// <summary>Every record of the file was read without error.</summary>
+        public const Int32 FullyCompleted = 4;
+    }
+
     [Serializable()]
     public class ReaderStatusData
     {

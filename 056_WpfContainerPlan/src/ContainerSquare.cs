@@ -21,7 +21,21 @@ namespace WpfContainerPlan
         /// While set, hidden locations are drawn dimmed and clicks toggle them instead of
         /// selecting containers; shared by all plans.
         /// </summary>
-        public static bool EditMode = false;
+        public static bool EditMode
+        {
+            get { return s_EditMode; }
+            set
+            {
+                bool finished = s_EditMode && !value;
+                s_EditMode = value;
+                if (finished && FinishedWithEditMode != null)
+                    FinishedWithEditMode(null, EventArgs.Empty);
+            }
+        }
+        static bool s_EditMode = false;
+
+        /// <summary>Raised when edit mode is switched off, for any plan.</summary>
+        public static event EventHandler FinishedWithEditMode;
 
         static ContainerSquare s_SelectedSquare = null;
 

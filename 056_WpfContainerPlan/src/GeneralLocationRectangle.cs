@@ -8,7 +8,7 @@ namespace WpfContainerPlan
     /// monitor's colour indication: license hidden, new alarm (flashing), alarm, obsolete, online,
     /// RDC data, modem missing, modem expected, neutral.
     /// </summary>
-    internal static class GeneralLocationRectangle
+    public static class GeneralLocationRectangle
     {
         public static void DrawContainerSquare(ContainerSquare square, IReeferContainer first, IReeferContainer second,
             out bool flashing, out bool flashing2)
@@ -21,6 +21,22 @@ namespace WpfContainerPlan
             square.CommandActive = (first != null && !string.IsNullOrEmpty(first.CurrentCommandString))
                 || (second != null && !string.IsNullOrEmpty(second.CurrentCommandString));
             square.InvalidateVisual();
+        }
+
+        /// <summary>
+        /// Draws a square outside the plan (the monitor's container details) as DrawContainerSquare
+        /// does, but the parts that flash follow the caller's flash phase (flashOn: red, else
+        /// yellow) instead of the plan's. The last argument is not read.
+        /// </summary>
+        public static void DrawContainerSquareGeneral(ContainerSquare square, IReeferContainer first, out bool flashing,
+            bool flashOn, IReeferContainer second, out bool flashing2, bool notUsed)
+        {
+            DrawContainerSquare(square, first, second, out flashing, out flashing2);
+            Brush phase = flashOn ? GraphicalSettings.FlashRed_Brush : GraphicalSettings.FlashYellow_Brush;
+            if (flashing)
+                square.Fill = phase;
+            if (flashing2)
+                square.Fill2 = phase;
         }
 
         static Brush GetBrush(IReeferContainer reefer, out bool flashing)

@@ -118,6 +118,7 @@ namespace DevExpress.XtraGrid
             set { dataSource = value; mainView?.Bind(); DataSourceChanged?.Invoke(this, EventArgs.Empty); }
         }
 
+        public DevExpress.Utils.ToolTipController ToolTipController { set => value?.Attach(this, Grid); }
         public BaseView GetViewAt(Point p) => mainView;
         public void RefreshDataSource() => mainView?.RefreshData();
         public void ForceInitialize() => mainView?.Bind();

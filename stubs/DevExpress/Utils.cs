@@ -161,7 +161,9 @@ namespace DevExpress.Utils
         public int AutoPopDelay { get; set; } = 5000;
         public ToolTipLocation ToolTipLocation { get; set; }
 
-        internal void Attach(Control c) { c.MouseMove += (s, e) => Ask(c, e.Location); c.MouseLeave += (s, e) => { tip.Hide(c); shownObject = null; }; }
+        internal void Attach(Control c) => Attach(c, c);
+        /// <summary>Tips for owner, asked with the mouse positions over source (a control inside owner that takes the mouse).</summary>
+        internal void Attach(Control owner, Control source) { source.MouseMove += (s, e) => Ask(owner, e.Location); source.MouseLeave += (s, e) => { tip.Hide(owner); shownObject = null; }; }
 
         void Ask(Control c, Point p)
         {

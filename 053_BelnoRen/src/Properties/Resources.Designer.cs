@@ -277,5 +277,33 @@ namespace BelnoRen.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        public static System.Drawing.Bitmap Frigoblock {
+            get {
+                object obj = ResourceManager.GetObject("Frigoblock", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        public static System.Drawing.Bitmap Frigoblock_Go {
+            get {
+                object obj = ResourceManager.GetObject("Frigoblock_Go", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        public static System.Drawing.Bitmap LGCmodem {
+            get {
+                object obj = ResourceManager.GetObject("LGCmodem", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        public static System.Drawing.Bitmap Starcool {
+            get {
+                object obj = ResourceManager.GetObject("Starcool", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

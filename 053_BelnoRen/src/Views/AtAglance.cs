@@ -199,7 +199,7 @@ namespace BelnoRen.Views
             // ends the scan, and an empty list leaves the flag false.
             foreach (IAlarm alarm in lstAlarms)
             {
-                if (alarm.Key.Group.Value != AlarmGroupEnum.PlanningSystem)
+                if (alarm.Key.Group.Value != (int)AlarmGroupEnum.PlanningSystem)
                     continue;
 
                 // Danbuss/ InOrder tjekkes som en forbindelse

@@ -11,6 +11,7 @@ namespace BelnoRen.Views.BackupForm
     using System.Globalization;
     using System.Threading;
 
+    using Valreren.Domain.TechnicalServices.BackupRestore;
     using Valreren.Framework.Business.IBroker;
     using Valreren.Utilities;
 
@@ -71,7 +72,7 @@ namespace BelnoRen.Views.BackupForm
         private class BackupCommand : Valreren.Utilities.BrokerCommand
         {
             public BackupCommand(ICommandable broker, List<int> chunksToInclude)
-                : base(broker, (int)CommandType.Backup, "", new BackupCommandParams(chunksToInclude), BelnoRen.Infrastructure.ValrerenForm.CurrentUser.Name, null, false)
+                : base(broker, (int)Valreren.Framework.Business.IBroker.CommandType.Backup, "", new BackupCommandParams(chunksToInclude), ValrerenForm.CurrentUser.Name, null, false)
             { }
 
         }
@@ -255,16 +256,16 @@ namespace BelnoRen.Views.BackupForm
             // The category ids are sent in checkbox order. Both backup and export categories are
             // read, but DecideEnabled disables the group that does not match the mode.
             List<int> chunksToInclude = new List<int>();
-            if (check_SystemData.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.SystemData);
-            if (check_ContainerLogFiles.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.HistoricData);
-            if (checkEdit1.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.UserDefinedData);
+            if (check_SystemData.Checked) chunksToInclude.Add((int)AllDefinedChunks.SystemData);
+            if (check_ContainerLogFiles.Checked) chunksToInclude.Add((int)AllDefinedChunks.ContainerLogFiles);
+            if (checkEdit1.Checked) chunksToInclude.Add((int)AllDefinedChunks.DebugLogFiles);
 
-            if (check_ValrerenSettings.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.ValrerenSettings);
-            if (checkAlarmSettings.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.AlarmSettings);
-            if (checkContainerPlan.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.ContainerPlanSettings);
-            if (checkContainerLists.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.ContainerListSettings);
-            if (checkUserRoles.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.UserRoleSettings);
-            if (checkUserAccounts.Checked) chunksToInclude.Add((int)DatabaseChunkCategory.UserSettings);
+            if (check_ValrerenSettings.Checked) chunksToInclude.Add((int)AllDefinedChunks.ValrerenSettings);
+            if (checkAlarmSettings.Checked) chunksToInclude.Add((int)AllDefinedChunks.AlarmSettings);
+            if (checkContainerPlan.Checked) chunksToInclude.Add((int)AllDefinedChunks.ContainerPlan);
+            if (checkContainerLists.Checked) chunksToInclude.Add((int)AllDefinedChunks.ContainerLists);
+            if (checkUserRoles.Checked) chunksToInclude.Add((int)AllDefinedChunks.UserRoles);
+            if (checkUserAccounts.Checked) chunksToInclude.Add((int)AllDefinedChunks.UserAccounts);
 
 
 

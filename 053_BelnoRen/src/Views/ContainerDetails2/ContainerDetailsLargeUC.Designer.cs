@@ -23,15 +23,15 @@ namespace BelnoRen.Views.ContainerDetails2
                 {
                     lblControllerType.Text = Translator.Translate("RDC-monitored container");
                 }
-                else if (datapointTrackingIndicator != null && datapointTrackingIndicator.LastUpdateSource == UpdateSource.External)
+                else if (datapointTrackingIndicator != null && datapointTrackingIndicator.LastUpdateSource == UpdateSource.ExternalSystem)
                 {
                     lblControllerType.Text = Translator.Translate("Externally monitored container");
                 }
-                else if (datapointGeoHasBeenAtSea != null && datapointGeoHasBeenAtSea.State == ErrorState.Value && (bool)datapointGeoHasBeenAtSea.ObjectValue )
+                else if (datapointGeoHasBeenAtSea != null && datapointGeoHasBeenAtSea.State == ErrorState.OK && (bool)datapointGeoHasBeenAtSea.ObjectValue )
                 {
                     lblControllerType.Text = Translator.Translate("Controller type unknown");
                 }
-                else if (datapointModemAvailable != null && datapointModemAvailable.State == ErrorState.Value && (bool)datapointModemAvailable.ObjectValue)
+                else if (datapointModemAvailable != null && datapointModemAvailable.State == ErrorState.OK && (bool)datapointModemAvailable.ObjectValue)
                 {
                     lblControllerType.Text = Translator.Translate("Modem-available container");
                 }
@@ -39,8 +39,8 @@ namespace BelnoRen.Views.ContainerDetails2
                 {
                     lblControllerType.Text = Translator.Translate("Modem-missing container");
                 }
-                if ( (datapointModemAvailable != null && datapointModemAvailable.State == ErrorState.Value && (bool)datapointModemAvailable.ObjectValue) ||
-                      (datapointGeoHasBeenAtSea != null && datapointGeoHasBeenAtSea.State == ErrorState.Value && (bool)datapointGeoHasBeenAtSea.ObjectValue))
+                if ( (datapointModemAvailable != null && datapointModemAvailable.State == ErrorState.OK && (bool)datapointModemAvailable.ObjectValue) ||
+                      (datapointGeoHasBeenAtSea != null && datapointGeoHasBeenAtSea.State == ErrorState.OK && (bool)datapointGeoHasBeenAtSea.ObjectValue))
                 {
                     ControllerPicState = ControllerPicStates.ModemAvailable;
                 }
@@ -322,11 +322,11 @@ namespace BelnoRen.Views.ContainerDetails2
             bool isOnline = false;
             bool isAexUsers = false;
             bool isAexMonitoring = false;
-            m_Container.GetOriginInfo(ref isPlanned, ref isContainerId9Digits, ref isOnline, ref isModemAvailable, ref isAexUsers, ref isAexMonitoring);
+            m_Container.GetOriginInfo(out isPlanned, out isContainerId9Digits, out isOnline, out isModemAvailable, out isAexUsers, out isAexMonitoring);
             bool isOnlineOnPower = isPlanned? false : isOnline;
 
 
-            this.butDefrost.Enabled = ((isOnline || isAexUsers) && m_ControllerSupport.Supports(strCntrlTypeName, Valreren.Framework.Business.IBroker.ContainerAction.Defrost));
+            this.butDefrost.Enabled = ((isOnline || isAexUsers) && m_ControllerSupport.Supports(strCntrlTypeName, Valreren.Framework.Business.IBroker.ContainerAction.StartDefrost));
             this.butOpStartDefrost.Enabled = this.butDefrost.Enabled;
 
             if (!this.butDefrost.Enabled)
@@ -342,7 +342,7 @@ namespace BelnoRen.Views.ContainerDetails2
                 }
             }
 
-            this.butOpChangeContainerID.Enabled = isOnlineOnPower && m_ControllerSupport.Supports(strCntrlTypeName, Valreren.Framework.Business.IBroker.ContainerAction.SetId);
+            this.butOpChangeContainerID.Enabled = isOnlineOnPower && m_ControllerSupport.Supports(strCntrlTypeName, Valreren.Framework.Business.IBroker.ContainerAction.ChangeContainerID);
             if (!this.butOpChangeContainerID.Enabled)
             {
                 if (isAexUsers)

@@ -367,7 +367,7 @@ namespace BelnoRen.Views.ContainerDetails2
             // m_Controller is only used once the control is loaded. Index 0 assumes at least one
             // statistics object exists.
             m_ReeferContainerBroker = m_Controller.GetBroker<IReeferContainerBroker, IReeferContainer>();
-            m_Statistics = m_Controller.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
+            m_Statistics = (IStatistics)m_Controller.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
             IReeferContainerBroker broker = m_Controller.GetBroker<IReeferContainerBroker, IReeferContainer>();
             m_ControllerSupport = broker.GetControllerSupportInfo();
             // ContainersLogged is the hook that keeps the historic log current after each logging

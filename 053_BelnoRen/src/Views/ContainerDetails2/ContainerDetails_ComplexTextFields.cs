@@ -452,7 +452,7 @@ namespace BelnoRen.Views.ContainerDetails2
           // isChanged is ignored; the method returns true once the command is issued, whatever the
           // broker reports.
           mainLogicalView.ReeferBroker.SetContainerDataPoint(mainLogicalView.MyContainer.Id, MyDataPoint, NewValue, 
-              UpdateSource.User, DoubleTime.Now, out isChanged); 
+              UpdateSource.User, DoubleTime.Now, ref isChanged); 
 
           return true ;
        }
@@ -598,7 +598,7 @@ namespace BelnoRen.Views.ContainerDetails2
                string s_controller_interface_type = cit.ToString() ;
 
                // Set what better support is necessary.
-               ContainerAction cact = ContainerAction.SetTempSetpoint ;
+               ContainerAction cact = ContainerAction.ChangeSetpoint ;
                // Only setpoints last written by remote operation or its demo form can be edited
                // here; any other source makes the field read-only with a source-specific reason.
                bool user_air_mode = MyDataPointObj.LastUpdateSource == UpdateSource.RemoteOperation || 
@@ -610,19 +610,19 @@ namespace BelnoRen.Views.ContainerDetails2
                      break ;
 
                   case ContainerDataPoint.ROTempSP:
-                     cact = ContainerAction.SetROTempSetpoint ;
+                     cact = ContainerAction.ChangeSetpoint ;
                      break ;
 
                   case ContainerDataPoint.CO2SP:
-                     cact = ContainerAction.SetCO2Setpoint ;
+                     cact = ContainerAction.ChangeCO2Setpoint ;
                      break ;
 
                   case ContainerDataPoint.O2SP:
-                     cact = ContainerAction.SetO2Setpoint ;
+                     cact = ContainerAction.ChangeO2Setpoint ;
                      break ;
 
                   case ContainerDataPoint.RH_SP:
-                     cact = ContainerAction.SetRH_Setpoint ;
+                     cact = ContainerAction.ChangeHumSetpoint ;
                      break ;
 
 
@@ -653,7 +653,7 @@ namespace BelnoRen.Views.ContainerDetails2
                   ValueEditable = false ;
                   if(MyDataPointObj.LastUpdateSource == UpdateSource.RDC)
                      ValueNotEditableReason = Translator.Translate("The setpoint is recorded by RDC.");
-                  else if(MyDataPointObj.LastUpdateSource == UpdateSource.Export)
+                  else if(MyDataPointObj.LastUpdateSource == UpdateSource.ExternalSystem)
                      ValueNotEditableReason = Translator.Translate("The setpoint is recorded by an external system.");
                   else
                      ValueNotEditableReason = Translator.Translate("Error: Setpoint change operation was not defined.");

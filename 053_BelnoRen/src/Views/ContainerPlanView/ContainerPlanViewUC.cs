@@ -250,7 +250,7 @@ namespace BelnoRen.Views.ContainerPlanView
             // Only changes and creations of the open-locations file trigger a reload; deletes and
             // renames are ignored.
             if (e.FileName == OPEN_LOCATIONS_FILENAME)
-                if (e.EventType == FileEvent.Change || e.EventType == FileEvent.Create)
+                if (e.EventType == FileEvent.Changed || e.EventType == FileEvent.Created)
                 {
                     UpdateOpenLocations(true);
                 }

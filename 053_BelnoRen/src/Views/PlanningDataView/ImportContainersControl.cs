@@ -77,8 +77,8 @@ namespace BelnoRen.Views.PlanningDataView
 			controller_ = controller;
 			// Indexing [0] requires the controller to return at least one statistics object and
 			// one settings object. Otherwise this throws before the timer is created.
-			_statistics = controller_.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
-			_settings = controller_.GetBrokerObjects<ISystemSettingsBroker, ISystemSettings>()[0];
+			_statistics = (IStatistics)controller_.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
+			_settings = (ISystemSettings)controller_.GetBrokerObjects<ISystemSettingsBroker, ISystemSettings>()[0];
 			m_containerBroker = controller_.GetBroker<IReeferContainerBroker, IReeferContainer>();
 			_statBroker = controller_.GetBroker<IStatisticsBroker, IStatistics>();
 			_setBroker = controller_.GetBroker<ISystemSettingsBroker, ISystemSettings>();

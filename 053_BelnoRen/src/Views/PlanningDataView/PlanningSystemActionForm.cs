@@ -62,7 +62,7 @@ namespace BelnoRen.Views.PlanningDataView
             lblLastReadFile.Text = string.Empty;
             switch (m_SelectedOption)
             {
-                case PlanningSysDropDownOptions.ImportLocalFile:
+                case PlanningSysDropDownOptions.ReadFile:
                     Text = Translator.Translate("Read planning data file");
                     simpleButton_OK.Text = Translator.Translate("Read now");
                     // With no previous file, "Read now" has nothing to read, so only "Browse and
@@ -82,7 +82,7 @@ namespace BelnoRen.Views.PlanningDataView
                         lblLastReadFile.Text = m_LastReadFile;
                     }
                     break;
-                case PlanningSysDropDownOptions.RequestPlanningData:
+                case PlanningSysDropDownOptions.ReadAllOnline:
                     Text = Translator.Translate("Read all planning data");
                     lblIntro.Text = Translator.Translate("The planning system will start resending data to VALREREN regarding all currently planned containers.\n" +
                                                          "The communication takes place in the background and may take a few minutes to complete.");
@@ -94,7 +94,7 @@ namespace BelnoRen.Views.PlanningDataView
                     // non-file cases.
                     Height -= 30;
                     break;
-                case PlanningSysDropDownOptions.SendPlanningData:
+                case PlanningSysDropDownOptions.SendAllOnline:
                     Text = Translator.Translate("Send all container data");
                     lblIntro.Text = Translator.Translate("VALREREN will start sending data to the Planning System regarding all currently known containers.\n" +
                                                          "The communication takes place in the background and may take a few minutes to complete.");
@@ -138,10 +138,10 @@ namespace BelnoRen.Views.PlanningDataView
         {
             switch (m_SelectedOption)
             {
-                case PlanningSysDropDownOptions.ImportLocalFile:
+                case PlanningSysDropDownOptions.ReadFile:
                     StartFileReading();
                     break;
-                case PlanningSysDropDownOptions.RequestPlanningData:
+                case PlanningSysDropDownOptions.ReadAllOnline:
                     // Only the request is issued here. The intro text tells the user that the
                     // exchange runs in the background.
                     m_ContainerBroker.ReloadAllDataFromPlanningSystem();
@@ -149,7 +149,7 @@ namespace BelnoRen.Views.PlanningDataView
                                                                         "Planning data import", "",
                                                                         ValrerenForm.CurrentUser.Name));
                     break;
-                case PlanningSysDropDownOptions.SendPlanningData:
+                case PlanningSysDropDownOptions.SendAllOnline:
                     m_ContainerBroker.SendAllDataToPlanningSystem();
                     m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SendPlanningData, "", "", "", Guid.Empty,
                                                                         "Planning data export", "",
