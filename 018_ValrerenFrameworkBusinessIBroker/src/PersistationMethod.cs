@@ -11,6 +11,7 @@ namespace Valreren.Framework.Business.IBroker
         DataContracts,
         // Named so by the business layer (017).
         DataContract = DataContracts,
-        Default = 4,
+        // The container broker's: its binary file (it names no types for a data contract).
+        Default = Binary,
     }
 }

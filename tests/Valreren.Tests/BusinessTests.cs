@@ -143,3 +143,259 @@ namespace Valreren.Tests
         }
     }
 }
+
+namespace Valreren.Tests
+{
+    using System.Collections.Generic;
+    using System.Reflection;
+    using System.Threading;
+    using ALVITIA.VALREREN6.Install;
+    using JALBERIO.ValreRen.Options;
+    using Valreren.Domain.TechnicalServices.RcEventLog;
+    using Valreren.Framework.Business.IBroker;
+    using Valreren.Remoting.Configuration;
+
+    /// <summary>
+    /// The DataEngine's brokers in an application domain of their own, started and shut down as
+    /// its Program does (without the PLS): its configuration (ports moved into 9600-9649), its
+    /// files beside it, no licence (demo mode), a registry of its own whose container-log folder
+    /// (where the event log lives too) is in the server folder. The tests ask it through the
+    /// brokers as the server serves them.
+    /// </summary>
+    public class BrokerHost : MarshalByRefObject
+    {
+        private static int nextPort_ = 9600;
+        private List<IBrokerBase> brokers_;
+
+        /// <summary>A server folder: the built DataEngine with its own files, and these tests beside it.</summary>
+        public static string NewServerFolder()
+        {
+            string folder = ProgramRunner.NewTempFolder();
+            string engine = ProgramRunner.BinFolder("DataEngine");
+            foreach (string file in Directory.GetFiles(engine).Where(f => !f.EndsWith(".txt"))
+                .Concat(new[] { "Alarms", "Slaves" }.SelectMany(d => Directory.GetFiles(Path.Combine(engine, d), "*", SearchOption.AllDirectories))))
+            {
+                string target = Path.Combine(folder, file.Substring(engine.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            File.Copy(typeof(BrokerHost).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(BrokerHost).Assembly.Location)));
+            return folder;
+        }
+
+        /// <summary>Starts the brokers of the server folder in a new application domain.</summary>
+        public static (AppDomain Domain, BrokerHost Host) Start(string folder)
+        {
+            string configFile = Path.Combine(folder, "BrokerHost.config");
+            File.WriteAllText(configFile, File.ReadAllText(Path.Combine(folder, "DataEngine.exe.config"))
+                .Replace("\"9500\"", "\"" + nextPort_++ + "\"").Replace("\"19501\"", "\"" + nextPort_++ + "\""));
+            AppDomain domain = AppDomain.CreateDomain("Brokers" + nextPort_, null,
+                new AppDomainSetup { ApplicationBase = folder + Path.DirectorySeparatorChar, ConfigurationFile = configFile });
+            var host = (BrokerHost)domain.CreateInstanceAndUnwrap(typeof(BrokerHost).Assembly.FullName, typeof(BrokerHost).FullName);
+            host.StartBrokers(folder);
+            return (domain, host);
+        }
+
+        /// <summary>Program.Main's start: the licence (there is none), then every broker it names, in its order.</summary>
+        public void StartBrokers(string folder)
+        {
+            // The runtime takes its registry's place once a domain, at its first use.
+            string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "registry"));
+            InstallationFolders.SetPath(Valreren6Apps.ContainerLogs, Path.Combine(folder, "Container log files"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            OptionControl.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Data\License.xml"));
+            var names = (string[])Type.GetType("Valreren.DataEngine.Program, DataEngine")
+                .GetField("BrokerNames", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            brokers_ = names.Select(name => (IBrokerBase)RemotingConfigBase.Instance.GetBroker(name)).ToList();
+            foreach (IBrokerBase broker in brokers_)
+                broker.Initialize();
+            foreach (IBrokerBase broker in brokers_)
+                broker.AllBrokersCreated();
+            foreach (IBrokerBase broker in brokers_)
+                broker.ReadyForClientConnect = true;
+        }
+
+        /// <summary>Program.Main's end.</summary>
+        public void ShutDown()
+        {
+            foreach (IBrokerBase broker in brokers_)
+            {
+                broker.OnShutDown();
+                broker.PersistToFile();
+            }
+        }
+
+        private static T Broker<T>(string name)
+        {
+            return (T)RemotingConfigBase.Instance.GetBroker(name);
+        }
+
+        private static IReeferContainerBroker Containers { get { return Broker<IReeferContainerBroker>("ReeferContainerBroker"); } }
+
+        private static IAlarmBroker Alarms { get { return Broker<IAlarmBroker>("AlarmBroker"); } }
+
+        private static IReeferContainer Container(string containerID)
+        {
+            return Containers.GetAll().Single(c => c.ContainerID == containerID);
+        }
+
+        public string[] ContainerIDs()
+        {
+            return Containers.GetAll().Select(c => c.ContainerID).ToArray();
+        }
+
+        public bool SetDataPoint(string containerID, ContainerDataPoint point, string value)
+        {
+            bool rejectedForRdc = false;
+            return Containers.SetContainerDataPoint(Container(containerID).Id, point, value, UpdateSource.Operator, DoubleTime.Now, ref rejectedForRdc);
+        }
+
+        public object DataPointValue(string containerID, ContainerDataPoint point)
+        {
+            return Containers.GetByID(Container(containerID).Id).GetDataPointValue(point);
+        }
+
+        /// <summary>Raises an operator's alarm on the container; returns the alarm's id.</summary>
+        public Guid RaiseUserAlarm(string containerID, string text)
+        {
+            Guid owner = Container(containerID).Id;
+            Containers.UpdateUserAlarm(true, text, owner, 0, false, false, "operator");
+            return Alarms.GetAll().Single(a => a.OwnerID == owner).Id;
+        }
+
+        public void Acknowledge(Guid alarm, string user) { Alarms.AcknowledgeAlarm(alarm, new Person(user)); }
+
+        public void Deacknowledge(Guid alarm, string user) { Alarms.DeacknowledgeAlarm(alarm, new Person(user)); }
+
+        /// <summary>The alarm's acknowledgement, and its container's acknowledged and unacknowledged counts.</summary>
+        public (bool IsAcked, string AckName, int Acked, int Unacked) AlarmState(Guid id)
+        {
+            IAlarm alarm = Alarms.GetByID(id);
+            IReeferContainer owner = Containers.GetByID(alarm.OwnerID);
+            return (alarm.IsAcked, alarm.IsAcked ? alarm.AckName : null, owner.AckedAlarms, owner.UnackedAlarms);
+        }
+
+        public void SubmitEvent(string description, string containerID)
+        {
+            Broker<IRcEventLogBroker>("RcEventLogBroker").RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Other, description,
+                "", "", "", RcGeneralEvent.RcEventScopes.Container, Guid.Empty, containerID, "", RcGeneralEvent.RcEventTriggers.ExternalEvent, "tests"));
+        }
+
+        /// <summary>The descriptions of the newest events of the site's log and of the container's log, once the description is in both.</summary>
+        public (string[] Site, string[] Container) EventsOnceWritten(string description, string containerID)
+        {
+            var log = Broker<IRcEventLogBroker>("RcEventLogBroker");
+            string[] site = new string[0], container = new string[0];
+            for (int i = 0; i < 100 && !(site.Contains(description) && container.Contains(description)); i++)
+            {
+                Thread.Sleep(100);
+                site = log.GetFullRcEventLog(true, 100, 0).Select(e => e.RcEventDescription).ToArray();
+                container = log.GetContainerEventLog(containerID, true, "", 0).Select(e => e.RcEventDescription).ToArray();
+            }
+            return (site, container);
+        }
+
+        public void ConfigureAutoDelete(bool enabled, TimeSpan delay, bool disregardUnackedAlarms)
+        {
+            Broker<ISystemSettingsBroker>("SystemSettingsBroker").ConfigureReeferAutoDelete(enabled, delay, disregardUnackedAlarms);
+        }
+
+        public (bool Enabled, TimeSpan Delay, bool DisregardUnackedAlarms) AutoDelete()
+        {
+            ICleaningUpParams cleaning = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().Single().CleaningUpParams;
+            return (cleaning.AutoDeleteEnabled, cleaning.AutoDeleteDelay, cleaning.DisregardUnackedAlarms);
+        }
+    }
+
+    /// <summary>
+    /// The brokers' jobs, through the brokers as the DataEngine starts them in demo mode.
+    /// </summary>
+    public class BrokerTests
+    {
+        private static void WithServer(string folder, Action<BrokerHost> job)
+        {
+            var (domain, host) = BrokerHost.Start(folder);
+            try
+            {
+                job(host);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>Runs the job on a started server, shuts it down as the DataEngine does, and runs the check on it started again.</summary>
+        private static void OverARestart(Action<BrokerHost> job, Action<BrokerHost> check)
+        {
+            string folder = BrokerHost.NewServerFolder();
+            WithServer(folder, host => { job(host); host.ShutDown(); });
+            WithServer(folder, check);
+        }
+
+        [Fact]
+        public void DemoContainersAppearInTheContainerList()
+        {
+            WithServer(BrokerHost.NewServerFolder(), host =>
+            {
+                string[] containers = host.ContainerIDs();
+                Assert.NotEmpty(containers);
+                Assert.All(containers, id => Assert.StartsWith("DEMO", id));
+            });
+        }
+
+        [Fact]
+        public void ADataPointSetByTheOperatorChangesTheContainerAndOutlivesARestart()
+        {
+            string container = null;
+            OverARestart(host =>
+            {
+                container = host.ContainerIDs().First();
+                Assert.True(host.SetDataPoint(container, ContainerDataPoint.ExpectedSetPointInDegreesCelcius, "-18.5"));
+                Assert.Equal(-18.5, host.DataPointValue(container, ContainerDataPoint.ExpectedSetPointInDegreesCelcius));
+            }, host => Assert.Equal(-18.5, host.DataPointValue(container, ContainerDataPoint.ExpectedSetPointInDegreesCelcius)));
+        }
+
+        [Fact]
+        public void AnAlarmOnAContainerIsAcknowledgedAndDeacknowledged()
+        {
+            WithServer(BrokerHost.NewServerFolder(), host =>
+            {
+                string container = host.ContainerIDs().First();
+                Guid alarm = host.RaiseUserAlarm(container, "Door open");
+                Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
+
+                host.Acknowledge(alarm, "operator");
+                Assert.Equal((true, "operator", 1, 0), host.AlarmState(alarm));
+
+                host.Deacknowledge(alarm, "operator");
+                Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
+            });
+        }
+
+        [Fact]
+        public void ASubmittedEventIsReadBackFromTheSiteAndContainerLogs()
+        {
+            WithServer(BrokerHost.NewServerFolder(), host =>
+            {
+                string container = host.ContainerIDs().First();
+                host.SubmitEvent("Reefer inspected", container);
+                var (site, containerLog) = host.EventsOnceWritten("Reefer inspected", container);
+                Assert.Contains("Reefer inspected", site);
+                Assert.Contains("VALREREN Data Engine started", site);
+                Assert.Equal(new[] { "Reefer inspected" }, containerLog);
+            });
+        }
+
+        [Fact]
+        public void SettingsPersistToTheirFileAndLoadAgain()
+        {
+            OverARestart(host =>
+            {
+                host.ConfigureAutoDelete(true, TimeSpan.FromHours(5), true);
+                Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete());
+            }, host => Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete()));
+        }
+    }
+}
