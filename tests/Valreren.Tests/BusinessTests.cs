@@ -245,15 +245,22 @@ namespace Valreren.Tests
             return Containers.GetAll().Select(c => c.ContainerID).ToArray();
         }
 
-        public bool SetDataPoint(string containerID, ContainerDataPoint point, string value)
+        /// <summary>Sets the value as from the source given; whether it was taken, and whether it was refused for the RDC's sake.</summary>
+        public (bool Accepted, bool RefusedForRdc) SetDataPoint(Guid container, ContainerDataPoint point, string value, UpdateSource origin)
         {
-            bool rejectedForRdc = false;
-            return Containers.SetContainerDataPoint(Container(containerID).Id, point, value, UpdateSource.Operator, DoubleTime.Now, ref rejectedForRdc);
+            bool refusedForRdc = false;
+            bool accepted = Containers.SetContainerDataPoint(container, point, value, origin, DoubleTime.Now, ref refusedForRdc);
+            return (accepted, refusedForRdc);
         }
 
-        public object DataPointValue(string containerID, ContainerDataPoint point)
+        public Guid ContainerGuid(string containerID)
         {
-            return Containers.GetByID(Container(containerID).Id).GetDataPointValue(point);
+            return Container(containerID).Id;
+        }
+
+        public object DataPointValue(Guid container, ContainerDataPoint point)
+        {
+            return Containers.GetByID(container).GetDataPointValue(point);
         }
 
         /// <summary>Raises an operator's alarm on the container; returns the alarm's id.</summary>
@@ -282,18 +289,12 @@ namespace Valreren.Tests
                 "", "", "", RcGeneralEvent.RcEventScopes.Container, Guid.Empty, containerID, "", RcGeneralEvent.RcEventTriggers.ExternalEvent, "tests"));
         }
 
-        /// <summary>The descriptions of the newest events of the site's log and of the container's log, once the description is in both.</summary>
-        public (string[] Site, string[] Container) EventsOnceWritten(string description, string containerID)
+        /// <summary>The newest events of the site's log (or of the container's), as type, trigger and description.</summary>
+        public string[] EventLog(string containerID = null)
         {
             var log = Broker<IRcEventLogBroker>("RcEventLogBroker");
-            string[] site = new string[0], container = new string[0];
-            for (int i = 0; i < 100 && !(site.Contains(description) && container.Contains(description)); i++)
-            {
-                Thread.Sleep(100);
-                site = log.GetFullRcEventLog(true, 100, 0).Select(e => e.RcEventDescription).ToArray();
-                container = log.GetContainerEventLog(containerID, true, "", 0).Select(e => e.RcEventDescription).ToArray();
-            }
-            return (site, container);
+            return (containerID == null ? log.GetFullRcEventLog(true, 100, 0) : log.GetContainerEventLog(containerID, true, "", 0))
+                .Select(e => e.RcEventType + " " + e.TriggerID + ": " + e.RcEventDescription).ToArray();
         }
 
         public void ConfigureAutoDelete(bool enabled, TimeSpan delay, bool disregardUnackedAlarms)
@@ -326,12 +327,25 @@ namespace Valreren.Tests
             }
         }
 
-        /// <summary>Runs the job on a started server, shuts it down as the DataEngine does, and runs the check on it started again.</summary>
-        private static void OverARestart(Action<BrokerHost> job, Action<BrokerHost> check)
+        /// <summary>Runs the job on a started server, shuts it down as the DataEngine does, and runs the check on it started again; returns its folder.</summary>
+        private static string OverARestart(Action<BrokerHost> job, Action<BrokerHost> check)
         {
             string folder = BrokerHost.NewServerFolder();
             WithServer(folder, host => { job(host); host.ShutDown(); });
             WithServer(folder, check);
+            return folder;
+        }
+
+        /// <summary>The value once it meets the condition (events are written a moment after they are submitted).</summary>
+        private static T Eventually<T>(Func<T> value, Func<T, bool> condition)
+        {
+            T result = value();
+            for (int i = 0; i < 100 && !condition(result); i++)
+            {
+                Thread.Sleep(100);
+                result = value();
+            }
+            return result;
         }
 
         [Fact]
@@ -348,13 +362,34 @@ namespace Valreren.Tests
         [Fact]
         public void ADataPointSetByTheOperatorChangesTheContainerAndOutlivesARestart()
         {
-            string container = null;
+            Guid container = Guid.Empty;
+            const ContainerDataPoint setpoint = ContainerDataPoint.ExpectedSetPointInDegreesCelcius;
             OverARestart(host =>
             {
-                container = host.ContainerIDs().First();
-                Assert.True(host.SetDataPoint(container, ContainerDataPoint.ExpectedSetPointInDegreesCelcius, "-18.5"));
-                Assert.Equal(-18.5, host.DataPointValue(container, ContainerDataPoint.ExpectedSetPointInDegreesCelcius));
-            }, host => Assert.Equal(-18.5, host.DataPointValue(container, ContainerDataPoint.ExpectedSetPointInDegreesCelcius)));
+                container = host.ContainerGuid(host.ContainerIDs().First());
+                Assert.Equal((true, false), host.SetDataPoint(container, setpoint, "-18.5", UpdateSource.Operator));
+                Assert.Equal(-18.5, host.DataPointValue(container, setpoint));
+            }, host => Assert.Equal(-18.5, host.DataPointValue(container, setpoint)));
+        }
+
+        /// <summary>
+        /// What the container broker does not take: a value for a container it does not know, a
+        /// number that does not parse, and any change to a value an RDC has reported good.
+        /// </summary>
+        [Fact]
+        public void DataPointsAreRefusedForUnknownContainersUnreadableNumbersAndValuesTheRdcHolds()
+        {
+            const ContainerDataPoint setpoint = ContainerDataPoint.ExpectedSetPointInDegreesCelcius;
+            WithServer(BrokerHost.NewServerFolder(), host =>
+            {
+                Guid container = host.ContainerGuid(host.ContainerIDs().First());
+                Assert.Equal((false, false), host.SetDataPoint(Guid.NewGuid(), setpoint, "-18.5", UpdateSource.Operator));
+                Assert.Equal((false, false), host.SetDataPoint(container, setpoint, "cold", UpdateSource.Operator));
+
+                Assert.Equal((true, false), host.SetDataPoint(container, setpoint, "-20", UpdateSource.RDC_GOOD));
+                Assert.Equal((false, true), host.SetDataPoint(container, setpoint, "-18.5", UpdateSource.Operator));
+                Assert.Equal(-20.0, host.DataPointValue(container, setpoint));
+            });
         }
 
         [Fact]
@@ -374,6 +409,26 @@ namespace Valreren.Tests
             });
         }
 
+        /// <summary>
+        /// The container's event log tells of the alarm and of each change of its acknowledgement,
+        /// with who made it; an acknowledgement that changes nothing is not told.
+        /// </summary>
+        [Fact]
+        public void AcknowledgementsThatChangeTheAlarmStandInTheContainersEventLog()
+        {
+            WithServer(BrokerHost.NewServerFolder(), host =>
+            {
+                string container = host.ContainerIDs().First();
+                Guid alarm = host.RaiseUserAlarm(container, "Door open");
+                host.Acknowledge(alarm, "operator");
+                host.Acknowledge(alarm, "supervisor");
+                host.Deacknowledge(alarm, "supervisor");
+
+                Assert.Equal(new[] { "DeAcknowledge supervisor: Door open", "Acknowledge operator: Door open", "Alarm operator: Door open" },
+                    Eventually(() => host.EventLog(container), log => log.Length >= 3));   // newest first
+            });
+        }
+
         [Fact]
         public void ASubmittedEventIsReadBackFromTheSiteAndContainerLogs()
         {
@@ -381,21 +436,21 @@ namespace Valreren.Tests
             {
                 string container = host.ContainerIDs().First();
                 host.SubmitEvent("Reefer inspected", container);
-                var (site, containerLog) = host.EventsOnceWritten("Reefer inspected", container);
-                Assert.Contains("Reefer inspected", site);
-                Assert.Contains("VALREREN Data Engine started", site);
-                Assert.Equal(new[] { "Reefer inspected" }, containerLog);
+                Assert.Equal(new[] { "Other tests: Reefer inspected" }, Eventually(() => host.EventLog(container), log => log.Length > 0));
+                Assert.Contains("Other tests: Reefer inspected", host.EventLog());
+                Assert.Contains("Other External: VALREREN Data Engine started", host.EventLog());
             });
         }
 
         [Fact]
         public void SettingsPersistToTheirFileAndLoadAgain()
         {
-            OverARestart(host =>
+            string folder = OverARestart(host =>
             {
                 host.ConfigureAutoDelete(true, TimeSpan.FromHours(5), true);
                 Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete());
             }, host => Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete()));
+            Assert.Contains("AutoDeleteDelay>PT5H</", File.ReadAllText(Path.Combine(folder, "Data", "ISystemSettings.xml")));
         }
     }
 }
