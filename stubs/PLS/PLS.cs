@@ -4,7 +4,7 @@
 // reports a few simulated reefers online on network 21 and runs the polling sequences
 // (QuerySequenceCount, QuerySlaveTelegram, FromSlave, SequenceResult) for them. Each reefer answers
 // as an ISO controller behind an RCD modem: its supply and return temperatures drift toward its set
-// point, and a set-point command changes that set point.
+// point, and a set-point command within the controller's range (-30 to +30 C) changes that set point.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,6 +36,7 @@ namespace Valreren.Stubs.PLS
 	/// <summary>One simulated reefer: its controller's values and the state of its polling sequence.</summary>
 	public class SimulatedReefer
 	{
+		public const double LowestSetpoint = -30.0, HighestSetpoint = 30.0;
 		public string ContainerID;
 		public byte Node;
 		public double Setpoint = 5.0;
@@ -259,8 +260,13 @@ namespace Valreren.Stubs.PLS
 					}
 					if (payload.Length == 5 && payload[0] == (byte)RCDCommand.NEW_CONTROL_SETPT)
 					{
-						reefer.Setpoint = short.Parse(Encoding.ASCII.GetString(payload, 1, 4), NumberStyles.HexNumber) / 10.0;
-						return payload;
+						// The controller takes a set point within its range and answers with the set point it now holds.
+						double setpoint = short.Parse(Encoding.ASCII.GetString(payload, 1, 4), NumberStyles.HexNumber) / 10.0;
+						if (setpoint >= SimulatedReefer.LowestSetpoint && setpoint <= SimulatedReefer.HighestSetpoint)
+							reefer.Setpoint = setpoint;
+						var answer = new List<byte> { payload[0] };
+						answer.AddRange(Encoding.ASCII.GetBytes(((short)Math.Round(reefer.Setpoint * 10)).ToString("X4")));
+						return answer.ToArray();
 					}
 					break;
 			}

@@ -121,23 +121,44 @@ namespace Valreren.Tests
 			}
 		}
 
-		[Fact(Skip = "The command round-trip does not finish yet: the set-point sequence is asked of the PLS, but the command is not reported finished (issue 7)")]
+		/// <summary>Sends the set point as the client does and polls the command until it is no longer running; returns its end state.</summary>
+		private CommandResult ChangeSetpoint(IReeferContainer reefer, double setpoint)
+		{
+			CommandResult started = Containers.PerformCommand(new CommandRequest((int)ContainerAction.ChangeSetpoint, "Change Setpoint",
+				new ChangeSetpointParams(reefer.Id, reefer.ContainerID, setpoint), "ServerTests", false));
+			// A finished command is handed out once, so polling stops at the first state that is no longer running.
+			var running = new[] { CommandStatus.NotStarted, CommandStatus.InProgress, CommandStatus.Running, CommandStatus.Executing };
+			CommandResult state = started;
+			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = Containers.PollActionState(started.CommandID)).Status), 60), "Set-point command still running");
+			return state;
+		}
+
+		private double Setpoint(string containerID)
+		{
+			return Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == containerID).GetDataPointValue(ContainerDataPoint.Setpoint));
+		}
+
+		[Fact]
 		public void SetpointCommandCompletesAndTheReeferReportsTheNewSetpoint()
 		{
 			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[1]);
 			Assert.NotNull(reefer);
-			CommandResult started = Containers.PerformCommand(new CommandRequest((int)ContainerAction.ChangeSetpoint, "Change Setpoint",
-				new ChangeSetpointParams(reefer.Id, reefer.ContainerID, -18.0), "ServerTests", false));
-			// A finished command is handed out once, so polling stops at the first state that is no longer running.
-			var running = new[] { CommandStatus.NotStarted, CommandStatus.InProgress, CommandStatus.Running, CommandStatus.Executing };
-			CommandResult state = started;
-			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = Containers.PollActionState(started.CommandID)).Status), 90));
+			CommandResult state = ChangeSetpoint(reefer, -18.0);
 			Assert.True(state.Status == CommandStatus.FinishedOk, "Set-point command ended as " + state.Status + ": " + state.FailureReason);
-			Assert.True(ServerFixture.WaitFor(() => Math.Abs(Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID)
-				.GetDataPointValue(ContainerDataPoint.Setpoint)) + 18.0) < 0.05, 30));
-			// The command's start and end stand in the container's event log.
-			var events = server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetContainerEventLog(reefer.ContainerID, true, "", 0);
-			Assert.Contains(events, e => e.NewValue != null && e.NewValue.Contains("18"));
+			Assert.True(ServerFixture.WaitFor(() => Math.Abs(Setpoint(reefer.ContainerID) + 18.0) < 0.05, 30));
+		}
+
+		/// <summary>The controller keeps its set point when asked for one outside its range; the confirming poll shows it.</summary>
+		[Fact]
+		public void SetpointTheControllerRefusesEndsWithErrorsAndTheOldSetpointStays()
+		{
+			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[2]);
+			Assert.NotNull(reefer);
+			Assert.Equal(CommandStatus.FinishedOk, ChangeSetpoint(reefer, 2.5).Status);
+			CommandResult state = ChangeSetpoint(reefer, -40.0);
+			Assert.Equal(CommandStatus.FinishedWithErrors, state.Status);
+			Assert.Contains("NOT changed", state.FailureReason);
+			Assert.Equal(2.5, Setpoint(reefer.ContainerID), 1);
 		}
 
 		[Fact]

@@ -135,6 +135,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         protected override int PrepareSequenceHDR()
         {
             this.SequenceData.AddStandardTelegram(GenerateTel_ChangeSetpoint, QueuePlacement.DontCare);
+            this.SequenceData.AddStandardTelegram(GenerateDevicePoll, QueuePlacement.DontCare);
             return this.SequenceData.StandardTelegramsCount;
         }
 
@@ -304,7 +305,8 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 Retransmit();
             }
 
-            return CheckEndOfSequence();
+            // A poll that gave the controller's set point has reported the command finished above.
+            return success ? SequenceStatus.Completed : CheckEndOfSequence();
         }
     }
 }
