@@ -121,11 +121,15 @@ namespace Valreren.Tests
 			}
 		}
 
-		/// <summary>Sends the set point as the client does and polls the command until it is no longer running; returns its end state.</summary>
 		private CommandResult ChangeSetpoint(IReeferContainer reefer, double setpoint)
 		{
-			CommandResult started = Containers.PerformCommand(new CommandRequest((int)ContainerAction.ChangeSetpoint, "Change Setpoint",
-				new ChangeSetpointParams(reefer.Id, reefer.ContainerID, setpoint), "ServerTests", false));
+			return Perform(ContainerAction.ChangeSetpoint, "Change Setpoint", new ChangeSetpointParams(reefer.Id, reefer.ContainerID, setpoint));
+		}
+
+		/// <summary>Sends the command as the client does and polls it until it is no longer running; returns its end state.</summary>
+		private CommandResult Perform(ContainerAction action, string description, ContainerCommandParams parameters)
+		{
+			CommandResult started = Containers.PerformCommand(new CommandRequest((int)action, description, parameters, "ServerTests", false));
 			// A finished command is handed out once, so polling stops at the first state that is no longer running.
 			var running = new[] { CommandStatus.NotStarted, CommandStatus.InProgress, CommandStatus.Running, CommandStatus.Executing };
 			CommandResult state = started;
@@ -146,6 +150,20 @@ namespace Valreren.Tests
 			CommandResult state = ChangeSetpoint(reefer, -18.0);
 			Assert.True(state.Status == CommandStatus.FinishedOk, "Set-point command ended as " + state.Status + ": " + state.FailureReason);
 			Assert.True(ServerFixture.WaitFor(() => Math.Abs(Setpoint(reefer.ContainerID) + 18.0) < 0.05, 30));
+			// The polls go on after the command and show the reefer cooling below its old set point.
+			Assert.True(ServerFixture.WaitFor(() => Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID)
+				.GetDataPointValue(ContainerDataPoint.SupplyTemperature)) < 0.0, 30));
+		}
+
+		/// <summary>The reefers' ISO controllers have no defrost sequence: the command is refused, not left running.</summary>
+		[Fact]
+		public void DefrostOnAControllerWithoutADefrostSequenceEndsAsUnsupported()
+		{
+			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[0]);
+			Assert.NotNull(reefer);
+			CommandResult state = Perform(ContainerAction.StartDefrost, "Start Defrost", new ContainerCommandParams(reefer.Id, reefer.ContainerID));
+			Assert.Equal(CommandStatus.FinishedWithErrors, state.Status);
+			Assert.Contains("Unsupported command", state.FailureReason);
 		}
 
 		/// <summary>The controller keeps its set point when asked for one outside its range; the confirming poll shows it.</summary>
