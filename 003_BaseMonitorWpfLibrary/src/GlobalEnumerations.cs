@@ -8,7 +8,9 @@ namespace BaseMonitorWpfLibrary
     {
         ChangeToHarbour,
         ChangeToSea,
-        NoChange
+        NoChange,
+        Toggle,
+        Harbour = ChangeToHarbour
     }
 
     /// <summary>
@@ -29,10 +31,13 @@ namespace BaseMonitorWpfLibrary
     public enum StatusOfData 
     : int
     {
+        // Below the rest, so OK stays highest and NeverGotData the default.
+        InformationNotAvailable = -1,
         NeverGotData,
         DataIsBad,
         DataIsObsolete,
-        OK
+        OK,
+        Bad = DataIsBad, Good = OK
     }
 
     public enum SplitScreenStates 
@@ -42,7 +47,10 @@ namespace BaseMonitorWpfLibrary
         HorizontalTop,
         HorizontalBottom,
         VerticalLeft,
-        VerticalRight
+        VerticalRight,
+        // The monitor's names: Panel1 is the top or left pane, Panel2 the bottom or right one.
+        None = Full, FullScreen = Full, Horizontal = HorizontalTop, SplitH1 = HorizontalTop, HorizontalChanged = HorizontalBottom, SplitH2 = HorizontalBottom,
+        Vertical = VerticalLeft, SplitV1 = VerticalLeft, VerticalChanged = VerticalRight
     }
 
     /// <summary>
@@ -116,7 +124,8 @@ namespace BaseMonitorWpfLibrary
     {
         Stop,
         Warning,
-        Information
+        Information,
+        Error = Stop, Info = Information
     }
 
     public enum GeneralOptionIcons
@@ -131,6 +140,10 @@ namespace BaseMonitorWpfLibrary
     {
         NotChanged,
         ChangedNoNumber,
-        ChangedShowNumber
+        ChangedShowNumber,
+        // The monitor's changes: an alarm summary got a new alarm, any other picture new activity.
+        NewAlarm,
+        NewActivity,
+        None = NotChanged
     }
 }

@@ -22,6 +22,11 @@ namespace Valreren.Framework.Business.IBroker
     Error = 4,
     NameCollision,
     NameWasOK,
+    // Named so by the monitor.
+    FailNoConnection,
+    OkFirstToGiveName,
+    OkAfterInstanceWentAway,
+    FailNobodyKnows = Error,
   };
 
   #endregion

@@ -96,7 +96,7 @@ namespace BelnoRen
 
         static void LogLine(string line)
         {
-            m_Log.WriteToLog("    " + line, false);
+            m_Log.WriteToLog("    " + line, false, Valreren.Framework.Utilities.LogLevel.Normal);
         }
     }
 }

@@ -138,7 +138,7 @@ namespace BelnoRen.Views
             UserAuthenticationMonitor.ClearCurrentUser();
             topPanelControl1.UserSelectPopupClicked += UserSelectPopupClicked;
 
-            UpdateStatusIndications(allowMenuChange: true);
+            UpdateStatusIndications(true);
 
             iMainMenu_Debug.Visibility = BarItemVisibility.Always;
             #region Container plan and alarm
@@ -205,12 +205,12 @@ namespace BelnoRen.Views
             if (showContainerPlanAtStart)
             {
                 StartUpLogger.LogStartStep("Show container plan");
-                OpenSubWindow(c_ContainerPlan);
+                OpenSubWindow(c_ContainerPlan, "");
             }
             else
             {
                 StartUpLogger.LogStartStep("Show container alarm list");
-                OpenSubWindow(c_ContainerAlarmSummary);
+                OpenSubWindow(c_ContainerAlarmSummary, "");
             }
 
             StartUpLogger.LogStartStep("Preparing container details window");
@@ -431,7 +431,7 @@ namespace BelnoRen.Views
                     if (!isInSidePanel)
                     {
                         var data = new GeneralOptionData(listName, Translator.Translate("Add preprepared list to side panel"), true);
-                        data.GeneralOptionIcon = GeneralOptionIcons.Add;
+                        data.GeneralOptionIcon = GeneralOptionIcons.Plus;
                         // The option key is the internal name with underscores, which comes back
                         // as the selected string in PrepreparedListSelected.
                         e.Options.Add(item, data);
@@ -518,17 +518,17 @@ namespace BelnoRen.Views
                 // Only replaces a "no warning" state, so a warning of another type already shown
                 // is not overwritten. When the limitation clears, though, the warning type is
                 // reset to None whatever it was.
-                if (topPanelControl1.TheTopPanelWarningControl.WarningType == TopPanelWarningControl.WarningTypes.None) //The text represent no warning and we will only override this type
+                if (topPanelControl1.TheTopPanelWarningControl.WarningType == TopPanelWarningControl.WarningTypes.NoWarning) //The text represent no warning and we will only override this type
                 {
                     topPanelControl1.TheTopPanelWarningControl.VeryShortWarningText = Translator.Translate("Limitation exceeded");
-                    topPanelControl1.TheTopPanelWarningControl.DialogData = new OpenLimitationDialogEventArgs(Translator.Translate("Too many online containers"), LicenseLimIcons.Attention, Translator.Translate("More than the licensed maximum number ")
+                    topPanelControl1.TheTopPanelWarningControl.DialogData = new OpenLimitationDialogEventArgs(Translator.Translate("Too many online containers"), LicenseLimIcons.Warning, Translator.Translate("More than the licensed maximum number ")
                               + Translator.Translate("of simultaneously communicating containers, ") + " " + m_SettingsBroker.MaxNumberOfReefers.ToString() + ",  "
                               + Translator.Translate("are connected at the moment."), Translator.Translate("You need to inspect the extra containers manually."), Translator.Translate("Note: It is possible to purchase a higher ")
                               + Translator.Translate("number of containers, please refer to:"));
-                    topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.NeedForAttention;
+                    topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.Warning;
                 }
             }
-            else topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.None;
+            else topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.NoWarning;
         }
 
         void m_Settings_StressModeChanged(object sender, EventArgs e)
@@ -584,7 +584,7 @@ namespace BelnoRen.Views
                 // Cleared before opening so that a second creation event for the same name cannot
                 // reopen it.
                 m_ListBeingCreated = "";
-                OpenSubWindow(e.ListName);
+                OpenSubWindow(e.ListName, "");
                 if (!m_PrepreparedListActivated)
                 {
                     System.Windows.Forms.MessageBox.Show("Please tailor the view to meet your specific needs:\n\n" +

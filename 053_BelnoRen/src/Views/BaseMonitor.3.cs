@@ -123,9 +123,9 @@ namespace BelnoRen.Views
         private void cd_ContainerDetailsResized( object sender, ContainerDetails2.ContainerDetailsResizeEventArgs e)
         {
             ContainerDetailsPanel.Height = e.DesiredHeight;
-            ManipulateTheSplit(BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.bottom
-                , BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.left
-                    || BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.right
+            ManipulateTheSplit(BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.Full
+                , BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.HorizontalTop
+                    || BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.HorizontalBottom
                 , true);
         }
         #endregion Event handlers (from controls embedded into this form)
@@ -412,9 +412,9 @@ namespace BelnoRen.Views
             m_LastNonMinimizedLocation = Location;
             m_LastNonMinimizedSize = Size;
 
-            ManipulateTheSplit(BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.bottom
-                , BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.left
-                    || BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.right
+            ManipulateTheSplit(BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.Full
+                , BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.HorizontalTop
+                    || BaseMonitorWpfLibrary.SidePanelControl.ActualSplitScreenSelection == BaseMonitorWpfLibrary.SplitScreenStates.HorizontalBottom
                 , true);
         }
 

@@ -36,7 +36,7 @@ namespace BelnoRen.Views
     {
       bool tempLog = true;
       Cursor = Cursors.WaitCursor;
-      List<String> activeLogNames = m_ContainerBroker.GetContainerNamesHavingLogFiles(true, true);
+      List<String> activeLogNames = m_ContainerBroker.GetContainerNamesHavingLogFiles(true, true, null);
       String containerName = ChooseContainerForm.GetContainerName(Translator.Translate("Show historic container data"), activeLogNames, out tempLog);
 
       Cursor = Cursors.Arrow;
@@ -458,7 +458,7 @@ namespace BelnoRen.Views
         }
         else
         {
-            TestForm f = new TestForm();
+            DataEngineDebugger f = new DataEngineDebugger();
             f.ShowDialog();
         }
     }

@@ -741,13 +741,13 @@ namespace BelnoRen.Views
                 topPanelControl1.TheTopPanelWarningControl.DialogData =
                     new OpenLimitationDialogEventArgs(
                         Translator.Translate("Too many online containers"),
-                        LicenseLimIcons.yellow,
+                        LicenseLimIcons.Warning,
                         Translator.Translate("More than the licensed maximum number ") +
                         Translator.Translate("of simultaneously communicating containers, ") + " " + m_SettingsBroker.MaxNumberOfReefers + ",  " +
                         Translator.Translate("are connected at the moment."),
                         Translator.Translate("You need to inspect the extra containers manually."),
                         Translator.Translate("Note: It is possible to purchase a higher ") + Translator.Translate("number of containers, please refer to:"));
-                topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.LicenceExceededWarning;
+                topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.Warning;
             }
             else
                 topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.NoWarning;

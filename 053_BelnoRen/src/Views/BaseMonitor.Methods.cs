@@ -113,7 +113,7 @@ namespace BelnoRen.Views
                         // branch needs at least one status object to be present.
                         m_ContainerPlanUC = new ContainerPlanViewUC(m_ContainerPlan, 0,
                                                                     controller_.GetBroker<IFileServerBroker, IFileServerStatus>(),
-                                                                    controller_.GetBrokerObjects<IFileServerBroker, IFileServerStatus>().First() as IFileServerStatus,
+                                                                    controller_.GetBrokerObjects<IFileServerBroker, IFileServerStatus>().Cast<IFileServerStatus>().First() as IFileServerStatus,
                                                                     controller_.GetBrokerObjects<IAlarmBroker, IAlarm>(), m_Statistics.IsTerminal, c_ContainerPlan, true);
 
                         m_ContainerPlanUC.VariousPictureButtonClicked += someVariousPictureButtonClicked;

@@ -50,7 +50,7 @@ namespace BelnoRen.Views
         username = GetUsernameToUse();
         password = te_Password.Text;
       }
-      bool connected = m_FileSystem.ConnectNetworkDrive(cbb_DriveLetter.SelectedItem.ToString(), te_SharePath.Text, username, password, ref errorMessage);
+      bool connected = m_FileSystem.ConnectNetworkDrive(cbb_DriveLetter.SelectedItem.ToString(), te_SharePath.Text, username, password, out errorMessage);
       this.Cursor = Cursors.Arrow;
 
       UpdateUI();

@@ -1,6 +1,7 @@
 using System;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Base;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using Valreren.Remoting.Configuration;

@@ -601,7 +601,7 @@ namespace BelnoRen.Views
                 if (status)
                 {
                     // The readiness check waits for at most 2 seconds.
-                    status = m_Parms.FileSystem.ReadyForUse(folderName, m_Parms.NeedReadAccess, m_Parms.NeedWriteAccess, new TimeSpan(0, 0, 2), ref errorDescription);
+                    status = m_Parms.FileSystem.ReadyForUse(folderName, m_Parms.NeedReadAccess, m_Parms.NeedWriteAccess, new TimeSpan(0, 0, 2), out errorDescription);
                 }
 
                 // Test delegate status :

@@ -123,7 +123,7 @@ namespace BelnoRen.Views
             for (int i = 0; i < addr.Length; i++)
                 theIpList.Add(addr[i].ToString());
 
-            MonitorNamingResult result = m_MonitorNodeBroker.TrySetMonitorUniqueName(ref m_MyUniqueName, m_UsersPCname, m_MachineName, m_WindowsUsersId, theIpList, false);
+            MonitorNamingResult result = m_MonitorNodeBroker.TrySetMonitorUniqueName(out m_MyUniqueName, m_UsersPCname, m_MachineName, m_WindowsUsersId, theIpList, false);
             switch (result)
             {
                 case MonitorNamingResult.FailNoConnection:      // Could not talk to DataEngine
@@ -171,7 +171,7 @@ namespace BelnoRen.Views
                             z.TopMost = true;
                             z.WarningCaption = Valreren.Translation.Translator.Translate("Too many Monitors");
 
-                            z.LicenseLimIcon = BaseMonitorWpfLibrary.LicenseLimIcons.Monitors;
+                            z.LicenseLimIcon = BaseMonitorWpfLibrary.LicenseLimIcons.Error;
                             z.WarningDescription =
                                 Valreren.Translation.Translator.Translate("You are attempting to start a BelnoRen, ") +
                                 Valreren.Translation.Translator.Translate("however, already the maximum number of Monitors, ") + " " + includedMonitors + ",  " + Valreren.Translation.Translator.Translate("are running.");
@@ -389,7 +389,7 @@ namespace BelnoRen.Views
                 for (int i = 0; i < addr.Length; i++)
                     theIpList.Add(addr[i].ToString());
 
-                MonitorNamingResult result = Instance.m_MonitorNodeBroker.TrySetMonitorUniqueName(ref Instance.m_MyUniqueName, Instance.m_UsersPCname, Instance.m_MachineName, Instance.m_WindowsUsersId, theIpList, false);
+                MonitorNamingResult result = Instance.m_MonitorNodeBroker.TrySetMonitorUniqueName(out Instance.m_MyUniqueName, Instance.m_UsersPCname, Instance.m_MachineName, Instance.m_WindowsUsersId, theIpList, false);
 
                 switch (result)
                 {

@@ -15,7 +15,7 @@ namespace Valreren.ModelViewController
             where BrokerType : IBroker<BusinessType>
             where BusinessType : class, IBusinessObject;
 
-        IBusinessObjectList GetBrokerObjects<BrokerType, BusinessType>()
+        IBusinessObjectList<BusinessType> GetBrokerObjects<BrokerType, BusinessType>()
             where BrokerType : IBroker<BusinessType>
             where BusinessType : class, IBusinessObject;
 

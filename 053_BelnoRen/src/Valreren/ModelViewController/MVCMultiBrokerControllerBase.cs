@@ -60,7 +60,7 @@ namespace Valreren.ModelViewController
             return RemotingConfigBase.Instance.GetBroker<BrokerType, BusinessType>();
         }
 
-        public IBusinessObjectList GetBrokerObjects<BrokerType, BusinessType>()
+        public IBusinessObjectList<BusinessType> GetBrokerObjects<BrokerType, BusinessType>()
             where BrokerType : IBroker<BusinessType>
             where BusinessType : class, IBusinessObject
         {

@@ -175,5 +175,8 @@ namespace Valreren.Business.IBroker
     CreateOK,
     Error,
     PasswordChangedOK,
+    // The monitor's names for the results the business layer returns.
+    UserCreated = CreateOK, UserDeleted = Deleted, UserChanged = ChangedOK, UserPasswordChanged = PasswordChangedOK,
+    ErrorFromScript = Error, DoNothingBecauseUserAlreadyExists = AlreadyPresent,
   }
 }
