@@ -220,7 +220,18 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnSortInfoCollection : ReadOnlyCollection<GridColumnSortInfo>
     {
-        internal GridColumnSortInfoCollection(IEnumerable<GridColumnSortInfo> infos) : base(infos.ToList()) { }
+        readonly ColumnView view;
+        internal GridColumnSortInfoCollection(ColumnView view, IEnumerable<GridColumnSortInfo> infos) : base(infos.ToList()) { this.view = view; }
+        /// <summary>Takes the sorting off the view.</summary>
+        public void Clear() => view.ClearSorting();
+        /// <summary>Sorts the view next by its column of the same field (the info may come from another view).</summary>
+        public void Add(GridColumnSortInfo info)
+        {
+            var column = view.Columns.FirstOrDefault(c => c.FieldName == info.Column.FieldName);
+            if (column == null) return;
+            column.SortIndex = view.Columns.Count(c => c.SortOrder != ColumnSortOrder.None);
+            column.SortOrder = info.SortOrder;
+        }
     }
 
     /// <summary>A column of a view: the field it shows, its place, format, sort order and appearance.</summary>
@@ -560,7 +571,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
-        public GridColumnSortInfoCollection SortInfo => new GridColumnSortInfoCollection(Columns.Where(c => c.SortOrder != ColumnSortOrder.None)
+        public GridColumnSortInfoCollection SortInfo => new GridColumnSortInfoCollection(this, Columns.Where(c => c.SortOrder != ColumnSortOrder.None)
             .OrderBy(c => c.SortIndex < 0 ? int.MaxValue : c.SortIndex).Select(c => new GridColumnSortInfo(c, c.SortOrder)));
 
         /// <summary>The view's filter becomes the columns' filters joined by And.</summary>
