@@ -3,6 +3,10 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Domain.TechnicalServices.ActionsGeneral;
 using Valreren.Translation;
 using BelnoRen.LogicalViews;
+using Valreren.ModelViewController;
+using Valreren.Domain.TechnicalServices.RcEventLog;
+using Domain = Valreren.Domain;
+using Framework = Valreren.Framework;
 
 
 namespace BelnoRen.Controllers.DetailControllers
@@ -15,7 +19,7 @@ namespace BelnoRen.Controllers.DetailControllers
     {
         #region Private data
 
-        Domain.TechnicalServices.RcEventLog.IRcEventLog m_ManagerInApp = null;
+        IRcEventLog m_ManagerInApp = null;
         Framework.Business.IBroker.IRcEventLogBroker m_RcEventLogBroker = null;
         RcEventLogLogicalView m_LogicalView;
 
@@ -23,7 +27,7 @@ namespace BelnoRen.Controllers.DetailControllers
 
         #region Constructors
 
-        public RcEventLogController() : base()
+        public RcEventLogController(IMVCView view) : base(view)
         {
             // The app client is created on every construction, but the manager used for reading
             // events is only fetched when a domain instance is present.
@@ -140,7 +144,7 @@ namespace BelnoRen.Controllers.DetailControllers
             if (CommonDefinitions.CheckDomainInstance())
             {
                 Domain.TechnicalServices.RcEventLog.RcEventLogAppClient RcEventLogger = new Domain.TechnicalServices.RcEventLog.RcEventLogAppClient();
-                Domain.TechnicalServices.RcEventLog.IRcEventLog rcEventLog = Domain.TechnicalServices.RcEventLog.RcEventLogAppClient.GetManagerInApp();
+                IRcEventLog rcEventLog = Domain.TechnicalServices.RcEventLog.RcEventLogAppClient.GetManagerInApp();
                 rcEventLog.ReportEvent(rcGeneralEvent);
             }
         }

@@ -28,9 +28,18 @@ namespace Valreren.ModelViewController
         {
             view_ = view;
             if (view is Form form)
-                form.Load += (s, e) => view_.Initialized(this, EventArgs.Empty);
+                form.Load += (s, e) => OnViewLoaded();
             else if (view is Control control)
-                control.HandleCreated += (s, e) => view_.Initialized(this, EventArgs.Empty);
+                control.HandleCreated += (s, e) => OnViewLoaded();
+        }
+
+        /// <summary>
+        /// Tells the view it is initialized; a controller that first sets up its own data for the
+        /// view overrides this.
+        /// </summary>
+        protected virtual void OnViewLoaded()
+        {
+            view_.Initialized(this, EventArgs.Empty);
         }
 
         public IMVCView View { get { return view_; } }
