@@ -21,7 +21,7 @@ namespace Valreren.Business
         private const string m_ActiveDir = "Active log files";
         private string m_Name;
         private string m_RelativeFileName;
-        private readonly string m_ControllerName;
+        private string m_ControllerName;
         private Series m_Series;		        //The series representation
         private int m_NoOfSnapshots;            //Number of snapshots in this container
         private DateTime m_TimeOfFirstSnapshot; //Timestamp of oldest snapshot in this container
@@ -182,6 +182,35 @@ namespace Valreren.Business
             // itself.
             m_RelativeFileName = Path.Combine(m_ActiveDir, fileName);
 		}
+
+        /// <summary>
+        /// A log read from its XML, as the server hands it to the trend and table views.
+        /// </summary>
+        public ContainerLog(string xml) : this(null, string.Empty, null)
+        {
+            using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                ReadXml(reader);
+        }
+
+        public string Name
+        {
+            get { return m_Name; }
+        }
+
+        public string ControllerName
+        {
+            get { return m_ControllerName; }
+        }
+
+        public Dictionary<string, Serie> AllSeries
+        {
+            get { return m_Series.AllSeries; }
+        }
+
+        public List<Snapshot> AllSnapshots
+        {
+            get { return m_Snapshots; }
+        }
 
         public static void MoveOldLogFiles()
         {
@@ -564,6 +593,7 @@ namespace Valreren.Business
             reader.ReadToNextSibling("Container");
             reader.MoveToAttribute("Name");
             m_Name = reader.GetAttribute("Name");
+            m_ControllerName = reader.GetAttribute("Controller");
             reader.MoveToAttribute("Controller");
             reader.MoveToElement();
             reader.ReadToDescendant("NoOfSnapshots");

@@ -80,8 +80,8 @@ namespace BelnoRen.Settings
                         AddContainerSummaryLayout("List\\" + listName + ".xml");
                         OnListCreated(listName);
                         break;
-                    // A touched file only raises ListModified; the cached layout is not reloaded.
-                    case FileEvent.Touched:
+                    // A modified file only raises ListModified; the cached layout is not reloaded.
+                    case FileEvent.Modified:
                         listName = Path.GetFileNameWithoutExtension(e.FileName);
                         OnListModified(listName);
                         break;

@@ -10,7 +10,15 @@ namespace BelnoRen.Settings
   public enum LayoutOwner
   {
     ContainerSummary,
-    RcEventLogList
+    RcEventLogList,
+    // The container summary lists, as the views that show, print or pick them name them.
+    ContainerSummaryGrid = ContainerSummary,
+    ContainerSummaryPage = ContainerSummary,
+    Containers = ContainerSummary,
+    ConSumView = ContainerSummary,
+    FlashingGrid = ContainerSummary,
+    RDCselectorForm = ContainerSummary,
+    Server = ContainerSummary,
   }
 
   /// <summary>
@@ -47,14 +55,14 @@ namespace BelnoRen.Settings
       {
         switch (e.EventType)
         {
-          case FileEvent.Discarded:
+          case FileEvent.Deleted:
             userPref = Path.GetFileNameWithoutExtension(e.FileName);
             DiscardUser(userPref);
             break;
 
           // A changed or created file is reloaded under its file name, replacing any cached entry
           // with that name.
-          case FileEvent.Changed:
+          case FileEvent.Modified:
           case FileEvent.Created:
             userPref = Path.GetFileNameWithoutExtension(e.FileName);
             DiscardUser(userPref);

@@ -384,8 +384,8 @@ namespace BelnoRen.LogicalViews
             if (mn != null)
             {
                 row = GetOrCreateSystemItemsRow(mn);
-                // Both ON and BUSY count as online.
-                row["Online"] = (mn.OnlineState == MonitorNodeStates.ON || mn.OnlineState == MonitorNodeStates.BUSY);
+                // Online, and announced online by a change, count as online.
+                row["Online"] = (mn.OnlineState == MonitorNodeStates.Online || mn.OnlineState == MonitorNodeStates.OnlineByChange);
                 row["Software"] = "BelnoRen";
                 row["Group"] = "-";
                 row["Hardware"] = "PC";
@@ -466,9 +466,9 @@ namespace BelnoRen.LogicalViews
             {
                 // Get a handle to the row to update
                 row = GetOrCreateSystemItemsRow(g);
-                // Both connected and idle count as online, and the raw state is shown as the
+                // Both active and inactive (idle) count as online, and the raw state is shown as the
                 // activity.
-                row["Online"] = (g.LGPRSstatus == LGPRSstates.connected || g.LGPRSstatus == LGPRSstates.idle);
+                row["Online"] = (g.LGPRSstatus == LGPRSstates.Active || g.LGPRSstatus == LGPRSstates.Inactive);
                 row["Software"] = "";
                 row["Group"] = "";
                 row["Hardware"] = "Container Mobile Network System";

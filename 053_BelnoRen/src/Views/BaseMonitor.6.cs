@@ -501,9 +501,9 @@ namespace BelnoRen.Views
                 lgprsIndicatorStatus.IsInAlarm = true;
                 lgprsIndicatorStatus.IsAcknowledged = (m_LGPRSnode.UnackedAlarms == 0);
             }
-            lgprsIndicatorStatus.IsActive = (m_LGPRSnode.LGPRSstatus == LGPRSstates.connected);
-            lgprsIndicatorStatus.CMNconnected = (!(m_LGPRSnode.LGPRSstatus == LGPRSstates.restarting));
-            lgprsIndicatorStatus.LGMSconnected = (!(m_LGPRSnode.LGPRSstatus == LGPRSstates.offline));
+            lgprsIndicatorStatus.IsActive = (m_LGPRSnode.LGPRSstatus == LGPRSstates.Active);
+            lgprsIndicatorStatus.CMNconnected = (!(m_LGPRSnode.LGPRSstatus == LGPRSstates.CMNinError));
+            lgprsIndicatorStatus.LGMSconnected = (!(m_LGPRSnode.LGPRSstatus == LGPRSstates.LGMSinError));
             lgprsIndicatorStatus.LastContainer = m_LGPRSnode.LastContainer;
             lgprsIndicatorStatus.TimeSinceUpdate = m_LGPRSnode.TimeSinceActivity;
 

@@ -1,17 +1,25 @@
 using DevExpress.Data;
+using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 
 namespace BelnoRen.Views.StandardListGrid
 {
     /// <summary>
-    /// How one grid column is shown: width, caption, default sort, and whether it stays hidden.
+    /// How one grid column is shown: width, caption, default sort, whether it stays hidden, and the
+    /// alignment of its cells.
     /// </summary>
     public class ColumnSetupInfo
     {
         public ColumnSetupInfo(GridColumn column, int width, string caption)
             : this(column, width, caption, ColumnSortOrder.None, false)
         {
+        }
+
+        public ColumnSetupInfo(GridColumn column, int width, string caption, HorzAlignment alignment)
+            : this(column, width, caption)
+        {
+            Alignment = alignment;
         }
 
         public ColumnSetupInfo(GridColumn column, int width, string caption, ColumnSortOrder sortByDefault, bool keepInvisible)
@@ -28,6 +36,7 @@ namespace BelnoRen.Views.StandardListGrid
         public string Caption { get; private set; }
         public ColumnSortOrder SortByDefault { get; private set; }
         public bool KeepInvisible { get; private set; }
+        public HorzAlignment Alignment { get; private set; }
     }
 
     /// <summary>

@@ -52,6 +52,7 @@ namespace BelnoRen.Views.StandardListGrid
 
                     columnInfo.Column.Width = columnInfo.Width;
                     columnInfo.Column.Caption = Valreren.Translation.Translator.Translate(columnInfo.Caption);
+                    columnInfo.Column.AppearanceCell.TextOptions.HAlignment = columnInfo.Alignment;
 
                     if (columnInfo.SortByDefault != DevExpress.Data.ColumnSortOrder.None)
                         columnInfo.Column.SortOrder = columnInfo.SortByDefault;

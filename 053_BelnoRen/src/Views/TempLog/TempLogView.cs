@@ -16,6 +16,7 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
 using System.Globalization;
 using System.Threading;
+using Valreren.Business;
 
 namespace BelnoRen.Views.TempLog
 {

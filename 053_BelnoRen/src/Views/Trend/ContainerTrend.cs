@@ -11,6 +11,7 @@ using System.Globalization;
 using Valreren.Foundation.TimeHandling;
 using BelnoRen.Printing;
 using Valreren.Business;
+using Series = DevExpress.XtraCharts.Series;
 using System.IO;
 
 namespace BelnoRen.Views.Trend
@@ -260,7 +261,7 @@ namespace BelnoRen.Views.Trend
                else
                   col = Color.Silver;
             }
-            Curve curve = new Curve(col,Translator.Translate(ContainerDataPointConverter.ShortContainerDataPointName(CDPKey)), s.Name);
+            Curve curve = new Curve(col,Translator.Translate(ContainerDataPointConverter.ShortContainerDataPointName(CDPKey, null)), s.Name);
             curve.Visible = visible;
             // Curves are keyed by their translated display name; two series whose names translate
             // the same collapse into one entry and the last one wins.
