@@ -238,6 +238,7 @@ namespace DevExpress.XtraGrid.Columns
         public UnboundColumnType UnboundType { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public RepositoryItem ColumnEdit { get; set; }
         public ColumnSortMode SortMode { get; set; }
@@ -757,6 +758,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     else dc = t == typeof(bool) || c.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                     dc.HeaderText = c.Caption; dc.Width = Math.Max(c.Width, 5); dc.Tag = c; dc.Name = c.Name ?? c.FieldName;
                     dc.ToolTipText = c.ToolTip ?? "";
+                    var align = c.AppearanceCell.TextOptions.HAlignment;
+                    if (align != HorzAlignment.Default) dc.DefaultCellStyle.Alignment = align == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight : align == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
                     dc.SortMode = c.OptionsColumn.AllowSort ? DataGridViewColumnSortMode.Programmatic : DataGridViewColumnSortMode.NotSortable;
                     dc.ReadOnly = !(Editable && c.OptionsColumn.AllowEdit && !c.OptionsColumn.ReadOnly);
                     dc.Frozen = c.Fixed == FixedStyle.Left;

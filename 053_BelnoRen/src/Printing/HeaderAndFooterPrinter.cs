@@ -215,7 +215,7 @@ namespace BelnoRen.Printing
                         opts.Separator = ";";
                         m_Link.PrintingSystem.ExportToCsv(destination, opts);
                         break;
-                    case PrintExportTargets.Text:
+                    case PrintExportTargets.Txt:
                         m_Link.PrintingSystem.ExportToText(destination);
                         break;
                     case PrintExportTargets.Xls:
@@ -325,7 +325,7 @@ namespace BelnoRen.Printing
             catch (Exception ex)
             {
                 // Ignore
-                ex.HandleException();
+                ExceptionHelper.HandleException(ex, ValreRenCategory.StandardIgnore);
             }
         }
 
@@ -351,7 +351,7 @@ namespace BelnoRen.Printing
             catch (Exception ex)
             {
                 // Ignore
-                ex.HandleException();
+                ExceptionHelper.HandleException(ex, ValreRenCategory.StandardIgnore);
             }
         }
 
@@ -375,7 +375,7 @@ namespace BelnoRen.Printing
             catch (Exception ex)
             {
                 // Swallow
-                ex.HandleException();
+                ExceptionHelper.HandleException(ex, ValreRenCategory.StandardIgnore);
             }
         }
 
@@ -397,7 +397,7 @@ namespace BelnoRen.Printing
             catch (Exception ex)
             {
                 // Swallow
-                ex.HandleException();
+                ExceptionHelper.HandleException(ex, ValreRenCategory.StandardIgnore);
             }
         }
 
@@ -417,7 +417,7 @@ namespace BelnoRen.Printing
             catch (Exception ex)
             {
                 // Swallow
-                ex.HandleException();
+                ExceptionHelper.HandleException(ex, ValreRenCategory.StandardIgnore);
             }
         }
 

@@ -247,10 +247,10 @@ namespace BelnoRen.Views
         #region Implementation of methods in WpfBase that override abstract methods in base
         protected override FlashStyle GetRowDisplayStyle(ColumnView gridView, int rowHandle)
         {
-            // The AlarmStatus cell is unboxed straight to WpfBase.FlashStyle, so that column must
+            // The AlarmStatus cell is unboxed straight to FlashStyle, so that column must
             // hold values of that enum type for every row the grid paints.
             object val = ActiveGridView.GetRowCellValue(rowHandle, "AlarmStatus");
-            return (WpfBase.FlashStyle)val;
+            return (FlashStyle)val;
         }
         #endregion
 

@@ -51,7 +51,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
             using (SmartMonitor.Lock(this))
             {
                 m_alarmList.ListChanged += new ListChangedEventHandler(m_alarmList_ListChanged);
-                (((IBusinessObjectList<IAlarm>)m_alarmList) as Valreren.Utilities.Collections.BusinessObjectList<IAlarm>).ItemRemoved += new EventHandler<Valreren.Utilities.Collections.ItemRemovedEventArgs>(m_alarmList_ItemRemoved);
+                (((IBusinessObjectList<IAlarm>)m_alarmList) as BusinessObjectList<IAlarm>).ItemRemoved += new EventHandler<ItemRemovedEventArgs>(m_alarmList_ItemRemoved);
                 // With system alarms only, container changes are not followed, so Location and
                 // UsersNote are not refreshed from container events.
                 if (!m_SystemAlarmsOnly)
@@ -186,7 +186,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
                     case ListChangedType.ItemChanged:
                         // The container Id is used as an owner key. If a container has no summary
                         // row, the update does nothing.
-                        UpdateAlarmSummaryRow(m_containerList[e.NewIndex].Id);
+                        UpdateAlarmSummaryRow(((IReeferContainer)m_containerList[e.NewIndex]).Id);
                         break;
                     case ListChangedType.ItemDeleted:
                         // not supported

@@ -121,7 +121,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
                 {
                     case ListChangedType.ItemAdded:
                     case ListChangedType.ItemChanged:
-                        UpdateAlarmRow(m_alarmList[e.NewIndex].Id);
+                        UpdateAlarmRow(((IAlarm)m_alarmList[e.NewIndex]).Id);
                         break;
                     case ListChangedType.ItemDeleted:
                         //process in event instead
@@ -201,7 +201,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
         private string GetAlarmCreator(IAlarm alarm)
         {
             string aCreator = "" + alarm.AlarmCreator;
-            if (alarm.AlarmCreator == AlarmCreator.IAlarmable)
+            if (alarm.AlarmCreator == AlarmCreator.Controller)
             {
                 object o = m_containerList.FindT(alarm.OwnerID).GetDataPointValue(ContainerDataPoint.ReeferControllerType);
                 if (null != o)
