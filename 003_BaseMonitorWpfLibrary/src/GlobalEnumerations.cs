@@ -74,6 +74,11 @@ namespace BaseMonitorWpfLibrary
         ReprepareSelect,
         ShowStatus,
         SimulateJustConnected,
+        /// <summary>
+        /// The command the monitor gives its RDC test entry when it adds it to the side panel,
+        /// before the RDC handling sets the entry's state.
+        /// </summary>
+        SimulatedConnectToggling,
         NoCommand
     }
 

@@ -40,7 +40,12 @@ namespace Valreren.Domain.DataInterChange.RDCclient
         /// <summary>
         /// Fallback for changes that match none of the kinds above.
         /// </summary>
-        NotSpecified
+        NotSpecified,
+        /// <summary>
+        /// Not a change of the unit: the monitor raises it itself on its timer to refresh the
+        /// screen after a start delay or an import or preparation.
+        /// </summary>
+        SimulateOnceASecond
     }
 
     /// <summary>

@@ -128,7 +128,11 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			Normal,
 			Success,
 			FailureNotSelectable,
-			FailureSelectable
+			FailureSelectable,
+			/// <summary>
+			/// The side panel entry's state before the RDC handling has set one.
+			/// </summary>
+			Unknown
 		}
 
 		public enum RdcInfoStates
@@ -149,7 +153,11 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			WaitingForPreparation,
 			IsPrepared,
 			AttentionRequired,
-			NoActiveSync
+			NoActiveSync,
+			/// <summary>
+			/// The side panel entry's state before the RDC handling has set one.
+			/// </summary>
+			Unknown
 		}
 
 		public enum RDCsoftwareVersionStatus

@@ -180,7 +180,11 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             success = true;
         }
 
-        public enum DefaultWalkRouteTypes {LikeValreren556, Simple, Default};
+        public enum DefaultWalkRouteTypes {LikeValreren556, Simple, Default,
+            // The monitor's names: the routes it builds with a ship's open locations are the ship's
+            // bay walk, those of a terminal or a stack plan follow the plan's order.
+            Absolute = LikeValreren556, HappyFlow = LikeValreren556, automationWalkroute = LikeValreren556,
+            Relative = Simple, ByRowInStack = Simple};
         public RDCwalkRoute(ContainerPlan contPlan, Dictionary<string, string> openLocations, DefaultWalkRouteTypes walkRouteType, RDCwalkRoute original, ref bool success)
         {
             success = false;

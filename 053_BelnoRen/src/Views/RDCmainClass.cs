@@ -43,8 +43,8 @@ namespace BelnoRen.Views
         private RDCselectorRecord m_RDCselectorRecord = 
             new RDCselectorRecord(RDCenums.RDCcontainerSelectionTypes.FilterDefinition,
                                                                      false,
-                                                             true, RDCenums.RDCcontainerSelectionFilters.DataMissing,
-                                                                 string.Empty,RDCenums.RDCwalkRouteTypes.Alphabet,"");
+                                                             true, RDCenums.RDCcontainerSelectionFilters.NoFreshDataContainersOnly,
+                                                                 string.Empty,RDCenums.RDCwalkRouteTypes.AlphabeticalByID,"");
 
         private RDCselectorRecord m_RDCselectorRecordLastPrepare;
 
@@ -114,7 +114,7 @@ namespace BelnoRen.Views
             m_fileServer = fileServerBroker;
             
             // The allowed unit types are fixed here to the widest set, not read from a license.
-            RDCtypesAllowedByLicense licType = RDCtypesAllowedByLicense.T200_T300_T500;   //preliminary
+            RDCtypesAllowedByLicense licType = RDCtypesAllowedByLicense.RDCunitDecides;   //preliminary
             m_RDCunitHandler = new RDCunitHandler(licType, m_RCB, RcCreateEvent, m_DemoMode, m_BaseMonitor);
 
             m_RDCunitHandler.RDCgeneralStateChanged += m_RDCunitHandler_RDCgeneralStateChanged;
@@ -122,8 +122,8 @@ namespace BelnoRen.Views
 
             //initial screen appearance for RDC icon/text
             spe.UpdateRdcElement( 
-                RdcIconStates.NoConnectionYet, Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection.")
-                , RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect, Translator.Translate("Please connect RDC")
+                RdcIconStates.NotConnected, Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection.")
+                , RdcTextStates.NotSelectable, RdcCommands.NoCommand, Translator.Translate("Please connect RDC")
                                            ,Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection.")
                                            , false, null, string.Empty);
 
@@ -220,29 +220,29 @@ namespace BelnoRen.Views
         {
             switch (e.RdcCommand)
             {
-                case RdcCommands.ImportRetrievedFile:
+                case RdcCommands.ImportDataFile:
                     ImportRetrievedFile();
                     break;
-                case RdcCommands.IgnoreRetrievedFile:
+                case RdcCommands.IgnoreDataFile:
                     IgnoreRetrievedFile();
                     break;
-                case RdcCommands.PrepareInspectionRedo:
-                    // Redo falls back to the full selection dialog when no quick record is
-                    // available.
+                case RdcCommands.PrepareQuick:
+                    // The quick preparation falls back to the full selection dialog when no quick
+                    // record is available.
                     if (m_QuickAvailable)
                         PrepareInspectionQuick();
                     else
                         PrepareInspectionSelect();
                     break;
-                case RdcCommands.PrepareInspectionChange:
+                case RdcCommands.PrepareSelect:
                     PrepareInspectionSelect();
                     break;
-                // "Inspect ready" repeats the quick preparation, and "Inspect cancel" opens the
+                // Re-preparing a prepared unit repeats the quick preparation, or opens the
                 // selection dialog.
-                case RdcCommands.InspectReady:
+                case RdcCommands.ReprepareQuick:
                     PrepareInspectionQuick();
                     break;
-                case RdcCommands.InspectCancel:
+                case RdcCommands.ReprepareSelect:
                     PrepareInspectionSelect();
                     break;
                 case RdcCommands.ShowStatus:
@@ -270,12 +270,15 @@ namespace BelnoRen.Views
             // delay. The start-delay refresh therefore fires at most once, after which OnceAsecond
             // only serves the two countdowns.
             m_AwaitingStartDelay = false;
-            if (e.RDCeventType == RDCgeneralStateChangeEventTypes.FileImportCompleted)
+            if (e.RDCeventType == RDCgeneralStateChangeEventTypes.FileImported)
             {
                 Dictionary<string, string> dictResults = new Dictionary<string, string>();
-                RdcInfoStates irs = RdcInfoStates.ImportOK;
+                RdcInfoStates irs = RdcInfoStates.OK;
                 string statusMainText = Translator.Translate("Latest import was successful");
-                if (m_RDCunitHandler.FileInUnitStatus == Valreren.Domain.DataInterChange.RDCcommon.RDCenums.RDCdataFileInUnitStatus.ReadCompletedOK)
+                // A file read and imported completely is removed from the unit (FileNotFound), or
+                // left there as old when the removal fails.
+                if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotFound
+                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileIsOld)
                 {
                     dictResults.Add(Translator.Translate("Total number of containers in file:"), m_RDCunitHandler.RDCstatusMain.RDCdatafileLatestImport_TotalRecordCount.ToString());
                     dictResults.Add(Translator.Translate("Number of containers updated in VALREREN:"), m_RDCunitHandler.RDCstatusMain.RDCdatafileLatestImport_FullyUsedRecordCount.ToString());
@@ -290,7 +293,7 @@ namespace BelnoRen.Views
                         statusMainText = Translator.Translate("Latest import was completed with warnings");
                     }
                 }
-                else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.ReadStartedTerminatedWithError)
+                else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotReadable)
                 {
                     statusMainText = Translator.Translate("File in RDC unit was not readable");
                     dictResults.Add(statusMainText, "");
@@ -318,15 +321,15 @@ namespace BelnoRen.Views
                 m_fileServer.StoreFile(c_persistFileNameRDClastImportStatus, m_lastImportStatus.Save());
 
             }
-            else if (e.RDCeventType == RDCgeneralStateChangeEventTypes.FileTransferToRDCfinished)
+            else if (e.RDCeventType == RDCgeneralStateChangeEventTypes.FileTransfered)
             {
                 Dictionary<string, string> dictResults = new Dictionary<string, string>();
-                RdcInfoStates irs = RdcInfoStates.ImportOK;
+                RdcInfoStates irs = RdcInfoStates.OK;
                 string statusMainText = Translator.Translate("Latest preparation was successful");
                 // The status record below is built with irs as set here. irs changes to Error only
                 // after the record exists, so the saved record and the side panel can differ in
                 // state while sharing the failure text.
-                if (m_RDCunitHandler.RDCdataFileTransferStatus != RDCenums.RDCdataFileTransferStatus.TransferStatusOK)
+                if (m_RDCunitHandler.RDCdataFileTransferStatus != RDCenums.RDCdataFileTransferStatus.FileTransferredOK)
                     statusMainText = Translator.Translate("File transfer to RDC failed");
 
                 string userLogin = UserAuthenticationMonitor.GetCurrentUserAsString();
@@ -347,7 +350,7 @@ namespace BelnoRen.Views
                                                                 m_RDCselectorRecordLastPrepare.WalkRouteType,
                                                                 m_RDCunitHandler.LastPreparedListOfIDs);
 
-                if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.TransferStatusOK )
+                if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileTransferredOK )
                 {
                     dictResults.Add(Translator.Translate("Number of containers transferred to RDC:"), m_RDCunitHandler.RDCdataFileTransferedRecCount.ToString());
                     // GetFilterDescription reads m_lastPrepareStatus, so that field must be
@@ -365,7 +368,7 @@ namespace BelnoRen.Views
                 m_fileServer.StoreFile(c_persistFileNameRDClastPrepareStatus, m_lastPrepareStatus.Save());
 
             }
-            else if (e.RDCeventType == RDCgeneralStateChangeEventTypes.NoRecordsWasExported)
+            else if (e.RDCeventType == RDCgeneralStateChangeEventTypes.FilePreparedWasEmpty)
             {
                 Dictionary<string, string> dictResults = new Dictionary<string, string>();
                 var rdcInfoState = RdcInfoStates.Warning;
@@ -395,7 +398,7 @@ namespace BelnoRen.Views
 
                 m_fileServer.StoreFile(c_persistFileNameRDClastPrepareStatus, m_lastPrepareStatus.Save());
             }
-            else if (e.RDCeventType == RDCgeneralStateChangeEventTypes.ConnectionChanged)
+            else if (e.RDCeventType == RDCgeneralStateChangeEventTypes.UnitConnectionChange)
             {
                 //"RDCisConnected" is already updated by this time:
                 m_SidePanelRDCelement.RdcConnectionChanged(m_RDCunitHandler.RDCisConnected);
@@ -421,12 +424,12 @@ namespace BelnoRen.Views
                     fd = GetFilterDefinitionAsText(m_lastPrepareStatus.SelectionFilter, 
                             m_lastPrepareStatus.ExcludeIfNoLocationInLoadData, m_lastPrepareStatus.ExcludeIfGhost);
                     break;
-                case RDCenums.RDCcontainerSelectionTypes.FilterDefAndListOfIDs:
+                case RDCenums.RDCcontainerSelectionTypes.BothListAndFilter:
                     fd = GetFilterDefinitionAsText(m_lastPrepareStatus.SelectionFilter, 
                             m_lastPrepareStatus.ExcludeIfNoLocationInLoadData, m_lastPrepareStatus.ExcludeIfGhost);
                     fd = fd + ", " + Translator.Translate("AND in specific list of IDs");
                     break;
-                case RDCenums.RDCcontainerSelectionTypes.ContainerSummary:
+                case RDCenums.RDCcontainerSelectionTypes.ContSummDecides:
                     fd = Translator.Translate("Decided by") + " " + m_lastPrepareStatus.SelectedContSumm;
                     break;
                 default:
@@ -447,19 +450,19 @@ namespace BelnoRen.Views
             string fd = "";
             switch (filt)
             {
-                case RDCenums.RDCcontainerSelectionFilters.All:
+                case RDCenums.RDCcontainerSelectionFilters.AllContainers:
                     fd = Translator.Translate("All containers");
                     break;
-                case RDCenums.RDCcontainerSelectionFilters.NoTempTransm:
+                case RDCenums.RDCcontainerSelectionFilters.NoModemContainersOnly:
                     fd = Translator.Translate("Containers that never communicated");
                     break;
-                case RDCenums.RDCcontainerSelectionFilters.DataMissing:
+                case RDCenums.RDCcontainerSelectionFilters.NoFreshDataContainersOnly:
                     fd = Translator.Translate("Containers that never communicated or are missing data");
                     break;
-                case RDCenums.RDCcontainerSelectionFilters.AlarmsPresent:
+                case RDCenums.RDCcontainerSelectionFilters.ContainersWithAlarmsOnly:
                     fd = Translator.Translate("Containers with alarms");
                     break;
-                case RDCenums.RDCcontainerSelectionFilters.UserTag:
+                case RDCenums.RDCcontainerSelectionFilters.SpecialReefersOnly:
                     fd = Translator.Translate("Containers marked \"Special reefers\"");
                     break;
                 default:
@@ -489,13 +492,13 @@ namespace BelnoRen.Views
             string wd = "";
             switch (m_lastPrepareStatus.WalkRouteType)
             {
-                case RDCenums.RDCwalkRouteTypes.Alphabet:
+                case RDCenums.RDCwalkRouteTypes.AlphabeticalByID:
                     wd = Translator.Translate("Sorted alphabetically by ID");
                 break;
-                case RDCenums.RDCwalkRouteTypes.Custom:
+                case RDCenums.RDCwalkRouteTypes.DefinedByFile:
                     wd = Translator.Translate("Sorted as defined by custom walkroute");
                 break;
-                case RDCenums.RDCwalkRouteTypes.Default:
+                case RDCenums.RDCwalkRouteTypes.DefaultWalkRoute:
                     wd = Translator.Translate("Sorted as defined by default walkroute");
                 break;
                 default:
@@ -560,10 +563,10 @@ namespace BelnoRen.Views
                 // These file states all show the plain "awaiting connection" state. The one
                 // exception is when ActiveSync is not available: then an error is shown that asks
                 // for a Monitor restart.
-                if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.NotInitialized
-                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotPresent
-                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.ReadStartedTerminatedWithError
-                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.ReadyForPreparation)
+                if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.Unknown
+                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotFound
+                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotReadable
+                    || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileIsFresh)
                 {   
                     //not connected AND we have started session (perhaps it was the last time we were connected)
 
@@ -571,9 +574,9 @@ namespace BelnoRen.Views
                     {   //if/once connected, this should be same situation as "nothing done yet" (lower in this method)
 
                         m_SidePanelRDCelement.UpdateRdcElement( 
-                            RdcIconStates.NoConnectionYet 
+                            RdcIconStates.NotConnected 
                             , Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection.")
-                            , RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect 
+                            , RdcTextStates.NotSelectable, RdcCommands.NoCommand 
                             , Translator.Translate("Please connect RDC")
                             , Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection.")
                             , false, null, Translator.Translate("Click for Status")); 
@@ -584,39 +587,39 @@ namespace BelnoRen.Views
                             + Translator.Translate("Install/start ActiveSync and then restart Monitor.\n\n")
                             + Translator.Translate("Awaiting Monitor restart.");
 
-                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ErrorOccurred
-                            , tooltip, RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect 
+                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.NoActiveSync
+                            , tooltip, RdcTextStates.NotSelectable, RdcCommands.NoCommand 
                             , Translator.Translate("Error: No ActiveSync"), tooltip, false, null, Translator.Translate("Click for Status")); 
                     }
 
                 }
-                else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.ReadCompletedOK)
+                else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileIsOld)
                 {
                     m_SidePanelRDCelement.UpdateRdcElement( 
-                        RdcIconStates.NoConnectionYet, Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection."), RdcTextStates.WarningPresent, RdcCommands.PrepareInspectionSelect, Translator.Translate("Please connect RDC"), Translator.Translate("WARNING: The RDC unit was disconnected\nwithout having been prepared"), false, null, Translator.Translate("Click for Status")); 
+                        RdcIconStates.NotConnected, Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection."), RdcTextStates.FailureNotSelectable, RdcCommands.NoCommand, Translator.Translate("Please connect RDC"), Translator.Translate("WARNING: The RDC unit was disconnected\nwithout having been prepared"), false, null, Translator.Translate("Click for Status")); 
                 }
                 else
                 {
                     //not connected AND we have NOT started session (ie 1st/other time/session)
 
-                    if (m_RDCunitHandler.RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.UnhandledFileInInCBox)
+                    if (m_RDCunitHandler.RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.AwaitingUser)
                     {
                         List<RdcCommands> rdcCmdListB = new List<RdcCommands>();
-                        rdcCmdListB.Add(RdcCommands.ImportRetrievedFile);
-                        rdcCmdListB.Add(RdcCommands.IgnoreRetrievedFile);
+                        rdcCmdListB.Add(RdcCommands.ImportDataFile);
+                        rdcCmdListB.Add(RdcCommands.IgnoreDataFile);
                         rdcCmdListB.Add(RdcCommands.ShowStatus);
 
                         m_SidePanelRDCelement.UpdateRdcElement( 
-                            RdcIconStates.NoConnectionYet, Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection."), 
-                            RdcTextStates.ActionNeeded, RdcCommands.ImportRetrievedFile, string.Empty,
+                            RdcIconStates.NotConnected, Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection."), 
+                            RdcTextStates.Normal, RdcCommands.ImportDataFile, string.Empty,
                             Translator.Translate("WARNING: The RDC unit was disconnected,\nbut a non-imported file is found"), true, rdcCmdListB, 
                             Translator.Translate("Click for options"));
                     }
                     else
                     {
-                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.NoConnectionYet, 
-                            Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection."), RdcTextStates.NoInfoAvailable, 
-                            RdcCommands.PrepareInspectionSelect, Translator.Translate("Importing file"),                                                                                                                       
+                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.NotConnected, 
+                            Translator.Translate("No RDC unit connected to this PC.\n\nAwaiting connection."), RdcTextStates.NotSelectable, 
+                            RdcCommands.NoCommand, Translator.Translate("Importing file"),                                                                                                                       
                             Translator.Translate("WARNING: The RDC unit was disconnected\n")
                             + Translator.Translate("while a non-imported file is found.\n\n")
                             + Translator.Translate("Awaiting file importing to complete."), false, null, Translator.Translate("Click for Status")); 
@@ -633,17 +636,17 @@ namespace BelnoRen.Views
                 {
                     //no communication with sw yet. just initiated.
                     m_SidePanelRDCelement.UpdateRdcElement( 
-                        RdcIconStates.ConnectedNoCommunicationYet, Translator.Translate("RDC is connected."), RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect, Translator.Translate("Connecting"), 
+                        RdcIconStates.UnderConnection, Translator.Translate("RDC is connected."), RdcTextStates.NotSelectable, RdcCommands.NoCommand, Translator.Translate("Connecting"), 
                         Translator.Translate("An RDC unit was just connected to this PC.\n\n")
                         + Translator.Translate("Awaiting connection to complete."), false, null, Translator.Translate("Click for Status")); 
                 }
-                else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.InspectInProgress)
+                else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileReadOKAwaitsImport)
                 {
-                    if (m_RDCunitHandler.RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.InitialOrFileImportInProgress)
+                    if (m_RDCunitHandler.RDCdataFileImportStatus == RDCenums.RDCdataFileImportStatus.BeingImported)
                     {
                         //file reading/importing already in progress
-                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPrepareOrInspect, 
-                            Translator.Translate("RDC is connected."), RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect, Translator.Translate("Importing file")
+                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.NewDataReady, 
+                            Translator.Translate("RDC is connected."), RdcTextStates.NotSelectable, RdcCommands.NoCommand, Translator.Translate("Importing file")
                             , Translator.Translate("RDC data file is being checked/imported.\n\n")
                             + Translator.Translate("Awaiting import to complete."), false, null, Translator.Translate("Click for Status")); 
                     }
@@ -651,12 +654,12 @@ namespace BelnoRen.Views
                     {
                         //file exists for impoting. us decide if import.
                         List<RdcCommands> rdcCmdListA = new List<RdcCommands>();
-                        rdcCmdListA.Add(RdcCommands.ImportRetrievedFile);
-                        rdcCmdListA.Add(RdcCommands.IgnoreRetrievedFile);
+                        rdcCmdListA.Add(RdcCommands.ImportDataFile);
+                        rdcCmdListA.Add(RdcCommands.IgnoreDataFile);
                         rdcCmdListA.Add(RdcCommands.ShowStatus);
 
-                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPrepareOrInspect, 
-                            Translator.Translate("RDC is connected."), RdcTextStates.ActionNeeded, RdcCommands.ImportRetrievedFile, string.Empty
+                        m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.NewDataReady, 
+                            Translator.Translate("RDC is connected."), RdcTextStates.Normal, RdcCommands.ImportDataFile, string.Empty
                             , Translator.Translate("RDC unit connected, new container data file found.\n\n")                                                                                                        
                             + Translator.Translate("Click icon or text to have file imported.\n\n")
                             + Translator.Translate("Click info button for other options\n")
@@ -664,18 +667,18 @@ namespace BelnoRen.Views
                             + Translator.Translate("Awaiting user's decision."), true, rdcCmdListA, Translator.Translate("Click for Status"));
                     }
                 }
-                else if ((m_RDCunitHandler.RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.LowerVersionMust
-                    || m_RDCunitHandler.RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.LowerVersionRecommended
-                    || m_RDCunitHandler.RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.HigherVersionAlarm)
-                    && (m_RDCunitHandler.RDCsoftwareDownloadStatus == RDCenums.RDCsoftwareDownloadStatus.Aborted
-                        || m_RDCunitHandler.RDCsoftwareDownloadStatus == RDCenums.RDCsoftwareDownloadStatus.VersionOKowerVersion))
+                else if ((m_RDCunitHandler.RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.UnitSWisOlder
+                    || m_RDCunitHandler.RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.UnitSWmightNeedUpdate
+                    || m_RDCunitHandler.RDCunitSWstatus == RDCenums.RDCsoftwareVersionStatus.UnitSWisNewer)
+                    && (m_RDCunitHandler.RDCsoftwareDownloadStatus == RDCenums.RDCsoftwareDownloadStatus.DownloadFailed
+                        || m_RDCunitHandler.RDCsoftwareDownloadStatus == RDCenums.RDCsoftwareDownloadStatus.CancelledByUser))
                 {
                     //software version handling: the RDC element is left as it is
                 }
                 else
                 {
                     
-                    if (m_RDCunitHandler.RDCsoftwareDownloadStatus == RDCenums.RDCsoftwareDownloadStatus.InProgress)
+                    if (m_RDCunitHandler.RDCsoftwareDownloadStatus == RDCenums.RDCsoftwareDownloadStatus.BeingDownloaded)
                     {
                         //software download running: the RDC element is left as it is
                     }
@@ -689,87 +692,87 @@ namespace BelnoRen.Views
                         // Transfer states are checked before the file state, so a failed or
                         // running transfer hides the "Prepare inspection" and "ready for
                         // inspection" states.
-                        if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.NoRDCrecordsExported)
+                        if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FilePreparationFailed)
                         {
                             List<RdcCommands> rdcCmdListC = new List<RdcCommands>();
-                            rdcCmdListC.Add(RdcCommands.PrepareInspectionChange);
+                            rdcCmdListC.Add(RdcCommands.PrepareSelect);
                             // The simulate command is offered only when AllowSimulatedConnect is
                             // set. The lists below follow the same rule.
                             if (AllowSimulatedConnect)
                                 rdcCmdListC.Add(RdcCommands.SimulateJustConnected);
                             rdcCmdListC.Add(RdcCommands.ShowStatus);
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForUse, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.ErrorOrAlarm, RdcCommands.PrepareInspectionChange, string.Empty,
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPreparation, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.FailureSelectable, RdcCommands.PrepareSelect, string.Empty,
                                 Translator.Translate("Creation of RDC file failed.\n")
                                 + Translator.Translate("You may try changing selection or walk-route.\n\n")
                                 + Translator.Translate("Awaiting preparation."), true, rdcCmdListC, Translator.Translate("Click for options"));
                             }
-                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.NoRecordsFound)
+                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileIsEmpty)
                         {
                             List<RdcCommands> rdcCmdListF = new List<RdcCommands>();
-                            rdcCmdListF.Add(RdcCommands.PrepareInspectionRedo);
-                            rdcCmdListF.Add(RdcCommands.PrepareInspectionChange);
+                            rdcCmdListF.Add(RdcCommands.PrepareQuick);
+                            rdcCmdListF.Add(RdcCommands.PrepareSelect);
                             if (AllowSimulatedConnect)
                                 rdcCmdListF.Add(RdcCommands.SimulateJustConnected);
                             rdcCmdListF.Add(RdcCommands.ShowStatus);
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForUse, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.ActionNeeded, RdcCommands.PrepareInspectionRedo, string.Empty,
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPreparation, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.Normal, RdcCommands.PrepareQuick, string.Empty,
                                 Translator.Translate("Preparation result: No RDC containers were found.\n")
                                 + Translator.Translate("You may try changing selection.\n\n")
                                 + Translator.Translate("Awaiting preparation."), true, rdcCmdListF, Translator.Translate("Click for options"));
                             }
-                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.InProgress)
+                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileIsBeingPrepared)
                         {
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForUse, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect, Translator.Translate("Being prepared"),
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPreparation, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.NotSelectable, RdcCommands.NoCommand, Translator.Translate("Being prepared"),
                                 Translator.Translate("RDC file is being prepared.\n\n")
                                 + Translator.Translate("Awaiting completion."), false, null, Translator.Translate("Click for Status"));
                             }
-                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.TransferStatusTransferInProgress)
+                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileIsBeingTransferred)
                         {
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForUse, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.NoInfoAvailable, RdcCommands.PrepareInspectionSelect, Translator.Translate("Being transferred"),
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPreparation, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.NotSelectable, RdcCommands.NoCommand, Translator.Translate("Being transferred"),
                                 Translator.Translate("RDC file is being transferred.\n\n")
                                 + Translator.Translate("Awaiting completion."), false, null, Translator.Translate("Click for Status")); 
                         }
-                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.TransferStatusTransferFailed)
+                        else if (m_RDCunitHandler.RDCdataFileTransferStatus == RDCenums.RDCdataFileTransferStatus.FileTransferFailed)
                         {
                             List<RdcCommands> rdcCmdListE = new List<RdcCommands>();
-                            rdcCmdListE.Add(RdcCommands.PrepareInspectionRedo);
-                            rdcCmdListE.Add(RdcCommands.PrepareInspectionChange);
+                            rdcCmdListE.Add(RdcCommands.PrepareQuick);
+                            rdcCmdListE.Add(RdcCommands.PrepareSelect);
                             if (AllowSimulatedConnect)
                                 rdcCmdListE.Add(RdcCommands.SimulateJustConnected);
                             rdcCmdListE.Add(RdcCommands.ShowStatus);
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForUse, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.ErrorOrAlarm, RdcCommands.PrepareInspectionRedo, string.Empty
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPreparation, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.FailureSelectable, RdcCommands.PrepareQuick, string.Empty
                                 , Translator.Translate("WARNING: Transfer of RDC file FAILED!\n\n")
                                 + Translator.Translate("Awaiting preparation."), true, rdcCmdListE, Translator.Translate("Click for options"));
                             }
-                        else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.ReadCompletedOK
-                            || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotPresent)
+                        else if (m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileIsOld
+                            || m_RDCunitHandler.FileInUnitStatus == RDCenums.RDCdataFileInUnitStatus.FileNotFound)
                         {
                             string staBrieef = Translator.Translate("Prepare inspection");
                             string tooltip = Translator.Translate("RDC unit connected.\n\n") + Translator.Translate("Awaiting preparation.");
                             List<RdcCommands> rdcCmdListD = new List<RdcCommands>();
-                            rdcCmdListD.Add(RdcCommands.PrepareInspectionRedo);
-                            rdcCmdListD.Add(RdcCommands.PrepareInspectionChange);
+                            rdcCmdListD.Add(RdcCommands.PrepareQuick);
+                            rdcCmdListD.Add(RdcCommands.PrepareSelect);
                             if (AllowSimulatedConnect)
                                 rdcCmdListD.Add(RdcCommands.SimulateJustConnected);
                             rdcCmdListD.Add(RdcCommands.ShowStatus);
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForUse, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.ActionNeeded, RdcCommands.PrepareInspectionRedo, string.Empty, 
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.WaitingForPreparation, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.Normal, RdcCommands.PrepareQuick, string.Empty, 
                                 tooltip, true, rdcCmdListD, Translator.Translate("Click for options"));
                         }
                         else
                         {   //RDC file was transferred OK, or it was ready.
                             List<RdcCommands> rdcCmdListG = new List<RdcCommands>();
-                            rdcCmdListG.Add(RdcCommands.InspectReady);
-                            rdcCmdListG.Add(RdcCommands.InspectCancel);
+                            rdcCmdListG.Add(RdcCommands.ReprepareQuick);
+                            rdcCmdListG.Add(RdcCommands.ReprepareSelect);
                             if (AllowSimulatedConnect)
                                 rdcCmdListG.Add(RdcCommands.SimulateJustConnected);
                             rdcCmdListG.Add(RdcCommands.ShowStatus);
-                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.ReadyForInspection, Translator.Translate("RDC is connected."), 
-                                RdcTextStates.ActionNeeded, RdcCommands.InspectReady, string.Empty,
+                            m_SidePanelRDCelement.UpdateRdcElement( RdcIconStates.IsPrepared, Translator.Translate("RDC is connected."), 
+                                RdcTextStates.Normal, RdcCommands.ReprepareQuick, string.Empty,
                                 Translator.Translate("RDC unit is ready.\n")
                                 + Translator.Translate("Please start your manual inspection.\n\n")
                                 + Translator.Translate("Awaiting disconnection."), true, rdcCmdListG, Translator.Translate("Click for options"));
@@ -821,7 +824,7 @@ namespace BelnoRen.Views
                     return;
 
                 // An alphabetic route needs no walk route, so the default-route check is skipped.
-                if (m_RDCselectorRecord.WalkRouteType != RDCenums.RDCwalkRouteTypes.Alphabet)
+                if (m_RDCselectorRecord.WalkRouteType != RDCenums.RDCwalkRouteTypes.AlphabeticalByID)
                 {
                     //validate that walk route in selector record is same as current official default walkroute
                     //update wr. in record, and eventually selection(s) using old has to be changed.
@@ -850,9 +853,9 @@ namespace BelnoRen.Views
                     {
                         // A Default route follows the new default. A Custom route is kept, but
                         // checked against the default below.
-                        if (m_RDCselectorRecord.WalkRouteType == RDCenums.RDCwalkRouteTypes.Default)
+                        if (m_RDCselectorRecord.WalkRouteType == RDCenums.RDCwalkRouteTypes.DefaultWalkRoute)
                             m_RDCselectorRecord.LastSelectedWalkRoute = m_RDCselectorRecord.DefaultWalkRouteLastRetrieved;
-                        else if (m_RDCselectorRecord.WalkRouteType == RDCenums.RDCwalkRouteTypes.Custom)
+                        else if (m_RDCselectorRecord.WalkRouteType == RDCenums.RDCwalkRouteTypes.DefinedByFile)
                         {
                             //compare default to cust. wr: who is missing marks from each other ?
                             List<string> missingLocsInDefRoute = new List<string>();
@@ -1002,7 +1005,7 @@ namespace BelnoRen.Views
                 {
                     m_RDCselectorRecord.DefaultWalkRouteLastRetrieved = m_RCB.GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
 
-                    if (m_RDCselectorRecord.WalkRouteType == RDCenums.RDCwalkRouteTypes.Default)
+                    if (m_RDCselectorRecord.WalkRouteType == RDCenums.RDCwalkRouteTypes.DefaultWalkRoute)
                         m_RDCselectorRecord.LastSelectedWalkRoute = m_RDCselectorRecord.DefaultWalkRouteLastRetrieved;
                 }
 
@@ -1055,10 +1058,10 @@ namespace BelnoRen.Views
         {
 
             //handle Container Summary selection type. Must be converted to a listOfIDs for RDC.
-            if (sr.SelectionType == RDCenums.RDCcontainerSelectionTypes.ContainerSummary)
+            if (sr.SelectionType == RDCenums.RDCcontainerSelectionTypes.ContSummDecides)
             {
                 //first find selected Container Summary
-                LayoutSetting ls = LayoutSetting.GetLayout(sr.SelectedContSumm, FlashingGridBase.LayoutOwners[LayoutOwner.ConSumView], false);
+                LayoutSetting ls = LayoutSetting.GetLayout(sr.SelectedContSumm, FlashingGridBase.LayoutOwners[LayoutOwner.ContainerSummary], false);
                 // A missing layout disables the quick path and ends the preparation with a
                 // warning.
                 if (ls == null)
@@ -1147,45 +1150,45 @@ namespace BelnoRen.Views
             string containerIDs = string.Empty;
             switch (evTyp)
             {
-                case RDCeventTypes.WriteOk:
+                case RDCeventTypes.DataFileExportOK:
                     usrActID = RcUserActionIDs.RDCtransferred;
                     infoText = Translator.Translate("RDC data exported OK");
                     containerIDs = m_RDCunitHandler.LastExportedContainerCount.ToString();
                     break;
-                case RDCeventTypes.WriteFailed:
+                case RDCeventTypes.DataFileExportFailed:
                     usrActID = RcUserActionIDs.RDCtransferred;
                     infoText = Translator.Translate("RDC data export failed");
                     break;
-                case RDCeventTypes.ImportCompletedOk:
+                case RDCeventTypes.DataFileImportOK:
                     containerIDs = m_RDCunitHandler.LastImportedContainerCount.ToString();
                     break;
-                case RDCeventTypes.ImportCompletedNoChange:
+                case RDCeventTypes.DataFileImportOKNoChanges:
                     infoText = Translator.Translate("RDC data imported OK, no changes found");
                     break;
-                case RDCeventTypes.ImportCancelledByUser:
+                case RDCeventTypes.DataFileImportCancelledByUser:
                     infoText = Translator.Translate("RDC data import cancelled by user");
                     break;
-                case RDCeventTypes.ImportCompletedSystemWarnings:
+                case RDCeventTypes.DataFileImportOKbutIgnoredData:
                     infoText = Translator.Translate("RDC data imported OK, some changes were ignored (container deleted or monitored)");
                     break;
-                case RDCeventTypes.ImportFileIsCorrupt:
+                case RDCeventTypes.DataFileImportFailedFileCorrupt:
                     infoText = Translator.Translate("RDC data import failed (file was corrupt)");
                     break;
-                case RDCeventTypes.ImportRecordCorrupt:
+                case RDCeventTypes.DataFileImportFailedRecordError:
                     infoText = Translator.Translate("RDC data import failed (one or more records in file not readable)");
                     break;
-                case RDCeventTypes.ImportSystemProblem:
+                case RDCeventTypes.DataFileImportFailedWriteError:
                     infoText = Translator.Translate("RDC data import failed (one or more containers could not be updated due to error)");
                     break;
-                case RDCeventTypes.SwDownloadOk:
+                case RDCeventTypes.SoftwareDownloadOK:
                     usrActID = RcUserActionIDs.RDCpocketInspSwDownload;
                     infoText = Translator.Translate("RDC software downloaded OK");
                     break;
-                case RDCeventTypes.SwDowloadFailed:
+                case RDCeventTypes.SoftwareDownloadFailed:
                     usrActID = RcUserActionIDs.RDCpocketInspSwDownload;
                     infoText = Translator.Translate("RDC software download failed");
                     break;
-                case RDCeventTypes.SwDownloadCancelledByUser:
+                case RDCeventTypes.SoftwareDownloadCancelledByUser:
                     usrActID = RcUserActionIDs.RDCpocketInspSwDownload;
                     infoText = Translator.Translate("RDC software download cancelled by user");
                     break;
@@ -1219,12 +1222,12 @@ namespace BelnoRen.Views
                     // Connected with no inspection running: the selection dialog opens at once.
                     // Otherwise the user is only told how to send the list later.
                     if (m_RDCunitHandler.RDCisConnected && 
-                        m_RDCunitHandler.FileInUnitStatus != RDCenums.RDCdataFileInUnitStatus.InspectInProgress)
+                        m_RDCunitHandler.FileInUnitStatus != RDCenums.RDCdataFileInUnitStatus.FileReadOKAwaitsImport)
                     {
                         // A filter selection becomes filter plus ID list. The other selection
                         // types keep their type, with the new list stored beside them.
                         if (m_RDCselectorRecord.SelectionType == RDCenums.RDCcontainerSelectionTypes.FilterDefinition)
-                            m_RDCselectorRecord.SelectionType = RDCenums.RDCcontainerSelectionTypes.FilterDefAndListOfIDs; //vælg altså både filter og ID-list approach
+                            m_RDCselectorRecord.SelectionType = RDCenums.RDCcontainerSelectionTypes.BothListAndFilter; //vælg altså både filter og ID-list approach
                         PrepareInspectionSelect();
                     }
                     else

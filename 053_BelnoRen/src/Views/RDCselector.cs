@@ -74,10 +74,10 @@ namespace BelnoRen.Views
         private void Apply(bool SaveForQuick)
         {
             m_RDCselectorRecord.SaveAsQuick = SaveForQuick;
-            if      (this.optFilterOnly.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.filterOnly;
-            else if (this.optFilterAndList.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.filter_list;
-            else if (this.optListOnly.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.listOnly;
-            else m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.ContainerSummary;
+            if      (this.optFilterOnly.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.FilterDefinition;
+            else if (this.optFilterAndList.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.BothListAndFilter;
+            else if (this.optListOnly.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.ListOfIDs;
+            else m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.ContSummDecides;
 
             // The selected item is read without a null check, so this line needs a selected item.
             // The fallback below also needs the combo to hold at least one item.
@@ -90,22 +90,22 @@ namespace BelnoRen.Views
             
             m_RDCselectorRecord.WalkRouteFilePath = txtWalkRouteFilePath.Text;
             //
-            if (this.optAllContainers.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.allContainersInList;
+            if (this.optAllContainers.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.AllContainers;
             else if (this.optNoModem.Checked)
             {
-                if (this.chkIncludeMissingData.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.NoModemOrMissingData;
-                else m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.NoModemOnly;
+                if (this.chkIncludeMissingData.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.NoFreshDataContainersOnly;
+                else m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.NoModemContainersOnly;
             }
-            else if (this.optWithAlarms.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.WithAlarms;
+            else if (this.optWithAlarms.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.ContainersWithAlarmsOnly;
             else if (this.optSpecialReefers.Checked) m_RDCselectorRecord.SelectionFilter = RDCcontainerSelectionFilters.SpecialReefersOnly;
             //
             m_RDCselectorRecord.ExcludeIfNoLocationInLoadData = chkExclLocationUnknownInLoadData.Checked;
             m_RDCselectorRecord.ExcludeIfGhost = chkExclGhosts.Checked;
 
             //
-            if (optAlphabeticByID.Checked || m_RDCselectorRecord.LastSelectedWalkRoute == null) m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.alphabeticByID;
+            if (optAlphabeticByID.Checked || m_RDCselectorRecord.LastSelectedWalkRoute == null) m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.AlphabeticalByID;
             else if (this.optDefaultWalkRoute.Checked) m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.DefaultWalkRoute;
-            else m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.CustomWalkRoute;
+            else m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.DefinedByFile;
 
             m_OwnerForm.PrepareSelectReturn();
             this.Close();
@@ -154,7 +154,7 @@ namespace BelnoRen.Views
             // layoutList[0] is used below as the fallback, so at least one layout is expected.
             // Names starting with "___" still count as a match for the saved selection even though
             // they are not listed.
-            List<LayoutSetting> layoutList = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.RDCselectorForm]);
+            List<LayoutSetting> layoutList = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.ContainerSummary]);
             bool savedSett = false;
             foreach (LayoutSetting element in layoutList)
             {
@@ -175,8 +175,8 @@ namespace BelnoRen.Views
             //
             if (m_RDCselectorRecord.ListOfIDs.ListOfIDs.Count == 0)  // special case: this is first time user selects containers
             {
-                if (m_RDCselectorRecord.SelectionType == RDCcontainerSelectionTypes.filter_list || m_RDCselectorRecord.SelectionType == RDCcontainerSelectionTypes.listOnly)
-                    m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.filterOnly; 
+                if (m_RDCselectorRecord.SelectionType == RDCcontainerSelectionTypes.BothListAndFilter || m_RDCselectorRecord.SelectionType == RDCcontainerSelectionTypes.ListOfIDs)
+                    m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.FilterDefinition; 
                 optFilterAndList.Enabled = false;
                 optListOnly.Enabled = false;
                 butShowIDlist.Enabled = false;
@@ -187,19 +187,19 @@ namespace BelnoRen.Views
             // preselect selection
             switch (m_RDCselectorRecord.SelectionType)
             {
-                case RDCcontainerSelectionTypes.listOnly:
+                case RDCcontainerSelectionTypes.ListOfIDs:
                     optListOnly.Checked = true;
                     ToggleFilterOptionsEnable(false);
                     grpContSummSelect.Enabled = false;
                     break;
 
-                case RDCcontainerSelectionTypes.filterOnly:
+                case RDCcontainerSelectionTypes.FilterDefinition:
                     optFilterOnly.Checked = true;
                     ToggleFilterOptionsEnable(true);
                     grpContSummSelect.Enabled = false;
                     break;
 
-                case RDCcontainerSelectionTypes.filter_list:
+                case RDCcontainerSelectionTypes.BothListAndFilter:
                     optFilterAndList.Checked = true;
                     ToggleFilterOptionsEnable(true);
                     grpContSummSelect.Enabled = false;
@@ -215,21 +215,21 @@ namespace BelnoRen.Views
             // preselect filter criteria
             switch (m_RDCselectorRecord.SelectionFilter)
             {
-                case RDCcontainerSelectionFilters.allContainersInList:
+                case RDCcontainerSelectionFilters.AllContainers:
                     optAllContainers.Checked = true;
                     break;
 
-                case RDCcontainerSelectionFilters.NoModemOnly:
+                case RDCcontainerSelectionFilters.NoModemContainersOnly:
                     optNoModem.Checked = true;
                     chkIncludeMissingData.Checked = false;
                     break;
 
-                case RDCcontainerSelectionFilters.NoModemOrMissingData:
+                case RDCcontainerSelectionFilters.NoFreshDataContainersOnly:
                     optNoModem.Checked = true;
                     chkIncludeMissingData.Checked = true;
                     break;
 
-                case RDCcontainerSelectionFilters.WithAlarms:
+                case RDCcontainerSelectionFilters.ContainersWithAlarmsOnly:
                     optWithAlarms.Checked = true;
                     break;
 
@@ -257,7 +257,7 @@ namespace BelnoRen.Views
                 butSaveAsFile.Enabled = false; 
                 // if earlier OK, set to alphabetic instead
                 if (m_RDCselectorRecord.WalkRouteType == RDCwalkRouteTypes.DefaultWalkRoute)
-                    m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.alphabeticByID;
+                    m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.AlphabeticalByID;
             }
 
 
@@ -286,7 +286,7 @@ namespace BelnoRen.Views
             {
                 // check which type was used last time
                 optWalkrouteLoadedFromFile.Enabled = false;
-                if (m_RDCselectorRecord.WalkRouteType == RDCwalkRouteTypes.alphabeticByID)
+                if (m_RDCselectorRecord.WalkRouteType == RDCwalkRouteTypes.AlphabeticalByID)
                 {
                     optAlphabeticByID.Checked = true;
                 }
@@ -685,7 +685,7 @@ namespace BelnoRen.Views
                         MessageBox.Show(Translator.Translate(@"Walk route could not be created") + @"." + "\n" + Translator.Translate(@"The specific reason can not be specified"), Translator.Translate(@"Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
-                    m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.CustomWalkRoute;
+                    m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.DefinedByFile;
                     List<string> locationsNotInWalkRoute = new List<string>();
                     List<string> locationsNotInContPlan = new List<string>();
                     // validate
@@ -813,7 +813,7 @@ namespace BelnoRen.Views
             string sHeader = Translator.Translate(@"Save ");
             // The header and the comment text say "custom" only for a custom route type. Every
             // other type is written as the default route.
-            if (m_RDCselectorRecord.WalkRouteType == RDCwalkRouteTypes.CustomWalkRoute)
+            if (m_RDCselectorRecord.WalkRouteType == RDCwalkRouteTypes.DefinedByFile)
             {
                 sHeader += Translator.Translate("custom");
                 strVersion = "custom";
