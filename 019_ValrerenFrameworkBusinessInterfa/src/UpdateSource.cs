@@ -61,9 +61,5 @@ namespace Valreren.Framework.Business.Interfaces
 		PCT,
 		RDCserver,
 		U,
-		// Named so by the monitor's container details (053): a setpoint written by a remote
-		// operation, or by its stand-in in demo mode.
-		RemoteOperation,
-		DemoRO,
 	}
 }
