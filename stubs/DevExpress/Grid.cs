@@ -103,7 +103,13 @@ namespace DevExpress.XtraGrid
         public ControlNavigator EmbeddedNavigator { get; }
         internal readonly Drawing.FilterPanel FilterPanel = new Drawing.FilterPanel();
         public bool UseEmbeddedNavigator { get => EmbeddedNavigator.Visible; set => EmbeddedNavigator.Visible = value; }
-        public string DataMember { get; set; }
+        string dataMember;
+        /// <summary>The table or list of DataSource to show; setting it binds the view to it.</summary>
+        public string DataMember
+        {
+            get => dataMember;
+            set { if (dataMember == value) return; dataMember = value; if (dataSource != null) mainView?.Bind(); }
+        }
         public event EventHandler DataSourceChanged;
 
         public BaseView MainView
@@ -541,12 +547,18 @@ namespace DevExpress.XtraGrid.Views.Base
                 refreshing = true;
                 try
                 {
-                    Grid.RowCount = rows.Count;
-                    if (focusedRowHandle >= 0 && Grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible) is DataGridViewColumn first)
-                        Grid.CurrentCell = Grid.Rows[focusedRowHandle].Cells[Grid.CurrentCell?.ColumnIndex ?? first.Index];
-                    Grid.ClearSelection();
-                    foreach (int i in selected.Select(s => rows.IndexOf(s)).Where(i => i >= 0)) Grid.Rows[i].Selected = true;
-                    if (selected.Count == 0 && focusedRowHandle >= 0) Grid.Rows[focusedRowHandle].Selected = true;
+                    // A list without columns (a data set before its DataMember is set) shows no rows.
+                    if (Grid.ColumnCount == 0)
+                        Grid.RowCount = 0;
+                    else
+                    {
+                        Grid.RowCount = rows.Count;
+                        if (focusedRowHandle >= 0 && Grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible) is DataGridViewColumn first)
+                            Grid.CurrentCell = Grid.Rows[focusedRowHandle].Cells[Grid.CurrentCell?.ColumnIndex ?? first.Index];
+                        Grid.ClearSelection();
+                        foreach (int i in selected.Select(s => rows.IndexOf(s)).Where(i => i >= 0)) Grid.Rows[i].Selected = true;
+                        if (selected.Count == 0 && focusedRowHandle >= 0) Grid.Rows[focusedRowHandle].Selected = true;
+                    }
                 }
                 finally { refreshing = false; }
                 Grid.Invalidate();
