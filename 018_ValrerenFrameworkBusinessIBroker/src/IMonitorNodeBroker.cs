@@ -34,10 +34,12 @@ namespace Valreren.Framework.Business.IBroker
   {
     Update,
     Delete,
-    // Named so by the business layer (017).
-    Modified = 2,
+    // A new job is the third change. The business layer (017) and the client name the changes
+    // so; a new job sent without a time window is printed or exported at once (MonitorNodeHandler).
     New,
-    Remove,
+    Modified = Update, Edit = Update, UpdatePrintExportJob = Update,
+    Remove = Delete,
+    Create = New, NewPrintExportJob = New, PrintExportNow = New,
   }
   #endregion
 

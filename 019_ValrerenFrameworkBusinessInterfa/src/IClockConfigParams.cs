@@ -4,18 +4,22 @@ namespace Valreren.Framework.Business.Interfaces
 	/// MainRule sets whether this clock follows the main PC clock or runs independently.
 	/// </summary>
 	public enum ClockConfigMainRule		{ EqualsMainPCclock, Independent,
-		// Named so by the business layer (017).
-		ExternalSyncSource = 2,
-		ValrerenSystemTime,
+		// The same two rules as the business layer's defaults (017: a terminal follows the main
+		// PC, a ship keeps its own time) and the client's views name them.
+		ExternalSyncSource = EqualsMainPCclock, AllClocksOnMainPC = EqualsMainPCclock, Main = EqualsMainPCclock, WindowsDateGovernsZone = EqualsMainPCclock,
+		ValrerenSystemTime = Independent, RespectValrerenClock = Independent, ValrerenGovernsZone = Independent,
 	}
 	public enum ClockConfigControlOrigin	{ Externally, BothInternAndExtern,
-		// Named so by the business layer (017).
-		Manual = 2,
+		// The same two origins as the business layer (017: set by hand in VALREREN too) and the
+		// client's views name them.
+		SetOnMainPCOnly = Externally, ExternalChangingOnly = Externally,
+		Manual = BothInternAndExtern, SetOnMainPC = BothInternAndExtern, BothExternalAndInternalChanging = BothInternAndExtern,
 	}
 	public enum ClockConfigLMTsetMethod	{ ByTimeZones, ByAdvanceRetard,
-		// Named so by the business layer (017).
-		Internal = 2,
-		Manual,
+		// The same two methods as the business layer (017: a terminal's LMT follows its time
+		// zone, a ship's is stepped by hand) and the client's views name them.
+		Internal = ByTimeZones, NoLMTsetMethod = ByTimeZones, AccordingToExternalTimeZone = ByTimeZones,
+		Manual = ByAdvanceRetard, AdvanceRetardOnly = ByAdvanceRetard, AccordingToDeviation = ByAdvanceRetard,
 	}
 
 	public interface IClockConfigParams

@@ -32,6 +32,9 @@ namespace Valreren.Framework.Business.Interfaces
 		M3PerHour,
 		Percents,
 		Volt,
+		// Time spans logged as "HH:mm" and "mm.ss" (RcEventRoutines.IniValAsHoursMinutes/IniValAsMinutesSeconds).
+		HoursMinutes,
+		MinutesSeconds,
 	}
 
 	/// <summary>

@@ -54,6 +54,12 @@ namespace Valreren.Framework.Business.Interfaces
                 case Unit.Months:
                     retVal = "months";
                     break;
+                case Unit.HoursMinutes:
+                    retVal = "hh:mm";
+                    break;
+                case Unit.MinutesSeconds:
+                    retVal = "mm.ss";
+                    break;
             }
 
             return retVal;

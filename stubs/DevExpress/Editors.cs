@@ -729,6 +729,8 @@ namespace DevExpress.XtraEditors
             remove { drawItem -= value; }
         }
         public ToolTipController ToolTipController { set => value?.Attach(this); }
+        protected override ObjectCollection CreateItemCollection() => new ListBoxItemCollection(this);
+        public new ListBoxItemCollection Items => (ListBoxItemCollection)base.Items;
         public object GetItem(int index) => index >= 0 && index < Items.Count ? Items[index] : null;
         public string GetItemText(int index) => GetItemText(GetItem(index));
 
@@ -742,6 +744,15 @@ namespace DevExpress.XtraEditors
             e.DrawBackground();
             TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }
+    }
+
+    /// <summary>A list box's items; BeginUpdate/EndUpdate hold the box's repainting while they change.</summary>
+    public class ListBoxItemCollection : ListBox.ObjectCollection
+    {
+        readonly ListBox owner;
+        public ListBoxItemCollection(ListBox owner) : base(owner) { this.owner = owner; }
+        public void BeginUpdate() => owner.BeginUpdate();
+        public void EndUpdate() => owner.EndUpdate();
     }
 }
 

@@ -110,6 +110,8 @@ namespace Valreren.Business.Searching
           case Unit.Percents: m_Units[unit] = "%"; break;
           case Unit.Seconds: m_Units[unit] = "sec"; break;
           case Unit.Volt: m_Units[unit] = "V"; break;
+          case Unit.HoursMinutes: m_Units[unit] = "hh:mm"; break;
+          case Unit.MinutesSeconds: m_Units[unit] = "mm.ss"; break;
           default: throw new Exception("MISSING UNIT TEXT DEFINITION (did you expand or rename the Unit enumeration?");
         }
       }

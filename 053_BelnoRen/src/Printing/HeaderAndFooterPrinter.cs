@@ -215,7 +215,7 @@ namespace BelnoRen.Printing
                         opts.Separator = ";";
                         m_Link.PrintingSystem.ExportToCsv(destination, opts);
                         break;
-                    case PrintExportTargets.Text:
+                    case PrintExportTargets.Txt:
                         m_Link.PrintingSystem.ExportToText(destination);
                         break;
                     case PrintExportTargets.Xls:

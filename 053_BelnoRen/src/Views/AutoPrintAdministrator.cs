@@ -120,7 +120,7 @@ namespace BelnoRen.Views
                     item.SubItems.Add("UTC");
                 // Printer jobs show the printer name; every other target is a file, shown as
                 // folder plus a name pattern with the target name as extension.
-                if (job.PrintExportTarget == PrintExportTargets.LocalPrinter)
+                if (job.PrintExportTarget == PrintExportTargets.Printer)
                     item.SubItems.Add(job.PrinterName);
                 else
                 {
@@ -199,7 +199,7 @@ namespace BelnoRen.Views
             if (listView1.SelectedItems.Count == 0) return;
             // The job Id is always the last subitem, so it is read by position from the end rather
             // than by c_ColNo_Id.
-            var view = new AutoPrintCreateEdit(isEditing: false, showDefaultFields: true, jobGuid: listView1.SelectedItems[0].SubItems[listView1.SelectedItems[0].SubItems.Count - 1].Text);
+            var view = new AutoPrintCreateEdit(editVersion: false, viewOnly: true, existingJobId: listView1.SelectedItems[0].SubItems[listView1.SelectedItems[0].SubItems.Count - 1].Text);
             view.ShowDialog(this);
         }
 
@@ -207,7 +207,7 @@ namespace BelnoRen.Views
         {
             // Adding needs no selection, only the add permission.
             if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CAN_ADD_AUTO_PRINT_EXPORT_JOB, butAddJob)) return;
-            var view = new AutoPrintCreateEdit(isEditing: false, showDefaultFields: false, jobGuid: string.Empty);
+            var view = new AutoPrintCreateEdit(editVersion: false, viewOnly: false, existingJobId: string.Empty);
             view.ShowDialog(this);
         }
 
@@ -217,7 +217,7 @@ namespace BelnoRen.Views
             // The selection is checked before the permission, so nothing is asked when no job is
             // selected.
             if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CAN_EDIT_AUTO_PRINT_EXPORT_JOB, butEditJob)) return;
-            var view = new AutoPrintCreateEdit(isEditing: true, showDefaultFields: false, jobGuid: listView1.SelectedItems[0].SubItems[listView1.SelectedItems[0].SubItems.Count - 1].Text);
+            var view = new AutoPrintCreateEdit(editVersion: true, viewOnly: false, existingJobId: listView1.SelectedItems[0].SubItems[listView1.SelectedItems[0].SubItems.Count - 1].Text);
             view.ShowDialog(this);
         }
 
@@ -232,12 +232,12 @@ namespace BelnoRen.Views
                 id: listView1.SelectedItems[0].SubItems[listView1.SelectedItems[0].SubItems.Count - 1].Text,
                 jobTitle: listView1.SelectedItems[0].SubItems[c_ColNo_JobTitle].Text,
                 printerName: string.Empty,
-                printExportTarget: PrintExportTargets.InvalidValue,
+                printExportTarget: default(PrintExportTargets),
                 folderPath: string.Empty,
-                fileNamingMethod: FileNamingMethods.FixedName,
-                containerListName: string.Empty,
-                reportLayoutName: string.Empty,
-                isOnlyOnce: false,
+                method: FileNamingMethods.FixedName,
+                listName: string.Empty,
+                fileName: string.Empty,
+                landscape: false,
                 timeOfFirst: DateTime.MinValue,
                 timeOfLast: DateTime.MinValue,
                 interval: TimeSpan.MinValue,

@@ -473,7 +473,7 @@ namespace BelnoRen.Views
 			}
 
 			// Destination settings
-			if (cmbTarget.EditValue.ToString().Equals(PrintExportTargets.P.ToString()))
+			if (cmbTarget.EditValue.ToString().Equals(PrintExportTargets.Printer.ToString()))
 			{
 				// Printer
 				if (cmbPrinterSelect.EditValue == null || cmbPrinterSelect.SelectedIndex == -1)
@@ -706,7 +706,7 @@ namespace BelnoRen.Views
 			if (cmbTarget.EditValue == null)
 				return;
 
-			if (cmbTarget.EditValue.ToString().Equals(PrintExportTargets.P.ToString()))
+			if (cmbTarget.EditValue.ToString().Equals(PrintExportTargets.Printer.ToString()))
 			{
 				// Printer
 				return;
@@ -803,7 +803,7 @@ namespace BelnoRen.Views
 
 			// Switching to a file target selects fixed naming if no method is chosen yet. This
 			// keeps the extension label and validation from seeing an empty choice.
-			if (!cmbTarget.EditValue.ToString().Equals(PrintExportTargets.P.ToString()))
+			if (!cmbTarget.EditValue.ToString().Equals(PrintExportTargets.Printer.ToString()))
 			{
 				if (!optFileNameFixed.Checked && !optFileNameSelectedPlusAdd.Checked && !optFileNameAuto.Checked)
 					optFileNameFixed.Checked = true;
@@ -820,8 +820,8 @@ namespace BelnoRen.Views
 		private void DecideDestinationPanelsVisibility()
 		{
 			var printExportTarget = (PrintExportTargets)Enum.Parse(typeof(PrintExportTargets), cmbTarget.EditValue.ToString());
-			pnlPrinter.Visible = printExportTarget == PrintExportTargets.P;
-			pnlFile.Visible = printExportTarget != PrintExportTargets.P;
+			pnlPrinter.Visible = printExportTarget == PrintExportTargets.Printer;
+			pnlFile.Visible = printExportTarget != PrintExportTargets.Printer;
 		}
 
 		/// <summary>
@@ -832,7 +832,7 @@ namespace BelnoRen.Views
 			var printExportTarget = (PrintExportTargets)Enum.Parse(typeof(PrintExportTargets), cmbTarget.EditValue.ToString());
 			// Paper orientation applies only to printing and PDF. Other file targets hide the
 			// group.
-			grpPaper.Visible = printExportTarget == PrintExportTargets.P || printExportTarget == PrintExportTargets.PDF;
+			grpPaper.Visible = printExportTarget == PrintExportTargets.Printer || printExportTarget == PrintExportTargets.Pdf;
 		}
 
 		/// <summary>

@@ -588,7 +588,7 @@ namespace BelnoRen.Views
                         ((int)spinLMToffset.Value).ToString(),
                         // VALREREN LMT Offset set before change:
                         lmtOffsetBefore.ToString(),
-                        UnitConverter.GetUnitString(Unit.Minute),
+                        UnitConverter.GetUnitString(Unit.Minutes),
                         Guid.Empty, Translator.Translate("Clock setting"),
                         "",
                         ValrerenForm.CurrentUser.Name
@@ -824,7 +824,7 @@ namespace BelnoRen.Views
                         lmtOffsetAfter.ToString(),
                         // VALREREN LMT Offset set before change:
                         lmtOffsetBefore.ToString(),
-                        UnitConverter.GetUnitString(Unit.Minute),
+                        UnitConverter.GetUnitString(Unit.Minutes),
                         Guid.Empty, Translator.Translate("Clock setting"),
                         "",
                         ValrerenForm.CurrentUser.Name

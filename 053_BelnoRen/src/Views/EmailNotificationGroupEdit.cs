@@ -88,7 +88,7 @@ namespace BelnoRen.Views
                 //
                 string colName = Actions.Actions.ActionSpec.NameColumn.ColumnName;
                 txtGroupName.Text = m_EditedRow[colName].ToString();
-                m_Validator.AddControl(txtGroupName, (int)RcUserAuthID.ActionPropertiesModification);
+                m_Validator.AddControl(txtGroupName, (int)RcUserActionIDs.ChangeEmailGroupName);
 
                 // Parameter
                 //
@@ -145,7 +145,7 @@ namespace BelnoRen.Views
                 // If no template matched, templateTextValue is still empty and no item is
                 // selected.
                 cmbTemplateName.SelectedItem = templateTextValue;
-                m_Validator.AddControl(cmbTemplateName, (int)RcUserAuthID.EmailTemplateModification);
+                m_Validator.AddControl(cmbTemplateName, (int)RcUserActionIDs.ChangeEmailTemplateSelection);
             }
             cmbTemplateName.Properties.Items.EndUpdate();
             // Setting the name text and the template selection above raises the change handlers,
@@ -393,7 +393,7 @@ namespace BelnoRen.Views
         {
             // Changing a group's recipients needs its own permission. Without it the list stays as
             // it is.
-            if (!m_Validator.IsAuthenticated((int)RcUserAuthID.EmailGroupRecipientsModification, butEdit))
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeEmailRecipientSelection, butEdit))
                 return;
 
             EmailRecipientListEdit dlg = new EmailRecipientListEdit(m_SettBroker, m_RcEvLogBroker);
@@ -424,7 +424,7 @@ namespace BelnoRen.Views
 
         private void butRemove_Click(object sender, EventArgs e)
         {
-            if (!m_Validator.IsAuthenticated((int)RcUserAuthID.EmailGroupRecipientsModification, butEdit))
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeEmailRecipientSelection, butEdit))
                 return;
 
             // Nothing happens unless an entry is selected. Only the listbox changes here, and the
@@ -441,7 +441,7 @@ namespace BelnoRen.Views
         {
             // Opens the recipient list for editing rather than selection. The changes it makes are
             // not reflected in this form's list or flag.
-            if (!m_Validator.IsAuthenticated((int)RcUserAuthID.EmailRecipientModification, butEdit))
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeEmailRecipientList, butEdit))
                 return;
 
             EmailRecipientListEdit dlg = new EmailRecipientListEdit(m_SettBroker, m_RcEvLogBroker);

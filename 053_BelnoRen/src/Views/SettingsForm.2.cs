@@ -366,11 +366,11 @@ namespace BelnoRen.Views
 
             //Clock settings tab
 
-			optWindowsDecides.Checked          = m_SystemSettings.ClockConfigParams.MainRule == ClockConfigMainRule.Answer_0;
-			optValrerenClockIndependent.Checked  = m_SystemSettings.ClockConfigParams.MainRule == ClockConfigMainRule.Answer_1;
+			optWindowsDecides.Checked          = m_SystemSettings.ClockConfigParams.MainRule == ClockConfigMainRule.EqualsMainPCclock;
+			optValrerenClockIndependent.Checked  = m_SystemSettings.ClockConfigParams.MainRule == ClockConfigMainRule.Independent;
 
-			optExternalSettingOnly.Checked        = m_SystemSettings.ClockConfigParams.WhereToSet == ClockConfigControlOrigin.Answer_0;
-			optSettingBoth.Checked                = m_SystemSettings.ClockConfigParams.WhereToSet == ClockConfigControlOrigin.Answer_1;
+			optExternalSettingOnly.Checked        = m_SystemSettings.ClockConfigParams.WhereToSet == ClockConfigControlOrigin.Externally;
+			optSettingBoth.Checked                = m_SystemSettings.ClockConfigParams.WhereToSet == ClockConfigControlOrigin.BothInternAndExtern;
 
 			chkWarnIfLargeUtcChange.Checked       = m_SystemSettings.ClockConfigParams.WarnIfLargeUTCchange;
 
@@ -383,8 +383,8 @@ namespace BelnoRen.Views
 				iUtcWarningDelta = 60;
 			spinUtcWarningDelta.Value             = iUtcWarningDelta;
 
-			optLMTstandard.Checked                = m_SystemSettings.ClockConfigParams.HowSetLMT == ClockConfigLMTsetMethod.Answer_0;
-			optLMTcustom.Checked                  = m_SystemSettings.ClockConfigParams.HowSetLMT == ClockConfigLMTsetMethod.Answer_1;
+			optLMTstandard.Checked                = m_SystemSettings.ClockConfigParams.HowSetLMT == ClockConfigLMTsetMethod.ByTimeZones;
+			optLMTcustom.Checked                  = m_SystemSettings.ClockConfigParams.HowSetLMT == ClockConfigLMTsetMethod.ByAdvanceRetard;
 
 			int iAdvRetStepSize = m_SystemSettings.ClockConfigParams.AdvanceRetardStepSize;
 			// A step size outside 5..60 falls back to 60, which is the upper limit of the

@@ -94,7 +94,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(checkEdit_CutOffOutOfRangeAlarmWhileTimerIsRunning.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // The new value is logged as the editor text. The old value is the stored ini
                 // value formatted as hours and minutes, so both sides of the audit entry look
@@ -133,7 +133,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(checkEdit_EnableDefrostingTooLongAlarm.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.timeEdit_DefrostingTooLongTimeLimit, out enumAsInt, out oldValue))
                 {
@@ -151,7 +151,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(checkEdit_EnableFMMOfflineAlarm.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.timeEdit_FMMOfflineAlarmDelay, out enumAsInt, out oldValue))
                 {
@@ -188,7 +188,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(cbDataObsoletionEnabled.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.teObsoletionDelay_PWR, out enumAsInt, out oldValue))
                 {
@@ -250,7 +250,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(cbEnableAutoDelete.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.teDeleteDelay, out enumAsInt, out oldValue))
                 {
@@ -268,7 +268,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsBlockedFlag(cbBlockIfUnackedAlarms.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                         this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                         c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // The broker gets the negation of the block checkbox. Checking "block if unacked
                 // alarms" passes false as the last argument.
@@ -289,7 +289,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(cbEnableDisconnectAlarms.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.seDisconnectDelay, out enumAsInt, out oldValue))
                 {
@@ -317,7 +317,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(cbEnableTempLog.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Logged in days, with the old value shown raw.
                 if (m_Validator.IsControlChanged(this.seTempLogAutodelteAge, out enumAsInt, out oldValue))
@@ -337,7 +337,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.seAssumeRecycledDays.Text, oldValue.ToString(),
                         UnitConverter.GetUnitString(Unit.Percent), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Both spin values are cast to int, which truncates any fraction.
                 if (validateValueWasChanged)
@@ -434,7 +434,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         newValDesc, oldValDesc,
                         ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Same pattern for the three location options. The single | makes every out value
                 // get assigned.
@@ -458,7 +458,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         newValDesc, oldValDesc,
                         ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Same pattern for the three strictness options.
                 if (m_Validator.IsControlChanged(this.optRejectUnreadableRecords, out enumAsInt, out oldFirstOption)
@@ -481,7 +481,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         newValDesc, oldValDesc,
                         ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Same pattern for the three alarm options.
                 if (m_Validator.IsControlChanged(this.optNoAlarmOnImport, out enumAsInt, out oldFirstOption)
@@ -504,7 +504,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         newValDesc, oldValDesc,
                         ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.chkLoaddataStopsAlarmEnable, out enumAsInt, out oldValue))
                 {
@@ -513,7 +513,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(chkLoaddataStopsAlarmEnable.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // The old value is logged raw. The spin value goes to the broker as whole minutes.
                 if (m_Validator.IsControlChanged(this.seLoaddataStopsAlarm, out enumAsInt, out oldValue))
@@ -523,7 +523,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.seLoaddataStopsAlarm.Text, oldValue.ToString(),
                         UnitConverter.GetUnitString(Unit.HoursMinutes), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Each enum below starts at the value for the last radio option and is replaced
                 // when an earlier option is checked. If no option in a group is checked, that
@@ -580,7 +580,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(setpointAlarmsEnabledCheckBox.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // The delta is logged as the spin text, with the old value shown raw and a Celsius
                 // unit.
@@ -591,7 +591,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.setpointDeltaSpinEdit.Text, oldValue.ToString(),
                         UnitConverter.GetUnitString(Unit.Celcius), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                     m_SettBroker.ConfigureSetpointAlarms(setpointAlarmsEnabledCheckBox.Checked, double.Parse(setpointDeltaSpinEdit.Text));
@@ -607,7 +607,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(cb_commandAlarmsEnableCheckBox.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // The command time is logged as minutes and seconds, both new and old.
                 if (m_Validator.IsControlChanged(this.te_maxTimeCommandEdit, out enumAsInt, out oldValue))
@@ -617,7 +617,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.te_maxTimeCommandEdit.Text, RcEventRoutines.IniValAsMinutesSeconds(oldValue),
                         UnitConverter.GetUnitString(Unit.MinutesSeconds), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                     m_SettBroker.ConfigureCommandAlarms(cb_commandAlarmsEnableCheckBox.Checked, new TimeSpan(te_maxTimeCommandEdit.Time.TimeOfDay.Ticks));
@@ -633,7 +633,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(chkGMSstopsAlarmEnable.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.seGMSstopsAlarm, out enumAsInt, out oldValue))
                 {
@@ -642,7 +642,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.seGMSstopsAlarm.Text, oldValue.ToString(),
                         UnitConverter.GetUnitString(Unit.HoursMinutes), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                 {
@@ -662,7 +662,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(ce_EnableGALDALOR.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                     m_SettBroker.ConfigureGALDALORExport(ce_EnableGALDALOR.Checked);
@@ -681,7 +681,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(rb_GALDALORPlugIn_StoreInLocalFolder.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.rb_GALDALORPlugIn_DeliverByEmail, out enumAsInt, out oldValue))
                 {
@@ -690,7 +690,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(rb_GALDALORPlugIn_DeliverByEmail.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.rb_GALDALORPlugIn_DeliverByWebService, out enumAsInt, out oldValue))
                 {
@@ -699,7 +699,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(rb_GALDALORPlugIn_DeliverByWebService.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // A folder change sets the flag without an audit event, so it still reaches the
                 // broker.
@@ -715,7 +715,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.te_GALDALORReceiver_PlugIn.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.tb_GALDALORPlugIn_WebServiceURL, out enumAsInt, out oldValue))
                 {
@@ -724,7 +724,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.tb_GALDALORPlugIn_WebServiceURL.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                 {
@@ -752,7 +752,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.txtMailServer.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.txtMailServerPort, out enumAsInt, out oldValue))
                 {
@@ -761,7 +761,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.txtMailServerPort.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 // Logs the control's ToString, not its Checked value.
                 if (m_Validator.IsControlChanged(this.cbUseSSL, out enumAsInt, out oldValue))
@@ -771,7 +771,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.cbUseSSL.ToString(), "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.txtMailServerUserName, out enumAsInt, out oldValue))
                 {
@@ -780,7 +780,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.txtMailServerUserName.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.txtMailServerPassword, out enumAsInt, out oldValue))
                 {
@@ -790,7 +790,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "********", "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.txt_Domain, out enumAsInt, out oldValue))
                 {
@@ -799,7 +799,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.txt_Domain.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(txtSenderDomain, out enumAsInt, out oldValue))
                 {
@@ -808,7 +808,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.txtSenderDomain.Text, "",
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                 {
@@ -845,7 +845,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "Windows controls", "",//values description
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));     
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));     
                 }
                 if (m_Validator.IsControlChanged(this.optValrerenClockIndependent, out enumAsInt, out oldValue) && this.optValrerenClockIndependent.Checked)
                 {
@@ -855,7 +855,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "Independent", "",//values description
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
 
                 ClockConfigControlOrigin controlOrigin = m_SystemSettings.ClockConfigParams.WhereToSet;
@@ -868,7 +868,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "External setting", "",//values description
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.optSettingBoth, out enumAsInt, out oldValue) && this.optSettingBoth.Checked)
                 {
@@ -878,7 +878,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "Ext or int setting", "",//values description
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.chkWarnIfLargeUtcChange, out enumAsInt, out oldValue))
                 {
@@ -887,7 +887,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(this.chkWarnIfLargeUtcChange.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.cb_AllowUTCSyncFromExternalSouce, out enumAsInt, out oldValue))
                 {
@@ -896,7 +896,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(this.cb_AllowUTCSyncFromExternalSouce.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.cb_AllowLMTSyncFromExternalSouce, out enumAsInt, out oldValue))
                 {
@@ -905,7 +905,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(this.cb_AllowLMTSyncFromExternalSouce.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
 
                 // Uses the stored limit unless the spin changed. The new value is truncated to
@@ -919,7 +919,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         utcWarningDelta.ToString(), oldValue.ToString(), //value, old value
                         UnitConverter.GetUnitString(Unit.Minutes), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
 
                 ClockConfigLMTsetMethod lmtSetMethod = m_SystemSettings.ClockConfigParams.HowSetLMT;
@@ -932,7 +932,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "By time zones", "",//values description
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.optLMTcustom, out enumAsInt, out oldValue) && this.optLMTcustom.Checked)
                 {
@@ -942,7 +942,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         "By advance/retard", "",//values description
                         "", Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
 
                 // Uses the stored step size unless the spin changed.
@@ -955,7 +955,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         advRetOffset.ToString(), oldValue.ToString(), //value, old value
                         UnitConverter.GetUnitString(Unit.MinutesSeconds), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
 
                 if (validateValueWasChanged)
@@ -983,7 +983,7 @@ namespace BelnoRen.Views
                             (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                             RcEventRoutines.BoolAsEnabledFlag(cbUserAuthenticationEnabled.Checked),
                             ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                            this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                            c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                         relogNecessary = true;
                     }
                     else
@@ -1000,7 +1000,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(this.chkUsePasswords.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                     relogNecessary = true;
                 }
                 if (m_Validator.IsControlChanged(this.chkBindToWindowsUser, out enumAsInt, out oldValue))
@@ -1010,7 +1010,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(this.chkBindToWindowsUser.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                     relogNecessary = true;
                 }
                 if (m_Validator.IsControlChanged(this.chkLogOffByTimer, out enumAsInt, out oldValue))
@@ -1020,7 +1020,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(this.chkLogOffByTimer.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                     relogNecessary = true;
                 }
                 if (validateValueWasChanged)
@@ -1043,7 +1043,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         ((int)this.spinActualLogOffTime.Value).ToString(), oldValue.ToString(),
                         UnitConverter.GetUnitString(Unit.MinutesSeconds), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
 
                 if (validateValueWasChanged)
@@ -1066,7 +1066,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         RcEventRoutines.BoolAsEnabledFlag(cbEnableWrongIDalarms.Checked),
                         ""/*value descr*/, ""/*unit*/, Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (m_Validator.IsControlChanged(this.seWrongIDalarmDelay, out enumAsInt, out oldValue))
                 {
@@ -1075,7 +1075,7 @@ namespace BelnoRen.Views
                         (RcUserActionIDs)Enum.ToObject(typeof(RcUserActionIDs), enumAsInt),
                         this.seWrongIDalarmDelay.Text, oldValue.ToString(),
                         UnitConverter.GetUnitString(Unit.HoursMinutes), Guid.Empty,
-                        this.c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
+                        c_ItemDesc/*item description*/, primaryName, ValrerenForm.CurrentUser.Name));
                 }
                 if (validateValueWasChanged)
                     m_SettBroker.ConfigureWrongIDsurveillance(

@@ -99,25 +99,25 @@ namespace BelnoRen.Views
                 {
                     switch (taskTiming)
                     {
-                        case TaskEnums.TaskTimings.UrgentTask:
+                        case TaskEnums.TaskTimings.Urgent:
                             displayName = Translator.Translate("Urgent");
                             m_TaskTimings.Add(taskTiming, displayName);
                             cmbTaskTiming.Properties.Items.Add(displayName);
                             break;
 
-                        case TaskEnums.TaskTimings.TaskAsSoonAsReasonable:
+                        case TaskEnums.TaskTimings.Soon:
                             displayName = Translator.Translate("Soon as reasonable");
                             m_TaskTimings.Add(taskTiming, displayName);
                             cmbTaskTiming.Properties.Items.Add(displayName);
                             break;
 
-                        case TaskEnums.TaskTimings.TaskAtSelectedTime:
+                        case TaskEnums.TaskTimings.Timed:
                             displayName = Translator.Translate("At selected time");
                             m_TaskTimings.Add(taskTiming, displayName);
                             cmbTaskTiming.Properties.Items.Add(displayName);
                             break;
 
-                        case TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime:
+                        case TaskEnums.TaskTimings.Recurrence:
                             displayName = Translator.Translate("At selected time recurrently");
                             m_TaskTimings.Add(taskTiming, displayName);
                             cmbTaskTiming.Properties.Items.Add(displayName);
@@ -139,19 +139,19 @@ namespace BelnoRen.Views
                 {
                     switch (taskPriority)
                     {
-                        case TaskEnums.TaskPriorities.LowPriority:
+                        case TaskEnums.TaskPriorities.Low:
                             displayName = Translator.Translate("Low priority");
                             m_TaskPriorities.Add(taskPriority, displayName);
                             cmbTaskPriority.Properties.Items.Add(displayName);
                             break;
 
-                        case TaskEnums.TaskPriorities.NormalPriority:
+                        case TaskEnums.TaskPriorities.Normal:
                             displayName = Translator.Translate("Normal priority");
                             m_TaskPriorities.Add(taskPriority, displayName);
                             cmbTaskPriority.Properties.Items.Add(displayName);
                             break;
 
-                        case TaskEnums.TaskPriorities.HighPriority:
+                        case TaskEnums.TaskPriorities.High:
                             displayName = Translator.Translate("High priority");
                             m_TaskPriorities.Add(taskPriority, displayName);
                             cmbTaskPriority.Properties.Items.Add(displayName);
@@ -279,11 +279,11 @@ namespace BelnoRen.Views
 
                 // Whether enabled or not, we start out with initial state
 
-                m_UserTask.TaskState = TaskEnums.TaskStates.NewTask;
+                m_UserTask.TaskState = TaskEnums.TaskStates.Draft;
 
                 // Is it a recurrent user task, hence has a positive recurrence interval been given
 
-                if (selectedTaskTiming == TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime)
+                if (selectedTaskTiming == TaskEnums.TaskTimings.Recurrence)
                 {
                     int recurrentIntervalHours;
                     // The interval is whole hours. For example, "12" becomes a TimeSpan of
@@ -485,9 +485,9 @@ namespace BelnoRen.Views
 
             // For certain values the task parameter is always appended
             bool useParam = false;
-            // Only SetNewTempSetpoint uses the parameter field. Every other action leaves useParam
+            // Only ChangeTempSetpoint uses the parameter field. Every other action leaves useParam
             // false, and PrepareForm then hides the parameter controls.
-            if (selectedTaskActionType == TaskEnums.TaskActionTypes.SetNewTempSetpoint)
+            if (selectedTaskActionType == TaskEnums.TaskActionTypes.ChangeTempSetpoint)
             {
                 useParam = true;
                 lblTaskParameterIntro.Text = Translator.Translate("New setpoint:");
@@ -548,7 +548,7 @@ namespace BelnoRen.Views
         {
             // This fallback is returned when nothing matches, so callers must check foundOne
             // rather than trust the value.
-            TaskEnums.TaskActionTypes returnType = TaskEnums.TaskActionTypes.SetNewTempSetpoint;
+            TaskEnums.TaskActionTypes returnType = TaskEnums.TaskActionTypes.ChangeTempSetpoint;
             foundOne = false;
             foreach (KeyValuePair<TaskEnums.TaskActionTypes, string> keyValuePair in m_TaskActionTypes)
             {
@@ -569,7 +569,7 @@ namespace BelnoRen.Views
         /// </summary>
         TaskEnums.TaskPriorities GetSelectedTaskPriority(out bool foundOne)
         {
-            TaskEnums.TaskPriorities returnType = TaskEnums.TaskPriorities.NormalPriority;
+            TaskEnums.TaskPriorities returnType = TaskEnums.TaskPriorities.Normal;
             foundOne = false;
             foreach (KeyValuePair<TaskEnums.TaskPriorities, string> keyValuePair in m_TaskPriorities)
             {
@@ -588,7 +588,7 @@ namespace BelnoRen.Views
         /// </summary>
         TaskEnums.TaskTimings GetSelectedTaskTiming(out bool foundOne)
         {
-            TaskEnums.TaskTimings returnType = TaskEnums.TaskTimings.TaskAtSelectedTime;
+            TaskEnums.TaskTimings returnType = TaskEnums.TaskTimings.Timed;
             foundOne = false;
             foreach (KeyValuePair<TaskEnums.TaskTimings, string> keyValuePair in m_TaskTimings)
             {
@@ -645,9 +645,9 @@ namespace BelnoRen.Views
             // recurrent one.
             PrepareForm(true,
                         lblTaskParameterIntro.Visible,
-                        selectedTaskTiming == TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime,
-                        (selectedTaskTiming == TaskEnums.TaskTimings.TaskAtSelectedTime  ||
-                        selectedTaskTiming == TaskEnums.TaskTimings.TaskAtRecurrentSelectedTime));
+                        selectedTaskTiming == TaskEnums.TaskTimings.Recurrence,
+                        (selectedTaskTiming == TaskEnums.TaskTimings.Timed  ||
+                        selectedTaskTiming == TaskEnums.TaskTimings.Recurrence));
         }
 
         /// <summary>

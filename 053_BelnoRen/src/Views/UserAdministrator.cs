@@ -77,9 +77,9 @@ namespace BelnoRen.Views
 
 		private void UpdateUserList()
 		{
-			// The broker may replace both lists through the ref parameters, so the cached lists
+			// The broker replaces both lists through the out parameters, so the cached lists
 			// are reloaded on every refresh.
-			m_SettingsBroker.GetUserAccountsAndRoles(ref m_UserAccountList, ref m_UserRoleList);
+			m_SettingsBroker.GetUserAccountsAndRoles(out m_UserAccountList, out m_UserRoleList);
 
 			// A missing list and an empty list are both treated as a first run, where at least one
 			// account must be created.
@@ -285,7 +285,7 @@ namespace BelnoRen.Views
 				bool notFound = false, inUse = false;
 				// On failure the broker reports through the flags why; notFound is checked before
 				// inUse, so only one reason is shown.
-				if( !m_SettingsBroker.DeleteUser( selection, ref notFound, ref inUse ) )
+				if( !m_SettingsBroker.DeleteUser( selection, out notFound, out inUse ) )
 				{
 					selection = Translator.Translate("User account could not be removed\n");
 					if( notFound )

@@ -102,12 +102,12 @@ namespace BelnoRen.Views.Settings.Controls
                         {
                             PositionAndSize pas = new PositionAndSize();
                             pas.Position = bmc.Position;
-                            pas.Size = SizeInFeet.TwentyFoot;
+                            pas.Size = SizeInFeet.Feet20;
                             // Only a leading "4" marks a forty-foot container; every other size
                             // code, including an empty one, stays twenty-foot.
                             if (bmc.Size_InFeetAndContainerTypeAndKgm.StartsWith("4"))
                             {
-                                pas.Size = SizeInFeet.FourtyFoot;
+                                pas.Size = SizeInFeet.Feet40;
                             }
                             // The size is worked out before this check, but a dry reefer is
                             // dropped only when the checkbox is cleared. Positions without useful
