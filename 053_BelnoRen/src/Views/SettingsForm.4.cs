@@ -1105,7 +1105,7 @@ namespace BelnoRen.Views
                     /*value descr*/, string.Empty, string.Empty, Guid.Empty,
                     "Terminal server configuration", "Has been changed", ValrerenForm.CurrentUser.Name));
                 // Also written to the general log as a warning, together with the new settings.
-                UniLog.Write(control.CurrentSettings, "Terminal server configuration has been changed", LogLevel.Warning);
+                UniLog.Write(control.CurrentSettings, "Terminal server configuration has been changed", Valreren.Foundation.LogHandling.LogLevel.Warning);
             }
 
             // Persist changes made to xml file

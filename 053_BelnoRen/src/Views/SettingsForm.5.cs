@@ -13,6 +13,7 @@ using JALBERIO.ControlValidator;
 using BelnoRen.Configuration.EmailSettings;
 using Valreren.Domain.TechnicalServices.ActionsGeneral;
 using Valreren.Translation;
+using Valreren.Domain.TechnicalServices.RcEventLog;
 
 
 
@@ -175,6 +176,66 @@ namespace BelnoRen.Views
               ok = true;
 
           return ok;
+        }
+
+        // The three browse buttons open the folder browser, which logs each change and stores it
+        // at once through the broker's setter; the tab then shows the stored folder.
+        private void but_BrowseForLogFolder_Click(object sender, EventArgs e)
+        {
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeLogStoreFolder, but_BrowseForLogFolder))
+                return;
+            FolderBrowserForm form = new FolderBrowserForm(new FolderBrowserParameters(tb_LogStoreFolder.Text, m_SettBroker,
+                true, true, true, false, true, RcUserActionIDs.ChangeLogStoreFolder, m_SettBroker, m_SystemSettings, m_RcEvLogBroker,
+                m_SettBroker.ConfigureLoggingFileSettings, VerifyLogFolderLocation));
+            form.ShowDialog(this);
+            if (form.GetSelectedFolder() != "")
+                tb_LogStoreFolder.Text = form.GetSelectedFolder();
+        }
+
+        private void but_BrowseImportFile_Click(object sender, EventArgs e)
+        {
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.SelectPlanningDataFolder, but_BrowseImportFolder))
+                return;
+            FolderBrowserParameters parms = new FolderBrowserParameters(m_PDimportFilePath, m_SettBroker,
+                true, false, false, false, true, RcUserActionIDs.SelectPlanningDataFolder, m_SettBroker, m_SystemSettings, m_RcEvLogBroker,
+                m_SettBroker.ConfigureLoadDataFileSettings, null);
+            parms.AddFileBrowsing(m_PDimportFileName, "*.*", RcUserActionIDs.SelectPlanningDataFileName);
+            parms.AddShareSelection(RcUserActionIDs.SelectPDimportFolderShareName, RcUserActionIDs.SelectPDimportFolderShareUser);
+            FolderBrowserForm form = new FolderBrowserForm(parms);
+            form.ShowDialog(this);
+            if (form.GetSelectedFolder() == "")
+                return;
+            m_PDimportFilePath = form.GetSelectedFolder();
+            m_PDimportFileName = form.GetSelectedFile();
+            m_PDimportShareName = SelectedShareName(form);
+            DecideLoadDataFolderAndFileString();
+        }
+
+        private void but_BrowseForGALDALORFolder_Click(object sender, EventArgs e)
+        {
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeGALDALORFileFolder, (Control)sender))
+                return;
+            FolderBrowserParameters parms = new FolderBrowserParameters(m_GMSfilePath, m_SettBroker,
+                true, true, false, false, true, RcUserActionIDs.ChangeGALDALORFileFolder, m_SettBroker, m_SystemSettings, m_RcEvLogBroker,
+                m_SettBroker.ConfigureGALDALORFileSettings, VerifyGALDALORExportFolder);
+            parms.AddShareSelection(RcUserActionIDs.SelectGMSexportFolderShareName, RcUserActionIDs.SelectGMSexportFolderShareUser);
+            FolderBrowserForm form = new FolderBrowserForm(parms);
+            form.ShowDialog(this);
+            if (form.GetSelectedFolder() == "")
+                return;
+            // A changed folder can be tested only after Apply (see but_TestGALDALORFileCreation_EnabledChanged).
+            if (form.GetSelectedFolder() != m_GMSfilePath)
+                but_TestGALDALORFileCreation.Enabled = false;
+            m_GMSfilePath = form.GetSelectedFolder();
+            m_GMSshareName = SelectedShareName(form);
+            DecideGMSfolderString();
+        }
+
+        private static string SelectedShareName(FolderBrowserForm form)
+        {
+            string shareName = string.Empty, windowsUser = string.Empty, addedUser = string.Empty, addedPassword = string.Empty;
+            form.GetShareData(ref shareName, ref windowsUser, ref addedUser, ref addedPassword);
+            return shareName;
         }
 
 

@@ -499,7 +499,7 @@ namespace BelnoRen.Views.Settings.Controls
 			}
 			catch (Exception error)
 			{
-				error.HandleException();
+				ExceptionHelper.HandleException(error, ValreRenCategory.Default);
 				ShowError("Failed to save", error);
 			}			
 		}
