@@ -27,11 +27,6 @@ namespace Valreren.Framework.Business.Interfaces
 		Minutes,
 		Seconds,
 		Months,
-		// Named so by the business layer (017).
-		Ampere = 13,
-		M3PerHour,
-		Percents,
-		Volt,
 		// Time spans logged as "HH:mm" and "mm.ss" (RcEventRoutines.IniValAsHoursMinutes/IniValAsMinutesSeconds).
 		HoursMinutes,
 		MinutesSeconds,

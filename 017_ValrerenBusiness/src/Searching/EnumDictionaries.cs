@@ -96,20 +96,20 @@ namespace Valreren.Business.Searching
       {
         switch (unit)
         {
-          case Unit.Ampere: m_Units[unit] = "A"; break;
+          case Unit.Amps: m_Units[unit] = "A"; break;
           case Unit.Bar: m_Units[unit] = "Bar"; break;
           case Unit.Celcius: m_Units[unit] = "°C"; break;
           case Unit.Days: m_Units[unit] = "days"; break;
           case Unit.Hertz: m_Units[unit] = "Hz"; break;
           case Unit.Hours: m_Units[unit] = "h"; break;
-          case Unit.M3PerHour: m_Units[unit] = "m3/h"; break;
+          case Unit.M3PrHour: m_Units[unit] = "m3/h"; break;
           case Unit.Minutes: m_Units[unit] = "min"; break;
           case Unit.Months: m_Units[unit] = "months"; break;
           // None maps to an empty string, so GetAllUnits includes "".
           case Unit.None: m_Units[unit] = ""; break;
-          case Unit.Percents: m_Units[unit] = "%"; break;
+          case Unit.Percent: m_Units[unit] = "%"; break;
           case Unit.Seconds: m_Units[unit] = "sec"; break;
-          case Unit.Volt: m_Units[unit] = "V"; break;
+          case Unit.Volts: m_Units[unit] = "V"; break;
           case Unit.HoursMinutes: m_Units[unit] = "hh:mm"; break;
           case Unit.MinutesSeconds: m_Units[unit] = "mm.ss"; break;
           default: throw new Exception("MISSING UNIT TEXT DEFINITION (did you expand or rename the Unit enumeration?");
