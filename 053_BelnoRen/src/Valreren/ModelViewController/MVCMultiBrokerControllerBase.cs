@@ -28,9 +28,18 @@ namespace Valreren.ModelViewController
         {
             view_ = view;
             if (view is Form form)
-                form.Load += (s, e) => view_.Initialized(this, EventArgs.Empty);
+                form.Load += (s, e) => OnViewLoaded();
             else if (view is Control control)
-                control.HandleCreated += (s, e) => view_.Initialized(this, EventArgs.Empty);
+                control.HandleCreated += (s, e) => OnViewLoaded();
+        }
+
+        /// <summary>
+        /// Tells the view it is initialized; a controller that first sets up its own data for the
+        /// view overrides this.
+        /// </summary>
+        protected virtual void OnViewLoaded()
+        {
+            view_.Initialized(this, EventArgs.Empty);
         }
 
         public IMVCView View { get { return view_; } }
@@ -60,7 +69,7 @@ namespace Valreren.ModelViewController
             return RemotingConfigBase.Instance.GetBroker<BrokerType, BusinessType>();
         }
 
-        public IBusinessObjectList GetBrokerObjects<BrokerType, BusinessType>()
+        public IBusinessObjectList<BusinessType> GetBrokerObjects<BrokerType, BusinessType>()
             where BrokerType : IBroker<BusinessType>
             where BusinessType : class, IBusinessObject
         {
