@@ -84,7 +84,16 @@ namespace BaseMonitorWpfLibrary
         ReadAllOnline,
         SendAllOnline,
         Info,
-        Setup
+        Setup,
+        // Named so by the client (053).
+        ImportLocalFile = ReadFile,
+        ReadPlanFile = ReadFile,
+        RequestPlanningData = ReadAllOnline,
+        ResendReadPlanFile = ReadAllOnline,
+        SendPlanningData = SendAllOnline,
+        ActOnPlanningData = SendAllOnline,
+        OpenPlanningDataView = Info,
+        OpenPlanningDataViewSetup = Setup
     }  // PlanningSysDropDownOptions
 
     public enum PointingDirections 

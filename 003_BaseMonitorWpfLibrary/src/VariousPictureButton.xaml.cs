@@ -243,6 +243,27 @@ public enum VariousPictureButtonTypes
     DownDoubleArrow, 
     Info,
     Reset,
-    Ministatus
+    Ministatus,
+    // Buttons the client (053) names but this control draws no symbol for.
+    Unknown,
+    MINIMIZE,
+    restore,
+    DiskLayout,
+    ButtonGridFilters,
+    // Named so by the client (053).
+    CLOSE = ClosePicture,
+    Close = ClosePicture,
+    PRINT = PrintPicture,
+    Print = PrintPicture,
+    printPreview = PrintPicture,
+    HELP = ContextHelp,
+    Help = ContextHelp,
+    help = ContextHelp,
+    Options = PictureOptions,
+    SOMEALARMACK = AckSome,
+    AckAlarm = AckSome,
+    ALLALARMACK = AckAll,
+    AckAllAlarms = AckAll,
+    DATAGRIDRESET = Reset
 }
 }  // BaseMonitorWpfLibrary

@@ -460,6 +460,11 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
         None,
         Poll,
         StartPTI,
+        // Named so by the client (053).
+        SwitchHarbourSeaMode,
+        TS_RicStringChanged,
+        LogWhenPushButtonLogOff,
+        UserActionSettingGridLayout,
 	}
 
 }

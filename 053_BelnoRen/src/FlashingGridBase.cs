@@ -854,7 +854,7 @@ namespace BelnoRen
 				if (SaveLayout)
 				{
 					SaveLayoutToXml(CurrentLayout);
-					SubmitRcEvent(RcUserActionIDs.SaveList, CurrentLayout.Name);
+					SubmitRcEvent(RcUserActionIDs.SaveListLayout, CurrentLayout.Name);
 				}
 			}
 		}
@@ -913,7 +913,7 @@ namespace BelnoRen
 					// Save the xml-layout
 					SaveLayoutToXml(e.LayoutSetting);
 
-					SubmitRcEvent(RcUserActionIDs.NewList, e.LayoutSetting.Name);
+					SubmitRcEvent(RcUserActionIDs.CreateNewListLayout, e.LayoutSetting.Name);
 
 					// Inform the world of the new kid
 					BelnoRen.Settings.LayoutSetting.LayoutCreated(LayoutData, e.LayoutSetting);
@@ -986,7 +986,7 @@ namespace BelnoRen
 					if (dialogRes == DialogResult.Yes)
 					{
 						string s = CurrentLayout.Name;
-						SubmitRcEvent(RcUserActionIDs.DeleteList, CurrentLayout.Name);
+						SubmitRcEvent(RcUserActionIDs.DeleteListLayout, CurrentLayout.Name);
 						LayoutSetting.DeleteLayout(CurrentLayout.Name, CurrentLayout.Owner);
 						SetLayoutSettings();
 						// A list hosted directly in a form closes that form; otherwise inheritors
@@ -1757,7 +1757,7 @@ namespace BelnoRen
 
 		protected void CreateNewLayout_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			if (UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.NewList, this))
+			if (UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CreateNewListLayout, this))
 				CreateNewLayout();
 		}
 
@@ -1768,7 +1768,7 @@ namespace BelnoRen
 
 		protected void SaveLayout_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			if (UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SaveList, this))
+			if (UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SaveListLayout, this))
 			{
 				SaveLayout(true);
 			}
@@ -1776,7 +1776,7 @@ namespace BelnoRen
 
 		protected void DeleteLayout_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			if (UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.DeleteList, this))
+			if (UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.DeleteListLayout, this))
 				DeleteLayout();
 		}
 		#endregion
@@ -2019,7 +2019,7 @@ namespace BelnoRen
 			{
 				case ErrorState.Suspect:
 				case ErrorState.Ok:
-					if (dp.Key == ContainerDataPoint.ID_ContainerType)
+					if (dp.Key == ContainerDataPoint.General_ContainerType)
 						e.Value = dp.ValueString;
 					else
 					{

@@ -604,7 +604,7 @@ namespace BelnoRen
             {
                 bool allowed = m_ExitMonitorWithoutPassword;
                 if (!allowed)
-                    allowed = UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.Shutdown_the_BelnoRen, m_Monitor);
+                    allowed = UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ExitBelnoRen, m_Monitor);
 
                 if (allowed && !allow)
                 {

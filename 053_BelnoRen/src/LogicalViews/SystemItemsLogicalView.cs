@@ -718,12 +718,12 @@ namespace BelnoRen.LogicalViews
                     {
                         IReeferContainer c = (IReeferContainer)co;
                         // Containers with no LAN data, or not connected to the LAN, are skipped.
-                        Object connectedCheck = c.GetDataPointValue(ContainerDataPoint.ConnectedtoLAN);
+                        Object connectedCheck = c.GetDataPointValue(ContainerDataPoint.Generic_General_Online);
                         if (connectedCheck == null || !(bool)connectedCheck) // Not connected or no info on it
                             continue;
 
                         int containerNetNo = -1;
-                        connectedCheck = c.GetDataPointValue(ContainerDataPoint.LANNetNo);
+                        connectedCheck = c.GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNetNo);
                         // A missing or non-integer net number is treated as -1 and skipped, so
                         // only valid positions are counted.
                         if (connectedCheck != null && connectedCheck is int)
@@ -735,7 +735,7 @@ namespace BelnoRen.LogicalViews
                             continue;
 
                         int containerNodeNo = -1;
-                        connectedCheck = c.GetDataPointValue(ContainerDataPoint.LANNodeNo);
+                        connectedCheck = c.GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNodeNo);
                         if (connectedCheck != null && connectedCheck is int)
                             containerNodeNo = (int)connectedCheck;
                         if (containerNodeNo < 0) // Node info is erroneous
@@ -827,7 +827,7 @@ namespace BelnoRen.LogicalViews
                 foreach (Object co in m_ContainerList)
                 {
                     IReeferContainer c = (IReeferContainer)co;
-                    Object connectedCheck = c.GetDataPointValue(ContainerDataPoint.LGPRSconnected);
+                    Object connectedCheck = c.GetDataPointValue(ContainerDataPoint.Generic_Internal_LGPRSmonitored);
                     if (connectedCheck == null || !(bool)connectedCheck) // Not connected or no info on it
                         continue;
 

@@ -125,7 +125,7 @@ namespace BelnoRen.Views
                 MessageBox.Show(Translator.Translate("No unacknowledged alarms selected"));
                 return;
             }
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.AckAlarm, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.AcknowledgeAlarm, this))
                 return;
             if (MessageBox.Show(Translator.Translate("Acknowledge {0} Alarms", alarms.Count) + "?", Translator.Translate("Are you sure?"), MessageBoxButtons.OKCancel) == DialogResult.OK)
                 AlarmController.AcknowledgeAlarms(alarms, new Person(UserAuthenticationMonitor.CurrentUser.UserID));

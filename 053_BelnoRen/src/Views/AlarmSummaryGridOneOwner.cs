@@ -194,7 +194,7 @@ namespace BelnoRen.Views
             if (alarmsToAck.Count > 0)
             {
                 // Check if current user is allowed to ack alarms
-                if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.AckAlarm, this))
+                if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.AcknowledgeAlarm, this))
                 {
                     // Current user is not allowed to ack alarms, so return
                     return;

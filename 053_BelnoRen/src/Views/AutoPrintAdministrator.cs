@@ -206,7 +206,7 @@ namespace BelnoRen.Views
         private void butAddJob_Click(object sender, EventArgs e)
         {
             // Adding needs no selection, only the add permission.
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CAN_ADD_AUTO_PRINT_EXPORT_JOB, butAddJob)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CreateAutoPrintExportJob, butAddJob)) return;
             var view = new AutoPrintCreateEdit(isEditing: false, showDefaultFields: false, jobGuid: string.Empty);
             view.ShowDialog(this);
         }
@@ -216,7 +216,7 @@ namespace BelnoRen.Views
             if (listView1.SelectedItems.Count == 0) return;
             // The selection is checked before the permission, so nothing is asked when no job is
             // selected.
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CAN_EDIT_AUTO_PRINT_EXPORT_JOB, butEditJob)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.EditAutoPrintExportJob, butEditJob)) return;
             var view = new AutoPrintCreateEdit(isEditing: true, showDefaultFields: false, jobGuid: listView1.SelectedItems[0].SubItems[listView1.SelectedItems[0].SubItems.Count - 1].Text);
             view.ShowDialog(this);
         }
@@ -224,7 +224,7 @@ namespace BelnoRen.Views
         private void butRemoveJob_Click(object sender, EventArgs e)
         {
             if (listView1.SelectedItems.Count == 0) return;
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CAN_REMOVE_AUTO_PRINT_EXPORT_JOB, butRemoveJob)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.DeleteAutoPrintExportJob, butRemoveJob)) return;
             // Remove only needs the id and title; the other arguments are placeholders to satisfy
             // the signature.
             MonitorNodeHandler.SetPrintExportJob(

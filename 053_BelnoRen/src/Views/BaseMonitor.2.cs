@@ -620,7 +620,7 @@ namespace BelnoRen.Views
 
         public void DoCreateNewContainerList(string original)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ListConfiguration, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CreateNewListLayout, this))
             {
                 m_PrepreparedListActivated = false;
                 return;

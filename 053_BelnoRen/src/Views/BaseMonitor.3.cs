@@ -51,15 +51,15 @@ namespace BelnoRen.Views
             Point mousePosition = Cursor.Position;
             switch ( e.SelectedOption) {
                 case BaseMonitorWpfLibrary.PlanningSysDropDownOptions.ReadPlanFile:
-                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ReadPlanFile, this))
+                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.FetchPlanningDataFileNow, this))
                         return;
                     break;
                 case BaseMonitorWpfLibrary.PlanningSysDropDownOptions.ResendReadPlanFile:
-                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ResendReadPlanFile, this))
+                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ReadFromPlanningSystem, this))
                         return;
                     break;
                 case BaseMonitorWpfLibrary.PlanningSysDropDownOptions.ActOnPlanningData:
-                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ActOnPlanningData, this))
+                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SendToPlanningSystem, this))
                         return;
                     break;
             }
@@ -578,7 +578,7 @@ namespace BelnoRen.Views
         #region BaseMonitor main menu
         private void iFileMenu_Backup_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SetupDatabaseBackup, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.BackupSettingsAndLogs, this))
                 return;
 
             Form backup = new BelnoRen.Views.BackupForm.BackupForm(controller_.GetBroker<ISystemSettingsBroker, ISystemSettings>(), false);
@@ -586,7 +586,7 @@ namespace BelnoRen.Views
         }
         private void iFileMenu_ConfigExport_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SetupDatabaseBackup, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.BackupSettingsAndLogs, this))
                 return;
 
             Form backup = new BelnoRen.Views.BackupForm.BackupForm(controller_.GetBroker<ISystemSettingsBroker, ISystemSettings>(), true);

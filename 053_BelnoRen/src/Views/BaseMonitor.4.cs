@@ -218,7 +218,7 @@ namespace BelnoRen.Views
 
     private void iCommisioningMenu_CreateContainerPlan_ItemClick(object sender, ItemClickEventArgs e)
     {
-        if (!UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.EditAndChangeStackingPlanMenu, this))
+        if (!UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.GenerateContainerPlan, this))
             return;
 
         bool vessel = true;
@@ -266,7 +266,7 @@ namespace BelnoRen.Views
         if (!SuppressEditContainerPlanClick)
         {
           bool allow = !m_ContainerPlanUC.EditMode;
-          if (allow && !UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.EditAndChangeStackingPlanMenu, this))
+          if (allow && !UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.GenerateContainerPlan, this))
             return;
           iCommisioningMenu_EditContainerPlan.Checked = allow;
           m_ContainerPlanUC.EditMode = allow;

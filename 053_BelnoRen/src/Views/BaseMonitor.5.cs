@@ -199,7 +199,7 @@ namespace BelnoRen.Views
 
                 if (targetContainers.Count > 0)
             {
-                if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UceDeleteContainer, caller)) return;
+                if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UserDeletesContainers, caller)) return;
 
                 if (ConfirmDelteContainers(targetContainers))
                 {
@@ -243,7 +243,7 @@ namespace BelnoRen.Views
 
 
                     if (delRes.NoOfDeleted > 0)
-                        rcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UceDeleteContainer, "", "", "",
+                        rcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UserDeletesContainers, "", "", "",
                             System.Guid.Empty, "Container(s)", "", ValrerenForm.CurrentUser.Name));
 
                     string delMsg = delRes.NoOfDeleted + " " + contWordDelNoDel + " " + Translator.Translate("deleted.");
@@ -358,8 +358,8 @@ namespace BelnoRen.Views
             if (ids.Count > 0)
             {
                 RcUserActionIDs uaId = (special) 
-                    ? RcUserActionIDs.UceMarkContainerSpecial 
-                    : RcUserActionIDs.UceUnmarkContainerSpecial;
+                    ? RcUserActionIDs.SelectSpecialReefer 
+                    : RcUserActionIDs.DeselectSpecialReefer;
 
                 if (!UserAuthenticationMonitor.IsCurrentUserAllowed(uaId, caller)) return;
 
@@ -368,7 +368,7 @@ namespace BelnoRen.Views
                 if (concount.Count != changed) MessageBox.Show("Special reefer selection count mismatch");
 
                 RcUserActionIDs eventType =
-                    (!special) ? RcUserActionIDs.UceUnmarkContainerSpecial : RcUserActionIDs.UceMarkContainerSpecial;
+                    (!special) ? RcUserActionIDs.DeselectSpecialReefer : RcUserActionIDs.SelectSpecialReefer;
 
                 foreach (contInfo id in concount)
                 {
@@ -434,7 +434,7 @@ namespace BelnoRen.Views
 
                 if (alarmIds.Count > 0)
                 {
-                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UceAcknowledgeAlarm, this)) return;
+                    if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.AcknowledgeAlarm, this)) return;
 
                     mBoxString += Translator.Translate("\nAcknowledge?");
 
@@ -541,7 +541,7 @@ namespace BelnoRen.Views
         /// <param name="caller"></param>
         public void MakeQuickPoll(IReeferContainer TheReefer, bool AskConfirm, Control caller)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UceCommandQuickPoll, caller)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.Poll, caller)) return;
 
             IConfirmCommand myCOnfirmer = null;
 
@@ -567,7 +567,7 @@ namespace BelnoRen.Views
                 double oldSp = SetpointEntryForm.NoSetpoint;
                 IDataPoint datap = rc.GetDataPoint(ContainerDataPoint.DeepFrozenTemp);
 
-                if (datap == null) datap = rc.GetDataPoint(ContainerDataPoint.RemoteTemp);
+                if (datap == null) datap = rc.GetDataPoint(ContainerDataPoint.RemoteTemperature);
 
                 if (datap != null)
                 {
@@ -611,7 +611,7 @@ namespace BelnoRen.Views
 
         public void MakeStartDefrost(IReeferContainer TheReefer, bool AskConfirm, Control caller)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UceCommandStartDefrost, caller)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.StartDefrost, caller)) return;
 
             IConfirmCommand myCOnfirmer = null;
 
@@ -626,7 +626,7 @@ namespace BelnoRen.Views
 
         public void MakeContainerIDchange(IReeferContainer theReefer, bool askConfirm)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UceChangeContainerID, this)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ChangeContainerID, this)) return;
 
             ContainerIDEntryForm cForm = new ContainerIDEntryForm();
             cForm.OldID = theReefer.ContainerID;

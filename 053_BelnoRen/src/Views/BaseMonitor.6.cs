@@ -147,7 +147,7 @@ namespace BelnoRen.Views
         private void LanguageChange_ItemClick(ItemClickEventArgs e)
         {            
             // Check that the user have the required authorisation
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RM_CHANGE_LANGUAGE, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ChangeUIlanguage, this))
                 return;
 
             // Each language item carries its culture name in Description and its display name in

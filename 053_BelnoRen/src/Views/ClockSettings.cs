@@ -140,18 +140,18 @@ namespace BelnoRen.Views
             }
             // The time zone and the DST check box share one action ID, so both are checked under
             // the same user action.
-            m_Validator.AddControl(cmbTimeZones, (int)RcUserActionIDs.ClockTimeZoneSetByUser);
-            m_Validator.AddControl(chkDaylightSaving, (int)RcUserActionIDs.ClockTimeZoneSetByUser);
-            m_Validator.AddControl(spinLMToffset, (int)RcUserActionIDs.ClockLMToffsetSetByUser);
+            m_Validator.AddControl(cmbTimeZones, (int)RcUserActionIDs.ChangeTimeZone);
+            m_Validator.AddControl(chkDaylightSaving, (int)RcUserActionIDs.ChangeTimeZone);
+            m_Validator.AddControl(spinLMToffset, (int)RcUserActionIDs.ChangeLMToffset);
             // The date and time editors share the UTC action ID. DoApply treats a change in either
             // one as a single UTC change.
-            m_Validator.AddControl(dateEditUTC, (int)RcUserActionIDs.ClockUTCSetByUser);
+            m_Validator.AddControl(dateEditUTC, (int)RcUserActionIDs.ChangeUTCDateTime);
             dateEditUTC.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
             dateEditUTC.Properties.DisplayFormat.FormatString = DateTimeExtensions.GetStandardDateFormatString();
             dateEditUTC.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
             dateEditUTC.Properties.EditFormat.FormatString = DateTimeExtensions.GetStandardDateFormatString();
             dateEditUTC.Properties.EditMask = DateTimeExtensions.GetStandardDateFormatString();
-            m_Validator.AddControl(timeEditUTC, (int)RcUserActionIDs.ClockUTCSetByUser);
+            m_Validator.AddControl(timeEditUTC, (int)RcUserActionIDs.ChangeUTCDateTime);
             timeEditUTC.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
             timeEditUTC.Properties.DisplayFormat.FormatString = DateTimeExtensions.GetStandardTimeFormatString();
             timeEditUTC.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
@@ -583,7 +583,7 @@ namespace BelnoRen.Views
 
                 m_RcEvLogBroker.RcSubmitEvent(
                     new RcGeneralEvent(
-                        RcUserActionIDs.ClockLMToffsetSetByUser,
+                        RcUserActionIDs.ChangeLMToffset,
                         // VALREREN LMT Offset set after change:
                         ((int)spinLMToffset.Value).ToString(),
                         // VALREREN LMT Offset set before change:
@@ -639,7 +639,7 @@ namespace BelnoRen.Views
                 }
                 m_RcEvLogBroker.RcSubmitEvent(
                     new RcGeneralEvent(
-                        RcUserActionIDs.ClockUTCSetByUser,
+                        RcUserActionIDs.ChangeUTCDateTime,
                         UTCtimeGui.ToString(),
                         UTCtimeBefore.ToString(),
                         "",
@@ -676,7 +676,7 @@ namespace BelnoRen.Views
                 }
                 m_RcEvLogBroker.RcSubmitEvent(
                     new RcGeneralEvent(
-                        RcUserActionIDs.ClockTimeZoneSetByUser,
+                        RcUserActionIDs.ChangeTimeZone,
                         cmbTimeZones.SelectedItem.ToString(),
                         m_OriginalTimeZone,
                         "",
@@ -794,7 +794,7 @@ namespace BelnoRen.Views
         /// </summary>
         private void AdvanceOrRetard(bool doAdvance)
         {
-            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ClockLMToffsetSetByUser, cmdRetard)) return;
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeLMToffset, cmdRetard)) return;
 
             bool GotChanged = false;
 
@@ -819,7 +819,7 @@ namespace BelnoRen.Views
                 {
                     m_RcEvLogBroker.RcSubmitEvent(
                     new RcGeneralEvent(
-                        RcUserActionIDs.ClockLMToffsetSetByUser,
+                        RcUserActionIDs.ChangeLMToffset,
                         // VALREREN LMT Offset set after change:
                         lmtOffsetAfter.ToString(),
                         // VALREREN LMT Offset set before change:

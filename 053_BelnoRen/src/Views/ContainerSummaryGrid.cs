@@ -2022,7 +2022,7 @@ namespace BelnoRen.Views
         {
             // The permission check comes before the dialog. A user without the right sees no
             // dialog and nothing is reset.
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UserActionResetPCTCommunicationStatistics, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ResetCommStatistics2, this))
                 return;
             ResetCounters resetCountersDialog = new ResetCounters();
             resetCountersDialog.ShowDialog(BaseMonitor.Instance);
@@ -2059,7 +2059,7 @@ namespace BelnoRen.Views
             // success.
             if (success)
             {
-                m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UserActionResetPCTCommunicationStatistics, "","","",
+                m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ResetCommStatistics2, "","","",
                     Guid.Empty, Translator.Translate("PCT communication statistics were reset") + " " + successText, "",
                     UserAuthenticationMonitor.CurrentUser.UserID));
                 MessageBox.Show(Translator.Translate("PCT communication statistics were reset") + " " + successText,

@@ -97,7 +97,7 @@ namespace BelnoRen.Views
                     switch (res)
                     {
                         case SetValrerenDefinedUserResults.UserCreated:
-                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.siChanges,
+                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SelectValrerenDefinedWindowsUser,
                                     tb_UserName.Text, "", "", Guid.Empty, "Windows user created", "",
                                     ValrerenForm.CurrentUser.Name));
                             MessageBox.Show(Translator.Translate("User ") + tb_UserName.Text +
@@ -105,7 +105,7 @@ namespace BelnoRen.Views
                                 Translator.Translate("Success"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             break;
                         case SetValrerenDefinedUserResults.UserDeleted:
-                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.siChanges,
+                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SelectValrerenDefinedWindowsUser,
                                     "", oldName, "", Guid.Empty, "Windows user deleted", "",
                                     ValrerenForm.CurrentUser.Name));
                             MessageBox.Show(Translator.Translate("User ") + oldName + 
@@ -113,7 +113,7 @@ namespace BelnoRen.Views
                                 Translator.Translate("Success"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             break;
                         case SetValrerenDefinedUserResults.UserChanged:
-                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.siChanges,
+                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SelectValrerenDefinedWindowsUser,
                                     tb_UserName.Text, oldName, "", Guid.Empty, "Windows user changed", "",
                                     ValrerenForm.CurrentUser.Name));
                             MessageBox.Show(Translator.Translate("User ") + oldName +
@@ -125,7 +125,7 @@ namespace BelnoRen.Views
                         case SetValrerenDefinedUserResults.UserPasswordChanged:
                             // The first field holds a mask rather than the password, so the
                             // password does not reach the event log.
-                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.siChanges,
+                            m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SelectValrerenDefinedWindowsUser,
                             "********", "", "", Guid.Empty, "Windows user " + tb_UserName.Text + "'s password changed",
                             "", ValrerenForm.CurrentUser.Name));
                             MessageBox.Show(Translator.Translate("Password for user ") + tb_UserName.Text +

@@ -218,7 +218,7 @@ namespace BelnoRen.Views
             if (!m_EditedRow[colName].ToString().Equals(txtGroupName.Text))
             {
                 m_RcEvLogBroker.RcSubmitEvent(
-                    new RcGeneralEvent(RcUserActionIDs.NameAltered,
+                    new RcGeneralEvent(RcUserActionIDs.ChangeEmailGroupName,
                                        txtGroupName.Text,
                                        m_EditedRow[colName].ToString(),
                                        "",
@@ -264,7 +264,7 @@ namespace BelnoRen.Views
                 if (!lstRecipients.Items.Contains(DisplayedRecipientText(recipient)))
                 {
                     m_RcEvLogBroker.RcSubmitEvent(
-                        new RcGeneralEvent(RcUserActionIDs.EmailRecipRemoved,
+                        new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientSelection,
                                            "",
                                            DisplayedRecipientText(recipient),
                                            "",
@@ -319,7 +319,7 @@ namespace BelnoRen.Views
                             addNew[colRecipientRef] = recipient[idCol];
 
                             m_RcEvLogBroker.RcSubmitEvent(
-                                new RcGeneralEvent(RcUserActionIDs.EmailRecipRemoved,
+                                new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientSelection,
                                                     DisplayedRecipientText(recipient),
                                                     "",
                                                     "",
@@ -360,7 +360,7 @@ namespace BelnoRen.Views
                                     prevSelected = DisplayedTemplateNameText(prevTemplate);
 
                             m_RcEvLogBroker.RcSubmitEvent(
-                                new RcGeneralEvent(RcUserActionIDs.EmailTemplateAltered,
+                                new RcGeneralEvent(RcUserActionIDs.ChangeEmailTemplateSelection,
                                                     DisplayedTemplateNameText(selTemplate),
                                                     prevSelected,
                                                     "",

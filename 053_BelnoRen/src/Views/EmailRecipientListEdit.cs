@@ -241,7 +241,7 @@ namespace BelnoRen.Views
                // New line does not exist - then insert it
                if (recs == null || recs.Length == 0)
                {
-                  m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UA_CfgChanged,
+                  m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientList,
                                                       row[descFld] + " <" + row[addrFld] + ">",
                                                       "",
                                                       "",
@@ -255,7 +255,7 @@ namespace BelnoRen.Views
                else if (!(recs[0][descFld].ToString().Equals(row[descFld].ToString()) &&
                           recs[0][addrFld].ToString().Equals(row[addrFld].ToString())))
                {
-                  m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UA_CfgChanged,
+                  m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientList,
                                                       row[descFld] + " <" + row[addrFld] + ">",
                                                       recs[0][descFld] + " <" + recs[0][addrFld] + ">",
                                                       "",
@@ -275,7 +275,7 @@ namespace BelnoRen.Views
                var chks = RecipientList.Select(sx);
                if (chks == null || chks.Length == 0)
                {
-                  m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UA_CfgChanged,
+                  m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientList,
                                                       "",
                                                       row[descFld] + " <" + row[addrFld] + ">",
                                                       "",

@@ -885,7 +885,7 @@ namespace BelnoRen.Views
         private void butAddUser_Click(object sender, EventArgs e)
         {
             //Check access rights:
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CreateWindowsUser, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SelectValrerenDefinedWindowsUser, this))
                 return;
 
             CreateWindowsUserForm form = new CreateWindowsUserForm(m_Parms.SettBroker, m_Parms.SystemSettings, m_Parms.RcEvLogBroker);

@@ -122,11 +122,11 @@ namespace BelnoRen.Views
             ShareIfLocal = false;
             IncludeFiles = false;                               // So shall ignore starting_file for TreeView mode
 
-            // Each change action stays GENERAL_UNSPECIFIED_ACTION until the matching Add method
+            // Each change action stays Undefined until the matching Add method
             // sets it, so file and share changes log with that value unless configured.
-            FileChangeAction = RcUserActionIDs.GENERAL_UNSPECIFIED_ACTION;
-            ShareNameChangeAction = RcUserActionIDs.GENERAL_UNSPECIFIED_ACTION;
-            ShareUserChangeAction = RcUserActionIDs.GENERAL_UNSPECIFIED_ACTION;
+            FileChangeAction = RcUserActionIDs.Undefined;
+            ShareNameChangeAction = RcUserActionIDs.Undefined;
+            ShareUserChangeAction = RcUserActionIDs.Undefined;
         }
 
         /// <summary>

@@ -365,7 +365,7 @@ namespace BelnoRen.Views
 
 		private void toolStripMenuItem_SwapLocations_Click(object sender, EventArgs e)
 		{
-			if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SWAP_FOURPOLE_PLUG_LOCATIONS, this))
+			if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SwapFourpolePlugLocation, this))
 				return;
 
 			string msg = "";
@@ -397,14 +397,14 @@ namespace BelnoRen.Views
 				pi2.FmmNode.StationNo, Convert.ToInt16(pi2.PlugNumber), ref errorMsg))
 				MessageBox.Show("Failed to swap plugs:\n \n" + errorMsg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			else
-				m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SWAP_FOURPOLE_PLUG_LOCATIONS,
+				m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SwapFourpolePlugLocation,
 					pi1.Location, pi2.Location, "", Guid.Empty, c_FOURPOLE_CONFIGURATION, "", ValrerenForm.CurrentUser.Name));
 		}
 		
 		
 		private void ToolStripMenuItem_ChangeUsersDescription_Click(object sender, EventArgs e)
 		{
-			if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CHANGE_FOURPOLE_USER_DESCRIPTION, this))
+			if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ChangeFourpoleStationUsersDescription, this))
 				return;
 			
 			string newDescription = "";
@@ -438,13 +438,13 @@ namespace BelnoRen.Views
 			if (!myBroker.ChangeStationDescription(selectedFmmNode.StationNo, newDescription.ToString(), ref errorMsg))
 				MessageBox.Show("Failed to change user's description:\n \n" + errorMsg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			else
-				m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.CHANGE_FOURPOLE_USER_DESCRIPTION,
+				m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ChangeFourpoleStationUsersDescription,
 						newDescription, oldDescription, "", Guid.Empty, c_FOURPOLE_CONFIGURATION, "", ValrerenForm.CurrentUser.Name));
 		}
 
 		private void ToolStripMenuItem_ReplaceDevice_Click(object sender, EventArgs e)
 		{
-			if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.REPLACE_FOURPOLE_STATION, this))
+			if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ReplaceFourpoleStation, this))
 				return;
 
 			// Make sure that target fmm stations are fully configured
@@ -481,7 +481,7 @@ namespace BelnoRen.Views
 						fmmStationConfigured.StationNo, ref errorMsg))
 						MessageBox.Show("Failed to replace station:\n \n" + errorMsg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					else
-						m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.REPLACE_FOURPOLE_STATION,
+						m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ReplaceFourpoleStation,
 							fmmStationConfigured.MyPseudoContainersID, fmmStationUnconfigured.MyPseudoContainersID, "", Guid.Empty, c_FOURPOLE_CONFIGURATION, "", ValrerenForm.CurrentUser.Name));
 				}
 			}

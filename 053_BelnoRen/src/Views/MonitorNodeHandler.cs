@@ -498,10 +498,10 @@ namespace BelnoRen.Views
                 switch (jobChangeType)
                 {
                     case JobChangeType.NewPrintExportJob:
-                        rcIdToLog = RcUserActionIDs.NewPrintExportSchedule;
+                        rcIdToLog = RcUserActionIDs.CreateAutoPrintExportJob;
                         break;
                     case JobChangeType.UpdatePrintExportJob:
-                        rcIdToLog = RcUserActionIDs.UpdatePrintExportSchedule;
+                        rcIdToLog = RcUserActionIDs.EditAutoPrintExportJob;
                         break;
 
                     default:

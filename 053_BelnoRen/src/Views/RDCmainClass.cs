@@ -783,7 +783,7 @@ namespace BelnoRen.Views
         {
             //Event is handled inside RDC_Monitor
 
-            if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RDCimportExport, BaseMonitor.Instance)))
+            if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ReceiveListFromRDC, BaseMonitor.Instance)))
                 return;
 
             m_RDCunitHandler.ImportRetrievedDataFiles();
@@ -793,7 +793,7 @@ namespace BelnoRen.Views
         {
             //Event is handled inside RDC_Monitor.
 
-            if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RDCimportExport, BaseMonitor.Instance)))
+            if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ReceiveListFromRDC, BaseMonitor.Instance)))
                 return;
 
             if (MessageBox.Show("Are you sure that there are no valuable data in the RDC?", "Warning", 
@@ -817,7 +817,7 @@ namespace BelnoRen.Views
             //event message handled inside RDC_Monitor, if selectorForm was null
             if (m_selectorForm == null)
             {
-                if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RDCtransferred, BaseMonitor.Instance)))
+                if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SendListToRDC, BaseMonitor.Instance)))
                     return;
 
                 // An alphabetic route needs no walk route, so the default-route check is skipped.
@@ -981,7 +981,7 @@ namespace BelnoRen.Views
             //eventmessage handled inside RDC_Monitor, if m_selectorForm was null
             if (m_selectorForm == null)
             {
-                if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RDCspecialPreparationHandling, BaseMonitor.Instance)))
+                if (!(UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.DecidePreparationListForRdc, BaseMonitor.Instance)))
                     return;
 
                 //validate that walk route in selector record is same as current official default walkroute
@@ -1142,18 +1142,18 @@ namespace BelnoRen.Views
         /// </summary>
         public void RcCreateEvent(RDCeventTypes evTyp)
         {
-            RcUserActionIDs usrActID = RcUserActionIDs.RDCimportExport;
+            RcUserActionIDs usrActID = RcUserActionIDs.ReceiveListFromRDC;
             string infoText = Translator.Translate("RDC data imported OK");
             string containerIDs = string.Empty;
             switch (evTyp)
             {
                 case RDCeventTypes.WriteOk:
-                    usrActID = RcUserActionIDs.RDCtransferred;
+                    usrActID = RcUserActionIDs.SendListToRDC;
                     infoText = Translator.Translate("RDC data exported OK");
                     containerIDs = m_RDCunitHandler.LastExportedContainerCount.ToString();
                     break;
                 case RDCeventTypes.WriteFailed:
-                    usrActID = RcUserActionIDs.RDCtransferred;
+                    usrActID = RcUserActionIDs.SendListToRDC;
                     infoText = Translator.Translate("RDC data export failed");
                     break;
                 case RDCeventTypes.ImportCompletedOk:
@@ -1178,15 +1178,15 @@ namespace BelnoRen.Views
                     infoText = Translator.Translate("RDC data import failed (one or more containers could not be updated due to error)");
                     break;
                 case RDCeventTypes.SwDownloadOk:
-                    usrActID = RcUserActionIDs.RDCpocketInspSwDownload;
+                    usrActID = RcUserActionIDs.SendNewSoftwareToRDC;
                     infoText = Translator.Translate("RDC software downloaded OK");
                     break;
                 case RDCeventTypes.SwDowloadFailed:
-                    usrActID = RcUserActionIDs.RDCpocketInspSwDownload;
+                    usrActID = RcUserActionIDs.SendNewSoftwareToRDC;
                     infoText = Translator.Translate("RDC software download failed");
                     break;
                 case RDCeventTypes.SwDownloadCancelledByUser:
-                    usrActID = RcUserActionIDs.RDCpocketInspSwDownload;
+                    usrActID = RcUserActionIDs.SendNewSoftwareToRDC;
                     infoText = Translator.Translate("RDC software download cancelled by user");
                     break;
                 default:

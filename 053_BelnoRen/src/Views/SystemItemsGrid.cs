@@ -600,7 +600,7 @@ namespace BelnoRen.Views
         {
             // The edit is refused without a message when the current user lacks the naming right.
             // The same action ID is used in the event log entry.
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.cret_ChangeApplicationNaming, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.EditSysDeviceDescr, this))
                 return;
             
             int rowHandle = this.ActiveGridView.FocusedRowHandle;
@@ -625,7 +625,7 @@ namespace BelnoRen.Views
                         // Guid.
                         broker.SetNodeDescription(node.Network, node.NodeNumber, d.TheText);
                         IRcEventLogBroker eventBroker = RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>();
-                        RcGeneralEvent logEvent = new RcGeneralEvent(RcUserActionIDs.cret_ChangeApplicationNaming,
+                        RcGeneralEvent logEvent = new RcGeneralEvent(RcUserActionIDs.EditSysDeviceDescr,
                             d.TheText,
                             fromText,
                             String.Empty,
@@ -651,7 +651,7 @@ namespace BelnoRen.Views
                             if (MonitorNodeHandler.TryChangeUserDecidedName(ref newName))
                             {
                                 IRcEventLogBroker eventBroker = RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>();
-                                RcGeneralEvent logEvent = new RcGeneralEvent(RcUserActionIDs.cret_ChangeApplicationNaming,
+                                RcGeneralEvent logEvent = new RcGeneralEvent(RcUserActionIDs.EditSysDeviceDescr,
                                     newName,
                                     fromName,
                                     String.Empty,

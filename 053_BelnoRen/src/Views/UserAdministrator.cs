@@ -232,7 +232,7 @@ namespace BelnoRen.Views
 			// If the current user may not add users, nothing opens and the current user is not
 			// cleared.
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
-				RcUserActionIDs.ADD_NEW_USER, butAddUser ) ) return;
+				RcUserActionIDs.CreateNewUser, butAddUser ) ) return;
 
 			UserCreateEdit newUser = new UserCreateEdit( false, false, string.Empty,
 				m_SystemSettings.SecurityConfigParams.UsePasswords, m_SettingsBroker, m_UserAccountList, m_UserRoleList ); // Create new user
@@ -248,7 +248,7 @@ namespace BelnoRen.Views
 		private void butEditUser_Click( object sender, EventArgs e )
 		{ 
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
-				RcUserActionIDs.EDIT_USER, butEditUser ) ) return;
+				RcUserActionIDs.EditUser, butEditUser ) ) return;
 
 			string selection = lstDefinedUsers.SelectedValue.ToString();
 			int split = selection.IndexOf( " (" );
@@ -266,7 +266,7 @@ namespace BelnoRen.Views
 		private void butRemove_Click( object sender, EventArgs e )
 		{ 
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
-				Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.DELETE_USER, butRemove ) ) return;
+				Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.DeleteUser, butRemove ) ) return;
 
 			// The full "UserID (UserName)" text is kept for the confirmation prompt and trimmed to
 			// the UserID only after the user confirms.

@@ -168,11 +168,11 @@ namespace BelnoRen.Views.ContainerDetails2
                     // cell-style handler read it.
                     string datapoint = gv.GetDataRow(hit.RowHandle)["DataPointKey"].ToString();
                     bool ok = true;
-                    ContainerDataPoint cdp = ContainerDataPoint.TempFull;
+                    ContainerDataPoint cdp = ContainerDataPoint.NUM_CONTAINER_DATA_POINTS;
                     try
                     {
                         // Rows whose key is not a ContainerDataPoint name get no tooltip instead
-                        // of throwing. The TempFull default is never used when the parse fails.
+                        // of throwing. The NUM_CONTAINER_DATA_POINTS default is never used when the parse fails.
                         cdp = (ContainerDataPoint)Enum.Parse(typeof(ContainerDataPoint), datapoint);
                     }
                     catch
@@ -216,7 +216,7 @@ namespace BelnoRen.Views.ContainerDetails2
             GridView gv = sender as GridView;
             string datapoint = gv.GetDataRow(e.RowHandle)["DataPointKey"].ToString();
             bool ok = true;
-            ContainerDataPoint cdp = ContainerDataPoint.TempFull;
+            ContainerDataPoint cdp = ContainerDataPoint.NUM_CONTAINER_DATA_POINTS;
             try
             {
                 cdp = (ContainerDataPoint)Enum.Parse(typeof(ContainerDataPoint), datapoint);

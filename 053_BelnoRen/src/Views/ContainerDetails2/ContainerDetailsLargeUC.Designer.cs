@@ -12,7 +12,7 @@ namespace BelnoRen.Views.ContainerDetails2
             this.grpIdentification.Text = m_Container.ContainerID;
             UpdateColourIndicator(m_LastFlashColor);
 
-            IDataPoint controllerTypeUserChoice = m_Container.GetDataPoint(ContainerDataPoint.COND_ControllerTypeUserChoice);
+            IDataPoint controllerTypeUserChoice = m_Container.GetDataPoint(ContainerDataPoint.ReeferControllerType);
             if (controllerTypeUserChoice == null)
             {
                 IDataPoint datapointTrackingIndicator = m_Container.GetDataPoint(ContainerDataPoint.COND_TrackingDevice);
@@ -94,7 +94,7 @@ namespace BelnoRen.Views.ContainerDetails2
                     case ReeferControllerType.RT_CarrierChiller:
                     {
                         int cntrlrSoftVer = -1;
-                        object datapoint = m_Container.GetDataPointValue(ContainerDataPoint.IN_CtrlSwVers);
+                        object datapoint = m_Container.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
                         if (datapoint != null)
                         {
                              cntrlrSoftVer = CarrierTypeInterpreter.GetControllerSoftwareVersion(datapoint.ToString());
@@ -309,7 +309,7 @@ namespace BelnoRen.Views.ContainerDetails2
             
             // Controller operations:
             ReeferControllerType rct = ReeferControllerType.RT_Unknown;
-            object ctrlType = m_Container.GetDataPointValue(ContainerDataPoint.COND_ControllerTypeUserChoice);
+            object ctrlType = m_Container.GetDataPointValue(ContainerDataPoint.ReeferControllerType);
             if (ctrlType != null)
             {
                 rct = (ReeferControllerType)ctrlType;

@@ -631,7 +631,7 @@ namespace BelnoRen.Views.ContainerDetails2
         private void butSetAlarm_Click(object sender, EventArgs e)
         {
             if (Valreren.Foundation.UserAuthenticationMonitor.UserAuthenticationMonitor.IsCurrentUserAllowed(
-                RcUserActionIDs.SetUserAlarm, butSetAlarm))
+                RcUserActionIDs.InitiateAlarmForContainer, butSetAlarm))
             {
                 UserAlarmForm newForm = new UserAlarmForm(m_Container);
                 newForm.ShowDialog();

@@ -366,10 +366,10 @@ namespace BelnoRen.Views.ContainerDetails2
         /// </summary>
         private void UpdateChangedContainer()
         {
-            m_Location.SetupViewObject(ContainerDataPoint.LM_LOCATION, m_MyContainer);
+            m_Location.SetupViewObject(ContainerDataPoint.Generic_LoadData_Location, m_MyContainer);
 
-            m_ContainerOrigin.SetupViewObject(ContainerDataPoint.LM_ORIGIN, m_MyContainer);
-            m_ContainerDestination.SetupViewObject(ContainerDataPoint.LM_DESTINATION, m_MyContainer);
+            m_ContainerOrigin.SetupViewObject(ContainerDataPoint.Generic_LoadData_LoadPort, m_MyContainer);
+            m_ContainerDestination.SetupViewObject(ContainerDataPoint.Generic_LoadData_DischargePort, m_MyContainer);
             // On a terminal, origin and destination are labelled inbound and outbound with
             // MaxNoOfChar 0. Otherwise they are ports limited to 3 characters.
             if (m_Statistics.IsTerminal)
@@ -387,19 +387,19 @@ namespace BelnoRen.Views.ContainerDetails2
                 m_ContainerDestination.MaxNoOfChar = 3;
 
             }
-            m_Contents.SetupViewObject(ContainerDataPoint.LM_CONTENTS, m_MyContainer);
-            m_FreeText.SetupViewObject(ContainerDataPoint.LM_FREETEXT, m_MyContainer);
+            m_Contents.SetupViewObject(ContainerDataPoint.Generic_LoadData_NatureOfCargo, m_MyContainer);
+            m_FreeText.SetupViewObject(ContainerDataPoint.Generic_LoadData_FreeText, m_MyContainer);
 
-            m_TempSP.SetupViewObject(ContainerDataPoint.OM_TEMPERATURE_SET_POINT, ContainerDataPoint.OM_TEMPERATURE_SET_POINT_READBACK, m_MyContainer);
-            m_HumiditySP.SetupViewObject(ContainerDataPoint.OM_HUMIDITY_SET_POINT, ContainerDataPoint.OM_HUMIDITY_SET_POINT_READBACK, m_MyContainer);
-            m_VentilationSP.SetupViewObject(ContainerDataPoint.OM_VENTILATION_SET_POINT, ContainerDataPoint.OM_VENTILATION_SET_POINT_READBACK, m_MyContainer);
-            m_CO2SP.SetupViewObject(ContainerDataPoint.OM_CO2_SET_POINT, ContainerDataPoint.OM_CO2_SET_POINT_READBACK, m_MyContainer);
-            m_O2SP.SetupViewObject(ContainerDataPoint.OM_O2_SET_POINT, ContainerDataPoint.OM_O2_SET_POINT_READBACK, m_MyContainer);
+            m_TempSP.SetupViewObject(ContainerDataPoint.Generic_Setpoint_Temperature, ContainerDataPoint.Generic_LoadData_Temperature, m_MyContainer);
+            m_HumiditySP.SetupViewObject(ContainerDataPoint.Generic_Setpoint_Humidity, ContainerDataPoint.Generic_LoadData_Humidity, m_MyContainer);
+            m_VentilationSP.SetupViewObject(ContainerDataPoint.Generic_Setpoint_FreshAirExchangeAbsolute, ContainerDataPoint.Generic_LoadData_FreshAirExchangeAbsolute, m_MyContainer);
+            m_CO2SP.SetupViewObject(ContainerDataPoint.Generic_Setpoint_CO2, ContainerDataPoint.Generic_LoadData_CO2, m_MyContainer);
+            m_O2SP.SetupViewObject(ContainerDataPoint.Generic_Setpoint_O2, ContainerDataPoint.Generic_LoadData_O2, m_MyContainer);
 
-            m_OperatingMode.SetupViewObject(ContainerDataPoint.OM_OPERATING_MODE, m_MyContainer);
-            m_SupplyTemp.SetupViewObject(ContainerDataPoint.OM_SUPPLY_AIR_TEMPERATURE, m_MyContainer);
-            m_ReturnTemp.SetupViewObject(ContainerDataPoint.OM_RETURN_AIR_TEMPERATURE, m_MyContainer);
-            m_RdcNote.SetupViewObject(ContainerDataPoint.NOTE, m_MyContainer);
+            m_OperatingMode.SetupViewObject(ContainerDataPoint.Generic_General_RunningMode, m_MyContainer);
+            m_SupplyTemp.SetupViewObject(ContainerDataPoint.Generic_Measurement_SupplyTemp, m_MyContainer);
+            m_ReturnTemp.SetupViewObject(ContainerDataPoint.Generic_Measurement_ReturnTemp, m_MyContainer);
+            m_RdcNote.SetupViewObject(ContainerDataPoint.RDC_General_NoteText, m_MyContainer);
 
             InitDataTabDataSets();
             InitEventTabDataSet();
@@ -705,23 +705,23 @@ namespace BelnoRen.Views.ContainerDetails2
                 case (ContainerDataPoint)100004:
                 case (ContainerDataPoint)100005:
                 case (ContainerDataPoint)110000:
-                case ContainerDataPoint.NOTE:
+                case ContainerDataPoint.RDC_General_NoteText:
                 case (ContainerDataPoint)120001:
                     decidedTable = 2;
                     break;
                 // LoadData
-                case ContainerDataPoint.OM_TEMPERATURE_SET_POINT_READBACK:
-                case ContainerDataPoint.LM_LOCATION:
-                case ContainerDataPoint.LM_ORIGIN:
-                case ContainerDataPoint.LM_DESTINATION:
-                case ContainerDataPoint.LM_FREETEXT:
-                case ContainerDataPoint.LM_CONTENTS:
+                case ContainerDataPoint.Generic_LoadData_Temperature:
+                case ContainerDataPoint.Generic_LoadData_Location:
+                case ContainerDataPoint.Generic_LoadData_LoadPort:
+                case ContainerDataPoint.Generic_LoadData_DischargePort:
+                case ContainerDataPoint.Generic_LoadData_FreeText:
+                case ContainerDataPoint.Generic_LoadData_NatureOfCargo:
                 case (ContainerDataPoint)5006:
-                case ContainerDataPoint.OM_HUMIDITY_SET_POINT_READBACK:
-                case ContainerDataPoint.OM_CO2_SET_POINT_READBACK:
-                case ContainerDataPoint.OM_O2_SET_POINT_READBACK:
+                case ContainerDataPoint.Generic_LoadData_Humidity:
+                case ContainerDataPoint.Generic_LoadData_CO2:
+                case ContainerDataPoint.Generic_LoadData_O2:
                 case (ContainerDataPoint)5010:
-                case ContainerDataPoint.OM_VENTILATION_SET_POINT_READBACK:
+                case ContainerDataPoint.Generic_LoadData_FreshAirExchangeAbsolute:
                 case (ContainerDataPoint)5012:
                 case (ContainerDataPoint)5013:
                 case (ContainerDataPoint)5014:
@@ -751,7 +751,7 @@ namespace BelnoRen.Views.ContainerDetails2
                     decidedTable = 3;
                     break;
                 // Measured Data
-                case ContainerDataPoint.OM_OPERATING_MODE:
+                case ContainerDataPoint.Generic_General_RunningMode:
                 case (ContainerDataPoint)9:
                 case (ContainerDataPoint)10:
                 case (ContainerDataPoint)11:
@@ -763,8 +763,8 @@ namespace BelnoRen.Views.ContainerDetails2
                 case (ContainerDataPoint)18:
                 case (ContainerDataPoint)21:
                 case (ContainerDataPoint)22:
-                case ContainerDataPoint.OM_SUPPLY_AIR_TEMPERATURE:
-                case ContainerDataPoint.OM_RETURN_AIR_TEMPERATURE:
+                case ContainerDataPoint.Generic_Measurement_SupplyTemp:
+                case ContainerDataPoint.Generic_Measurement_ReturnTemp:
                 case (ContainerDataPoint)10003:
                 case (ContainerDataPoint)10004:
                 case (ContainerDataPoint)10005:
@@ -797,12 +797,12 @@ namespace BelnoRen.Views.ContainerDetails2
                 case (ContainerDataPoint)10055:
                 case (ContainerDataPoint)10056:
                 case (ContainerDataPoint)10057:
-                case ContainerDataPoint.OM_TEMPERATURE_SET_POINT:
-                case ContainerDataPoint.OM_HUMIDITY_SET_POINT:
-                case ContainerDataPoint.OM_CO2_SET_POINT:
-                case ContainerDataPoint.OM_O2_SET_POINT:
+                case ContainerDataPoint.Generic_Setpoint_Temperature:
+                case ContainerDataPoint.Generic_Setpoint_Humidity:
+                case ContainerDataPoint.Generic_Setpoint_CO2:
+                case ContainerDataPoint.Generic_Setpoint_O2:
                 case (ContainerDataPoint)15004:
-                case ContainerDataPoint.OM_VENTILATION_SET_POINT:
+                case ContainerDataPoint.Generic_Setpoint_FreshAirExchangeAbsolute:
                 case (ContainerDataPoint)15006:
                 case (ContainerDataPoint)100000:
                     decidedTable = 1;

@@ -591,7 +591,7 @@ namespace BelnoRen.Views.ContainerDetails2
                ReeferControllerType cit = ReeferControllerType.Qube3 ;
                // A missing controller type leaves the Qube3 default in place; a non-null value is
                // cast directly, so it must hold a ReeferControllerType.
-               object cit_obj = m_Cont.GetDataPointValue(ContainerDataPoint.Key_ControllerType) ;
+               object cit_obj = m_Cont.GetDataPointValue(ContainerDataPoint.ReeferControllerType) ;
                if(cit_obj != null)
                   cit = (ReeferControllerType)cit_obj ;
 
@@ -606,22 +606,22 @@ namespace BelnoRen.Views.ContainerDetails2
 
                switch(MyDataPoint)
                {
-                  case ContainerDataPoint.TempSP:
+                  case ContainerDataPoint.Generic_Setpoint_Temperature:
                      break ;
 
                   case ContainerDataPoint.ROTempSP:
                      cact = ContainerAction.SetROTempSetpoint ;
                      break ;
 
-                  case ContainerDataPoint.CO2SP:
+                  case ContainerDataPoint.Generic_Setpoint_CO2:
                      cact = ContainerAction.SetCO2Setpoint ;
                      break ;
 
-                  case ContainerDataPoint.O2SP:
+                  case ContainerDataPoint.Generic_Setpoint_O2:
                      cact = ContainerAction.SetO2Setpoint ;
                      break ;
 
-                  case ContainerDataPoint.RH_SP:
+                  case ContainerDataPoint.Generic_Setpoint_Humidity:
                      cact = ContainerAction.SetRH_Setpoint ;
                      break ;
 

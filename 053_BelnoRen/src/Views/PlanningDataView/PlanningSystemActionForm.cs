@@ -145,13 +145,13 @@ namespace BelnoRen.Views.PlanningDataView
                     // Only the request is issued here. The intro text tells the user that the
                     // exchange runs in the background.
                     m_ContainerBroker.ReloadAllDataFromPlanningSystem();
-                    m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.RequestPlanningData, "", "", "", Guid.Empty,
+                    m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ReadFromPlanningSystem, "", "", "", Guid.Empty,
                                                                         "Planning data import", "",
                                                                         ValrerenForm.CurrentUser.Name));
                     break;
                 case PlanningSysDropDownOptions.SendPlanningData:
                     m_ContainerBroker.SendAllDataToPlanningSystem();
-                    m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SendPlanningData, "", "", "", Guid.Empty,
+                    m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.SendToPlanningSystem, "", "", "", Guid.Empty,
                                                                         "Planning data export", "",
                                                                         ValrerenForm.CurrentUser.Name));
                     break;
@@ -180,7 +180,7 @@ namespace BelnoRen.Views.PlanningDataView
         {
             // The attempt is logged before reading, so failed reads are logged too. Only the file
             // name goes into the log, not the full path.
-            m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ReadLoadDataFile, Path.GetFileName(m_LastReadFile),
+            m_RcEventlogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.FetchPlanningDataFileNow, Path.GetFileName(m_LastReadFile),
                                                                 "", "", Guid.Empty, "Planning data import", "",
                                                                 ValrerenForm.CurrentUser.Name));
             string errorMessage = string.Empty;

@@ -56,11 +56,11 @@ namespace BelnoRen.Views.Trend
       {
          switch (dp)
          {
-            case ContainerDataPoint.TemperatureSetPoint:
+            case ContainerDataPoint.Generic_Setpoint_Temperature:
                return Color.Orange;
-            case ContainerDataPoint.ActualTemperature:
+            case ContainerDataPoint.Generic_Measurement_SupplyTemp:
                return Color.Blue;
-            case ContainerDataPoint.ActualHumidity:
+            case ContainerDataPoint.Generic_Measurement_Humidity:
                return Color.Cyan;
             case ContainerDataPoint.O2Level:
                return Color.Turquoise;
@@ -145,9 +145,9 @@ namespace BelnoRen.Views.Trend
          m_OriginalCurveSelections.Clear();
          if (!File.Exists(m_UsersCurveSelectionsFilePath))
          {
-            m_UsersCurveSelections.Add(ContainerDataPoint.TemperatureSetPoint);
-            m_UsersCurveSelections.Add(ContainerDataPoint.ActualTemperature);
-            m_UsersCurveSelections.Add(ContainerDataPoint.ActualHumidity);
+            m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Setpoint_Temperature);
+            m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Measurement_SupplyTemp);
+            m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Measurement_Humidity);
             m_UsersCurveSelections.Add(ContainerDataPoint.O2Level);
          }
          else
@@ -155,7 +155,7 @@ namespace BelnoRen.Views.Trend
             string[] lines = File.ReadAllLines(m_UsersCurveSelectionsFilePath);
             foreach (var line in lines)
             {
-               var key = ContainerDataPoint.Reservered10;
+               var key = ContainerDataPoint.NUM_CONTAINER_DATA_POINTS;
                try
                {
                   // Lines that are not enum names, including empty lines such as a trailing line
@@ -203,12 +203,12 @@ namespace BelnoRen.Views.Trend
       }
       /// <summary>
       /// Scans every enum value and keeps the last match, so if two values share a log name the
-      /// later one in enum order is returned. cdp is IO5108Is1 when nothing matches.
+      /// later one in enum order is returned. cdp is NUM_CONTAINER_DATA_POINTS (no data point) when nothing matches.
       /// </summary>
       private bool GetDataPointEnumFromName(string name, out ContainerDataPoint cdp)
       {
          bool foundIt = false;
-         cdp = ContainerDataPoint.IO5108Is1;
+         cdp = ContainerDataPoint.NUM_CONTAINER_DATA_POINTS;
          System.Array arr = System.Enum.GetValues(typeof(ContainerDataPoint));
          foreach (var value in arr)
          {
@@ -235,7 +235,7 @@ namespace BelnoRen.Views.Trend
                continue;
 
             bool identificationOK = true;
-            ContainerDataPoint CDPKey = ContainerDataPoint.IO5108Is1;
+            ContainerDataPoint CDPKey = ContainerDataPoint.NUM_CONTAINER_DATA_POINTS;
             try
             {
                CDPKey = (ContainerDataPoint)Enum.Parse(typeof(ContainerDataPoint), s.DataPoint);
@@ -244,7 +244,7 @@ namespace BelnoRen.Views.Trend
             {
                // Fallback when the series' DataPoint is not an enum name: match its log name
                // instead. If neither works the curve stays visible false and red, labelled with
-               // the IO5108Is1 name.
+               // the NUM_CONTAINER_DATA_POINTS name.
                identificationOK = GetDataPointEnumFromName(s.Name, out CDPKey);
             }
 
@@ -366,10 +366,10 @@ namespace BelnoRen.Views.Trend
          bool visible = (e.NewValue == CheckState.Checked);
          Curve curve = AllCurves[checkedListBox1.Items[e.Index].ToString()];
          // A curve first shown by the user gets the next color from the rotating palette;
-         // ChestnetReceivedPackages is not one of the four fixed keys, so GetColor falls through
+         // NUM_CONTAINER_DATA_POINTS is not one of the four fixed keys, so GetColor falls through
          // to the palette.
          if (visible && curve.CurveColor == Color.Silver)   //make new color
-            curve.CurveColor = GetColor(ContainerDataPoint.ChestnetReceivedPackages);
+            curve.CurveColor = GetColor(ContainerDataPoint.NUM_CONTAINER_DATA_POINTS);
          curve.Visible = visible;
          ContainerDataPoint cdp;
          // The lookup is by log name, but DisplayName is the translated short name, so the saved

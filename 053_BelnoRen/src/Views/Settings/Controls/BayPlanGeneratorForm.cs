@@ -205,7 +205,7 @@ namespace BelnoRen.Views.Settings.Controls
                 try
                 {
                     eventLogger = RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>();
-                    eventLogger.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.AbcPositionsModified, fileTextEdit.Text, "", "", Guid.Empty,
+                    eventLogger.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.GenerateContainerPlan, fileTextEdit.Text, "", "", Guid.Empty,
                            "Walkroute and BayPlan re-generated: InclDryReefers=" + includeDryReefersCheckbox.Checked, "Restarting this Monitor", ValrerenForm.CurrentUser.Name));
                 }
                 catch (Exception ex)

@@ -106,7 +106,7 @@ namespace BelnoRen.Views.Settings.Controls
 		/// <param name="eventDesc"></param>
 		private void DoEventLog(string eventDesc)
 		{
-			rcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.USER_ACTION_CFG_DownloadFile, "", "", "", Guid.Empty, Reader.Name + " " + eventDesc, "", CurrentUser.Name));
+			rcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.GenerateCSVreader, "", "", "", Guid.Empty, Reader.Name + " " + eventDesc, "", CurrentUser.Name));
 		}
 
 

@@ -140,7 +140,7 @@ namespace BelnoRen.Views.Settings.Controls
 				// The status label is logged as-is, so it carries the per-overview counts.
 				String message = "StackPlan re-generated and saved. RefConfig-import-result: " + labelResultingGridControl.Text;
 				rcEventLogBroker.RcSubmitEvent(new RcGeneralEvent(
-						RcUserActionIDs.ValrerenEndMonitor,
+						RcUserActionIDs.ExitBelnoRen,
 						this.fileTextEdit.Text,
 						"", "", Guid.Empty,
 						message, "Restarting this Monitor", ValrerenForm.CurrentUser.Name));

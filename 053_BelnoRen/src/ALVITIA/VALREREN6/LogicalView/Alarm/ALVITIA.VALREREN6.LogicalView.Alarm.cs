@@ -332,13 +332,13 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
             // these columns keep whatever they held before.
             if (m_containerList.Contains(ownerID))
             {
-                object locObject = m_containerList[ownerID].GetDataPointValue(ContainerDataPoint.SystemGeoLocationName);
+                object locObject = m_containerList[ownerID].GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location);
                 string location = "";
                 // A missing data point becomes "" rather than DBNull.
                 if (locObject != null)
                     location = (string)locObject;
                 summary.Location = location;
-                object usersNoteObject = m_containerList[ownerID].GetDataPointValue(ContainerDataPoint.UsersNote);
+                object usersNoteObject = m_containerList[ownerID].GetDataPointValue(ContainerDataPoint.RDC_General_NoteText);
                 string usersNote = "";
                 if (usersNoteObject != null)
                     usersNote = (string)usersNoteObject;
