@@ -23,6 +23,10 @@ namespace Valreren.Framework.Business.Interfaces
 		Slave,
 		System,
 		USER,
+		// Named so by the client (053).
+		IAlarmable = Controller,
+		Valreren = VALREREN,
+		Monitor = User,
   }
   /// <summary>
   /// The values are explicit ints, so existing numbers must not change. Fourpole and External have
@@ -78,6 +82,11 @@ namespace Valreren.Framework.Business.Interfaces
     ReeferRCM                              = External,
     ReeferUSDA                             = External,
     ValrerenHwAlarmStart                   = 4446,
+    // Named so by the client (053).
+    General                                = Valreren,
+    Planning                               = System,
+    PlanningSystem                         = System,
+    ValrerenSystem                         = System,
   };
   public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority,
 		// Named so by the business layer (017).

@@ -63,6 +63,12 @@ namespace Valreren.Framework.Business.Interfaces
 		NoCommunication = ValueUnknown,
 		NoteState = OK,
 		Unknown = ValueUnknown,
+		// Named so by the client (053).
+		Suspect = 3,
+		AccurateData = OK,
+		ConsiderableAccurateData = OK,
+		Value = OK,
+		Warning = ValueObsolete,
 	}
 
 }

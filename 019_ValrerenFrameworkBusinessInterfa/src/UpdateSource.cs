@@ -61,5 +61,11 @@ namespace Valreren.Framework.Business.Interfaces
 		PCT,
 		RDCserver,
 		U,
+		// Named so by the client (053): a set point written by the monitor's remote operation, or by
+		// its demo form.
+		RemoteOperation,
+		DemoRO,
+		External = ExternalSystem,
+		Export = ExternalSystem,
 	}
 }

@@ -234,7 +234,7 @@ namespace BelnoRen
                 // ExitBelnoRen asks for authorisation.
                 if (result && !statisticsBroker.DemoMode)
                 {
-                    HeaderAndFooterPrinter.SetInstallationName(systemSettingsBroker.GetString(ConfigStrings.Installationnavn));
+                    HeaderAndFooterPrinter.SetInstallationName(systemSettingsBroker.GetString(ConfigStrings.InstallationName));
                     m_ExitMonitorWithoutPassword = false;
                 }
                 else

@@ -100,6 +100,16 @@ namespace Valreren.Utilities
         PLCcontrolledLocalAlarmPanel,
         PlanningInterface,
         PlanningInterfaceServer,
+        // Named so by the client (053).
+        PowerLineCommunication,
+        MakeAlarmActionsClassified,
+        UsingSeaberryCPdata,
+        AnyTemperatureRecorders,
+        AnyTerminalServers,
+        IncludeReefersAndFreshCargo,
+        EmailByGALDALORPlugin,
+        IsReading8PlanningData,
+        SupportsCommandForcing,
     }
 
     /// <summary>
@@ -115,6 +125,7 @@ namespace Valreren.Utilities
         DanbussOnCOM1,          // Danbuss on serial port COM1
         configFlagPremiumSW,
         OffGateSlaverHeatExist,
+        IAmInSeaMode,           // named so by the client (053): the installation is in sea mode
         UnusedFlag
     }
     /// <summary>

@@ -219,7 +219,7 @@ namespace BelnoRen.Views
             m_ContainerDetails.ContainerDetailsResized += cd_ContainerDetailsResized;
             ContainerDetailsPanel.Controls.Add(m_ContainerDetails);
             StartUpLogger.LogStartStep("Preparing RDC UI");
-            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.UsingRDC))
+            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.RDC))
             {
                 var testMenu = sidePanelControl1.AddSidePanelRdcItem(SidePanelControl.SidePanelSections.RDC, SidePanelControl.SidePanelIcons.RDC, SidePanelControl.SidePanelIcons.RDCconnected, SidePanelControl.SidePanelIcons.RDCdisconnected, SidePanelControl.SidePanelIcons.RDCbusy, RdcCommands.SimulatedConnectToggling, "RDC testing",
                     RDCenums.RdcIconStates.Unknown, RDCenums.RdcTextStates.Unknown, "", "", Translator.Translate("Click for options"), false, null, Handle);
@@ -236,7 +236,7 @@ namespace BelnoRen.Views
                 iDebugMenu_ToggleRDCconnectSimu.Checked = m_RDCmainObject.AllowSimulatedConnect;
             }
 
-            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.FourPolesDtl))
+            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.Enable_Four_pole))
             {
                 ContainerSummaryGrid.PrepreparedLayoutNames.Add("___Four_pole_list");
                 ContainerSummaryGrid.PrepreparedLayoutFilters.Add("___Four_pole_list", "[Fourpole_General_StationID] Is Not Null");
@@ -256,7 +256,7 @@ namespace BelnoRen.Views
             StartUpLogger.LogStartStep("Misc 2..");
             if (!m_StatBroker.DemoMode)
             {
-                if (!m_SettingsBroker.OptionEnabled(ConfigOptions.DigitalIOequipment)) { iViewsMenu_DigitalIO.Visibility = BarItemVisibility.Always; }
+                if (!m_SettingsBroker.OptionEnabled(ConfigOptions.RelayCard)) { iViewsMenu_DigitalIO.Visibility = BarItemVisibility.Always; }
                 iToolsMenu_Simulation.Visibility = BarItemVisibility.Always; //Alwas on - as this hold manual bcd input also, which is not to be trusted
                 var isTranslated = false;
                 // The application counts as translated if any ConfigOptions member whose name
@@ -265,8 +265,8 @@ namespace BelnoRen.Views
                 foreach (var item in (ConfigOptions[])Enum.GetValues(typeof(ConfigOptions))) if (item.ToString().StartsWith("Language") && m_SettingsBroker.OptionEnabled(item)) { isTranslated = true; break; }
                 if (isTranslated)
                 {
-                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language1)) iLanguageMenu_Danish1.Visibility = BarItemVisibility.Always;
-                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language2)) iLanguageMenu_German.Visibility = BarItemVisibility.Always;
+                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language_Danish)) iLanguageMenu_Danish1.Visibility = BarItemVisibility.Always;
+                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language_German)) iLanguageMenu_German.Visibility = BarItemVisibility.Always;
                 }
                 else iMainMenu_Language.Visibility = BarItemVisibility.Always;
             }

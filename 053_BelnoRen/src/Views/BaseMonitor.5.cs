@@ -104,7 +104,7 @@ namespace BelnoRen.Views
             but_DeleteContainers.Enabled = true;
             but_ForceDeleteContainers.Enabled = true;
 
-            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.ShowRDC))
+            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.RDC))
                 but_MakeRDClist.Visibility = BarItemVisibility.Always; 
             else 
                 but_MakeRDClist.Visibility = BarItemVisibility.Never;

@@ -398,7 +398,7 @@ namespace BelnoRen.Views
             if (m_Statistics.CurrentCommandStatus != CommandStatus.Idle.ToString())
             {
                 string currentName = m_Statistics.LastSlave;
-                if (m_SettingsBroker.OptionEnabled(ConfigOptions.is4pole) && currentName.ToUpper().StartsWith("LOSU"))
+                if (m_SettingsBroker.OptionEnabled(ConfigOptions.FourPoleMonitoring) && currentName.ToUpper().StartsWith("LOSU"))
                 {
                     IFourpoleBroker broker = controller_.GetBroker<IFourpoleBroker, IFMM_RMLNode>();
                     IEnumerable<IFMM_RMLNode> allFMMs = broker.GetAll();
@@ -554,15 +554,15 @@ namespace BelnoRen.Views
             }
             else /*  REAL (not demo) */
             {
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isDigitalInOut), "DigitalIO", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isDataInterchange), "RDCinVALREREN", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isContainerPlanActive), "ContainerPlan", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isEmailNotificationActive), "EmailNotification", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isExchangingPlanningData) &&
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.RelayCard), "DigitalIO", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.RDC), "RDCinVALREREN", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.ContainerPlan), "ContainerPlan", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.EmailNotification), "EmailNotification", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.PlanningData) &&
                                       m_SettingsBroker.OptionEnabled(ConfigOptions.IsReading8PlanningData),
                                       "PlanningSystemInterface", fullPath, allFilesPath);
 
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.is4pole), "FourpoleMonitoring", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.FourPoleMonitoring), "FourpoleMonitoring", fullPath, allFilesPath);
             }
         }
 

@@ -536,7 +536,7 @@ namespace BelnoRen.Views
 
             // Demo mode turns planning on even when the option is disabled. In demo mode no walk
             // route is created.
-            configured = m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.EnableContainerPlanning) || m_StatBroker.DemoMode;
+            configured = m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.ContainerPlan) || m_StatBroker.DemoMode;
             if (configured)
             {
                 IContainerPlanBroker plcontPlanBroker = (IContainerPlanBroker)RemotingConfigBase.Instance.GetBroker("ContainerPlanBroker");
@@ -544,7 +544,7 @@ namespace BelnoRen.Views
                 if (m_ContainerPlan != null)
                 {
                     available = true;
-                    if (!m_StatBroker.DemoMode && m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.CreateWalkroute))
+                    if (!m_StatBroker.DemoMode && m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.EnableWalkRouteCreation))
                     {
                         var walkRoute = m_ContainerBroker.GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
                         if (walkRoute == null)

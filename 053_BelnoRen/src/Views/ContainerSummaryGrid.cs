@@ -425,7 +425,7 @@ namespace BelnoRen.Views
             m_alarmBroker = controller_.GetBroker<IAlarmBroker, IAlarm>();
             m_containerBroker = controller_.GetBroker<IReeferContainerBroker, IReeferContainer>();
             m_settingsBroker = controller_.GetBroker<ISystemSettingsBroker, ISystemSettings>();
-            m_IncludeCMNdatapoints = m_settingsBroker.OptionEnabled(ConfigOptions.IncludeCMNDatapoints);
+            m_IncludeCMNdatapoints = m_settingsBroker.OptionEnabled(ConfigOptions.CMN);
             // The T17 datapoints follow the same system option as the CMN datapoints.
             m_IncludeT17datapoints = m_IncludeCMNdatapoints;
 

@@ -60,7 +60,7 @@ namespace BelnoRen.Views
                 // The flag is stored inverted: true means Terminal and false means Ship, so
                 // exactly one of the two rows is checked. If the flag is not valid, neither row is
                 // shown.
-                boolValue = m_SettingsBroker.GetFlag (ConfigFlags.ShipOrTerminal, out boolValid);
+                boolValue = m_SettingsBroker.GetFlag (ConfigFlags.IsTerminal, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item;
@@ -76,7 +76,7 @@ namespace BelnoRen.Views
 
                 // Each option row is added only when the broker reports the value as valid; an
                 // invalid option is left out rather than shown unchecked.
-                boolValue = m_SettingsBroker.OptionEnabled(ConfigOptions.Option6, out boolValid);
+                boolValue = m_SettingsBroker.OptionEnabled(ConfigOptions.PlanningData, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Planning data import"));
@@ -84,7 +84,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.InterfaceToStowaway, out boolValid);
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.PlanningInterface, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Automatic 2-way Planning System Interface"));
@@ -92,7 +92,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.UseContainerPlanGraphicalView, out boolValid);
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.ContainerPlan, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Container Plan graphical view"));
@@ -110,7 +110,7 @@ namespace BelnoRen.Views
 
                 // Language options are listed only when enabled, so an unlicensed language never
                 // appears as an unchecked row and item.Checked is always true here.
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.Option10, out boolValid);   // Language option Chinese
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.Language_Chinese, out boolValid);   // Language option Chinese
                 if (boolValid && boolValue)
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Language option Chinese"));
@@ -118,7 +118,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.Option8, out boolValid);     // Language option Danish
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.Language_Danish, out boolValid);     // Language option Danish
                 if (boolValid && boolValue)
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Language option Danish"));
@@ -126,7 +126,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.Option9, out boolValid);     // Language option German
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.Language_German, out boolValid);     // Language option German
                 if (boolValid && boolValue)
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Language option German"));
@@ -150,7 +150,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.VALREREN_Data_Collector, out boolValid);
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.RDC, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("RDC - VALREREN Data Collector"));
@@ -158,7 +158,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.RealDigitalAndAnalogIO, out boolValid);
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.RelayCard, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Digital Input/Output - alarm extension"));
@@ -166,7 +166,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.UserAuthentication, out boolValid);
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.UserAuthenticationRequired, out boolValid);
                 if (boolValid) 
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("User Authentication required"));
@@ -174,7 +174,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.RCO, out boolValid);      // Remote container operations
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.RemoteOperations, out boolValid);      // Remote container operations
                 if (boolValid)
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("Remote container operations enabled"));    
@@ -192,7 +192,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.FourPole, out boolValid);     // FMM - Four-pole option 
+                boolValue = m_SettingsBroker.OptionEnabled (ConfigOptions.FourPoleMonitoring, out boolValid);     // FMM - Four-pole option 
                 if (boolValid)
                 {
                     ListViewItem item   = new ListViewItem (Translator.Translate("FMM four-pole monitoring enabled"));
@@ -200,7 +200,7 @@ namespace BelnoRen.Views
                     lstOptions.Items.Add (item);
                 }
 
-                boolValue = m_SettingsBroker.GetFlag (ConfigFlags.DanbussOnCom1, out boolValid);
+                boolValue = m_SettingsBroker.GetFlag (ConfigFlags.DanbussOnCOM1, out boolValid);
                 if (boolValid)
                 {
                     ListViewItem item;
@@ -219,7 +219,7 @@ namespace BelnoRen.Views
                 // appear in whatever format the settings store holds.
                 string  valueText;
                 
-                valueText = m_SettingsBroker.GetString (ConfigStrings.MaximumNumberOfMonitors, out boolValid);
+                valueText = m_SettingsBroker.GetString (ConfigStrings.OptionNumberOfMonitors, out boolValid);
                 if (boolValid)
                 {
                     ListViewItem item = new ListViewItem (Translator.Translate("Maximum number of VALREREN Monitors"));
@@ -227,7 +227,7 @@ namespace BelnoRen.Views
                     lstStrings.Items.Add (item);
                 }
 
-                valueText = m_SettingsBroker.GetString (ConfigStrings.MaximumNumberOfContainers, out boolValid);
+                valueText = m_SettingsBroker.GetString (ConfigStrings.NumberOfReefersAllowed, out boolValid);
                 if (boolValid)
                 {
                     ListViewItem item = new ListViewItem (Translator.Translate("Maximum number of simultaneously communicating reefer containers"));
@@ -260,7 +260,7 @@ namespace BelnoRen.Views
                     lstStrings.Items.Add (item);
                 }
 
-                valueText = m_SettingsBroker.GetString (ConfigStrings.ExpectedNumberRMMMasters, out boolValid);
+                valueText = m_SettingsBroker.GetString (ConfigStrings.MaxRMMmstr, out boolValid);
                 if (boolValid)
                 {
                     ListViewItem item = new ListViewItem (Translator.Translate("Expected number of RMM Masters"));
@@ -268,7 +268,7 @@ namespace BelnoRen.Views
                     lstStrings.Items.Add (item);
                 }
 
-                valueText = m_SettingsBroker.GetString (ConfigStrings.ExpectedNumberRS2LAN, out boolValid);
+                valueText = m_SettingsBroker.GetString (ConfigStrings.MaxRS2LANs, out boolValid);
                 if (boolValid)
                 {
                     ListViewItem item = new ListViewItem (Translator.Translate("Expected number of RS2LAN units"));

@@ -167,7 +167,7 @@ namespace BelnoRen.Views
 			// The RDC delay field is shown and registered only in demo mode or when RDC devices
 			// are supported. This is the same rule as for command alarms, written the other way
 			// round.
-			if ( ! m_StatBroker.DemoMode  &&  ! m_SettBroker.OptionEnabled(ConfigOptions.SupportsRDCdevices) )
+			if ( ! m_StatBroker.DemoMode  &&  ! m_SettBroker.OptionEnabled(ConfigOptions.RDC) )
             {
                 seObsoletionDelay_RDC.Visible = false;
 				lblObsoletionDelay_RDC.Visible=false;
@@ -416,7 +416,7 @@ namespace BelnoRen.Views
             cbUserAuthenticationEnabled.Checked    = m_SystemSettings.SecurityConfigParams.UseUserAuthentication;
 			// Once authentication is on and users may configure security, the check box is locked
 			// so it cannot be switched off here.
-			if(m_SystemSettings.SecurityConfigParams.UseUserAuthentication  &&  m_SettBroker.OptionEnabled(ConfigOptions.CanUserConfigureSecurity))
+			if(m_SystemSettings.SecurityConfigParams.UseUserAuthentication  &&  m_SettBroker.OptionEnabled(ConfigOptions.UserAuthenticationRequired))
 				cbUserAuthenticationEnabled.Enabled = false;
 			chkUsePasswords.Checked                = m_SystemSettings.SecurityConfigParams.UsePasswords;
 			chkBindToWindowsUser.Checked           = m_SystemSettings.SecurityConfigParams.BindToWindowsUser;
@@ -460,7 +460,7 @@ namespace BelnoRen.Views
 
 
 
-			if(m_SettBroker.OptionEnabled(ConfigOptions.SupportsFourPoleDevices) == false)
+			if(m_SettBroker.OptionEnabled(ConfigOptions.Enable_Four_pole) == false)
 				tabControl1.TabPages.RemoveByKey("FourpoleTab");
 
 
@@ -468,7 +468,7 @@ namespace BelnoRen.Views
 			// Email notification controls are hidden unless demo mode is on or email notification
 			// is supported. The email server tab itself is handled by
 			// ShowHideDisableEmailServerSettingsTab at the end.
-			if( ! m_StatBroker.DemoMode  &&  ! m_SettBroker.OptionEnabled(ConfigOptions.SupportsEmailNotification) )
+			if( ! m_StatBroker.DemoMode  &&  ! m_SettBroker.OptionEnabled(ConfigOptions.EmailNotification) )
 			{
 				cbEmailNotificationEnabled    .Visible = false;
 				butConfigureNotificationGroups.Visible = false;

@@ -423,7 +423,7 @@ namespace BelnoRen.Views.ContainerDetails2
             var systemSettings = m_Controller.GetBroker<ISystemSettingsBroker, ISystemSettings>();
             // The RDC note is hidden only when settings are available and container communications
             // are off. A missing settings broker leaves it visible.
-            if (systemSettings != null && !systemSettings.OptionEnabled(ConfigOptions.ContainerComsEnabled))
+            if (systemSettings != null && !systemSettings.OptionEnabled(ConfigOptions.RemoteOperations))
                 ctfRdcNote.Visible = false;
 
             //color indicator

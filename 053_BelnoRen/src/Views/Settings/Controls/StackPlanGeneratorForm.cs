@@ -105,7 +105,7 @@ namespace BelnoRen.Views.Settings.Controls
 				var statsBroker = (IStatisticsBroker)RemotingConfigBase.Instance.GetBroker("StatisticsBroker");
 				// Only controls the extra line in the confirmation text. If either broker is null,
 				// the flag keeps its previous value.
-				if (ssbroker != null && statsBroker != null && (statsBroker.DemoMode || ssbroker.OptionEnabled(ConfigOptions.RdcCmd))) {
+				if (ssbroker != null && statsBroker != null && (statsBroker.DemoMode || ssbroker.OptionEnabled(ConfigOptions.RDC))) {
 					includesRDC = true;
 				}
 				this.saveAndRestartButton.Enabled = true;
