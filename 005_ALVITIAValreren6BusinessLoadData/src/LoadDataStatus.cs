@@ -268,6 +268,17 @@ namespace ALVITIA.Valreren6.Business.LoadData
         Lenient = 3,
         NominalPosition,
         strict,
+        // Named so by the client (053).
+        RequireErrorFree = RejectIfAnyError,
+        RequireErrorFreeImportFile = RejectIfAnyError,
+        IsErrorFreeFile = RejectIfAnyError,
+        OnErrorStopImport = RejectIfAnyError,
+        RejectRecordsWithErrors = RejectRecordsWithError,
+        RejectRecordsWithAnyError = RejectRecordsWithError,
+        ErrorFreeRecords = RejectRecordsWithError,
+        RejectUnreadable = ReadAllMeaningful,
+        RejectUnreadableRecords = ReadAllMeaningful,
+        UnreadableRecords = ReadAllMeaningful,
     }
 
     [Serializable()]
@@ -279,6 +290,16 @@ namespace ALVITIA.Valreren6.Business.LoadData
         // Named so by the business layer (017).
         AfterSetEqualsTrue = 3,
         voyageExport,
+        // Named so by the client (053): the location must be in the bay-row-tier form BBBRRTT.
+        LocationFormat_BBBRRTT,
+        InContainerPlan = MustBeInContainerPlan,
+        RequireLocationInCPplan = MustBeInContainerPlan,
+        LocationNotEmpty = MustBeNotEmpty,
+        RequireNonEmptyLocation = MustBeNotEmpty,
+        NotEmpty = MustBeNotEmpty,
+        LocationAny = AcceptAny,
+        NoLocationRequirement = AcceptAny,
+        Any = AcceptAny,
     }
 
     [Serializable()]
@@ -295,6 +316,19 @@ namespace ALVITIA.Valreren6.Business.LoadData
         accept,
         reject,
         skipDRYreefers,
+        // Named so by the client (053): a bad set point is replaced by the default set point.
+        ChangeToDefaultSetpoint,
+        FlagMySelf = DryReefer,
+        DryExpectedSPisDryReefer = DryReefer,
+        IsDryReefer = DryReefer,
+        DryExpectedSPisBadRecord = BadRecord,
+        IsBadRecord = BadRecord,
+        Ignore = IgnoredRecord,
+        DryExpectedSPisRecordToIgnore = IgnoredRecord,
+        IsRecordToIgnore = IgnoredRecord,
+        UnKnown = ReeferWithUnknownExpSp,
+        DryExpectedSPisUnknownSP = ReeferWithUnknownExpSp,
+        IsUnknownSetpoint = ReeferWithUnknownExpSp,
     }
 
     [Serializable()]
@@ -307,6 +341,14 @@ namespace ALVITIA.Valreren6.Business.LoadData
         AddAlarm = 3,
         WarnAndDontYardUpdate,
         WarnAndYardUpdated,
+        // Named so by the client (053): an alarm is raised on any import error.
+        OnError,
+        AlarmOnFileReject = AlarmIfFileRejected,
+        AlarmOnFileRejected = AlarmIfFileRejected,
+        AlarmOnRecordReject = AlarmIfRecordRejected,
+        AlarmOnRecordRejected = AlarmIfRecordRejected,
+        NoAlarmOnImport = NoAlarm,
+        NoErrorAlarms = NoAlarm,
     }
 
     /// <summary>
@@ -323,6 +365,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
         // Named so by the business layer (017).
         CouldNotIdentiyImportHandler = 4,
         FileRejected,
+        // Named so by the client (053): done, but the time/date key of the file name is not
+        // processed yet.
+        FilenameTimeDateKeyIsUnprocessed,
+        None = NoFailure,
+        NoFileFound = FileNotFound,
     }
 
     /// <summary>
@@ -335,10 +382,16 @@ namespace ALVITIA.Valreren6.Business.LoadData
         Done,
         Inprogress,
         Failure,
-        // Named so by the business layer (017).
-        Executing = 4,
-        Imported,
-        Read,
-        Validating,
+        // Named so by the business layer (017): a job being validated, read or executed is in
+        // progress, an imported one is done.
+        Executing = Inprogress,
+        Imported = Done,
+        Read = Inprogress,
+        Validating = Inprogress,
+        // Named so by the client (053).
+        Fail = Failure,
+        IsDone = Done,
+        InProgress = Inprogress,
+        Running = Inprogress,
     }
 }

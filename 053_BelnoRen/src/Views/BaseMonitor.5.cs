@@ -541,7 +541,7 @@ namespace BelnoRen.Views
         /// <param name="caller"></param>
         public void MakeQuickPoll(IReeferContainer TheReefer, bool AskConfirm, Control caller)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.Poll, caller)) return;
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RefreshContainerData, caller)) return;
 
             IConfirmCommand myCOnfirmer = null;
 

@@ -7,11 +7,14 @@ using Valreren.Framework.Utilities;
 #endregion
 
 namespace Valreren.Utilities.Exceptions {
-    public class ExceptionHelper {
-        public static void HandleException(Exception ex, string policyName) {
+    public static class ExceptionHelper {
+        public static void HandleException(this Exception ex) {
+            HandleException(ex, Logging.ValreRenCategory.General);
+        }
+        public static void HandleException(this Exception ex, string policyName) {
             TextLog.WriteErrorLog(ex.ToString());
         }
-        public static void HandleException(Exception ex, Logging.ValreRenCategory policy) {
+        public static void HandleException(this Exception ex, Logging.ValreRenCategory policy) {
             string policyName = policy.ToString();
             HandleException(ex, policyName);
         }

@@ -8,8 +8,13 @@ namespace Valreren.Business.Interfaces
 		Created,
 		Changed,
 		Deleted,
-		// Named so by the business layer (017).
-		Modified = 3,
+		// Named so by the business layer (017): an existing file written again.
+		Modified = Changed,
+		// Named so by the client (053, 054).
+		Change = Changed,
+		Touched = Changed,
+		Create = Created,
+		Discarded = Deleted,
 	}
 
 	public interface IFileServerStatus : Valreren.Framework.Business.Interfaces.IBusinessObject
