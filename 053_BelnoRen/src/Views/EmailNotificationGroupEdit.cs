@@ -88,7 +88,7 @@ namespace BelnoRen.Views
                 //
                 string colName = Actions.Actions.ActionSpec.NameColumn.ColumnName;
                 txtGroupName.Text = m_EditedRow[colName].ToString();
-                m_Validator.AddControl(txtGroupName, (int)RcUserAuthID.ActionPropertiesModification);
+                m_Validator.AddControl(txtGroupName, (int)RcUserActionIDs.ChangeEmailGroupName);
 
                 // Parameter
                 //
@@ -145,7 +145,7 @@ namespace BelnoRen.Views
                 // If no template matched, templateTextValue is still empty and no item is
                 // selected.
                 cmbTemplateName.SelectedItem = templateTextValue;
-                m_Validator.AddControl(cmbTemplateName, (int)RcUserAuthID.EmailTemplateModification);
+                m_Validator.AddControl(cmbTemplateName, (int)RcUserActionIDs.ChangeEmailTemplateSelection);
             }
             cmbTemplateName.Properties.Items.EndUpdate();
             // Setting the name text and the template selection above raises the change handlers,
@@ -218,7 +218,7 @@ namespace BelnoRen.Views
             if (!m_EditedRow[colName].ToString().Equals(txtGroupName.Text))
             {
                 m_RcEvLogBroker.RcSubmitEvent(
-                    new RcGeneralEvent(RcUserActionIDs.NameAltered,
+                    new RcGeneralEvent(RcUserActionIDs.ChangeEmailGroupName,
                                        txtGroupName.Text,
                                        m_EditedRow[colName].ToString(),
                                        "",
@@ -264,7 +264,7 @@ namespace BelnoRen.Views
                 if (!lstRecipients.Items.Contains(DisplayedRecipientText(recipient)))
                 {
                     m_RcEvLogBroker.RcSubmitEvent(
-                        new RcGeneralEvent(RcUserActionIDs.EmailRecipRemoved,
+                        new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientSelection,
                                            "",
                                            DisplayedRecipientText(recipient),
                                            "",
@@ -319,7 +319,7 @@ namespace BelnoRen.Views
                             addNew[colRecipientRef] = recipient[idCol];
 
                             m_RcEvLogBroker.RcSubmitEvent(
-                                new RcGeneralEvent(RcUserActionIDs.EmailRecipRemoved,
+                                new RcGeneralEvent(RcUserActionIDs.ChangeEmailRecipientSelection,
                                                     DisplayedRecipientText(recipient),
                                                     "",
                                                     "",
@@ -360,7 +360,7 @@ namespace BelnoRen.Views
                                     prevSelected = DisplayedTemplateNameText(prevTemplate);
 
                             m_RcEvLogBroker.RcSubmitEvent(
-                                new RcGeneralEvent(RcUserActionIDs.EmailTemplateAltered,
+                                new RcGeneralEvent(RcUserActionIDs.ChangeEmailTemplateSelection,
                                                     DisplayedTemplateNameText(selTemplate),
                                                     prevSelected,
                                                     "",
@@ -393,7 +393,7 @@ namespace BelnoRen.Views
         {
             // Changing a group's recipients needs its own permission. Without it the list stays as
             // it is.
-            if (!m_Validator.IsAuthenticated((int)RcUserAuthID.EmailGroupRecipientsModification, butEdit))
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeEmailRecipientSelection, butEdit))
                 return;
 
             EmailRecipientListEdit dlg = new EmailRecipientListEdit(m_SettBroker, m_RcEvLogBroker);
@@ -424,7 +424,7 @@ namespace BelnoRen.Views
 
         private void butRemove_Click(object sender, EventArgs e)
         {
-            if (!m_Validator.IsAuthenticated((int)RcUserAuthID.EmailGroupRecipientsModification, butEdit))
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeEmailRecipientSelection, butEdit))
                 return;
 
             // Nothing happens unless an entry is selected. Only the listbox changes here, and the
@@ -441,7 +441,7 @@ namespace BelnoRen.Views
         {
             // Opens the recipient list for editing rather than selection. The changes it makes are
             // not reflected in this form's list or flag.
-            if (!m_Validator.IsAuthenticated((int)RcUserAuthID.EmailRecipientModification, butEdit))
+            if (!m_Validator.IsAuthenticated((int)RcUserActionIDs.ChangeEmailRecipientList, butEdit))
                 return;
 
             EmailRecipientListEdit dlg = new EmailRecipientListEdit(m_SettBroker, m_RcEvLogBroker);
