@@ -162,7 +162,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                 if (e.Result == RDCenums.RDCdataFileRetrieveResult.FileNotFound)
                 {
                     m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileNotFound;
-                    m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.AwaitingUser;
+                    m_RDCdataFileImportStatus = RDCenums.RDCdataFileImportStatus.NoFileToImport;
                 }
                 else if (e.Result == RDCenums.RDCdataFileRetrieveResult.FileRetrievedOK)
                     m_FileInUnitStatus = RDCenums.RDCdataFileInUnitStatus.FileReadOKAwaitsImport;

@@ -105,7 +105,12 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			ImportedPartlyOK_SomeFileError,
 			FileError,
 			RecordError,
-			Unknown
+			Unknown,
+			/// <summary>
+			/// The unit held no data file, or none reached the import. Added after Unknown, so the
+			/// numeric values of the earlier members do not change.
+			/// </summary>
+			NoFileToImport
 		}
 
 		public enum RDCdataFileRecordIgnoreReason

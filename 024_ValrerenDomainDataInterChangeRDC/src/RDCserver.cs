@@ -268,7 +268,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             // If no files were given as argument to the method then report an error
             if (newFiles == null || newFiles.Count == 0)
             {
-                fileImportResult.RDCdataFileLatestImport_Result = RDCenums.RDCdataFileImportStatus.AwaitingUser;
+                fileImportResult.RDCdataFileLatestImport_Result = RDCenums.RDCdataFileImportStatus.NoFileToImport;
                 return fileImportResult;
             }
 
