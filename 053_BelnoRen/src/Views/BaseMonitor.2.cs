@@ -138,7 +138,7 @@ namespace BelnoRen.Views
             UserAuthenticationMonitor.ClearCurrentUser();
             topPanelControl1.UserSelectPopupClicked += UserSelectPopupClicked;
 
-            UpdateStatusIndications(allowMenuChange: true);
+            UpdateStatusIndications(true);
 
             iMainMenu_Debug.Visibility = BarItemVisibility.Always;
             #region Container plan and alarm
@@ -205,12 +205,12 @@ namespace BelnoRen.Views
             if (showContainerPlanAtStart)
             {
                 StartUpLogger.LogStartStep("Show container plan");
-                OpenSubWindow(c_ContainerPlan);
+                OpenSubWindow(c_ContainerPlan, "");
             }
             else
             {
                 StartUpLogger.LogStartStep("Show container alarm list");
-                OpenSubWindow(c_ContainerAlarmSummary);
+                OpenSubWindow(c_ContainerAlarmSummary, "");
             }
 
             StartUpLogger.LogStartStep("Preparing container details window");
@@ -219,7 +219,7 @@ namespace BelnoRen.Views
             m_ContainerDetails.ContainerDetailsResized += cd_ContainerDetailsResized;
             ContainerDetailsPanel.Controls.Add(m_ContainerDetails);
             StartUpLogger.LogStartStep("Preparing RDC UI");
-            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.UsingRDC))
+            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.RDC))
             {
                 var testMenu = sidePanelControl1.AddSidePanelRdcItem(SidePanelControl.SidePanelSections.RDC, SidePanelControl.SidePanelIcons.RDC, SidePanelControl.SidePanelIcons.RDCconnected, SidePanelControl.SidePanelIcons.RDCdisconnected, SidePanelControl.SidePanelIcons.RDCbusy, RdcCommands.SimulatedConnectToggling, "RDC testing",
                     RDCenums.RdcIconStates.Unknown, RDCenums.RdcTextStates.Unknown, "", "", Translator.Translate("Click for options"), false, null, Handle);
@@ -236,7 +236,7 @@ namespace BelnoRen.Views
                 iDebugMenu_ToggleRDCconnectSimu.Checked = m_RDCmainObject.AllowSimulatedConnect;
             }
 
-            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.FourPolesDtl))
+            if (m_StatBroker.DemoMode || m_SettingsBroker.OptionEnabled(ConfigOptions.Enable_Four_pole))
             {
                 ContainerSummaryGrid.PrepreparedLayoutNames.Add("___Four_pole_list");
                 ContainerSummaryGrid.PrepreparedLayoutFilters.Add("___Four_pole_list", "[Fourpole_General_StationID] Is Not Null");
@@ -256,7 +256,7 @@ namespace BelnoRen.Views
             StartUpLogger.LogStartStep("Misc 2..");
             if (!m_StatBroker.DemoMode)
             {
-                if (!m_SettingsBroker.OptionEnabled(ConfigOptions.DigitalIOequipment)) { iViewsMenu_DigitalIO.Visibility = BarItemVisibility.Always; }
+                if (!m_SettingsBroker.OptionEnabled(ConfigOptions.RelayCard)) { iViewsMenu_DigitalIO.Visibility = BarItemVisibility.Always; }
                 iToolsMenu_Simulation.Visibility = BarItemVisibility.Always; //Alwas on - as this hold manual bcd input also, which is not to be trusted
                 var isTranslated = false;
                 // The application counts as translated if any ConfigOptions member whose name
@@ -265,8 +265,8 @@ namespace BelnoRen.Views
                 foreach (var item in (ConfigOptions[])Enum.GetValues(typeof(ConfigOptions))) if (item.ToString().StartsWith("Language") && m_SettingsBroker.OptionEnabled(item)) { isTranslated = true; break; }
                 if (isTranslated)
                 {
-                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language1)) iLanguageMenu_Danish1.Visibility = BarItemVisibility.Always;
-                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language2)) iLanguageMenu_German.Visibility = BarItemVisibility.Always;
+                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language_Danish)) iLanguageMenu_Danish1.Visibility = BarItemVisibility.Always;
+                    if (!m_SettingsBroker.OptionEnabled(ConfigOptions.Language_German)) iLanguageMenu_German.Visibility = BarItemVisibility.Always;
                 }
                 else iMainMenu_Language.Visibility = BarItemVisibility.Always;
             }
@@ -431,7 +431,7 @@ namespace BelnoRen.Views
                     if (!isInSidePanel)
                     {
                         var data = new GeneralOptionData(listName, Translator.Translate("Add preprepared list to side panel"), true);
-                        data.GeneralOptionIcon = GeneralOptionIcons.Add;
+                        data.GeneralOptionIcon = GeneralOptionIcons.Plus;
                         // The option key is the internal name with underscores, which comes back
                         // as the selected string in PrepreparedListSelected.
                         e.Options.Add(item, data);
@@ -518,17 +518,17 @@ namespace BelnoRen.Views
                 // Only replaces a "no warning" state, so a warning of another type already shown
                 // is not overwritten. When the limitation clears, though, the warning type is
                 // reset to None whatever it was.
-                if (topPanelControl1.TheTopPanelWarningControl.WarningType == TopPanelWarningControl.WarningTypes.None) //The text represent no warning and we will only override this type
+                if (topPanelControl1.TheTopPanelWarningControl.WarningType == TopPanelWarningControl.WarningTypes.NoWarning) //The text represent no warning and we will only override this type
                 {
                     topPanelControl1.TheTopPanelWarningControl.VeryShortWarningText = Translator.Translate("Limitation exceeded");
-                    topPanelControl1.TheTopPanelWarningControl.DialogData = new OpenLimitationDialogEventArgs(Translator.Translate("Too many online containers"), LicenseLimIcons.Attention, Translator.Translate("More than the licensed maximum number ")
+                    topPanelControl1.TheTopPanelWarningControl.DialogData = new OpenLimitationDialogEventArgs(Translator.Translate("Too many online containers"), LicenseLimIcons.Warning, Translator.Translate("More than the licensed maximum number ")
                               + Translator.Translate("of simultaneously communicating containers, ") + " " + m_SettingsBroker.MaxNumberOfReefers.ToString() + ",  "
                               + Translator.Translate("are connected at the moment."), Translator.Translate("You need to inspect the extra containers manually."), Translator.Translate("Note: It is possible to purchase a higher ")
                               + Translator.Translate("number of containers, please refer to:"));
-                    topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.NeedForAttention;
+                    topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.Warning;
                 }
             }
-            else topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.None;
+            else topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.NoWarning;
         }
 
         void m_Settings_StressModeChanged(object sender, EventArgs e)
@@ -584,7 +584,7 @@ namespace BelnoRen.Views
                 // Cleared before opening so that a second creation event for the same name cannot
                 // reopen it.
                 m_ListBeingCreated = "";
-                OpenSubWindow(e.ListName);
+                OpenSubWindow(e.ListName, "");
                 if (!m_PrepreparedListActivated)
                 {
                     System.Windows.Forms.MessageBox.Show("Please tailor the view to meet your specific needs:\n\n" +
@@ -620,7 +620,7 @@ namespace BelnoRen.Views
 
         public void DoCreateNewContainerList(string original)
         {
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ListConfiguration, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CreateNewListLayout, this))
             {
                 m_PrepreparedListActivated = false;
                 return;

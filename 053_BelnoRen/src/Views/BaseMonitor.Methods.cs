@@ -113,7 +113,7 @@ namespace BelnoRen.Views
                         // branch needs at least one status object to be present.
                         m_ContainerPlanUC = new ContainerPlanViewUC(m_ContainerPlan, 0,
                                                                     controller_.GetBroker<IFileServerBroker, IFileServerStatus>(),
-                                                                    controller_.GetBrokerObjects<IFileServerBroker, IFileServerStatus>().First() as IFileServerStatus,
+                                                                    controller_.GetBrokerObjects<IFileServerBroker, IFileServerStatus>().Cast<IFileServerStatus>().First() as IFileServerStatus,
                                                                     controller_.GetBrokerObjects<IAlarmBroker, IAlarm>(), m_Statistics.IsTerminal, c_ContainerPlan, true);
 
                         m_ContainerPlanUC.VariousPictureButtonClicked += someVariousPictureButtonClicked;
@@ -536,7 +536,7 @@ namespace BelnoRen.Views
 
             // Demo mode turns planning on even when the option is disabled. In demo mode no walk
             // route is created.
-            configured = m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.EnableContainerPlanning) || m_StatBroker.DemoMode;
+            configured = m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.ContainerPlan) || m_StatBroker.DemoMode;
             if (configured)
             {
                 IContainerPlanBroker plcontPlanBroker = (IContainerPlanBroker)RemotingConfigBase.Instance.GetBroker("ContainerPlanBroker");
@@ -544,7 +544,7 @@ namespace BelnoRen.Views
                 if (m_ContainerPlan != null)
                 {
                     available = true;
-                    if (!m_StatBroker.DemoMode && m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.CreateWalkroute))
+                    if (!m_StatBroker.DemoMode && m_SettingsBroker.OptionEnabled(Valreren.Utilities.ConfigOptions.EnableWalkRouteCreation))
                     {
                         var walkRoute = m_ContainerBroker.GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
                         if (walkRoute == null)

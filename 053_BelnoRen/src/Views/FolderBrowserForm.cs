@@ -601,7 +601,7 @@ namespace BelnoRen.Views
                 if (status)
                 {
                     // The readiness check waits for at most 2 seconds.
-                    status = m_Parms.FileSystem.ReadyForUse(folderName, m_Parms.NeedReadAccess, m_Parms.NeedWriteAccess, new TimeSpan(0, 0, 2), ref errorDescription);
+                    status = m_Parms.FileSystem.ReadyForUse(folderName, m_Parms.NeedReadAccess, m_Parms.NeedWriteAccess, new TimeSpan(0, 0, 2), out errorDescription);
                 }
 
                 // Test delegate status :
@@ -885,7 +885,7 @@ namespace BelnoRen.Views
         private void butAddUser_Click(object sender, EventArgs e)
         {
             //Check access rights:
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.CreateWindowsUser, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.SelectValrerenDefinedWindowsUser, this))
                 return;
 
             CreateWindowsUserForm form = new CreateWindowsUserForm(m_Parms.SettBroker, m_Parms.SystemSettings, m_Parms.RcEvLogBroker);
