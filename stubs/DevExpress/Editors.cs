@@ -496,7 +496,8 @@ namespace DevExpress.XtraEditors
         public event EventHandler SelectedIndexChanged;
         public int SelectedIndex { get => Combo.SelectedIndex; set => Combo.SelectedIndex = value; }
         public object SelectedItem { get => Combo.SelectedItem; set => Combo.SelectedItem = value; }
-        public string SelectedText { get => Combo.SelectedText; set { if (Combo.DropDownStyle == ComboBoxStyle.DropDownList) EditValue = value; else Combo.SelectedText = value; } }
+        /// <summary>Set to the text of one of the items, it selects that item.</summary>
+        public string SelectedText { get => Combo.SelectedText; set { if (Combo.DropDownStyle == ComboBoxStyle.DropDownList || Properties.Items.Contains(value)) EditValue = value; else Combo.SelectedText = value; } }
 
         void FillItems()
         {
