@@ -47,6 +47,8 @@ namespace BelnoRen.Views.PlanningDataView
 
         private void InitializeComponent()
         {
+            // The size comes first, so that the anchored controls keep the distances laid out here.
+            ClientSize = new Size(584, 443);
             lblSummary = new Label { Location = new Point(12, 9), Size = new Size(560, 48) };
             Label lblFile = new Label { Location = new Point(12, 60), AutoSize = true, Text = Translator.Translate("Top of file") };
             txtFile = LogBox(new Point(12, 76));
@@ -61,9 +63,9 @@ namespace BelnoRen.Views.PlanningDataView
                 DialogResult = DialogResult.OK
             };
             Controls.AddRange(new Control[] { lblSummary, lblFile, txtFile, lblErrorLog, txtErrorLog, butClose });
+            ActiveControl = butClose;
             AcceptButton = butClose;
             CancelButton = butClose;
-            ClientSize = new Size(584, 443);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -117,6 +117,9 @@ namespace BelnoRen.Views.PlanningDataView
             butSetup = new Button();
             butClose = new Button();
             SuspendLayout();
+            // The size comes first, so that the anchored controls keep the distances laid out here.
+            ClientSize = new Size(658, 466);
+            tabOnline.Size = new Size(634, 392);
 
             tabControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             tabControl.Location = new Point(8, 8);
@@ -151,7 +154,6 @@ namespace BelnoRen.Views.PlanningDataView
             butClose.DialogResult = DialogResult.Cancel;
 
             CancelButton = butClose;
-            ClientSize = new Size(658, 466);
             Controls.Add(tabControl);
             Controls.Add(butSetup);
             Controls.Add(butClose);
