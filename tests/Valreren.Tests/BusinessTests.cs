@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using ALVITIA.VALREREN6.Install;
+using JALBERIO.ValreRen.Options;
+using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Remoting.Configuration;
 using Valreren.Business.Alarms;
 using Valreren.Business.Broker;
 using Valreren.Business.Interfaces;
@@ -142,18 +150,6 @@ namespace Valreren.Tests
             Assert.Empty(owner.Alarms);
         }
     }
-}
-
-namespace Valreren.Tests
-{
-    using System.Collections.Generic;
-    using System.Reflection;
-    using System.Threading;
-    using ALVITIA.VALREREN6.Install;
-    using JALBERIO.ValreRen.Options;
-    using Valreren.Domain.TechnicalServices.RcEventLog;
-    using Valreren.Framework.Business.IBroker;
-    using Valreren.Remoting.Configuration;
 
     /// <summary>
     /// The DataEngine's brokers in an application domain of their own, started and shut down as
@@ -199,7 +195,8 @@ namespace Valreren.Tests
         /// <summary>Program.Main's start: the licence (there is none), then every broker it names, in its order.</summary>
         public void StartBrokers(string folder)
         {
-            // The runtime takes its registry's place once a domain, at its first use.
+            // Mono reads where its registry is once a domain, at the first use: this domain gets
+            // one of its own, and the rest of the process keeps its own.
             string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "registry"));
             InstallationFolders.SetPath(Valreren6Apps.ContainerLogs, Path.Combine(folder, "Container log files"));
@@ -207,9 +204,13 @@ namespace Valreren.Tests
             OptionControl.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Data\License.xml"));
             var names = (string[])Type.GetType("Valreren.DataEngine.Program, DataEngine")
                 .GetField("BrokerNames", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            brokers_ = names.Select(name => (IBrokerBase)RemotingConfigBase.Instance.GetBroker(name)).ToList();
-            foreach (IBrokerBase broker in brokers_)
+            brokers_ = new List<IBrokerBase>();
+            foreach (string name in names)
+            {
+                var broker = (IBrokerBase)RemotingConfigBase.Instance.GetBroker(name);
                 broker.Initialize();
+                brokers_.Add(broker);
+            }
             foreach (IBrokerBase broker in brokers_)
                 broker.AllBrokersCreated();
             foreach (IBrokerBase broker in brokers_)
@@ -302,6 +303,12 @@ namespace Valreren.Tests
             Broker<ISystemSettingsBroker>("SystemSettingsBroker").ConfigureReeferAutoDelete(enabled, delay, disregardUnackedAlarms);
         }
 
+        /// <summary>A file of the server's Data folder.</summary>
+        public string DataFile(string name)
+        {
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name));
+        }
+
         public (bool Enabled, TimeSpan Delay, bool DisregardUnackedAlarms) AutoDelete()
         {
             ICleaningUpParams cleaning = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().Single().CleaningUpParams;
@@ -327,13 +334,20 @@ namespace Valreren.Tests
             }
         }
 
-        /// <summary>Runs the job on a started server, shuts it down as the DataEngine does, and runs the check on it started again; returns its folder.</summary>
-        private static string OverARestart(Action<BrokerHost> job, Action<BrokerHost> check)
+        private static void WithNewServer(Action<BrokerHost> job)
+        {
+            string folder = BrokerHost.NewServerFolder();
+            WithServer(folder, job);
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>Runs the job on a started server, shuts it down as the DataEngine does, and runs the check on it started again.</summary>
+        private static void OverARestart(Action<BrokerHost> job, Action<BrokerHost> check)
         {
             string folder = BrokerHost.NewServerFolder();
             WithServer(folder, host => { job(host); host.ShutDown(); });
             WithServer(folder, check);
-            return folder;
+            Directory.Delete(folder, true);
         }
 
         /// <summary>The value once it meets the condition (events are written a moment after they are submitted).</summary>
@@ -351,7 +365,7 @@ namespace Valreren.Tests
         [Fact]
         public void DemoContainersAppearInTheContainerList()
         {
-            WithServer(BrokerHost.NewServerFolder(), host =>
+            WithNewServer(host =>
             {
                 string[] containers = host.ContainerIDs();
                 Assert.NotEmpty(containers);
@@ -380,7 +394,7 @@ namespace Valreren.Tests
         public void DataPointsAreRefusedForUnknownContainersUnreadableNumbersAndValuesTheRdcHolds()
         {
             const ContainerDataPoint setpoint = ContainerDataPoint.ExpectedSetPointInDegreesCelcius;
-            WithServer(BrokerHost.NewServerFolder(), host =>
+            WithNewServer(host =>
             {
                 Guid container = host.ContainerGuid(host.ContainerIDs().First());
                 Assert.Equal((false, false), host.SetDataPoint(Guid.NewGuid(), setpoint, "-18.5", UpdateSource.Operator));
@@ -395,7 +409,7 @@ namespace Valreren.Tests
         [Fact]
         public void AnAlarmOnAContainerIsAcknowledgedAndDeacknowledged()
         {
-            WithServer(BrokerHost.NewServerFolder(), host =>
+            WithNewServer(host =>
             {
                 string container = host.ContainerIDs().First();
                 Guid alarm = host.RaiseUserAlarm(container, "Door open");
@@ -416,7 +430,7 @@ namespace Valreren.Tests
         [Fact]
         public void AcknowledgementsThatChangeTheAlarmStandInTheContainersEventLog()
         {
-            WithServer(BrokerHost.NewServerFolder(), host =>
+            WithNewServer(host =>
             {
                 string container = host.ContainerIDs().First();
                 Guid alarm = host.RaiseUserAlarm(container, "Door open");
@@ -432,7 +446,7 @@ namespace Valreren.Tests
         [Fact]
         public void ASubmittedEventIsReadBackFromTheSiteAndContainerLogs()
         {
-            WithServer(BrokerHost.NewServerFolder(), host =>
+            WithNewServer(host =>
             {
                 string container = host.ContainerIDs().First();
                 host.SubmitEvent("Reefer inspected", container);
@@ -445,12 +459,15 @@ namespace Valreren.Tests
         [Fact]
         public void SettingsPersistToTheirFileAndLoadAgain()
         {
-            string folder = OverARestart(host =>
+            OverARestart(host =>
             {
                 host.ConfigureAutoDelete(true, TimeSpan.FromHours(5), true);
                 Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete());
-            }, host => Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete()));
-            Assert.Contains("AutoDeleteDelay>PT5H</", File.ReadAllText(Path.Combine(folder, "Data", "ISystemSettings.xml")));
+            }, host =>
+            {
+                Assert.Contains("AutoDeleteDelay>PT5H</", host.DataFile("ISystemSettings.xml"));
+                Assert.Equal((true, TimeSpan.FromHours(5), true), host.AutoDelete());
+            });
         }
     }
 }
