@@ -66,9 +66,9 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
     {
         DigitalInput,
         DigitalOutput,
-        // Named so by the business layer (017).
-        InputChannel = 2,
-        OutputChannel,
+        // The business layer's names of the same two (017 configures them, its channels read these).
+        InputChannel = DigitalInput,
+        OutputChannel = DigitalOutput,
     };
 
     #endregion

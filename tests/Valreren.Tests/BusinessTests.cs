@@ -303,6 +303,15 @@ namespace Valreren.Tests
             Broker<ISystemSettingsBroker>("SystemSettingsBroker").ConfigureReeferAutoDelete(enabled, delay, disregardUnackedAlarms);
         }
 
+        /// <summary>Sets a digital output of the I/O card through the I/O broker, as a client names it; whether it was taken, and the channel's state after.</summary>
+        public (bool Accepted, bool State) SetDigitalOutput(byte channel, bool state)
+        {
+            var io = Broker<IDigitalAndAnalogIOBroker>("DigitalAndAnalogIOBroker");
+            string module = Valreren.Domain.TechnicalServices.ActionsGeneral.IOtypeTags.Output.ToString();
+            bool accepted = io.SetDigitalChannelIfAllowed(module, channel, state);
+            return (accepted, io.GetAll().Single(c => c.ModuleID == module && c.ChannelNumber == channel).ChannelState);
+        }
+
         /// <summary>A file of the server's Data folder.</summary>
         public string DataFile(string name)
         {
@@ -453,6 +462,18 @@ namespace Valreren.Tests
                 Assert.Equal(new[] { "Other tests: Reefer inspected" }, Eventually(() => host.EventLog(container), log => log.Length > 0));
                 Assert.Contains("Other tests: Reefer inspected", host.EventLog());
                 Assert.Contains("Other External: VALREREN Data Engine started", host.EventLog());
+            });
+        }
+
+        /// <summary>Without a licence the installer's test may switch the I/O card's outputs, but not the alarm panel's (3 to 6).</summary>
+        [Fact]
+        public void DigitalOutputsSwitchThroughTheIOBrokerButNotThoseOfTheAlarmPanel()
+        {
+            WithNewServer(host =>
+            {
+                Assert.Equal((true, true), host.SetDigitalOutput(7, true));
+                Assert.Equal((true, false), host.SetDigitalOutput(7, false));
+                Assert.Equal((false, false), host.SetDigitalOutput(4, true));
             });
         }
 
