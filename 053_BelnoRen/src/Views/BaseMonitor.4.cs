@@ -36,7 +36,7 @@ namespace BelnoRen.Views
     {
       bool tempLog = true;
       Cursor = Cursors.WaitCursor;
-      List<String> activeLogNames = m_ContainerBroker.GetContainerNamesHavingLogFiles(true, true);
+      List<String> activeLogNames = m_ContainerBroker.GetContainerNamesHavingLogFiles(true, true, null);
       String containerName = ChooseContainerForm.GetContainerName(Translator.Translate("Show historic container data"), activeLogNames, out tempLog);
 
       Cursor = Cursors.Arrow;
@@ -218,7 +218,7 @@ namespace BelnoRen.Views
 
     private void iCommisioningMenu_CreateContainerPlan_ItemClick(object sender, ItemClickEventArgs e)
     {
-        if (!UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.EditAndChangeStackingPlanMenu, this))
+        if (!UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.GenerateContainerPlan, this))
             return;
 
         bool vessel = true;
@@ -266,7 +266,7 @@ namespace BelnoRen.Views
         if (!SuppressEditContainerPlanClick)
         {
           bool allow = !m_ContainerPlanUC.EditMode;
-          if (allow && !UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.EditAndChangeStackingPlanMenu, this))
+          if (allow && !UserAuthenticationMonitor.IsCurrentUserAllowed(Rc.GenerateContainerPlan, this))
             return;
           iCommisioningMenu_EditContainerPlan.Checked = allow;
           m_ContainerPlanUC.EditMode = allow;
@@ -458,7 +458,7 @@ namespace BelnoRen.Views
         }
         else
         {
-            TestForm f = new TestForm();
+            DataEngineDebugger f = new DataEngineDebugger();
             f.ShowDialog();
         }
     }
