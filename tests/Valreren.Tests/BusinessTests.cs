@@ -6,13 +6,13 @@ using System.Reflection;
 using System.Threading;
 using ALVITIA.VALREREN6.Install;
 using JALBERIO.ValreRen.Options;
-using Valreren.Domain.TechnicalServices.RcEventLog;
-using Valreren.Framework.Business.IBroker;
-using Valreren.Remoting.Configuration;
 using Valreren.Business.Alarms;
 using Valreren.Business.Broker;
 using Valreren.Business.Interfaces;
+using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Remoting.Configuration;
 using Xunit;
 
 namespace Valreren.Tests
