@@ -23,7 +23,8 @@ namespace Utilities
 
         public static string VersionString
         {
-            get { return "Version " + LatestRevision + " (" + LatestRevisionDate + ")"; }
+            // The server reports its version (Statistics.Version) in this form; the monitor compares the two.
+            get { return "VALREREN 6:" + LatestRevision; }
         }
     }
 }
