@@ -13,11 +13,17 @@ namespace BelnoRen.ClickOnce
     {
         /// <summary>
         /// True when an update was installed and the monitor is restarting, so the start must stop.
-        /// A monitor not installed by ClickOnce has nothing to check.
+        /// Only a ClickOnce-installed monitor runs with an activation context; any other has nothing
+        /// to check (and the runtime may have no ClickOnce at all, so nothing else touches it).
         /// </summary>
         public static bool CheckForUpdate()
         {
-            if (!IsNetworkDeployed())
+            return AppDomain.CurrentDomain.ActivationContext != null && UpdateDeployment();
+        }
+
+        private static bool UpdateDeployment()
+        {
+            if (!ApplicationDeployment.IsNetworkDeployed)
                 return false;
             ApplicationDeployment deployment = ApplicationDeployment.CurrentDeployment;
             if (!deployment.CheckForUpdate())
@@ -27,19 +33,6 @@ namespace BelnoRen.ClickOnce
             deployment.Update();
             Application.Restart();
             return true;
-        }
-
-        private static bool IsNetworkDeployed()
-        {
-            try
-            {
-                return ApplicationDeployment.IsNetworkDeployed;
-            }
-            catch (Exception)
-            {
-                // No ClickOnce runtime on this machine.
-                return false;
-            }
         }
     }
 }

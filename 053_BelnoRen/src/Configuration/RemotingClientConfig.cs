@@ -46,9 +46,14 @@ namespace BelnoRen.Configuration
             return ((WellKnownClientTypeEntry)entry).ObjectUrl;
         }
 
+        /// <summary>
+        /// The broker's interface (IXBroker of XBroker): the monitor reaches the server's broker
+        /// through it, so none of the server's broker classes is initialised in the monitor.
+        /// </summary>
         protected override Type GetBrokerType(TypeEntry entry)
         {
-            return ((WellKnownClientTypeEntry)entry).ObjectType;
+            Type brokerClass = ((WellKnownClientTypeEntry)entry).ObjectType;
+            return brokerClass.GetInterface("I" + brokerClass.Name);
         }
 
         public IMVCController CreateController(IMVCView view)
