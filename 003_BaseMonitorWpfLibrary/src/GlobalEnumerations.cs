@@ -82,6 +82,11 @@ namespace BaseMonitorWpfLibrary
         ReprepareSelect,
         ShowStatus,
         SimulateJustConnected,
+        /// <summary>
+        /// The command the monitor gives its RDC test entry when it adds it to the side panel,
+        /// before the RDC handling sets the entry's state.
+        /// </summary>
+        SimulatedConnectToggling,
         NoCommand
     }
 
@@ -92,7 +97,16 @@ namespace BaseMonitorWpfLibrary
         ReadAllOnline,
         SendAllOnline,
         Info,
-        Setup
+        Setup,
+        // Named so by the client (053).
+        ImportLocalFile = ReadFile,
+        ReadPlanFile = ReadFile,
+        RequestPlanningData = ReadAllOnline,
+        ResendReadPlanFile = ReadAllOnline,
+        SendPlanningData = SendAllOnline,
+        ActOnPlanningData = SendAllOnline,
+        OpenPlanningDataView = Info,
+        OpenPlanningDataViewSetup = Setup
     }  // PlanningSysDropDownOptions
 
     public enum PointingDirections 

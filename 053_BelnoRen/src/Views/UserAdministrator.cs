@@ -77,9 +77,9 @@ namespace BelnoRen.Views
 
 		private void UpdateUserList()
 		{
-			// The broker may replace both lists through the ref parameters, so the cached lists
+			// The broker replaces both lists through the out parameters, so the cached lists
 			// are reloaded on every refresh.
-			m_SettingsBroker.GetUserAccountsAndRoles(ref m_UserAccountList, ref m_UserRoleList);
+			m_SettingsBroker.GetUserAccountsAndRoles(out m_UserAccountList, out m_UserRoleList);
 
 			// A missing list and an empty list are both treated as a first run, where at least one
 			// account must be created.
@@ -232,7 +232,7 @@ namespace BelnoRen.Views
 			// If the current user may not add users, nothing opens and the current user is not
 			// cleared.
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
-				RcUserActionIDs.ADD_NEW_USER, butAddUser ) ) return;
+				RcUserActionIDs.CreateNewUser, butAddUser ) ) return;
 
 			UserCreateEdit newUser = new UserCreateEdit( false, false, string.Empty,
 				m_SystemSettings.SecurityConfigParams.UsePasswords, m_SettingsBroker, m_UserAccountList, m_UserRoleList ); // Create new user
@@ -248,7 +248,7 @@ namespace BelnoRen.Views
 		private void butEditUser_Click( object sender, EventArgs e )
 		{ 
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
-				RcUserActionIDs.EDIT_USER, butEditUser ) ) return;
+				RcUserActionIDs.EditUser, butEditUser ) ) return;
 
 			string selection = lstDefinedUsers.SelectedValue.ToString();
 			int split = selection.IndexOf( " (" );
@@ -266,7 +266,7 @@ namespace BelnoRen.Views
 		private void butRemove_Click( object sender, EventArgs e )
 		{ 
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
-				Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.DELETE_USER, butRemove ) ) return;
+				Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.DeleteUser, butRemove ) ) return;
 
 			// The full "UserID (UserName)" text is kept for the confirmation prompt and trimmed to
 			// the UserID only after the user confirms.
@@ -285,7 +285,7 @@ namespace BelnoRen.Views
 				bool notFound = false, inUse = false;
 				// On failure the broker reports through the flags why; notFound is checked before
 				// inUse, so only one reason is shown.
-				if( !m_SettingsBroker.DeleteUser( selection, ref notFound, ref inUse ) )
+				if( !m_SettingsBroker.DeleteUser( selection, out notFound, out inUse ) )
 				{
 					selection = Translator.Translate("User account could not be removed\n");
 					if( notFound )

@@ -105,7 +105,7 @@ namespace BelnoRen.Views.Settings.Controls
 				var statsBroker = (IStatisticsBroker)RemotingConfigBase.Instance.GetBroker("StatisticsBroker");
 				// Only controls the extra line in the confirmation text. If either broker is null,
 				// the flag keeps its previous value.
-				if (ssbroker != null && statsBroker != null && (statsBroker.DemoMode || ssbroker.OptionEnabled(ConfigOptions.RdcCmd))) {
+				if (ssbroker != null && statsBroker != null && (statsBroker.DemoMode || ssbroker.OptionEnabled(ConfigOptions.RDC))) {
 					includesRDC = true;
 				}
 				this.saveAndRestartButton.Enabled = true;
@@ -140,7 +140,7 @@ namespace BelnoRen.Views.Settings.Controls
 				// The status label is logged as-is, so it carries the per-overview counts.
 				String message = "StackPlan re-generated and saved. RefConfig-import-result: " + labelResultingGridControl.Text;
 				rcEventLogBroker.RcSubmitEvent(new RcGeneralEvent(
-						RcUserActionIDs.ValrerenEndMonitor,
+						RcUserActionIDs.ExitBelnoRen,
 						this.fileTextEdit.Text,
 						"", "", Guid.Empty,
 						message, "Restarting this Monitor", ValrerenForm.CurrentUser.Name));
