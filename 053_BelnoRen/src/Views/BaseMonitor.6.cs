@@ -320,7 +320,7 @@ namespace BelnoRen.Views
             IBusinessObjectList<IAlarm> allAlarms = GetAllAlarms();
             foreach (IAlarm alarm in allAlarms)
             {
-                if (alarm.Key.Group.Value != AlarmGroupEnum.Planning)
+                if ((AlarmGroupEnum)alarm.Key.Group.Value != AlarmGroupEnum.Planning)
                     continue;
 
                 // Alarms 6, 7, 13 and 14 in the Planning group feed the file-based indicator.
