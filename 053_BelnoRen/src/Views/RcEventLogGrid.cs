@@ -395,7 +395,7 @@ namespace BelnoRen.Views
             // the layout.
             if (m_IgnoreEvents) return;
 
-            FireChangeVariousPictureButtonEvent(new VariousPictureButtonChange(VariousPictureButtonTypes.standard_settings, false));
+            FireChangeVariousPictureButtonEvent(new VariousPictureButtonChange(VariousPictureButtonTypes.DATAGRIDRESET, false));
             SetChangedIndication(true, Color.Orange, true);
         }
 
@@ -406,7 +406,7 @@ namespace BelnoRen.Views
             // Suppresses OnGridChange while the default sorting, filter and caption are put back.
             m_IgnoreEvents = true;
 
-            FireChangeVariousPictureButtonEvent(new VariousPictureButtonChange(VariousPictureButtonTypes.standard_settings, true));
+            FireChangeVariousPictureButtonEvent(new VariousPictureButtonChange(VariousPictureButtonTypes.DATAGRIDRESET, true));
             SetChangedIndication(false);       
 
             // Every column sort is cleared before the default descending sort on the time columns
