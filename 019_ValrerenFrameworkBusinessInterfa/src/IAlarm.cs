@@ -82,11 +82,6 @@ namespace Valreren.Framework.Business.Interfaces
     ReeferRCM                              = External,
     ReeferUSDA                             = External,
     ValrerenHwAlarmStart                   = 4446,
-    // Named so by the client (053).
-    General                                = Valreren,
-    Planning                               = System,
-    PlanningSystem                         = System,
-    ValrerenSystem                         = System,
   };
   public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority,
 		// Named so by the business layer (017).

@@ -44,8 +44,10 @@ namespace Valreren.Framework.Business.Interfaces
                             // fail the unboxing.
                             int rawValue = (int)fi.GetRawConstantValue();
                             // Underscores become spaces, so a member named High_Alarm shows as
-                            // "High Alarm".
-                            m_All[rawValue] = fi.Name.Replace('_', ' ');
+                            // "High Alarm". A value named again further down (an alias) keeps its
+                            // first name.
+                            if (!m_All.ContainsKey(rawValue))
+                                m_All[rawValue] = fi.Name.Replace('_', ' ');
                         }
                     }
                 }

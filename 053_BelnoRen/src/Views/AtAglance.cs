@@ -195,11 +195,11 @@ namespace BelnoRen.Views
             IBusinessObjectList<Valreren.Framework.Business.Interfaces.IAlarm> lstAlarms = BaseMonitor.Instance.GetAllAlarms();
             bool bPlanningsystemCommunication_InOrder = false;
 
-            // Only alarms in the PlanningSystem group count. The first of the listed alarm numbers
+            // Only alarms in the System group count. The first of the listed alarm numbers
             // ends the scan, and an empty list leaves the flag false.
             foreach (IAlarm alarm in lstAlarms)
             {
-                if (alarm.Key.Group.Value != AlarmGroupEnum.PlanningSystem)
+                if ((AlarmGroupEnum)alarm.Key.Group.Value != AlarmGroupEnum.System)
                     continue;
 
                 // Danbuss/ InOrder tjekkes som en forbindelse

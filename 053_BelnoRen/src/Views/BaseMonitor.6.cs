@@ -320,10 +320,10 @@ namespace BelnoRen.Views
             IBusinessObjectList<IAlarm> allAlarms = GetAllAlarms();
             foreach (IAlarm alarm in allAlarms)
             {
-                if (alarm.Key.Group.Value != AlarmGroupEnum.Planning)
+                if ((AlarmGroupEnum)alarm.Key.Group.Value != AlarmGroupEnum.System)
                     continue;
 
-                // Alarms 6, 7, 13 and 14 in the Planning group feed the file-based indicator.
+                // Alarms 6, 7, 13 and 14 in the System group feed the file-based indicator.
                 // Alarm 7 also marks the planning server as down.
                 if (alarm.Key.AlarmNo == 7 || alarm.Key.AlarmNo == 6 || alarm.Key.AlarmNo == 13 || alarm.Key.AlarmNo == 14)
                 {

@@ -718,7 +718,7 @@ namespace BelnoRen.Views
             bool critPlanningSystemAlarm = false;
             foreach (IAlarm theAlarm in theAlarms)
             {
-                if (theAlarm.Key.Group.Value != AlarmGroupEnum.ValrerenSystem)
+                if ((AlarmGroupEnum)theAlarm.Key.Group.Value != AlarmGroupEnum.System)
                     continue;
 
                 // Any system-group alarm with one of these alarm numbers marks the planning system

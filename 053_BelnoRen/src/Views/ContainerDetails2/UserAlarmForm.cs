@@ -132,10 +132,10 @@ namespace BelnoRen.Views.ContainerDetails2 {
                     IAlarm al = iAlarms[id];
                     if (al != null && al.AlarmCreator == AlarmCreator.Valreren) {
                         rdcCount++;
-                        // Group General, number 3 marks the RDC typed-text alarm, shown in its own
+                        // Group Valreren, number 3 marks the RDC typed-text alarm, shown in its own
                         // text box rather than in the list. Every other alarm from this creator
                         // goes into the list.
-                        if (al.Key.Group.Value == AlarmGroupEnum.General && al.Key.AlarmNo == 3) {
+                        if ((AlarmGroupEnum)al.Key.Group.Value == AlarmGroupEnum.Valreren && al.Key.AlarmNo == 3) {
                             m_RDCtextAlarm = al;
                             if (al.NormalTime == null) this.butRDCalarmRemove.Enabled = true;
                             else {
