@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using BelnoRen.Help;
 using Valreren.Foundation.UserAuthenticationMonitor;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Graphics;
 using Valreren.Translation;
 
 namespace BelnoRen
@@ -89,6 +90,29 @@ namespace BelnoRen
         protected virtual Icon WindowIcon
         {
             get { return null; }
+        }
+
+        /// <summary>
+        /// Gives the window the application's icon, in the colours of the active scheme.
+        /// </summary>
+        protected void SetValrerenResources()
+        {
+            Icon = GraphicResources.ValrerenIcon(ColorScheme.NightColorsActive);
+        }
+
+        /// <summary>
+        /// Lines the buttons up in the given order, side by side 6 pixels apart and ending where the
+        /// last one ends, so that buttons sized by their (translated) resources do not overlap.
+        /// </summary>
+        protected static void AlignButtons(params Control[] buttons)
+        {
+            Control last = buttons[buttons.Length - 1];
+            int right = last.Right;
+            for (int i = buttons.Length - 1; i >= 0; i--)
+            {
+                buttons[i].Location = new Point(right - buttons[i].Width, last.Top);
+                right = buttons[i].Left - 6;
+            }
         }
 
         public virtual bool CanPrint()
