@@ -77,7 +77,7 @@ namespace DevExpress.XtraGrid
     /// <summary>The grid control: shows the rows of DataSource through its MainView on a DataGridView.</summary>
     public class GridControl : UserControl, ISupportInitialize
     {
-        object dataSource; BaseView mainView;
+        object dataSource; string dataMember; BaseView mainView;
         internal readonly DataGridView Grid = new GridDataView { Dock = DockStyle.Fill };
 
         class GridDataView : DataGridView
@@ -103,7 +103,7 @@ namespace DevExpress.XtraGrid
         public ControlNavigator EmbeddedNavigator { get; }
         internal readonly Drawing.FilterPanel FilterPanel = new Drawing.FilterPanel();
         public bool UseEmbeddedNavigator { get => EmbeddedNavigator.Visible; set => EmbeddedNavigator.Visible = value; }
-        public string DataMember { get; set; }
+        public string DataMember { get => dataMember; set { dataMember = value; mainView?.Bind(); } }
         public event EventHandler DataSourceChanged;
 
         public BaseView MainView
@@ -524,7 +524,10 @@ namespace DevExpress.XtraGrid.Views.Base
             rows = result;
             int h = rows.IndexOf(focusedSource);
             focusedRowHandle = h >= 0 ? h : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
-            if (Grid != null)
+            // Without columns the DataGridView holds no rows (Mono's cannot, in virtual mode) until a binding brings columns.
+            if (Grid != null && Grid.ColumnCount == 0)
+                Grid.RowCount = 0;
+            else if (Grid != null)
             {
                 refreshing = true;
                 try
