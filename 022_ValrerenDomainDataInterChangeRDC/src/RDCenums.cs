@@ -105,7 +105,12 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			ImportedPartlyOK_SomeFileError,
 			FileError,
 			RecordError,
-			Unknown
+			Unknown,
+			/// <summary>
+			/// The unit held no data file, or none reached the import. Added after Unknown, so the
+			/// numeric values of the earlier members do not change.
+			/// </summary>
+			NoFileToImport
 		}
 
 		public enum RDCdataFileRecordIgnoreReason
@@ -128,7 +133,11 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			Normal,
 			Success,
 			FailureNotSelectable,
-			FailureSelectable
+			FailureSelectable,
+			/// <summary>
+			/// The side panel entry's state before the RDC handling has set one.
+			/// </summary>
+			Unknown
 		}
 
 		public enum RdcInfoStates
@@ -149,7 +158,11 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			WaitingForPreparation,
 			IsPrepared,
 			AttentionRequired,
-			NoActiveSync
+			NoActiveSync,
+			/// <summary>
+			/// The side panel entry's state before the RDC handling has set one.
+			/// </summary>
+			Unknown
 		}
 
 		public enum RDCsoftwareVersionStatus

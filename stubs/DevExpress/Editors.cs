@@ -75,6 +75,7 @@ namespace DevExpress.XtraEditors.Controls
         int updating; bool changed;
         public void BeginUpdate() => updating++;
         public void EndUpdate() { if (--updating == 0 && changed) { changed = false; base.OnChanged(); } }
+        public void AddRange(System.Collections.ICollection items) { var all = new object[items.Count]; items.CopyTo(all, 0); AddRange(all); }
         protected override void OnChanged() { if (updating > 0) changed = true; else base.OnChanged(); }
     }
     public class RadioGroupItemCollection : NotifyingCollection<RadioGroupItem> { }
@@ -495,7 +496,8 @@ namespace DevExpress.XtraEditors
         public event EventHandler SelectedIndexChanged;
         public int SelectedIndex { get => Combo.SelectedIndex; set => Combo.SelectedIndex = value; }
         public object SelectedItem { get => Combo.SelectedItem; set => Combo.SelectedItem = value; }
-        public string SelectedText { get => Combo.SelectedText; set { if (Combo.DropDownStyle == ComboBoxStyle.DropDownList) EditValue = value; else Combo.SelectedText = value; } }
+        /// <summary>Set to the text of one of the items, it selects that item.</summary>
+        public string SelectedText { get => Combo.SelectedText; set { if (Combo.DropDownStyle == ComboBoxStyle.DropDownList || Properties.Items.Contains(value)) EditValue = value; else Combo.SelectedText = value; } }
 
         void FillItems()
         {
@@ -729,6 +731,8 @@ namespace DevExpress.XtraEditors
             remove { drawItem -= value; }
         }
         public ToolTipController ToolTipController { set => value?.Attach(this); }
+        protected override ObjectCollection CreateItemCollection() => new ListBoxItemCollection(this);
+        public new ListBoxItemCollection Items => (ListBoxItemCollection)base.Items;
         public object GetItem(int index) => index >= 0 && index < Items.Count ? Items[index] : null;
         public string GetItemText(int index) => GetItemText(GetItem(index));
 
@@ -742,6 +746,15 @@ namespace DevExpress.XtraEditors
             e.DrawBackground();
             TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }
+    }
+
+    /// <summary>A list box's items; BeginUpdate/EndUpdate hold the box's repainting while they change.</summary>
+    public class ListBoxItemCollection : ListBox.ObjectCollection
+    {
+        readonly ListBox owner;
+        public ListBoxItemCollection(ListBox owner) : base(owner) { this.owner = owner; }
+        public void BeginUpdate() => owner.BeginUpdate();
+        public void EndUpdate() => owner.EndUpdate();
     }
 }
 

@@ -77,7 +77,7 @@ namespace DevExpress.XtraGrid
     /// <summary>The grid control: shows the rows of DataSource through its MainView on a DataGridView.</summary>
     public class GridControl : UserControl, ISupportInitialize
     {
-        object dataSource; string dataMember; BaseView mainView;
+        object dataSource; BaseView mainView;
         internal readonly DataGridView Grid = new GridDataView { Dock = DockStyle.Fill };
 
         class GridDataView : DataGridView
@@ -103,7 +103,13 @@ namespace DevExpress.XtraGrid
         public ControlNavigator EmbeddedNavigator { get; }
         internal readonly Drawing.FilterPanel FilterPanel = new Drawing.FilterPanel();
         public bool UseEmbeddedNavigator { get => EmbeddedNavigator.Visible; set => EmbeddedNavigator.Visible = value; }
-        public string DataMember { get => dataMember; set { dataMember = value; mainView?.Bind(); } }
+        string dataMember;
+        /// <summary>The table or list of DataSource to show; setting it binds the view to it.</summary>
+        public string DataMember
+        {
+            get => dataMember;
+            set { if (dataMember == value) return; dataMember = value; if (dataSource != null) mainView?.Bind(); }
+        }
         public event EventHandler DataSourceChanged;
 
         public BaseView MainView
@@ -118,6 +124,7 @@ namespace DevExpress.XtraGrid
             set { dataSource = value; mainView?.Bind(); DataSourceChanged?.Invoke(this, EventArgs.Empty); }
         }
 
+        public DevExpress.Utils.ToolTipController ToolTipController { set => value?.Attach(this, Grid); }
         public BaseView GetViewAt(Point p) => mainView;
         public void RefreshDataSource() => mainView?.RefreshData();
         public void ForceInitialize() => mainView?.Bind();
@@ -220,7 +227,18 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnSortInfoCollection : ReadOnlyCollection<GridColumnSortInfo>
     {
-        internal GridColumnSortInfoCollection(IEnumerable<GridColumnSortInfo> infos) : base(infos.ToList()) { }
+        readonly ColumnView view;
+        internal GridColumnSortInfoCollection(ColumnView view, IEnumerable<GridColumnSortInfo> infos) : base(infos.ToList()) { this.view = view; }
+        /// <summary>Takes the sorting off the view.</summary>
+        public void Clear() => view.ClearSorting();
+        /// <summary>Sorts the view next by its column of the same field (the info may come from another view).</summary>
+        public void Add(GridColumnSortInfo info)
+        {
+            var column = view.Columns.FirstOrDefault(c => c.FieldName == info.Column.FieldName);
+            if (column == null) return;
+            column.SortIndex = view.Columns.Count(c => c.SortOrder != ColumnSortOrder.None);
+            column.SortOrder = info.SortOrder;
+        }
     }
 
     /// <summary>A column of a view: the field it shows, its place, format, sort order and appearance.</summary>
@@ -524,20 +542,23 @@ namespace DevExpress.XtraGrid.Views.Base
             rows = result;
             int h = rows.IndexOf(focusedSource);
             focusedRowHandle = h >= 0 ? h : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
-            // Without columns the DataGridView holds no rows (Mono's cannot, in virtual mode) until a binding brings columns.
-            if (Grid != null && Grid.ColumnCount == 0)
-                Grid.RowCount = 0;
-            else if (Grid != null)
+            if (Grid != null)
             {
                 refreshing = true;
                 try
                 {
-                    Grid.RowCount = rows.Count;
-                    if (focusedRowHandle >= 0 && Grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible) is DataGridViewColumn first)
-                        Grid.CurrentCell = Grid.Rows[focusedRowHandle].Cells[Grid.CurrentCell?.ColumnIndex ?? first.Index];
-                    Grid.ClearSelection();
-                    foreach (int i in selected.Select(s => rows.IndexOf(s)).Where(i => i >= 0)) Grid.Rows[i].Selected = true;
-                    if (selected.Count == 0 && focusedRowHandle >= 0) Grid.Rows[focusedRowHandle].Selected = true;
+                    // A list without columns (a data set before its DataMember is set) shows no rows.
+                    if (Grid.ColumnCount == 0)
+                        Grid.RowCount = 0;
+                    else
+                    {
+                        Grid.RowCount = rows.Count;
+                        if (focusedRowHandle >= 0 && Grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible) is DataGridViewColumn first)
+                            Grid.CurrentCell = Grid.Rows[focusedRowHandle].Cells[Grid.CurrentCell?.ColumnIndex ?? first.Index];
+                        Grid.ClearSelection();
+                        foreach (int i in selected.Select(s => rows.IndexOf(s)).Where(i => i >= 0)) Grid.Rows[i].Selected = true;
+                        if (selected.Count == 0 && focusedRowHandle >= 0) Grid.Rows[focusedRowHandle].Selected = true;
+                    }
                 }
                 finally { refreshing = false; }
                 Grid.Invalidate();
@@ -564,7 +585,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
-        public GridColumnSortInfoCollection SortInfo => new GridColumnSortInfoCollection(Columns.Where(c => c.SortOrder != ColumnSortOrder.None)
+        public GridColumnSortInfoCollection SortInfo => new GridColumnSortInfoCollection(this, Columns.Where(c => c.SortOrder != ColumnSortOrder.None)
             .OrderBy(c => c.SortIndex < 0 ? int.MaxValue : c.SortIndex).Select(c => new GridColumnSortInfo(c, c.SortOrder)));
 
         /// <summary>The view's filter becomes the columns' filters joined by And.</summary>

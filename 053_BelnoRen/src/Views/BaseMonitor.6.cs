@@ -147,7 +147,7 @@ namespace BelnoRen.Views
         private void LanguageChange_ItemClick(ItemClickEventArgs e)
         {            
             // Check that the user have the required authorisation
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.RM_CHANGE_LANGUAGE, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ChangeUIlanguage, this))
                 return;
 
             // Each language item carries its culture name in Description and its display name in
@@ -320,10 +320,10 @@ namespace BelnoRen.Views
             IBusinessObjectList<IAlarm> allAlarms = GetAllAlarms();
             foreach (IAlarm alarm in allAlarms)
             {
-                if (alarm.Key.Group.Value != AlarmGroupEnum.Planning)
+                if ((AlarmGroupEnum)alarm.Key.Group.Value != AlarmGroupEnum.System)
                     continue;
 
-                // Alarms 6, 7, 13 and 14 in the Planning group feed the file-based indicator.
+                // Alarms 6, 7, 13 and 14 in the System group feed the file-based indicator.
                 // Alarm 7 also marks the planning server as down.
                 if (alarm.Key.AlarmNo == 7 || alarm.Key.AlarmNo == 6 || alarm.Key.AlarmNo == 13 || alarm.Key.AlarmNo == 14)
                 {
@@ -398,7 +398,7 @@ namespace BelnoRen.Views
             if (m_Statistics.CurrentCommandStatus != CommandStatus.Idle.ToString())
             {
                 string currentName = m_Statistics.LastSlave;
-                if (m_SettingsBroker.OptionEnabled(ConfigOptions.is4pole) && currentName.ToUpper().StartsWith("LOSU"))
+                if (m_SettingsBroker.OptionEnabled(ConfigOptions.FourPoleMonitoring) && currentName.ToUpper().StartsWith("LOSU"))
                 {
                     IFourpoleBroker broker = controller_.GetBroker<IFourpoleBroker, IFMM_RMLNode>();
                     IEnumerable<IFMM_RMLNode> allFMMs = broker.GetAll();
@@ -554,15 +554,15 @@ namespace BelnoRen.Views
             }
             else /*  REAL (not demo) */
             {
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isDigitalInOut), "DigitalIO", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isDataInterchange), "RDCinVALREREN", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isContainerPlanActive), "ContainerPlan", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isEmailNotificationActive), "EmailNotification", fullPath, allFilesPath);
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.isExchangingPlanningData) &&
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.RelayCard), "DigitalIO", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.RDC), "RDCinVALREREN", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.ContainerPlan), "ContainerPlan", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.EmailNotification), "EmailNotification", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.PlanningData) &&
                                       m_SettingsBroker.OptionEnabled(ConfigOptions.IsReading8PlanningData),
                                       "PlanningSystemInterface", fullPath, allFilesPath);
 
-                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.is4pole), "FourpoleMonitoring", fullPath, allFilesPath);
+                PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.FourPoleMonitoring), "FourpoleMonitoring", fullPath, allFilesPath);
             }
         }
 
@@ -741,13 +741,13 @@ namespace BelnoRen.Views
                 topPanelControl1.TheTopPanelWarningControl.DialogData =
                     new OpenLimitationDialogEventArgs(
                         Translator.Translate("Too many online containers"),
-                        LicenseLimIcons.yellow,
+                        LicenseLimIcons.Warning,
                         Translator.Translate("More than the licensed maximum number ") +
                         Translator.Translate("of simultaneously communicating containers, ") + " " + m_SettingsBroker.MaxNumberOfReefers + ",  " +
                         Translator.Translate("are connected at the moment."),
                         Translator.Translate("You need to inspect the extra containers manually."),
                         Translator.Translate("Note: It is possible to purchase a higher ") + Translator.Translate("number of containers, please refer to:"));
-                topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.LicenceExceededWarning;
+                topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.Warning;
             }
             else
                 topPanelControl1.TheTopPanelWarningControl.WarningType = TopPanelWarningControl.WarningTypes.NoWarning;

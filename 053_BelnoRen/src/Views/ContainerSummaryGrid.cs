@@ -425,7 +425,7 @@ namespace BelnoRen.Views
             m_alarmBroker = controller_.GetBroker<IAlarmBroker, IAlarm>();
             m_containerBroker = controller_.GetBroker<IReeferContainerBroker, IReeferContainer>();
             m_settingsBroker = controller_.GetBroker<ISystemSettingsBroker, ISystemSettings>();
-            m_IncludeCMNdatapoints = m_settingsBroker.OptionEnabled(ConfigOptions.IncludeCMNDatapoints);
+            m_IncludeCMNdatapoints = m_settingsBroker.OptionEnabled(ConfigOptions.CMN);
             // The T17 datapoints follow the same system option as the CMN datapoints.
             m_IncludeT17datapoints = m_IncludeCMNdatapoints;
 
@@ -2022,7 +2022,7 @@ namespace BelnoRen.Views
         {
             // The permission check comes before the dialog. A user without the right sees no
             // dialog and nothing is reset.
-            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.UserActionResetPCTCommunicationStatistics, this))
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ResetCommStatistics2, this))
                 return;
             ResetCounters resetCountersDialog = new ResetCounters();
             resetCountersDialog.ShowDialog(BaseMonitor.Instance);
@@ -2059,7 +2059,7 @@ namespace BelnoRen.Views
             // success.
             if (success)
             {
-                m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.UserActionResetPCTCommunicationStatistics, "","","",
+                m_RcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.ResetCommStatistics2, "","","",
                     Guid.Empty, Translator.Translate("PCT communication statistics were reset") + " " + successText, "",
                     UserAuthenticationMonitor.CurrentUser.UserID));
                 MessageBox.Show(Translator.Translate("PCT communication statistics were reset") + " " + successText,

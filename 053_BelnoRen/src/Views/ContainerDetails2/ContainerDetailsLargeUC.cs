@@ -367,7 +367,7 @@ namespace BelnoRen.Views.ContainerDetails2
             // m_Controller is only used once the control is loaded. Index 0 assumes at least one
             // statistics object exists.
             m_ReeferContainerBroker = m_Controller.GetBroker<IReeferContainerBroker, IReeferContainer>();
-            m_Statistics = m_Controller.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
+            m_Statistics = (IStatistics)m_Controller.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
             IReeferContainerBroker broker = m_Controller.GetBroker<IReeferContainerBroker, IReeferContainer>();
             m_ControllerSupport = broker.GetControllerSupportInfo();
             // ContainersLogged is the hook that keeps the historic log current after each logging
@@ -423,7 +423,7 @@ namespace BelnoRen.Views.ContainerDetails2
             var systemSettings = m_Controller.GetBroker<ISystemSettingsBroker, ISystemSettings>();
             // The RDC note is hidden only when settings are available and container communications
             // are off. A missing settings broker leaves it visible.
-            if (systemSettings != null && !systemSettings.OptionEnabled(ConfigOptions.ContainerComsEnabled))
+            if (systemSettings != null && !systemSettings.OptionEnabled(ConfigOptions.RemoteOperations))
                 ctfRdcNote.Visible = false;
 
             //color indicator
@@ -631,7 +631,7 @@ namespace BelnoRen.Views.ContainerDetails2
         private void butSetAlarm_Click(object sender, EventArgs e)
         {
             if (Valreren.Foundation.UserAuthenticationMonitor.UserAuthenticationMonitor.IsCurrentUserAllowed(
-                RcUserActionIDs.SetUserAlarm, butSetAlarm))
+                RcUserActionIDs.InitiateAlarmForContainer, butSetAlarm))
             {
                 UserAlarmForm newForm = new UserAlarmForm(m_Container);
                 newForm.ShowDialog();

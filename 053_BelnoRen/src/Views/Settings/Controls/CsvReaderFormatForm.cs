@@ -106,7 +106,7 @@ namespace BelnoRen.Views.Settings.Controls
 		/// <param name="eventDesc"></param>
 		private void DoEventLog(string eventDesc)
 		{
-			rcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.USER_ACTION_CFG_DownloadFile, "", "", "", Guid.Empty, Reader.Name + " " + eventDesc, "", CurrentUser.Name));
+			rcEvLogBroker.RcSubmitEvent(new RcGeneralEvent(RcUserActionIDs.GenerateCSVreader, "", "", "", Guid.Empty, Reader.Name + " " + eventDesc, "", CurrentUser.Name));
 		}
 
 
@@ -499,7 +499,7 @@ namespace BelnoRen.Views.Settings.Controls
 			}
 			catch (Exception error)
 			{
-				error.HandleException();
+				ExceptionHelper.HandleException(error, ValreRenCategory.Default);
 				ShowError("Failed to save", error);
 			}			
 		}
