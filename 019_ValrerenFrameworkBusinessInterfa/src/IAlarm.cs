@@ -23,10 +23,6 @@ namespace Valreren.Framework.Business.Interfaces
 		Slave,
 		System,
 		USER,
-		// Named so by the client (053).
-		IAlarmable = Controller,
-		Valreren = VALREREN,
-		Monitor = User,
   }
   /// <summary>
   /// The values are explicit ints, so existing numbers must not change. Fourpole and External have

@@ -130,7 +130,7 @@ namespace BelnoRen.Views.ContainerDetails2 {
             if (m_Container.Alarms.Count > 0) {
                 foreach (Guid id in m_Container.Alarms) {
                     IAlarm al = iAlarms[id];
-                    if (al != null && al.AlarmCreator == AlarmCreator.Valreren) {
+                    if (al != null && al.AlarmCreator == AlarmCreator.RDC) {
                         rdcCount++;
                         // Group Valreren, number 3 marks the RDC typed-text alarm, shown in its own
                         // text box rather than in the list. Every other alarm from this creator
@@ -162,13 +162,13 @@ namespace BelnoRen.Views.ContainerDetails2 {
             if (m_RDClistAlarms.Count > 0) UpdateListbox();
 
            
-            // Only the first alarm from the Monitor creator counts. When it is active the dialog
-            // becomes a removal prompt with every editor disabled, and the method returns before
-            // the generate-alarm defaults below are set.
+            // Only the first alarm from the USER creator (a user alarm set on the monitor) counts.
+            // When it is active the dialog becomes a removal prompt with every editor disabled, and
+            // the method returns before the generate-alarm defaults below are set.
             if (m_Container.Alarms.Count > 0) {
                 foreach (Guid id in m_Container.Alarms) {
                     IAlarm al = iAlarms[id];
-                    if (al != null && al.AlarmCreator == AlarmCreator.Monitor) {
+                    if (al != null && al.AlarmCreator == AlarmCreator.USER) {
                         if (al.NormalTime == null) {
                             this.butOK.Text = Translator.Translate("Remove alarm");
                             this.butOK.Enabled = true;
