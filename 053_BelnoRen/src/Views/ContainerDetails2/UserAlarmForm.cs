@@ -162,9 +162,9 @@ namespace BelnoRen.Views.ContainerDetails2 {
             if (m_RDClistAlarms.Count > 0) UpdateListbox();
 
            
-            // Only the first alarm a user created counts. When it is active the dialog
-            // becomes a removal prompt with every editor disabled, and the method returns before
-            // the generate-alarm defaults below are set.
+            // Only the first alarm from the USER creator (a user alarm set on the monitor) counts.
+            // When it is active the dialog becomes a removal prompt with every editor disabled, and
+            // the method returns before the generate-alarm defaults below are set.
             if (m_Container.Alarms.Count > 0) {
                 foreach (Guid id in m_Container.Alarms) {
                     IAlarm al = iAlarms[id];
