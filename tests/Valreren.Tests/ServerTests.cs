@@ -14,6 +14,7 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Utilities;
 using Castle.DynamicProxy;
 using Valreren.Interceptors;
+using ALVITIA.VALREREN6.Install;
 using Xunit;
 
 namespace Valreren.Tests
@@ -34,14 +35,32 @@ namespace Valreren.Tests
 			string data = Path.Combine(ProgramRunner.BinFolder("DataEngine"), "Data");
 			if (Directory.Exists(data))
 				Directory.Delete(data, true);
+			// The container and event logs go to the folder the installer names in the registry: here a registry of the DataEngine's own.
+			registry_ = Path.Combine(data, "registry");
+			AppDomain domain = AppDomain.CreateDomain("Registry");
+			domain.SetData("logs", Path.Combine(data, "Container log files"));
+			domain.SetData("registry", registry_);
+			domain.DoCallBack(SetContainerLogFolder);
+			AppDomain.Unload(domain);
 			Start("PLS");
 			Start("DataEngine");
 			Assert.True(WaitFor(() => Broker<IStatisticsBroker>("StatisticsBroker").ReadyForClientConnect, 120), "DataEngine did not get ready");
 		}
 
+		private readonly string registry_;
+
+		/// <summary>In a domain of its own: the runtime takes its registry's place once a domain, at its first use.</summary>
+		private static void SetContainerLogFolder()
+		{
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", (string)AppDomain.CurrentDomain.GetData("registry"));
+			InstallationFolders.SetPath(Valreren6Apps.ContainerLogs, (string)AppDomain.CurrentDomain.GetData("logs"));
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+		}
+
 		private void Start(string project)
 		{
-			Process process = ProgramRunner.Start(project, "", new Dictionary<string, string> { { "MONO_IOMAP", "all" } });
+			Process process = ProgramRunner.Start(project, "", new Dictionary<string, string> { { "MONO_IOMAP", "all" }, { "MONO_REGISTRY_PATH", registry_ } });
 			process.OutputDataReceived += (sender, e) => { };
 			process.ErrorDataReceived += (sender, e) => { };
 			process.BeginOutputReadLine();
@@ -150,6 +169,10 @@ namespace Valreren.Tests
 			CommandResult state = ChangeSetpoint(reefer, -18.0);
 			Assert.True(state.Status == CommandStatus.FinishedOk, "Set-point command ended as " + state.Status + ": " + state.FailureReason);
 			Assert.True(ServerFixture.WaitFor(() => Math.Abs(Setpoint(reefer.ContainerID) + 18.0) < 0.05, 30));
+			// The command's start and end stand in the container's event log.
+			var log = server_.Broker<IRcEventLogBroker>("RcEventLogBroker");
+			Assert.True(ServerFixture.WaitFor(() => log.GetContainerEventLog(reefer.ContainerID, true, "", 0)
+				.Count(e => e.NewValue == (-18.0).ToString("F01") && (e.RcEventDescription.EndsWith("(Started)") || e.RcEventDescription.EndsWith("(FinishedOk)"))) == 2, 10));
 			// The polls go on after the command and show the reefer cooling below its old set point.
 			Assert.True(ServerFixture.WaitFor(() => Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID)
 				.GetDataPointValue(ContainerDataPoint.SupplyTemperature)) < 0.0, 30));
@@ -183,7 +206,7 @@ namespace Valreren.Tests
 		public void AlarmsEventLogAndServerTimeAreServed()
 		{
 			Assert.NotNull(server_.Broker<IAlarmBroker>("AlarmBroker").GetAll());
-			Assert.NotNull(server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(true, 100, 0));
+			Assert.Contains(server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(true, 100, 0), e => e.RcEventDescription == "VALREREN Data Engine started");
 			DateTime serverUtc = server_.Broker<IStatisticsBroker>("StatisticsBroker").GetServerTime().UTC;
 			Assert.InRange(serverUtc, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
 		}
