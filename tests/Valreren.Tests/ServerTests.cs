@@ -152,7 +152,7 @@ namespace Valreren.Tests
 			// A finished command is handed out once, so polling stops at the first state that is no longer running.
 			var running = new[] { CommandStatus.NotStarted, CommandStatus.InProgress, CommandStatus.Running, CommandStatus.Executing };
 			CommandResult state = started;
-			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = Containers.PollActionState(started.CommandID)).Status), 60), "Set-point command still running");
+			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = Containers.PollActionState(started.CommandID)).Status), 60), action + " command still running");
 			return state;
 		}
 
