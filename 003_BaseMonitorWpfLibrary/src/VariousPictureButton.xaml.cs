@@ -248,8 +248,6 @@ public enum VariousPictureButtonTypes
     Unknown,
     MINIMIZE,
     restore,
-    DiskLayout,
-    ButtonGridFilters,
     // Named so by the client (053).
     CLOSE = ClosePicture,
     Close = ClosePicture,
@@ -264,6 +262,11 @@ public enum VariousPictureButtonTypes
     AckAlarm = AckSome,
     ALLALARMACK = AckAll,
     AckAllAlarms = AckAll,
-    DATAGRIDRESET = Reset
+    DATAGRIDRESET = Reset,
+    // The grids show and hide the picture's reset button under these names: shown on a layout,
+    // sort or filter change, hidden when the layout is saved or reset.
+    DiskLayout = Reset,
+    ButtonGridFilters = Reset,
+    standard_settings = Reset
 }
 }  // BaseMonitorWpfLibrary

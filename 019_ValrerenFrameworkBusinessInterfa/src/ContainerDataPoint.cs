@@ -49,7 +49,7 @@ namespace Valreren.Framework.Business.Interfaces
 		// Named so by the client (053).
 		Generic_General_ControllerGroup          = 46,
 		CDA_GeoHasBeenAtSea                      = 47,    // dynamic: the container has been at sea
-		CM_ControllerMessage                     = 48,    // dynamic: the controller's message (alarm) text
+		CM_ControllerMessage                     = 48,    // dynamic: the controller's message
 
 		// Internal: should not not be transmitted
 		Generic_Internal_OnlineDataOK            = 70,    // dynamic

@@ -2019,7 +2019,7 @@ namespace BelnoRen
 			{
 				case ErrorState.Suspect:
 				case ErrorState.Ok:
-					if (dp.Key == ContainerDataPoint.General_ContainerType)
+					if (dp.Key == ContainerDataPoint.Generic_General_ControllerType)
 						e.Value = dp.ValueString;
 					else
 					{

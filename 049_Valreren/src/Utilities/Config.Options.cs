@@ -103,12 +103,9 @@ namespace Valreren.Utilities
         // Named so by the client (053).
         PowerLineCommunication,
         MakeAlarmActionsClassified,
-        UsingSeaberryCPdata,
         AnyTemperatureRecorders,
         AnyTerminalServers,
-        IncludeReefersAndFreshCargo,
         EmailByGALDALORPlugin,
-        IsReading8PlanningData,
         SupportsCommandForcing,
     }
 

@@ -214,7 +214,7 @@ namespace BelnoRen.Views
             }
 
             StartUpLogger.LogStartStep("Preparing container details window");
-            m_ContainerDetails = new ContainerDetailsUC(null, this, m_StatBroker.DemoMode, m_SettingsBroker.OptionEnabled(ConfigOptions.UsingSeaberryCPdata), controller_);
+            m_ContainerDetails = new ContainerDetailsUC(null, this, m_StatBroker.DemoMode, m_SettingsBroker.OptionEnabled(ConfigOptions.RemoteOperations), controller_);
             m_ContainerDetails.Dock = DockStyle.Fill;
             m_ContainerDetails.ContainerDetailsResized += cd_ContainerDetailsResized;
             ContainerDetailsPanel.Controls.Add(m_ContainerDetails);

@@ -559,7 +559,7 @@ namespace BelnoRen.Views
                 PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.ContainerPlan), "ContainerPlan", fullPath, allFilesPath);
                 PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.EmailNotification), "EmailNotification", fullPath, allFilesPath);
                 PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.PlanningData) &&
-                                      m_SettingsBroker.OptionEnabled(ConfigOptions.IsReading8PlanningData),
+                                      m_SettingsBroker.OptionEnabled(ConfigOptions.PlanningInterface),
                                       "PlanningSystemInterface", fullPath, allFilesPath);
 
                 PlaceOptionalHelpFile(m_SettingsBroker.OptionEnabled(ConfigOptions.FourPoleMonitoring), "FourpoleMonitoring", fullPath, allFilesPath);

@@ -133,7 +133,7 @@ namespace BelnoRen.Views.Settings.Controls
                     ISystemSettingsBroker settingsBroker = (ISystemSettingsBroker)RemotingConfigBase.Instance.GetBroker("SystemSettingsBroker");
                     IStatisticsBroker statsBroker = (IStatisticsBroker)RemotingConfigBase.Instance.GetBroker("StatisticsBroker");
                     if (settingsBroker != null && statsBroker != null)
-                        if (statsBroker.DemoMode || settingsBroker.OptionEnabled(ConfigOptions.IncludeReefersAndFreshCargo)) includesRDC = true;
+                        if (statsBroker.DemoMode || settingsBroker.OptionEnabled(ConfigOptions.RDC)) includesRDC = true;
 
                     // The positions are stored only after generation succeeds, so they always
                     // belong to the plan in cp. On error, the save button stays disabled, which
