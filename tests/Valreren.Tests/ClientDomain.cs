@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Valreren.Tests
+{
+	/// <summary>
+	/// Runs BelnoRen's screens in an application domain of the client's own, configured by BelnoRen's app.config as the
+	/// program is: the screens class (a MarshalByRefObject of the test) is created there and answers with what they show.
+	/// </summary>
+	internal static class ClientDomain
+	{
+		public static T Run<TScreens, T>(Func<TScreens, T> job) where TScreens : MarshalByRefObject
+		{
+			string bin = ProgramRunner.BinFolder("BelnoRen");
+			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
+			try
+			{
+				return job((TScreens)client.CreateInstanceFromAndUnwrap(typeof(TScreens).Assembly.Location, typeof(TScreens).FullName));
+			}
+			finally
+			{
+				// The client's remoting and notification threads may keep the domain; it goes with the process then.
+				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
+				unload.Start();
+				unload.Join(20000);
+			}
+		}
+
+		/// <summary>Runs a screen on a UI thread of its own (in the client's domain); its exception comes back as the message.</summary>
+		public static T OnUiThread<T>(Func<T> screen)
+		{
+			T result = default(T);
+			string error = null;
+			var thread = new Thread(() =>
+			{
+				try { result = screen(); }
+				catch (Exception e) { error = e.ToString(); }
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (error != null)
+				throw new InvalidOperationException(error);
+			return result;
+		}
+
+		/// <summary>Pumps the UI thread's messages until the condition holds or the seconds pass.</summary>
+		public static bool PumpUntil(Func<bool> condition, int seconds)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+				if (condition())
+					return true;
+				Thread.Sleep(100);
+			}
+			return false;
+		}
+	}
+}
