@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BelnoRen.Views;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Remoting.Configuration;
 using Xunit;
 
 namespace Valreren.Tests
@@ -46,6 +51,67 @@ namespace Valreren.Tests
 				monitor.WaitForExit(10000);
 				Assert.True(online, "The monitor did not register as an online monitor node");
 			}
+		}
+		private static T InClient<T>(Func<ClientStartScreens, T> job)
+		{
+			string bin = ProgramRunner.BinFolder("BelnoRen");
+			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
+			try
+			{
+				return job((ClientStartScreens)client.CreateInstanceFromAndUnwrap(typeof(ClientStartScreens).Assembly.Location, typeof(ClientStartScreens).FullName));
+			}
+			finally
+			{
+				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
+				unload.Start();
+				unload.Join(20000);
+			}
+		}
+
+		[Fact]
+		public void DemoLicenceDataSetTheServersLimitsInDemoMode()
+		{
+			InClient(client => client.SetDemoLicenceData(5, 250));
+			var settings = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
+			Assert.Equal(5, settings.MaxNumberOfMonitors);
+			Assert.Equal(250, settings.MaxNumberOfReefers);
+		}
+	}
+
+	/// <summary>The monitor's demo-licence dialog, run in the client's domain on a UI thread of their own.</summary>
+	public class ClientStartScreens : MarshalByRefObject
+	{
+		private static T OnUiThread<T>(Func<T> screen)
+		{
+			T result = default(T);
+			string error = null;
+			var thread = new Thread(() =>
+			{
+				try { result = screen(); }
+				catch (Exception e) { error = e.ToString(); }
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (error != null)
+				throw new InvalidOperationException(error);
+			return result;
+		}
+
+		public bool SetDemoLicenceData(int monitors, int reefers)
+		{
+			return OnUiThread(() =>
+			{
+				using (var form = new DemoSetLicenseData(RemotingConfigBase.Instance.GetBroker<ISystemSettingsBroker, ISystemSettings>()))
+				{
+					form.Show();
+					var limits = form.Controls.OfType<NumericUpDown>().ToList();
+					limits[0].Value = monitors;
+					limits[1].Value = reefers;
+					((Button)form.AcceptButton).PerformClick();
+					return true;
+				}
+			});
 		}
 	}
 }
