@@ -76,9 +76,17 @@ namespace Valreren.Tests
 			Assert.Equal(5, settings.MaxNumberOfMonitors);
 			Assert.Equal(250, settings.MaxNumberOfReefers);
 		}
+
+		[Fact]
+		public void DigitalIoSimulationTogglesTheServersInputAndShowsIt()
+		{
+			Assert.True(InClient(client => client.ToggleDigitalInput(2)), "The simulation does not show input 2 set");
+			var channels = server_.Broker<IDigitalAndAnalogIOBroker>("DigitalAndAnalogIOBroker").GetAll();
+			Assert.True(channels.Single(c => c.ModuleID.Contains("Input") && c.ChannelNumber == 2).ChannelState);
+		}
 	}
 
-	/// <summary>The monitor's demo-licence dialog, run in the client's domain on a UI thread of their own.</summary>
+	/// <summary>The monitor's demo-licence and digital I/O simulation dialogs, run in the client's domain on a UI thread of their own.</summary>
 	public class ClientStartScreens : MarshalByRefObject
 	{
 		private static T OnUiThread<T>(Func<T> screen)
@@ -96,6 +104,27 @@ namespace Valreren.Tests
 			if (error != null)
 				throw new InvalidOperationException(error);
 			return result;
+		}
+
+		/// <summary>Toggles the input in the simulation dialog; true once the dialog shows it set (the server's change came back).</summary>
+		public bool ToggleDigitalInput(int channel)
+		{
+			return OnUiThread(() =>
+			{
+				using (var simulation = new DigitalIOsimulation(true))
+				{
+					simulation.Show();
+					var state = (DevExpress.XtraEditors.CheckEdit)simulation.Controls.Find("chkDigInState" + channel, true).Single();
+					var end = DateTime.Now.AddSeconds(20);
+					((Button)simulation.Controls.Find("cmdDigInToggle" + channel, true).Single()).PerformClick();
+					while (!state.Checked && DateTime.Now < end)
+					{
+						Application.DoEvents();
+						Thread.Sleep(100);
+					}
+					return state.Checked;
+				}
+			});
 		}
 
 		public bool SetDemoLicenceData(int monitors, int reefers)

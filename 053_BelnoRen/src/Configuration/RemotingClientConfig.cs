@@ -41,6 +41,15 @@ namespace BelnoRen.Configuration
                 serverName_ = first.Host;
         }
 
+        /// <summary>
+        /// A broker is reachable once the server's change notifications reach the monitor: the
+        /// first call connects the event manager, which retries every second after a failure.
+        /// </summary>
+        protected override bool InternalConnect()
+        {
+            return EventManager.Instance.Connect();
+        }
+
         protected override string GetBrokerUrl(TypeEntry entry)
         {
             return ((WellKnownClientTypeEntry)entry).ObjectUrl;
