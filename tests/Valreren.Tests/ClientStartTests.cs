@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using BelnoRen.Views;
 using Valreren.Framework.Business.IBroker;
@@ -52,26 +51,11 @@ namespace Valreren.Tests
 				Assert.True(online, "The monitor did not register as an online monitor node");
 			}
 		}
-		private static T InClient<T>(Func<ClientStartScreens, T> job)
-		{
-			string bin = ProgramRunner.BinFolder("BelnoRen");
-			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
-			try
-			{
-				return job((ClientStartScreens)client.CreateInstanceFromAndUnwrap(typeof(ClientStartScreens).Assembly.Location, typeof(ClientStartScreens).FullName));
-			}
-			finally
-			{
-				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
-				unload.Start();
-				unload.Join(20000);
-			}
-		}
 
 		[Fact]
 		public void DemoLicenceDataSetTheServersLimitsInDemoMode()
 		{
-			InClient(client => client.SetDemoLicenceData(5, 250));
+			ClientDomain.Run<ClientStartScreens, bool>(client => client.SetDemoLicenceData(5, 250));
 			var settings = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
 			Assert.Equal(5, settings.MaxNumberOfMonitors);
 			Assert.Equal(250, settings.MaxNumberOfReefers);
@@ -80,7 +64,7 @@ namespace Valreren.Tests
 		[Fact]
 		public void DigitalIoSimulationTogglesTheServersInputAndShowsIt()
 		{
-			Assert.True(InClient(client => client.ToggleDigitalInput(2)), "The simulation does not show input 2 set");
+			Assert.True(ClientDomain.Run<ClientStartScreens, bool>(client => client.ToggleDigitalInput(2)), "The simulation does not show input 2 set");
 			var channels = server_.Broker<IDigitalAndAnalogIOBroker>("DigitalAndAnalogIOBroker").GetAll();
 			Assert.True(channels.Single(c => c.ModuleID.Contains("Input") && c.ChannelNumber == 2).ChannelState);
 		}
@@ -89,47 +73,24 @@ namespace Valreren.Tests
 	/// <summary>The monitor's demo-licence and digital I/O simulation dialogs, run in the client's domain on a UI thread of their own.</summary>
 	public class ClientStartScreens : MarshalByRefObject
 	{
-		private static T OnUiThread<T>(Func<T> screen)
-		{
-			T result = default(T);
-			string error = null;
-			var thread = new Thread(() =>
-			{
-				try { result = screen(); }
-				catch (Exception e) { error = e.ToString(); }
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			thread.Join();
-			if (error != null)
-				throw new InvalidOperationException(error);
-			return result;
-		}
-
 		/// <summary>Toggles the input in the simulation dialog; true once the dialog shows it set (the server's change came back).</summary>
 		public bool ToggleDigitalInput(int channel)
 		{
-			return OnUiThread(() =>
+			return ClientDomain.OnUiThread(() =>
 			{
 				using (var simulation = new DigitalIOsimulation(true))
 				{
 					simulation.Show();
 					var state = (DevExpress.XtraEditors.CheckEdit)simulation.Controls.Find("chkDigInState" + channel, true).Single();
-					var end = DateTime.Now.AddSeconds(20);
 					((Button)simulation.Controls.Find("cmdDigInToggle" + channel, true).Single()).PerformClick();
-					while (!state.Checked && DateTime.Now < end)
-					{
-						Application.DoEvents();
-						Thread.Sleep(100);
-					}
-					return state.Checked;
+					return ClientDomain.PumpUntil(() => state.Checked, 20);
 				}
 			});
 		}
 
 		public bool SetDemoLicenceData(int monitors, int reefers)
 		{
-			return OnUiThread(() =>
+			return ClientDomain.OnUiThread(() =>
 			{
 				using (var form = new DemoSetLicenseData(RemotingConfigBase.Instance.GetBroker<ISystemSettingsBroker, ISystemSettings>()))
 				{
