@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using BelnoRen.Views;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Remoting.Configuration;
 using Xunit;
 
 namespace Valreren.Tests
@@ -46,6 +50,58 @@ namespace Valreren.Tests
 				monitor.WaitForExit(10000);
 				Assert.True(online, "The monitor did not register as an online monitor node");
 			}
+		}
+
+		[Fact]
+		public void DemoLicenceDataSetTheServersLimitsInDemoMode()
+		{
+			ClientDomain.Run<ClientStartScreens, bool>(client => client.SetDemoLicenceData(5, 250));
+			var settings = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
+			Assert.Equal(5, settings.MaxNumberOfMonitors);
+			Assert.Equal(250, settings.MaxNumberOfReefers);
+		}
+
+		[Fact]
+		public void DigitalIoSimulationTogglesTheServersInputAndShowsIt()
+		{
+			Assert.True(ClientDomain.Run<ClientStartScreens, bool>(client => client.ToggleDigitalInput(2)), "The simulation does not show input 2 set");
+			var channels = server_.Broker<IDigitalAndAnalogIOBroker>("DigitalAndAnalogIOBroker").GetAll();
+			Assert.True(channels.Single(c => c.ModuleID.Contains("Input") && c.ChannelNumber == 2).ChannelState);
+		}
+	}
+
+	/// <summary>The monitor's demo-licence and digital I/O simulation dialogs, run in the client's domain on a UI thread of their own.</summary>
+	public class ClientStartScreens : MarshalByRefObject
+	{
+		/// <summary>Toggles the input in the simulation dialog; true once the dialog shows it set (the server's change came back).</summary>
+		public bool ToggleDigitalInput(int channel)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				using (var simulation = new DigitalIOsimulation(true))
+				{
+					simulation.Show();
+					var state = (DevExpress.XtraEditors.CheckEdit)simulation.Controls.Find("chkDigInState" + channel, true).Single();
+					((Button)simulation.Controls.Find("cmdDigInToggle" + channel, true).Single()).PerformClick();
+					return ClientDomain.PumpUntil(() => state.Checked, 20);
+				}
+			});
+		}
+
+		public bool SetDemoLicenceData(int monitors, int reefers)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				using (var form = new DemoSetLicenseData(RemotingConfigBase.Instance.GetBroker<ISystemSettingsBroker, ISystemSettings>()))
+				{
+					form.Show();
+					var limits = form.Controls.OfType<NumericUpDown>().ToList();
+					limits[0].Value = monitors;
+					limits[1].Value = reefers;
+					((Button)form.AcceptButton).PerformClick();
+					return true;
+				}
+			});
 		}
 	}
 }
