@@ -75,7 +75,7 @@ namespace DevExpress.XtraEditors.Controls
         int updating; bool changed;
         public void BeginUpdate() => updating++;
         public void EndUpdate() { if (--updating == 0 && changed) { changed = false; base.OnChanged(); } }
-        public void AddRange(System.Collections.ICollection items) { var all = new object[items.Count]; items.CopyTo(all, 0); AddRange(all); }
+        public void AddRange(System.Collections.ICollection items) { var all = new object[items.Count]; items.CopyTo(all, 0); base.AddRange(all); }
         protected override void OnChanged() { if (updating > 0) changed = true; else base.OnChanged(); }
     }
     public class RadioGroupItemCollection : NotifyingCollection<RadioGroupItem> { }

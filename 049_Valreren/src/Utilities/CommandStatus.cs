@@ -57,7 +57,7 @@ namespace Valreren.Utilities
         NoCommand,
         NotActive,
         Idle,
-        Running,
+        Running = InProgress,
         Executing = Running,
         BusyWithOtherCommand,
         Completed,

@@ -1,0 +1,319 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using BaseMonitorWpfLibrary;
+using ContainerPlanModel;
+using ContainerPlanModel.Generator;
+using BelnoRen.Settings;
+using BelnoRen.Views;
+using BelnoRen.Views.ContainerDetails2;
+using BelnoRen.Views.PlanningDataView;
+using BelnoRen.Views.Settings.Controls;
+using Valreren.Business.Interfaces;
+using Valreren.Domain.DataInterChange.RDCcommon;
+using Valreren.Domain.LoadData.GenericCsvReader;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Framework.Business.Interfaces;
+using Valreren.Remoting.Configuration;
+using Xunit;
+
+namespace Valreren.Tests
+{
+	/// <summary>
+	/// The BelnoRen client's detail dialogs, each opened in the client's own domain against the started server and used
+	/// as a user would; the server's brokers then hold what the dialog sent.
+	/// </summary>
+	public class ClientDetailsTests : IClassFixture<ServerFixture>
+	{
+		internal const string Baplie = "UNB+UNOA:2+SENDER+RECEIVER+261201:0900+1'UNH+1+BAPLIE:D:95B:UN:SMDG20'\r\n" +
+			"LOC+147+0020182:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:21000'TMP+2+-18.0:CEL'EQD+CN+ABCU1234567+45R1:102:5'\r\n" +
+			"LOC+147+0020282:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:20000'TMP+2+5.0:CEL'EQD+CN+DEFU7654320+45R1:102:5'UNT+12+1'UNZ+1+1'";
+
+		private readonly ServerFixture server_;
+
+		public ClientDetailsTests(ServerFixture server)
+		{
+			server_ = server;
+		}
+
+		private IReeferContainerBroker Containers
+		{
+			get { return server_.Broker<IReeferContainerBroker>("ReeferContainerBroker"); }
+		}
+
+		private static string BaplieFile()
+		{
+			string file = Path.Combine(ProgramRunner.NewTempFolder(), "bay.edi");
+			File.WriteAllText(file, Baplie);
+			return file;
+		}
+
+		[Fact]
+		public void UserAlarmFormRaisesTheUserAlarmOnTheContainer()
+		{
+			IReeferContainer reefer = null;
+			Assert.True(ServerFixture.WaitFor(() => (reefer = Containers.GetAll().FirstOrDefault(c => c.ContainerID == "SIMU0000023")) != null, 90));
+
+			Assert.True(ClientDomain.Run<DetailScreens, bool>(client => client.UserAlarm(reefer.Id, "Door open at gate 4")), "The dialog did not close");
+
+			Assert.Contains(server_.Broker<IAlarmBroker>("AlarmBroker").GetAll(), a => a.AlarmCreator == AlarmCreator.USER && a.AlarmText == "Door open at gate 4");
+		}
+
+		[Fact]
+		public void ReadPlanningFileImportsItsReefersIntoTheServer()
+		{
+			string file = BaplieFile();
+
+			ClientDomain.Run<DetailScreens, bool>(client => client.ReadPlanningFile(file));
+
+			Assert.True(ServerFixture.WaitFor(() => Containers.GetAll().Any(c => c.ContainerID == "DEFU7654320"), 30), "The planned reefer did not reach the server");
+		}
+
+		[Fact]
+		public void CsvFormatEditorStoresTheGuessedFormatOnTheServer()
+		{
+			string file = Path.Combine(ProgramRunner.NewTempFolder(), "planned.csv");
+			File.WriteAllLines(file, new[] { "Planned reefers" }.Concat(Enumerable.Range(10, 22).Select(i => "ABCU12345" + i + ";-18.0;DEHAM")));
+
+			ClientDomain.Run<DetailScreens, bool>(client => client.GuessAndSaveCsvFormat(file));
+
+			var format = CsvReaderFormat.Load(server_.Broker<IFileServerBroker>("FileServerBroker").ReadFile("CsvReaderFormat.xml"));
+			Assert.Equal(";", format.Delimiter);
+			Assert.Equal(1, format.NumberOfHeaderLines);
+			Assert.Equal(file, format.TestFile);
+		}
+
+		[Fact]
+		public void ConfigurationExportFetchesTheServersBackupIntoTheChosenFolder()
+		{
+			string folder = ProgramRunner.NewTempFolder();
+
+			string[] files = ClientDomain.Run<DetailScreens, string[]>(client => client.ConfigurationExport(folder));
+
+			// The server made the backup, and handed it over whole: it keeps no copy once the last piece was fetched.
+			Assert.Contains(server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(true, 100, int.MinValue), e => e.RcItemDescription == "Backup operation completed successfully.");
+			string name;
+			Assert.Equal(0, server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetSizeOfLatestBackup(out name));
+			Assert.EndsWith(".zip", Assert.Single(files));
+			Assert.Equal(new byte[] { (byte)'P', (byte)'K' }, File.ReadAllBytes(files[0]).Take(2));
+		}
+
+		[Fact]
+		public void FourPoleEditorListsTheServersStations()
+		{
+			int shown = ClientDomain.Run<DetailScreens, int>(client => client.FourPoleStations());
+
+			// Without the four-pole licence option (demo mode) the server keeps no stations.
+			Assert.Equal(server_.Broker<IFourpoleBroker>("FourpoleBroker").GetAll().Count(), shown);
+		}
+
+		[Fact]
+		public void BayPlanGeneratorStoresThePlanOfTheBaplieFile()
+		{
+			string file = BaplieFile();
+
+			ClientDomain.Run<DetailScreens, bool>(client => client.GenerateBayPlan(file));
+
+			var plan = server_.Broker<IContainerPlanBroker>("ContainerPlanBroker").GetContainerPlan();
+			Assert.Contains(plan.Areas.SelectMany(a => a.Slices).SelectMany(s => s.Locations), l => l.MiddelSocket.FullName == "020182");
+			RDCwalkRoute route = server_.Broker<IRDCServer>("ReeferContainerBroker").GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
+			Assert.Equal(new[] { "020182", "020282" }, route.SortedLocations.Keys.OrderBy(l => l));
+		}
+
+		[Fact]
+		public void RdcSelectorShowsTheServersDefaultWalkRoute()
+		{
+			var positions = new[] { "0020182", "0020282", "0060182" }.Select(p => new PositionAndSize { Position = p, Size = SizeInFeet.Feet40 }).ToList();
+			ContainerPlan plan = Generator.GenerateContainerPlan(positions, PositionFormat.BBBRRTT, true);
+			var rdc = server_.Broker<IRDCServer>("ReeferContainerBroker");
+			// The broker answers false whether or not it stored the route; the route read back tells.
+			rdc.CreateAndStoreWalkRoute(plan, RDCwalkRoute.DefaultWalkRouteTypes.HappyFlow, null, RDCwalkRoute.DefaultWalkRouteFileName, true);
+			RDCwalkRoute route = rdc.GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
+
+			string[] shown = ClientDomain.Run<DetailScreens, string[]>(client => client.RdcDefaultWalkRoute());
+
+			Assert.NotEmpty(shown);
+			Assert.Equal(route.SortedLocations.OrderBy(l => l.Value.WalkRouteIndex).Select(l => l.Key), shown.Select(line => line.Split(' ')[1]));
+		}
+	}
+
+	/// <summary>Opens the client's dialogs in the client's domain and does the user's job on them.</summary>
+	public class DetailScreens : MarshalByRefObject
+	{
+		private static T Find<T>(Control form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true).Single();
+		}
+
+		private static void Click(Control button)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>Answers each message box or dialog that opens over the form with the button of that text.</summary>
+		private static Timer Answer(Form form, string button)
+		{
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (sender, e) =>
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+				{
+					var all = new System.Collections.Generic.List<Control> { dialog };
+					for (int i = 0; i < all.Count; i++)
+						all.AddRange(all[i].Controls.Cast<Control>());
+					Button answer = all.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+					if (answer != null)
+						answer.PerformClick();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>Types an alarm text into the container's user alarm dialog and presses "Generate alarm".</summary>
+		public bool UserAlarm(Guid container, string text)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				IReeferContainer reefer = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>().GetAll().Single(c => c.Id == container);
+				var form = new UserAlarmForm(reefer);
+				form.Show();
+				Find<Control>(form, "txtAlarmText").Text = text;
+				Find<Button>(form, "butOK").PerformClick();
+				return ClientDomain.PumpUntil(() => form.IsDisposed, 10);
+			});
+		}
+
+		/// <summary>The planning drop-down's "Read planning file" on a file read before: "Read now".</summary>
+		public bool ReadPlanningFile(string file)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				var form = new PlanningSystemActionForm(PlanningSysDropDownOptions.ReadFile, file);
+				form.Show();
+				Application.DoEvents();
+				Click(Find<Control>(form, "simpleButton_OK"));
+				return ClientDomain.PumpUntil(() => form.IsDisposed, 10);
+			});
+		}
+
+		/// <summary>Settings → the CSV reader's "Edit": the test file entered, "Guess" (answered OK), then "Save".</summary>
+		public bool GuessAndSaveCsvFormat(string file)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				using (var form = new CsvReaderFormatForm())
+				{
+					form.Show();
+					Application.DoEvents();
+					Find<Control>(form, "fileTextEdit").Text = file;
+					using (Answer(form, "OK"))
+						Click(Find<Control>(form, "guessButton"));
+					Click(Find<Control>(form, "nameDropDownButton"));
+					return !form.Text.EndsWith(" *");
+				}
+			});
+		}
+
+		/// <summary>File → "Configuration export...": Start, the folder chosen; the files the folder then holds.</summary>
+		public string[] ConfigurationExport(string folder)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				var form = new BelnoRen.Views.BackupForm.BackupForm(RemotingConfigBase.Instance.GetBroker<ISystemSettingsBroker, ISystemSettings>(), true);
+				form.Show();
+				Application.DoEvents();
+				var browser = (FolderBrowserDialog)typeof(BelnoRen.Views.BackupForm.BackupForm).GetField("folderBrowserDialog1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				browser.SelectedPath = folder;
+				using (Answer(form, "OK"))
+				{
+					Click(Find<Control>(form, "but_Start"));
+					ClientDomain.PumpUntil(() => Directory.GetFiles(folder).Length > 0 && Find<Control>(form, "but_Start").Enabled, 60);
+				}
+				string[] files = Directory.GetFiles(folder);
+				if (files.Length == 0)
+					throw new InvalidOperationException(Find<Control>(form, "lbl_Status").Text + ": " + Find<Control>(form, "lbl_Message").Text);
+				form.Close();
+				return files;
+			});
+		}
+
+		/// <summary>The four-pole editor as the system items grid opens it; the stations it lists.</summary>
+		public int FourPoleStations()
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				IFMM_RMLNode any = RemotingConfigBase.Instance.GetBroker<IFourpoleBroker, IFMM_RMLNode>().GetAll().FirstOrDefault();
+				using (var form = new Form_FourPoleConfigurationEditor(any))
+				{
+					form.Show();
+					Application.DoEvents();
+					return Find<ListView>(form, "listView_StationList").Items.Count;
+				}
+			});
+		}
+
+		/// <summary>
+		/// "Prepare inspection (select)" as RDCmainClass opens it, with the server's default walk route; the lines that
+		/// "Show walk route" lists.
+		/// </summary>
+		public string[] RdcDefaultWalkRoute()
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				var record = new RDCselectorRecord(RDCenums.RDCcontainerSelectionTypes.FilterDefinition, false, true, RDCenums.RDCcontainerSelectionFilters.NoFreshDataContainersOnly,
+					string.Empty, RDCenums.RDCwalkRouteTypes.DefaultWalkRoute, "");
+				// The layouts the selector lists come through the file server that the monitor's start hands to the settings.
+				var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
+				MonitorConfiguration.Init(files, files.GetAll().First());
+				record.DefaultWalkRouteLastRetrieved = ((IRDCServer)RemotingConfigBase.Instance.GetBroker("ReeferContainerBroker")).GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
+				using (var form = new RDCselector(record, null))
+				{
+					form.Show();
+					Application.DoEvents();
+					string[] shown = null;
+					var timer = new Timer { Interval = 200 };
+					timer.Tick += (sender, e) =>
+					{
+						Form view = Application.OpenForms.OfType<RDCwalkRouteViewOrEdit>().FirstOrDefault();
+						if (view == null)
+							return;
+						shown = view.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToArray();
+						view.Close();
+					};
+					using (timer)
+					{
+						timer.Start();
+						Click(Find<Control>(form, "butShowWalkroute"));
+					}
+					return shown;
+				}
+			});
+		}
+
+		/// <summary>Settings → "Create Container Plan..." on a vessel: the Baplie file entered, "Save and Restart", "Yes".</summary>
+		public bool GenerateBayPlan(string file)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				if (Assembly.GetEntryAssembly() != null)
+					throw new InvalidOperationException("The monitor's restart would restart the test runner");
+				using (var form = new BayPlanGeneratorForm())
+				{
+					form.Show();
+					Find<Control>(form, "fileTextEdit").Text = file;
+					Control save = Find<Control>(form, "saveAndRestartButton");
+					if (!save.Enabled)
+						throw new InvalidOperationException(Find<Control>(form, "labelResultingGridControl").Text);
+					using (Answer(form, "Yes"))
+						Click(save);
+					return true;
+				}
+			});
+		}
+	}
+}
