@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using ALVITIA.Valreren6.Business.LoadData;
 using BaseMonitorWpfLibrary;
 using ContainerPlanModel;
 using ContainerPlanModel.Generator;
@@ -64,13 +65,18 @@ namespace Valreren.Tests
 		}
 
 		[Fact]
-		public void ReadPlanningFileImportsItsReefersIntoTheServer()
+		public void ReadPlanningFileImportsItsReefersAndInformationShowsTheImport()
 		{
 			string file = BaplieFile();
 
-			ClientDomain.Run<DetailScreens, bool>(client => client.ReadPlanningFile(file));
+			// "Read planning file" on the file, then "Information".
+			string[] shown = ClientDomain.Run<DetailScreens, string[]>(client => client.ReadPlanningFile(file) ? client.PlanningInformation(file) : null);
 
-			Assert.True(ServerFixture.WaitFor(() => Containers.GetAll().Any(c => c.ContainerID == "DEFU7654320"), 30), "The planned reefer did not reach the server");
+			Assert.Contains(Containers.GetAll(), c => c.ContainerID == "DEFU7654320");
+			LoadDataStatus status = server_.Broker<IStatisticsBroker>("StatisticsBroker").GetAll().First().LoadDataStatus;
+			Assert.Equal(file, status.FileName);
+			Assert.Equal(new[] { file, status.Imported.ToString(), status.Updated.ToString() }, shown);
+			Assert.Equal(2, status.Imported + status.Updated);
 		}
 
 		[Fact]
@@ -116,12 +122,27 @@ namespace Valreren.Tests
 		{
 			string file = BaplieFile();
 
-			ClientDomain.Run<DetailScreens, bool>(client => client.GenerateBayPlan(file));
+			ClientDomain.Run<DetailScreens, bool>(client => client.GeneratePlan(typeof(BayPlanGeneratorForm), file));
 
 			var plan = server_.Broker<IContainerPlanBroker>("ContainerPlanBroker").GetContainerPlan();
 			Assert.Contains(plan.Areas.SelectMany(a => a.Slices).SelectMany(s => s.Locations), l => l.MiddelSocket.FullName == "020182");
 			RDCwalkRoute route = server_.Broker<IRDCServer>("ReeferContainerBroker").GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
 			Assert.Equal(new[] { "020182", "020282" }, route.SortedLocations.Keys.OrderBy(l => l));
+		}
+
+		[Fact]
+		public void StackPlanGeneratorStoresThePlanOfTheReferenceConfiguration()
+		{
+			string file = Path.Combine(ProgramRunner.NewTempFolder(), "ReferenceConfiguration.xml");
+			File.WriteAllText(file, ContainerPlanTests.ReferenceConfiguration);
+
+			ClientDomain.Run<DetailScreens, bool>(client => client.GeneratePlan(typeof(StackPlanGeneratorForm), file));
+
+			ContainerPlan plan = server_.Broker<IContainerPlanBroker>("ContainerPlanBroker").GetContainerPlan();
+			Assert.Equal("T-001", plan.ProjectInfoNumber);
+			Assert.Equal(ContainerPlanType.Terminal, plan.PlanType);
+			RDCwalkRoute route = server_.Broker<IRDCServer>("ReeferContainerBroker").GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
+			Assert.Equal(new[] { "A01-011", "A01-012", "A01-021", "A01-022", "A02-L1", "A02-R1" }, route.SortedLocations.Keys.OrderBy(l => l));
 		}
 
 		[Fact]
@@ -198,6 +219,26 @@ namespace Valreren.Tests
 				Application.DoEvents();
 				Click(Find<Control>(form, "simpleButton_OK"));
 				return ClientDomain.PumpUntil(() => form.IsDisposed, 10);
+			});
+		}
+
+		/// <summary>The planning drop-down's "Information": the file, imported and updated counts it shows once they are the server's.</summary>
+		public string[] PlanningInformation(string file)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				using (var form = new PlanningDataView(false, false))
+				{
+					form.Show();
+					Func<string[]> shown = () => new[] { "_lastFileTBox", "_importedTBox", "_updatedTBox" }.Select(box => Find<Control>(form, box).Text).ToArray();
+					var statistics = RemotingConfigBase.Instance.GetBroker<IStatisticsBroker, IStatistics>();
+					ClientDomain.PumpUntil(() =>
+					{
+						LoadDataStatus status = statistics.GetAll().First().LoadDataStatus;
+						return shown().SequenceEqual(new[] { file, status.Imported.ToString(), status.Updated.ToString() });
+					}, 30);
+					return shown();
+				}
 			});
 		}
 
@@ -295,14 +336,17 @@ namespace Valreren.Tests
 			});
 		}
 
-		/// <summary>Settings → "Create Container Plan..." on a vessel: the Baplie file entered, "Save and Restart", "Yes".</summary>
-		public bool GenerateBayPlan(string file)
+		/// <summary>
+		/// Settings → "Create Container Plan..." (the bay plan generator on a vessel, the stack plan generator on a terminal):
+		/// the file entered, "Save and Restart", "Yes".
+		/// </summary>
+		public bool GeneratePlan(Type generator, string file)
 		{
 			return ClientDomain.OnUiThread(() =>
 			{
 				if (Assembly.GetEntryAssembly() != null)
 					throw new InvalidOperationException("The monitor's restart would restart the test runner");
-				using (var form = new BayPlanGeneratorForm())
+				using (var form = (Form)Activator.CreateInstance(generator))
 				{
 					form.Show();
 					Find<Control>(form, "fileTextEdit").Text = file;

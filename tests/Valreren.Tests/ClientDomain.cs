@@ -11,21 +11,18 @@ namespace Valreren.Tests
 	/// </summary>
 	internal static class ClientDomain
 	{
-		public static T Run<TScreens, T>(Func<TScreens, T> job) where TScreens : MarshalByRefObject
+		// One domain for the whole run, never unloaded: on Mono, once a domain whose lists hooked the proxies' PropertyChanged
+		// is unloaded, a later domain doing the same crashes the runtime (SIGSEGV in BindingList.HookPropertyChanged); domains
+		// left alive side by side hold the same log files against each other.
+		private static readonly Lazy<AppDomain> s_Client = new Lazy<AppDomain>(() =>
 		{
 			string bin = ProgramRunner.BinFolder("BelnoRen");
-			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
-			try
-			{
-				return job((TScreens)client.CreateInstanceFromAndUnwrap(typeof(TScreens).Assembly.Location, typeof(TScreens).FullName));
-			}
-			finally
-			{
-				// The client's remoting and notification threads may keep the domain; it goes with the process then.
-				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
-				unload.Start();
-				unload.Join(20000);
-			}
+			return AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
+		});
+
+		public static T Run<TScreens, T>(Func<TScreens, T> job) where TScreens : MarshalByRefObject
+		{
+			return job((TScreens)s_Client.Value.CreateInstanceFromAndUnwrap(typeof(TScreens).Assembly.Location, typeof(TScreens).FullName));
 		}
 
 		/// <summary>Runs a screen on a UI thread of its own (in the client's domain); its exception comes back as the message.</summary>

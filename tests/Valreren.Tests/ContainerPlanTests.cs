@@ -56,7 +56,7 @@ namespace Valreren.Tests
             Assert.Throws<Exception>(() => Generator.GenerateContainerPlan(Positions("002:20"), PositionFormat.BBBRRTT, false));
         }
 
-        const string ReferenceConfiguration = @"<?xml version='1.0' encoding='utf-8'?>
+        internal const string ReferenceConfiguration = @"<?xml version='1.0' encoding='utf-8'?>
 <ValreRenCfgProject xmlns='RCC'>
   <ProjectControl><projectdata projectinfoname='Try terminal' projectinfonumber='T-001' /></ProjectControl>
   <BayTool>
