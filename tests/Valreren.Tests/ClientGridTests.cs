@@ -31,19 +31,25 @@ namespace Valreren.Tests
 			server_ = server;
 		}
 
-		internal static RcGeneralEvent Event(string description)
+		/// <summary>
+		/// The client's program folder with this assembly beside it, so that the client's domain loads each assembly once, from there.
+		/// </summary>
+		private static readonly Lazy<string> s_ClientFolder = new Lazy<string>(() =>
 		{
-			return new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Operation, description, "", "", "", RcGeneralEvent.RcEventScopes.System, Guid.Empty,
-				"Gate 4", "", RcGeneralEvent.RcEventTriggers.System, "ClientGridTests");
-		}
+			string folder = ProgramRunner.NewTempFolder();
+			foreach (string file in Directory.GetFiles(ProgramRunner.BinFolder("BelnoRen")))
+				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+			File.Copy(typeof(ClientScreens).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(ClientScreens).Assembly.Location)));
+			return folder;
+		});
 
 		private static T InClient<T>(Func<ClientScreens, T> job)
 		{
-			string bin = ProgramRunner.BinFolder("BelnoRen");
-			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
+			string folder = s_ClientFolder.Value;
+			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "BelnoRen.exe.config") });
 			try
 			{
-				return job((ClientScreens)client.CreateInstanceFromAndUnwrap(typeof(ClientScreens).Assembly.Location, typeof(ClientScreens).FullName));
+				return job((ClientScreens)client.CreateInstanceAndUnwrap(typeof(ClientScreens).Assembly.FullName, typeof(ClientScreens).FullName));
 			}
 			finally
 			{
@@ -71,6 +77,16 @@ namespace Valreren.Tests
 			string[] shown = InClient(client => client.EventLog("Gate 4 closed"));
 
 			Assert.Equal("Gate 4 closed", shown[0]);
+		}
+
+		[Fact]
+		public void SystemDevicesScreenListsTheServersNodes()
+		{
+			string[] shown = InClient(client => client.SystemDevices());
+
+			var nodes = server_.Broker<IDanbussNodeBroker>("DanbussNodeBroker").GetAll().Cast<IDanbussNode>().ToList();
+			Assert.NotEmpty(nodes);
+			Assert.All(nodes, node => Assert.Contains(node.Name, shown));
 		}
 
 		[Fact]
@@ -150,10 +166,28 @@ namespace Valreren.Tests
 					throw new TimeoutException("The event log grid shows no events");
 				if (newEvent != null)
 				{
-					RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>().RcSubmitEvent(ClientGridTests.Event(newEvent));
+					RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>().RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Operation, newEvent, "", "", "",
+						RcGeneralEvent.RcEventScopes.System, Guid.Empty, "Gate 4", "", RcGeneralEvent.RcEventTriggers.System, "ClientGridTests"));
 					PumpUntil(() => grid.RefreshMe("1000") && (string)view.GetRowCellValue(0, "EventDescription") == newEvent, 30);
 				}
 				return Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "EventDescription")).ToArray();
+			});
+		}
+
+		/// <summary>
+		/// The names the system devices grid lists.
+		/// </summary>
+		public string[] SystemDevices()
+		{
+			return OnUiThread(() =>
+			{
+				var grid = new SystemItemsGrid();
+				using (Show(grid))
+				{
+					GridView view = GridOf(grid);
+					PumpUntil(() => view.RowCount > 0, 30);
+					return Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "Name")).ToArray();
+				}
 			});
 		}
 
