@@ -293,11 +293,10 @@ namespace Valreren.Tests
 
                     var data = Assert.Single(received);
                     Assert.Equal("A01-02-03", data.Location.YardLocation.Trim());
+                    // The sent message is reported once it has gone out, which may be after the peer has it.
+                    Assert.True(SpinWait.SpinUntil(() => { lock (exchanged) return exchanged.Any(e => e.Tx && e.MessageType == PlanningSystemMessageType.ReeferMonitor); }, 5000));
                     lock (exchanged)
-                    {
                         Assert.Contains(exchanged, e => !e.Tx && e.MessageType == PlanningSystemMessageType.ReeferData && e.ContID == "ABCU1234567");
-                        Assert.Contains(exchanged, e => e.Tx && e.MessageType == PlanningSystemMessageType.ReeferMonitor);
-                    }
                 }
             }
             finally
