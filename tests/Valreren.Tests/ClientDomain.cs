@@ -11,13 +11,26 @@ namespace Valreren.Tests
 	/// </summary>
 	internal static class ClientDomain
 	{
+		/// <summary>
+		/// The client's program folder with the tests beside it, so that the client's domain loads each assembly once, from
+		/// there (loaded from two folders, the client's business objects fail to cast, and Mono crashes in a binding list).
+		/// </summary>
+		private static readonly Lazy<string> s_Folder = new Lazy<string>(() =>
+		{
+			string folder = ProgramRunner.NewTempFolder();
+			foreach (string file in Directory.GetFiles(ProgramRunner.BinFolder("BelnoRen")))
+				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+			File.Copy(typeof(ClientDomain).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(ClientDomain).Assembly.Location)));
+			return folder;
+		});
+
 		public static T Run<TScreens, T>(Func<TScreens, T> job) where TScreens : MarshalByRefObject
 		{
-			string bin = ProgramRunner.BinFolder("BelnoRen");
-			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
+			string folder = s_Folder.Value;
+			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "BelnoRen.exe.config") });
 			try
 			{
-				return job((TScreens)client.CreateInstanceFromAndUnwrap(typeof(TScreens).Assembly.Location, typeof(TScreens).FullName));
+				return job((TScreens)client.CreateInstanceAndUnwrap(typeof(TScreens).Assembly.FullName, typeof(TScreens).FullName));
 			}
 			finally
 			{

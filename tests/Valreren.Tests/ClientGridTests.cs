@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using BelnoRen;
 using BelnoRen.Views;
@@ -31,39 +29,10 @@ namespace Valreren.Tests
 			server_ = server;
 		}
 
-		/// <summary>
-		/// The client's program folder with this assembly beside it, so that the client's domain loads each assembly once, from there.
-		/// </summary>
-		private static readonly Lazy<string> s_ClientFolder = new Lazy<string>(() =>
-		{
-			string folder = ProgramRunner.NewTempFolder();
-			foreach (string file in Directory.GetFiles(ProgramRunner.BinFolder("BelnoRen")))
-				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-			File.Copy(typeof(ClientScreens).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(ClientScreens).Assembly.Location)));
-			return folder;
-		});
-
-		private static T InClient<T>(Func<ClientScreens, T> job)
-		{
-			string folder = s_ClientFolder.Value;
-			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "BelnoRen.exe.config") });
-			try
-			{
-				return job((ClientScreens)client.CreateInstanceAndUnwrap(typeof(ClientScreens).Assembly.FullName, typeof(ClientScreens).FullName));
-			}
-			finally
-			{
-				// The client's remoting and notification threads may keep the domain; it goes with the process then.
-				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
-				unload.Start();
-				unload.Join(20000);
-			}
-		}
-
 		[Fact]
 		public void EventLogScreenShowsTheServersLog()
 		{
-			string[] shown = InClient(client => client.EventLog(null));
+			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.EventLog(null));
 
 			// The log only grows meanwhile: what the grid shows stands in the server's log.
 			var log = server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(true, 1000, int.MinValue).Select(e => e.RcEventDescription).ToList();
@@ -74,7 +43,7 @@ namespace Valreren.Tests
 		[Fact(Skip = "The DataEngine keeps no event log under Mono yet: its storage folders are made with backslashes in their names, and the log file is saved under the slash form (037 RcEventLogStorage)")]
 		public void EventLogScreenShowsANewEventOnRefresh()
 		{
-			string[] shown = InClient(client => client.EventLog("Gate 4 closed"));
+			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.EventLog("Gate 4 closed"));
 
 			Assert.Equal("Gate 4 closed", shown[0]);
 		}
@@ -82,7 +51,7 @@ namespace Valreren.Tests
 		[Fact]
 		public void SystemDevicesScreenListsTheServersNodes()
 		{
-			string[] shown = InClient(client => client.SystemDevices());
+			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.SystemDevices());
 
 			var nodes = server_.Broker<IDanbussNodeBroker>("DanbussNodeBroker").GetAll().Cast<IDanbussNode>().ToList();
 			Assert.NotEmpty(nodes);
@@ -92,7 +61,7 @@ namespace Valreren.Tests
 		[Fact]
 		public void AlarmSummaryMenuBestFitsTheColumns()
 		{
-			int[][] widths = InClient(client => client.AlarmSummaryBestFit());
+			int[][] widths = ClientDomain.Run<ClientScreens, int[][]>(client => client.AlarmSummaryBestFit());
 
 			Assert.Equal(new[] { 100, 100, 200, 50 }, widths[0].Take(4));
 			Assert.NotEqual(widths[0], widths[1]);
@@ -104,36 +73,6 @@ namespace Valreren.Tests
 	/// </summary>
 	public class ClientScreens : MarshalByRefObject
 	{
-		private static T OnUiThread<T>(Func<T> screen)
-		{
-			T result = default(T);
-			string error = null;
-			var thread = new Thread(() =>
-			{
-				try { result = screen(); }
-				catch (Exception e) { error = e.ToString(); }
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			thread.Join();
-			if (error != null)
-				throw new InvalidOperationException(error);
-			return result;
-		}
-
-		private static bool PumpUntil(Func<bool> condition, int seconds)
-		{
-			DateTime end = DateTime.Now.AddSeconds(seconds);
-			while (DateTime.Now < end)
-			{
-				Application.DoEvents();
-				if (condition())
-					return true;
-				Thread.Sleep(100);
-			}
-			return false;
-		}
-
 		private static Form Show(Control view)
 		{
 			var form = new Form { Width = 1000, Height = 500 };
@@ -156,19 +95,19 @@ namespace Valreren.Tests
 		/// </summary>
 		public string[] EventLog(string newEvent)
 		{
-			return OnUiThread(() =>
+			return ClientDomain.OnUiThread(() =>
 			{
 				var grid = new RcEventLogGrid();
 				// Not disposed: on Mono a selection change of the closing grid reaches the monitor window, whose WPF fields do not load.
 				Show(grid);
 				GridView view = GridOf(grid);
-				if (!PumpUntil(() => grid.NoOfRows > 0, 30))
+				if (!ClientDomain.PumpUntil(() => grid.NoOfRows > 0, 30))
 					throw new TimeoutException("The event log grid shows no events");
 				if (newEvent != null)
 				{
 					RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>().RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Operation, newEvent, "", "", "",
 						RcGeneralEvent.RcEventScopes.System, Guid.Empty, "Gate 4", "", RcGeneralEvent.RcEventTriggers.System, "ClientGridTests"));
-					PumpUntil(() => grid.RefreshMe("1000") && (string)view.GetRowCellValue(0, "EventDescription") == newEvent, 30);
+					ClientDomain.PumpUntil(() => grid.RefreshMe("1000") && (string)view.GetRowCellValue(0, "EventDescription") == newEvent, 30);
 				}
 				return Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "EventDescription")).ToArray();
 			});
@@ -179,13 +118,13 @@ namespace Valreren.Tests
 		/// </summary>
 		public string[] SystemDevices()
 		{
-			return OnUiThread(() =>
+			return ClientDomain.OnUiThread(() =>
 			{
 				var grid = new SystemItemsGrid();
 				using (Show(grid))
 				{
 					GridView view = GridOf(grid);
-					PumpUntil(() => view.RowCount > 0, 30);
+					ClientDomain.PumpUntil(() => view.RowCount > 0, 30);
 					return Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "Name")).ToArray();
 				}
 			});
@@ -197,13 +136,13 @@ namespace Valreren.Tests
 		/// </summary>
 		public int[][] AlarmSummaryBestFit()
 		{
-			return OnUiThread(() =>
+			return ClientDomain.OnUiThread(() =>
 			{
 				var grid = new AlarmSummaryGrid();
 				using (Show(grid))
 				{
 					GridView view = GridOf(grid);
-					PumpUntil(() => view.Columns["Text"] != null && view.Columns["Text"].Visible, 30);
+					ClientDomain.PumpUntil(() => view.Columns["Text"] != null && view.Columns["Text"].Visible, 30);
 					int[] before = view.VisibleColumns.Select(c => c.Width).ToArray();
 
 					DataGridView table = view.GridControl.Controls.OfType<DataGridView>().Single();
