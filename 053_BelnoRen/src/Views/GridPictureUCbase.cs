@@ -100,13 +100,34 @@ namespace BelnoRen.Views
     }
 
     /// <summary>
-    /// The event log picture.
+    /// The event log picture. Each second (with the monitor's alarm flash) the grid reads the
+    /// events newer than it shows, of the first fetch choice (the newest 1000), and then goes to
+    /// the newest event unless the user holds a row.
     /// </summary>
     public class RcEventLogViewUC : GridPictureUCbase
     {
+        private readonly RcEventLogGrid m_EventLog;
+
         public RcEventLogViewUC(string initialName, bool isPermanent)
-            : base(new RcEventLogGrid(), initialName, isPermanent)
+            : this(new RcEventLogGrid(), initialName, isPermanent)
         {
+        }
+
+        private RcEventLogViewUC(RcEventLogGrid grid, string initialName, bool isPermanent)
+            : base(grid, initialName, isPermanent)
+        {
+            m_EventLog = grid;
+        }
+
+        public override void ConstructionFinished()
+        {
+            m_EventLog.LastActivityOnLoad();
+        }
+
+        public override void AlarmFlashInternal(Color flashColor)
+        {
+            if (m_EventLog.RefreshMe(m_EventLog.GetFetchChoiceEnum()[0]))
+                m_EventLog.ManipulateRowSelection(false);
         }
     }
 
