@@ -13,8 +13,8 @@ namespace Valreren.Framework.Business
     /// Base of the monitor's detail controllers (the event log). When its view is loaded the
     /// controller sets up its activity (InitializeControllerActivity), which ends by starting the
     /// controller's actions marked [AppAction(type, true)] with the activity's data; showing the
-    /// browser list hands the view its now ready controller. The actor, restriction and
-    /// privileges record what the user may do in this controller.
+    /// browser list hands the view its now ready controller. The actions start only for an
+    /// actor the user holds a privilege for (recorded unrestricted).
     /// </summary>
     public class IMonitorVariousControllerBase : MVCMultiBrokerControllerBase
     {
@@ -98,10 +98,13 @@ namespace Valreren.Framework.Business
         }
 
         /// <summary>
-        /// Runs the actions marked to run on start with the activity's data.
+        /// Runs the actions marked to run on start with the activity's data, when the user holds a
+        /// privilege for the controller's actor.
         /// </summary>
         protected void InitiateApplicationActionExecution(object[] args)
         {
+            if (!m_UserActualPrivileges.Exists(privilege => privilege.Key == m_Actor))
+                return;
             foreach (MethodInfo action in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 AppActionAttribute attribute = (AppActionAttribute)Attribute.GetCustomAttribute(action, typeof(AppActionAttribute));
