@@ -40,7 +40,7 @@ namespace Valreren.Tests
 			Assert.All(shown, description => Assert.Contains(description, log));
 		}
 
-		[Fact(Skip = "The DataEngine keeps no event log under Mono yet: its storage folders are made with backslashes in their names, and the log file is saved under the slash form (037 RcEventLogStorage)")]
+		[Fact]
 		public void EventLogScreenShowsANewEventOnRefresh()
 		{
 			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.EventLog("Gate 4 closed"));
