@@ -394,6 +394,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Sets the value; when the change is cancelled the control shows the old value again.</summary>
         protected bool SetEditValue(object value, bool fromControl)
         {
+            value = ConvertEditValue(value);
             if (updating || Equals(value, editValue)) return true;
             var changing = new ChangingEventArgs(editValue, value);
             EditValueChanging?.Invoke(this, changing);
@@ -415,6 +416,7 @@ namespace DevExpress.XtraEditors
         protected abstract void ShowValue(object value);
         protected virtual string ValueText(object value) => value == null || value == DBNull.Value ? "" : properties.DisplayFormat.Format(value);
         protected virtual object ParseText(string text) => text;
+        protected virtual object ConvertEditValue(object value) => value;
 
         protected virtual void ApplyProperties()
         {
@@ -545,6 +547,8 @@ namespace DevExpress.XtraEditors
         public decimal Value { get => Convert.ToDecimal(EditValue ?? 0m); set => EditValue = value; }
         bool RaiseSpin(bool up) => OnSpin(up);
         protected override object ParseText(string text) => decimal.TryParse(text, out var d) ? d : 0m;
+        /// <summary>A spin edit holds its value as a decimal, whatever number it is given.</summary>
+        protected override object ConvertEditValue(object value) => value == null || value == DBNull.Value ? value : Convert.ToDecimal(value);
         protected override void ShowValue(object value)
         {
             decimal d = value == null || value == DBNull.Value ? 0m : Convert.ToDecimal(value);

@@ -1,5 +1,20 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BelnoRen.Views;
 using Valreren.Business.Settings;
+using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Foundation.UserAuthenticationMonitor;
+using Valreren.Remoting.Configuration;
+using Valreren.Foundation.UserAuthenticationCommon;
+using Valreren.Domain.TechnicalServices.UserTasksClient;
+using Valreren.Domain.TechnicalServices.UserTasksCommon;
+using BelnoRen.Configuration.EmailSettings;
+using DevExpress.XtraEditors;
 using Xunit;
 
 namespace Valreren.Tests
@@ -25,6 +40,289 @@ namespace Valreren.Tests
             Assert.Equal(ClockConfigMainRule.AllClocksOnMainPC, terminal.MainRule);
             Assert.Equal(ClockConfigLMTsetMethod.NoLMTsetMethod, terminal.HowSetLMT);
             Assert.Equal(ClockConfigControlOrigin.SetOnMainPC, terminal.WhereToSet);
+        }
+    }
+
+    /// <summary>
+    /// The monitor's setup screens (VALREREN Setup, its e-mail dialogs, users, the task editor), opened in the client's own
+    /// domain against the started server as their menus open them; each job is done as a user does it and the server's
+    /// broker is asked for the result.
+    /// </summary>
+    public class ClientSettingsTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server_;
+
+        public ClientSettingsTests(ServerFixture server)
+        {
+            server_ = server;
+        }
+
+        private ISystemSettingsBroker SettingsBroker
+        {
+            get { return server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker"); }
+        }
+
+        private ISystemSettings Settings()
+        {
+            return SettingsBroker.GetAll().First();
+        }
+
+        [Fact]
+        public void SetupOkSendsTheChangedDisconnectAlarmDelayToTheServer()
+        {
+            int minutes = (int)Settings().AlarmOptions.LossOfPowerAlarmDelay.TotalMinutes + 7;
+
+            ClientDomain.Run((SettingsScreens client) => client.SetDisconnectAlarmDelay(minutes));
+
+            Assert.True(Settings().AlarmOptions.LossOfPowerSurveillanceEnabled);
+            Assert.Equal(TimeSpan.FromMinutes(minutes), Settings().AlarmOptions.LossOfPowerAlarmDelay);
+        }
+
+        [Fact]
+        public void ANewMailAddressJoinsTheFirstNotificationGroupOnTheServer()
+        {
+            string group = ClientDomain.Run((SettingsScreens client) => client.AddRecipientToFirstGroup("Reefer deck", "deck@ship.example"));
+
+            var actions = SettingsBroker.GetActionsGeneral();
+            var recipient = actions.EmailNotificationParms.EmailRecipient.Single(r => r.EmailAddress == "deck@ship.example");
+            Assert.Equal("Reefer deck", recipient.Description);
+            int parameters = actions.Actions.ActionSpec.Single(spec => spec.Name == group).ParametersRef;
+            Assert.Contains(actions.EmailNotificationParms.EmailRecipients, link => link.ParmSetRef == parameters && link.EmailRecipientRow.EmailAddress == "deck@ship.example");
+        }
+
+        [Fact]
+        public void TestEmailGoesOutThroughTheServersMailSettings()
+        {
+            // A mail server address that names a folder has the server's mails written there.
+            string pickup = ProgramRunner.NewTempFolder();
+
+            ClientDomain.Run((SettingsScreens client) => client.SendTestEmail(pickup, "deck@ship.example"));
+
+            Assert.Equal(pickup, Settings().MailServerParams.MailServerName);
+            string mail = File.ReadAllText(Directory.GetFiles(pickup).Single());
+            Assert.Contains("deck@ship.example", mail);
+            Assert.Contains("Test email", mail);
+        }
+
+        [Fact]
+        public void UserAdministratorAddsAUserWithTheChosenRole()
+        {
+            ClientDomain.Run((SettingsScreens client) => client.AddUser("Deck1", "Deck hand", "ReeferTechnicianDaily"));
+
+            UserAccountList accounts;
+            UserRoleList roles;
+            SettingsBroker.GetUserAccountsAndRoles(out accounts, out roles);
+            UserAccount account = accounts.GetUserAccount("Deck1");
+            Assert.Equal("Deck hand", account.UserName);
+            Assert.Equal("ReeferTechnicianDaily", account.AttachedRoleName);
+        }
+
+        [Fact]
+        public void TaskEditorHandsTheNewTaskForTheContainerToTheTaskServer()
+        {
+            string[] task = ClientDomain.Run((SettingsScreens client) => client.CreateTask("Check the drain"));
+
+            Assert.Equal("Check the drain", task[0]);
+            Assert.NotEqual("", task[1]);
+        }
+    }
+
+    /// <summary>The setup screens in the client's domain, each on a UI thread of its own.</summary>
+    public class SettingsScreens : MarshalByRefObject
+    {
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>
+        /// Shows the form and does the job, once the user authentication is watched as the monitor window starts it: with the
+        /// server's settings, a log-on asked for failing the job; the user is logged on.
+        /// </summary>
+        private static void Open(Form form, string user, string password, Action<Form> job)
+        {
+            var broker = RemotingConfigBase.Instance.GetBroker<ISystemSettingsBroker, ISystemSettings>();
+            UserAuthenticationMonitor.InitUserAuthenticationMonitor(broker, broker.GetAll().First(),
+                (id, action, parent, force) => { throw new InvalidOperationException("Log-on asked for " + action); });
+            UserAuthenticationMonitor.SetCurrentUser(user, password);
+            form.Show();
+            Application.DoEvents();
+            job(form);
+            if (failure_ != null)
+                throw new InvalidOperationException("In a dialog", failure_);
+        }
+
+        /// <summary>What went wrong in a dialog: it is closed then, and the job fails with it.</summary>
+        private static Exception failure_;
+
+        /// <summary>Once a dialog of the kind opens (it blocks the button that opens it), does the user's part in it.</summary>
+        private static void WhenShown<TForm>(Action<TForm> act, Func<TForm, bool> which = null) where TForm : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                TForm dialog = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                try { act(dialog); }
+                catch (Exception failure) { failure_ = failure; dialog.Close(); }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes the next message box the screen shows, as its OK does.</summary>
+        private static void WhenMessageBoxShown()
+        {
+            WhenShown<Form>(box => box.Close(), form => form.GetType().Name == "MessageBoxForm");
+        }
+
+        /// <summary>VALREREN Setup: disconnect alarms on, the delay set, OK.</summary>
+        public bool SetDisconnectAlarmDelay(int minutes)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var setup = new SettingsForm();
+                Open(setup, "xxx", "999", form =>
+                {
+                    Field<CheckEdit>(form, "cbEnableDisconnectAlarms").Checked = true;
+                    Field<SpinEdit>(form, "seDisconnectDelay").Value = minutes;
+                    Field<Button>(form, "butOK").PerformClick();
+                });
+                return setup.IsDisposed;
+            });
+        }
+
+        /// <summary>
+        /// VALREREN Setup, alarms tab: e-mail notification on, "Email addresses..." adds the recipient, "Notification groups..."
+        /// checks it in the first group, OK. Answers the group's name.
+        /// </summary>
+        public string AddRecipientToFirstGroup(string name, string address)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                string group = null;
+                Open(new SettingsForm(), "xxx", "999", form =>
+                {
+                    var emailEnabled = Field<CheckEdit>(form, "cbEmailNotificationEnabled");
+                    Field<TabControl>(form, "tabControl1").SelectedTab = (TabPage)emailEnabled.Parent.Parent;
+                    if (!emailEnabled.Checked)
+                    {
+                        WhenMessageBoxShown();
+                        emailEnabled.Checked = true;
+                    }
+
+                    WhenShown<EditMailAddressesForm>(addresses =>
+                    {
+                        WhenShown<EditRecipientForm>(recipient =>
+                        {
+                            Field<TextBox>(recipient, "txt_Name").Text = name;
+                            Field<TextBox>(recipient, "txt_Email").Text = address;
+                            Field<Button>(recipient, "but_OK").PerformClick();
+                        });
+                        addresses.Controls.OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                        addresses.Controls.OfType<Button>().Single(b => b.Text == "Close").PerformClick();
+                    });
+                    Field<Button>(form, "butEditEmailAddresses").PerformClick();
+
+                    WhenShown<EditNotificationGroupsForm>(groups =>
+                    {
+                        var recipients = Field<CheckedListBox>(groups, "lb_EmailRecipients");
+                        recipients.SetItemChecked(recipients.Items.Cast<IRecipient>().ToList().FindIndex(r => r.EmailAddress == address), true);
+                        group = Field<TextBox>(groups, "txt_GroupName").Text;
+                        Field<Button>(groups, "but_OK").PerformClick();
+                    });
+                    Field<Button>(form, "butConfigureNotificationGroups").PerformClick();
+
+                    Field<Button>(form, "butOK").PerformClick();
+                });
+                return group;
+            });
+        }
+
+        /// <summary>
+        /// VALREREN Setup: e-mail notification on, the Email server tab's mail server set, Apply, "Send test email..." to the
+        /// address, Send; the result's message box closed.
+        /// </summary>
+        public bool SendTestEmail(string mailServer, string address)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var setup = new SettingsForm();
+                Open(setup, "xxx", "999", form =>
+                {
+                    var emailEnabled = Field<CheckEdit>(form, "cbEmailNotificationEnabled");
+                    var tabs = Field<TabControl>(form, "tabControl1");
+                    tabs.SelectedTab = (TabPage)emailEnabled.Parent.Parent;
+                    if (!emailEnabled.Checked)
+                    {
+                        WhenMessageBoxShown();
+                        emailEnabled.Checked = true;
+                    }
+                    tabs.SelectedTab = tabs.TabPages["EmailNotificationTab"];
+                    Field<TextEdit>(form, "txtMailServer").Text = mailServer;
+                    Field<TextEdit>(form, "txtSenderDomain").Text = "ship.example";
+                    Field<Button>(form, "butApply").PerformClick();
+
+                    WhenShown<SendTestEmailForm>(dialog =>
+                    {
+                        dialog.Controls.OfType<TextBox>().Single().Text = address;
+                        dialog.Controls.OfType<Button>().Single(b => b.Text == "Send").PerformClick();
+                    });
+                    WhenMessageBoxShown();
+                    Field<Button>(form, "butTestSendMail").PerformClick();
+                    form.Close();
+                });
+                return setup.IsDisposed;
+            });
+        }
+
+        /// <summary>Tools, User Administrator: Add, the new user's ID, name and role, OK, then OK.</summary>
+        public bool AddUser(string id, string name, string role)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var administrator = new UserAdministrator();
+                Open(administrator, "UserAdm", "ADMIN_PASSWORD_PLACEHOLDER", form =>
+                {
+                    WhenShown<UserCreateEdit>(user =>
+                    {
+                        var boxes = user.Controls.OfType<TextBox>().ToList();
+                        boxes[0].Text = id;
+                        boxes[1].Text = name;
+                        user.Controls.OfType<ComboBox>().Single().SelectedItem = role;
+                        user.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    });
+                    Field<Button>(form, "butAddUser").PerformClick();
+                    Field<Button>(form, "butOK").PerformClick();
+                });
+                return administrator.IsDisposed;
+            });
+        }
+
+        /// <summary>
+        /// A container's "Create task": the task editor for the first container of the server, a task type chosen, the
+        /// description typed, OK. Answers the description and the containers of the task the monitor's task server holds.
+        /// </summary>
+        public string[] CreateTask(string description)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var tasks = new TemporaryUserTaskServer();
+                var containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>();
+                List<IReeferContainer> target = null;
+                if (!ClientDomain.PumpUntil(() => (target = containers.GetAll().Take(1).ToList()).Count > 0, 60))
+                    throw new TimeoutException("The server has no containers");
+                string id = tasks.GetNextTaskId();
+                Open(new TaskEditor(id, target, tasks), "xxx", "999", form =>
+                {
+                    Field<ComboBoxEdit>(form, "cmbTaskType").SelectedIndex = 1;
+                    Field<MemoEdit>(form, "memTaskDescription").Text = description;
+                    Field<Button>(form, "butOK").PerformClick();
+                });
+                UserTask task = tasks.GetUserTasks(false).Single(t => t.TaskID == id);
+                return new[] { task.TaskDescription, string.Join(",", task.AutoContainersGroup.ContainerIDs.Concat(task.RdcContainersGroup.ContainerIDs).Concat(task.ManualContainersGroup.ContainerIDs)) };
+            });
         }
     }
 }

@@ -111,7 +111,7 @@ namespace BelnoRen.Configuration.EmailSettings
         private readonly List<IRecipient> m_Recipients = new List<IRecipient>();
         private readonly List<IEmailTemplate> m_Templates = new List<IEmailTemplate>();
         private readonly List<Group> m_Groups = new List<Group>();
-        private readonly Dictionary<string, string> m_Original;
+        private Dictionary<string, string> m_Original;
 
         private EmailSettings(ActionsGeneralCommon actions)
         {
@@ -224,7 +224,7 @@ namespace BelnoRen.Configuration.EmailSettings
         }
 
         /// <summary>
-        /// The server's general actions with these settings written into them.
+        /// The server's general actions with these settings written into them; from then on they count as unchanged.
         /// </summary>
         public ActionsGeneralCommon GetAsActions()
         {
@@ -249,6 +249,7 @@ namespace BelnoRen.Configuration.EmailSettings
                 foreach (var recipient in group.Recipients)
                     mail.EmailRecipients.AddEmailRecipientsRow(parameters, rowOfRecipient[recipient]);
             }
+            m_Original = Snapshot();
             return m_Actions;
         }
     }
