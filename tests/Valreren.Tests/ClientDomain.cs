@@ -11,18 +11,34 @@ namespace Valreren.Tests
 	/// </summary>
 	internal static class ClientDomain
 	{
-		// One domain for the whole run, never unloaded: on Mono, once a domain whose lists hooked the proxies' PropertyChanged
-		// is unloaded, a later domain doing the same crashes the runtime (SIGSEGV in BindingList.HookPropertyChanged); domains
-		// left alive side by side hold the same log files against each other.
-		private static readonly Lazy<AppDomain> s_Client = new Lazy<AppDomain>(() =>
+		/// <summary>
+		/// The client's program folder with the tests beside it, so that the client's domain loads each assembly once, from
+		/// there (loaded from two folders, the client's business objects fail to cast, and Mono crashes in a binding list).
+		/// </summary>
+		private static readonly Lazy<string> s_Folder = new Lazy<string>(() =>
 		{
-			string bin = ProgramRunner.BinFolder("BelnoRen");
-			return AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "BelnoRen.exe.config") });
+			string folder = ProgramRunner.NewTempFolder();
+			foreach (string file in Directory.GetFiles(ProgramRunner.BinFolder("BelnoRen")))
+				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+			File.Copy(typeof(ClientDomain).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(ClientDomain).Assembly.Location)));
+			return folder;
 		});
 
 		public static T Run<TScreens, T>(Func<TScreens, T> job) where TScreens : MarshalByRefObject
 		{
-			return job((TScreens)s_Client.Value.CreateInstanceFromAndUnwrap(typeof(TScreens).Assembly.Location, typeof(TScreens).FullName));
+			string folder = s_Folder.Value;
+			AppDomain client = AppDomain.CreateDomain("BelnoRen", null, new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "BelnoRen.exe.config") });
+			try
+			{
+				return job((TScreens)client.CreateInstanceAndUnwrap(typeof(TScreens).Assembly.FullName, typeof(TScreens).FullName));
+			}
+			finally
+			{
+				// The client's remoting and notification threads may keep the domain; it goes with the process then.
+				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
+				unload.Start();
+				unload.Join(20000);
+			}
 		}
 
 		/// <summary>Runs a screen on a UI thread of its own (in the client's domain); its exception comes back as the message.</summary>
