@@ -67,11 +67,14 @@ namespace Valreren.Tests
 		{
 			string file = BaplieFile();
 
-			// "Read planning file" on the file, then "Information".
-			string[] shown = ClientDomain.Run<DetailScreens, string[]>(client => client.ReadPlanningFile(file) ? client.PlanningInformation(file) : null);
+			// "Read planning file" on the file, then, once the server has counted the import, "Information".
+			var statistics = server_.Broker<IStatisticsBroker>("StatisticsBroker");
+			string[] shown = ClientDomain.Run<DetailScreens, string[]>(client => client.ReadPlanningFile(file)
+				&& ServerFixture.WaitFor(() => statistics.GetAll().First().LoadDataStatus.Imported + statistics.GetAll().First().LoadDataStatus.Updated > 0, 30)
+				? client.PlanningInformation(file) : null);
 
 			Assert.Contains(Containers.GetAll(), c => c.ContainerID == "DEFU7654320");
-			LoadDataStatus status = server_.Broker<IStatisticsBroker>("StatisticsBroker").GetAll().First().LoadDataStatus;
+			LoadDataStatus status = statistics.GetAll().First().LoadDataStatus;
 			Assert.Equal(file, status.FileName);
 			Assert.Equal(new[] { file, status.Imported.ToString(), status.Updated.ToString() }, shown);
 			Assert.Equal(2, status.Imported + status.Updated);
