@@ -45,7 +45,7 @@ namespace Valreren.Tests
 		{
 			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.EventLog("Gate 4 closed"));
 
-			Assert.Equal("Gate 4 closed", shown[0]);
+			Assert.Contains("Gate 4 closed", shown);
 		}
 
 		[Fact]
@@ -107,7 +107,8 @@ namespace Valreren.Tests
 				{
 					RemotingConfigBase.Instance.GetBroker<IRcEventLogBroker, IRcEventLog>().RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Operation, newEvent, "", "", "",
 						RcGeneralEvent.RcEventScopes.System, Guid.Empty, "Gate 4", "", RcGeneralEvent.RcEventTriggers.System, "ClientGridTests"));
-					ClientDomain.PumpUntil(() => grid.RefreshMe("1000") && (string)view.GetRowCellValue(0, "EventDescription") == newEvent, 30);
+					// The server's own events may come after it meanwhile.
+					ClientDomain.PumpUntil(() => grid.RefreshMe("1000") && Enumerable.Range(0, view.RowCount).Any(row => (string)view.GetRowCellValue(row, "EventDescription") == newEvent), 30);
 				}
 				return Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "EventDescription")).ToArray();
 			});
