@@ -183,7 +183,7 @@ namespace Valreren.Tests
         public static (AppDomain Domain, BrokerHost Host) Start(string folder)
         {
             string configFile = Path.Combine(folder, "BrokerHost.config");
-            File.WriteAllText(configFile, File.ReadAllText(Path.Combine(folder, "DataEngine.exe.config"))
+            File.WriteAllText(configFile, File.ReadAllText(Path.Combine(folder, "VALREREN6.DataEngine.exe.config"))
                 .Replace("\"9500\"", "\"" + nextPort_++ + "\"").Replace("\"19501\"", "\"" + nextPort_++ + "\""));
             AppDomain domain = AppDomain.CreateDomain("Brokers" + nextPort_, null,
                 new AppDomainSetup { ApplicationBase = folder + Path.DirectorySeparatorChar, ConfigurationFile = configFile });
@@ -202,7 +202,7 @@ namespace Valreren.Tests
             InstallationFolders.SetPath(Valreren6Apps.ContainerLogs, Path.Combine(folder, "Container log files"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
             OptionControl.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Data\License.xml"));
-            var names = (string[])Type.GetType("Valreren.DataEngine.Program, DataEngine")
+            var names = (string[])Type.GetType("Valreren.DataEngine.Program, VALREREN6.DataEngine")
                 .GetField("BrokerNames", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             brokers_ = new List<IBrokerBase>();
             foreach (string name in names)

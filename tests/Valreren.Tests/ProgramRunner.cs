@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace Valreren.Tests
 {
@@ -12,7 +13,7 @@ namespace Valreren.Tests
 
         public static Process Start(string project, string arguments, IDictionary<string, string> environment = null)
         {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(BinFolder(project), project + ".exe") + "\" " + arguments)
+            var info = new ProcessStartInfo("mono", "\"" + Directory.GetFiles(BinFolder(project), "*" + project + ".exe").Single() + "\" " + arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
