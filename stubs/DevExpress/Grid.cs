@@ -306,7 +306,8 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
         internal GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         internal GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
-        public GridColumn AddField(string fieldName) { var c = view.CreateColumn(); c.FieldName = fieldName; Add(c); return c; }
+        // A column made for a field is named "col" and the field's name.
+        public GridColumn AddField(string fieldName) { var c = view.CreateColumn(); c.FieldName = fieldName; c.Name = "col" + fieldName; Add(c); return c; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
         protected override void InsertItem(int index, GridColumn item) { item.View = view; base.InsertItem(index, item); view.Relayout(); }
         protected override void RemoveItem(int index) { this[index].View = null; base.RemoveItem(index); view.Relayout(); }
@@ -504,12 +505,14 @@ namespace DevExpress.XtraGrid.Views.Base
             else refresh();
         }
 
-        /// <summary>The properties of the list's items: from a typed list, else from the item type or the first item.</summary>
+        /// <summary>The properties of the list's items: an interface's with its base interfaces', else from a typed list, the item type or the first item.</summary>
         PropertyDescriptorCollection ItemProperties()
         {
             if (list == null) return null;
+            var itemType = ((list as BindingSource)?.List ?? list).GetType().GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>)).Select(i => i.GetGenericArguments()[0]).FirstOrDefault();
+            if (itemType != null && itemType.IsInterface)
+                return new PropertyDescriptorCollection(new[] { itemType }.Concat(itemType.GetInterfaces()).SelectMany(t => TypeDescriptor.GetProperties(t).Cast<PropertyDescriptor>()).ToArray());
             if (list is ITypedList typed) return typed.GetItemProperties(null);
-            var itemType = list.GetType().GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>)).Select(i => i.GetGenericArguments()[0]).FirstOrDefault();
             if (itemType != null && itemType != typeof(object)) return TypeDescriptor.GetProperties(itemType);
             return list.Count > 0 ? TypeDescriptor.GetProperties(list[0]) : new PropertyDescriptorCollection(null);
         }
@@ -520,7 +523,7 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (PropertyDescriptor p in properties)
             {
                 if (typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[])) continue;
-                var c = CreateColumn(); c.FieldName = p.Name; c.Caption = p.DisplayName; c.VisibleIndex = i++;
+                var c = CreateColumn(); c.FieldName = p.Name; c.Name = "col" + p.Name; c.Caption = p.DisplayName; c.VisibleIndex = i++;
                 Columns.Add(c);
             }
         }

@@ -8,6 +8,8 @@ using BelnoRen.Views;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using BelnoRen.Settings;
+using Valreren.Business.Interfaces;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
@@ -56,6 +58,16 @@ namespace Valreren.Tests
 			var nodes = server_.Broker<IDanbussNodeBroker>("DanbussNodeBroker").GetAll().Cast<IDanbussNode>().ToList();
 			Assert.NotEmpty(nodes);
 			Assert.All(nodes, node => Assert.Contains(node.Name, shown));
+		}
+
+		[Fact]
+		public void ContainerListShowsTheServersContainers()
+		{
+			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.ContainerList());
+
+			var containers = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker").GetAll().Cast<IReeferContainer>().Select(c => c.ContainerID).ToList();
+			Assert.NotEmpty(containers);
+			Assert.Equal(containers.OrderBy(id => id), shown.OrderBy(id => id));
 		}
 
 		[Fact]
@@ -128,6 +140,28 @@ namespace Valreren.Tests
 					ClientDomain.PumpUntil(() => view.RowCount > 0, 30);
 					return Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "Name")).ToArray();
 				}
+			});
+		}
+
+		/// <summary>
+		/// The container IDs the "All containers" list shows once it shows every container of the server. The list's grid is
+		/// opened as the monitor's container list picture holds it (the picture's own buttons are WPF).
+		/// </summary>
+		public string[] ContainerList()
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
+				MonitorConfiguration.Init(files, files.GetAll().First());
+				var grid = new ContainerSummaryGrid { CurrentLayout = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid])
+					.Single(layout => layout.Name == FlashingGridBase.c_AllContainersListName) };
+				// Not disposed, as the event log grid.
+				Show(grid);
+				GridView view = GridOf(grid);
+				IReeferContainerBroker containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>();
+				Func<string[]> shown = () => Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "ContainerID")).ToArray();
+				ClientDomain.PumpUntil(() => shown().Length > 0 && shown().Length == containers.GetAll().Count(), 30);
+				return shown();
 			});
 		}
 

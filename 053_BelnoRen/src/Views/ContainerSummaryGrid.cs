@@ -953,6 +953,24 @@ namespace BelnoRen.Views
             notFoundDps.Add(ContainerDataPoint.Generic_Diagnostic_CurrentSlaveNodeNo);
             notFoundDps.Add(ContainerDataPoint.Fourpole_General_PlugStatus);
             notFoundDps.Add(ContainerDataPoint.Fourpole_General_LastUpdated);
+            notFoundDps.Add(ContainerDataPoint.Generic_General_ControllerManufacturer);
+            notFoundDps.Add(ContainerDataPoint.Generic_Diagnostic_CurrentMaster);
+            notFoundDps.Add(ContainerDataPoint.Generic_Diagnostic_TotalTimeOnline);
+            notFoundDps.Add(ContainerDataPoint.Generic_Modem_Routing);
+            notFoundDps.Add(ContainerDataPoint.ThermoKing_General_EvaporatorSpeed);
+            notFoundDps.Add(ContainerDataPoint.Fourpole_General_Defrosting);
+            notFoundDps.Add(ContainerDataPoint.Fourpole_General_InRange);
+            notFoundDps.Add(ContainerDataPoint.CDA_GeoHasBeenAtSea);
+            notFoundDps.Add(ContainerDataPoint.CM_ControllerMessage);
+            notFoundDps.Add(ContainerDataPoint.COND_TrackingDevice);
+            notFoundDps.Add(ContainerDataPoint.DeepFrozenTemp);
+            notFoundDps.Add(ContainerDataPoint.ROTempSP);
+            notFoundDps.Add(ContainerDataPoint.CDA_ModemAvailable);
+            notFoundDps.Add(ContainerDataPoint.Ctrl00CommballOk);
+            // Nor the business layer's own datapoints (AlarmDateTime on) and the end marker.
+            foreach (ContainerDataPoint dp in System.Enum.GetValues(typeof(ContainerDataPoint)))
+                if (dp >= ContainerDataPoint.AlarmDateTime && dp <= ContainerDataPoint.NUM_CONTAINER_DATA_POINTS)
+                    notFoundDps.Add(dp);
 
             // Every ContainerDataPoint value must either have a column or be listed in
             // notFoundDps. A new enum value without one of these stops initialisation with an
