@@ -54,7 +54,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             foreach (RDCcontRecord rec in sortedList)
             {
 
-                string power = GetValueString(rec.Cont, ContainerDataPoint.PowerStatus, false);
+                string power = GetValueString(rec.Cont, ContainerDataPoint.Generic_General_PowerStatus, false);
 
                 // An empty power status falls back to Power1 with "E0" for missing, so the file
                 // matches what the server shows for a container without a circuit board.
@@ -69,9 +69,9 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 // Field order gives 11 fields over 10 separators: ID, location, blank, power,
                 // return, disch1, disch3, disch5, setpoint, return code, alarm text. ReadRecord
                 // reads items[3] to items[10] in this same order.
-                strLine = strLine + ';' + power + ';' + GetValueString(rec.Cont, ContainerDataPoint.ReturnTemp,true) + ';'
+                strLine = strLine + ';' + power + ';' + GetValueString(rec.Cont, ContainerDataPoint.Generic_Measurement_ReturnTemp,true) + ';'
                     + GetValueString(rec.Cont, ContainerDataPoint.DischTemp1,true) + ';' + GetValueString(rec.Cont, ContainerDataPoint.DischTemp3,true) + ';' + GetValueString(rec.Cont, ContainerDataPoint.DischTemp5, true) + ';'
-                    + GetValueString(rec.Cont, ContainerDataPoint.SetPointTemp, true) + ';' + GetValueString(rec.Cont, ContainerDataPoint.ReturnCode, false) + ';' + rdcServer.m_GetRDCalarmText(rec.Cont);
+                    + GetValueString(rec.Cont, ContainerDataPoint.Generic_Setpoint_Temperature, true) + ';' + GetValueString(rec.Cont, ContainerDataPoint.ReturnCode, false) + ';' + rdcServer.m_GetRDCalarmText(rec.Cont);
 
                 rdcFileContent += strLine;
             }
@@ -216,7 +216,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 somethingChanged = true;
             }
 
-            IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.ReturnTemp);
+            IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_ReturnTemp);
             // A return temperature with no communication that was last updated by PCT means the
             // container is under PCT, and its readings from this file are not applied.
             if ((dp != null) && (dp.State == ErrorState.NoCommunication) && (dp.LastUpdateSource == UpdateSource.PCT))
@@ -228,7 +228,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             }
 
             //old data , may not be newer than already registered
-            if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.PowerStatus, StripPossibleUnitCharacter(items[3]), UpdateSource.RDCserver, DoubleTime.Now,ref returnCodeError)) //value is old
+            if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.Generic_General_PowerStatus, StripPossibleUnitCharacter(items[3]), UpdateSource.RDCserver, DoubleTime.Now,ref returnCodeError)) //value is old
             {
                 if (returnCodeError == true)
                     unsorted = true; //it was old news that is not needed flagging as ignored
@@ -238,7 +238,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             }
             //old data , may not be newer than already registered
 
-            if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.ReturnTemp, StripPossibleUnitCharacter(items[4]), UpdateSource.RDCserver, DoubleTime.Now,ref returnCodeError)) //value is old
+            if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.Generic_Measurement_ReturnTemp, StripPossibleUnitCharacter(items[4]), UpdateSource.RDCserver, DoubleTime.Now,ref returnCodeError)) //value is old
             {
                 if (returnCodeError == true)
                     unsorted = true; //it was old news that is not needed flagging as ignored
@@ -277,7 +277,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             }
             //old data , may not be newer than already registered
 
-            if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.SetPointTemp, StripPossibleUnitCharacter(items[8]), UpdateSource.RDCserver, DoubleTime.Now, ref returnCodeError)) //value is old
+            if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.Generic_Setpoint_Temperature, StripPossibleUnitCharacter(items[8]), UpdateSource.RDCserver, DoubleTime.Now, ref returnCodeError)) //value is old
             {
                 if (returnCodeError == true)
                     unsorted = true; //it was old news that is not needed flagging as ignored

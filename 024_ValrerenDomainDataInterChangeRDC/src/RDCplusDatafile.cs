@@ -150,7 +150,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     }
                     else
                     {
-                        IDataPoint tmp = rec.Cont.GetDataPoint(ContainerDataPoint.LiveModuleCommunication_RmmPlus_BTmac);
+                        IDataPoint tmp = rec.Cont.GetDataPoint(ContainerDataPoint.Generic_Modem_BluetoothAddress);
                         if (tmp != null && tmp.State == ErrorState.DataOk)
                         {
                             cDat.RmmPlusBTmac = tmp.ValueString;
@@ -221,7 +221,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                     cDat.ControllerGroupName = ControllerGroupNames.Unknown;
 
                 // User note.
-                IDataPoint dpDone = rec.Cont.GetDataPoint(ContainerDataPoint.User_Updated);
+                IDataPoint dpDone = rec.Cont.GetDataPoint(ContainerDataPoint.RDC_General_NoteText);
                 // Only notes last set by the RDC are sent back; whitespace-only notes are dropped.
                 if (dpDone != null && dpDone.State == ErrorState.DataOk && dpDone.LastUpdateSource == UpdateSource.RDC)
                 {
@@ -543,14 +543,14 @@ namespace Valreren.Domain.DataInterChange.RDCserver
 
             bool isUpdateValueThatWasUsed = false;
 
-            IDataPoint dpUser = cont.GetDataPoint(ContainerDataPoint.User_Updated);
+            IDataPoint dpUser = cont.GetDataPoint(ContainerDataPoint.RDC_General_NoteText);
 
             // Bluetooth MAC of the monitoring module.
             if (!cDat.RmmPlusBTmac.Trim().Equals(String.Empty))
             {
                 // A failed set with isUpdateValueThatWasUsed true is a source conflict, not a
                 // write error; both mark the record as not fully used.
-                if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.LiveModuleCommunication_RmmPlus_BTmac, cDat.RmmPlusBTmac, UpdateSource.LiveXmlFileFromMaster, lastUpdated, ref isUpdateValueThatWasUsed))
+                if (!rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.Generic_Modem_BluetoothAddress, cDat.RmmPlusBTmac, UpdateSource.LiveXmlFileFromMaster, lastUpdated, ref isUpdateValueThatWasUsed))
                 {
                     if (!isUpdateValueThatWasUsed)
                         writeError = true;
@@ -566,7 +566,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 // Do not set notes when there already is a note that says it all.
                 if ( !(dpUser != null && dpUser.ValueNoUnitString.Equals(str) ) && !(dpUser == null && str.Equals("")) )
                 {
-                    if (rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.User_Updated, str, UpdateSource.RDC, lastUpdated, ref isUpdateValueThatWasUsed))
+                    if (rdcServer.m_SetContainerDataPoint(cont.Id, ContainerDataPoint.RDC_General_NoteText, str, UpdateSource.RDC, lastUpdated, ref isUpdateValueThatWasUsed))
                     {
                         usedSomething = true;
                     }

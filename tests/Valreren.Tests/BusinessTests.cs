@@ -386,7 +386,7 @@ namespace Valreren.Tests
         public void ADataPointSetByTheOperatorChangesTheContainerAndOutlivesARestart()
         {
             Guid container = Guid.Empty;
-            const ContainerDataPoint setpoint = ContainerDataPoint.ExpectedSetPointInDegreesCelcius;
+            const ContainerDataPoint setpoint = ContainerDataPoint.Generic_LoadData_Temperature;
             OverARestart(host =>
             {
                 container = host.ContainerGuid(host.ContainerIDs().First());
@@ -402,7 +402,7 @@ namespace Valreren.Tests
         [Fact]
         public void DataPointsAreRefusedForUnknownContainersUnreadableNumbersAndValuesTheRdcHolds()
         {
-            const ContainerDataPoint setpoint = ContainerDataPoint.ExpectedSetPointInDegreesCelcius;
+            const ContainerDataPoint setpoint = ContainerDataPoint.Generic_LoadData_Temperature;
             WithNewServer(host =>
             {
                 Guid container = host.ContainerGuid(host.ContainerIDs().First());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -63,11 +64,16 @@ namespace Valreren.Tests
 		[Fact]
 		public void ContainerListShowsTheServersContainers()
 		{
-			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.ContainerList());
+			IReeferContainerBroker broker = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker");
+			ServerFixture.WaitFor(() => broker.GetAll().Cast<IReeferContainer>().Count(c => c.ContainerID.StartsWith("SIMU") && c.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp) != null) == 3, 90);
+			string[][] shown = ClientDomain.Run<ClientScreens, string[][]>(client => client.ContainerList());
 
-			var containers = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker").GetAll().Cast<IReeferContainer>().Select(c => c.ContainerID).ToList();
-			Assert.NotEmpty(containers);
-			Assert.Equal(containers.OrderBy(id => id), shown.OrderBy(id => id));
+			// Each row: the container, its set point and the supply temperature polled from the PLS stand-in's reefers (which drifts).
+			var containers = broker.GetAll().Cast<IReeferContainer>()
+				.Select(c => c.ContainerID + " " + Convert.ToString(c.GetDataPointValue(ContainerDataPoint.Generic_Setpoint_Temperature), CultureInfo.InvariantCulture)).ToList();
+			Assert.Contains(containers, row => row.StartsWith("DEMO") && !row.EndsWith(" "));
+			Assert.Equal(containers.OrderBy(row => row), shown.Select(row => row[0] + " " + row[1]).OrderBy(row => row));
+			Assert.Equal(3, shown.Count(row => row[0].StartsWith("SIMU") && double.TryParse(row[2], NumberStyles.Float, CultureInfo.InvariantCulture, out _)));
 		}
 
 		[Fact]
@@ -144,10 +150,10 @@ namespace Valreren.Tests
 		}
 
 		/// <summary>
-		/// The container IDs the "All containers" list shows once it shows every container of the server. The list's grid is
+		/// The container IDs, set points and supply temperatures the "All containers" list shows once it shows every container of the server. The list's grid is
 		/// opened as the monitor's container list picture holds it (the picture's own buttons are WPF).
 		/// </summary>
-		public string[] ContainerList()
+		public string[][] ContainerList()
 		{
 			return ClientDomain.OnUiThread(() =>
 			{
@@ -159,7 +165,9 @@ namespace Valreren.Tests
 				Show(grid);
 				GridView view = GridOf(grid);
 				IReeferContainerBroker containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>();
-				Func<string[]> shown = () => Enumerable.Range(0, view.RowCount).Select(row => (string)view.GetRowCellValue(row, "ContainerID")).ToArray();
+				Func<string[][]> shown = () => Enumerable.Range(0, view.RowCount).Select(row => new[] { (string)view.GetRowCellValue(row, "ContainerID"),
+					Convert.ToString(view.GetRowCellValue(row, ContainerDataPoint.Generic_Setpoint_Temperature.ToString()), CultureInfo.InvariantCulture),
+					Convert.ToString(view.GetRowCellValue(row, ContainerDataPoint.Generic_Measurement_SupplyTemp.ToString()), CultureInfo.InvariantCulture) }).ToArray();
 				ClientDomain.PumpUntil(() => shown().Length > 0 && shown().Length == containers.GetAll().Count(), 30);
 				return shown();
 			});

@@ -45,6 +45,11 @@ namespace Valreren.Tests
 			Start("PLS");
 			Start("DataEngine");
 			Assert.True(WaitFor(() => Broker<IStatisticsBroker>("StatisticsBroker").ReadyForClientConnect, 120), "DataEngine did not get ready");
+			// Demo mode simulates every container's data too (the monitor's simulation menu toggles it): off, so that the PLS
+			// stand-in's reefers keep the values polled from them.
+			IReeferContainerBroker containers = Broker<IReeferContainerBroker>("ReeferContainerBroker");
+			if (containers.ToggleDataSimulation())
+				containers.ToggleDataSimulation();
 		}
 
 		private readonly string registry_;
@@ -123,7 +128,7 @@ namespace Valreren.Tests
 			ServerFixture.WaitFor(() =>
 			{
 				reefer = Containers.GetAll().FirstOrDefault(c => c.ContainerID == containerID);
-				return reefer != null && Equals(reefer.GetDataPointValue(ContainerDataPoint.OnlineStatus), true) && reefer.GetDataPointValue(ContainerDataPoint.SupplyTemperature) != null;
+				return reefer != null && Equals(reefer.GetDataPointValue(ContainerDataPoint.Generic_General_Online), true) && reefer.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp) != null;
 			}, 90);
 			return reefer;
 		}
@@ -135,7 +140,7 @@ namespace Valreren.Tests
 			{
 				IReeferContainer reefer = OnlineWithValues(id);
 				Assert.NotNull(reefer);
-				double supply = Convert.ToDouble(reefer.GetDataPointValue(ContainerDataPoint.SupplyTemperature));
+				double supply = Convert.ToDouble(reefer.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp));
 				Assert.InRange(supply, -30.0, 30.0);
 			}
 		}
@@ -158,7 +163,7 @@ namespace Valreren.Tests
 
 		private double Setpoint(string containerID)
 		{
-			return Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == containerID).GetDataPointValue(ContainerDataPoint.Setpoint));
+			return Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == containerID).GetDataPointValue(ContainerDataPoint.Generic_Setpoint_Temperature));
 		}
 
 		[Fact]
@@ -175,7 +180,7 @@ namespace Valreren.Tests
 				.Count(e => e.NewValue == (-18.0).ToString("F01") && (e.RcEventDescription.EndsWith("(Started)") || e.RcEventDescription.EndsWith("(FinishedOk)"))) == 2, 10));
 			// The polls go on after the command and show the reefer cooling below its old set point.
 			Assert.True(ServerFixture.WaitFor(() => Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID)
-				.GetDataPointValue(ContainerDataPoint.SupplyTemperature)) < 0.0, 30));
+				.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp)) < 0.0, 30));
 		}
 
 		/// <summary>The reefers' ISO controllers have no defrost sequence: the command is refused, not left running.</summary>

@@ -158,7 +158,7 @@ namespace Valreren.Business.Alarms
 
                         if(c != null)
                                    c.UpdateDatapointValue(
-                                                ContainerDataPoint.PtpSetpointsDiffer,
+                                                ContainerDataPoint.Generic_Internal_TemperatureSetpointIsOK,
                                                 !alarmState,
                                                 UpdateSource.RFC,
                                                 false,
@@ -168,7 +168,7 @@ namespace Valreren.Business.Alarms
                         // Caches the container's point, so later checks update it even when no
                         // alarm is present.
                         if (c != null)
-                            m_SetpointsDiffer = (DataPoint<bool>) c.GetDataPoint(ContainerDataPoint.PtpSetpointsDiffer);
+                            m_SetpointsDiffer = (DataPoint<bool>) c.GetDataPoint(ContainerDataPoint.Generic_Internal_TemperatureSetpointIsOK);
                     }
 
                     // Disabling alarms forces the state to false. A raised alarm is therefore

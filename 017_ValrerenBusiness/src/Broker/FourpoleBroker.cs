@@ -694,7 +694,7 @@ namespace Valreren.Business.Broker
                     foreach (IReeferContainer reeferContainer in reefers)
                     {
                         ReeferContainer fetchedAR = reeferContainer as ReeferContainer;
-                        IDataPoint ardp = fetchedAR.GetDataPoint(ContainerDataPoint.Location);
+                        IDataPoint ardp = fetchedAR.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location);
                         if (ardp != null && ardp.ObjectValue != null && !string.IsNullOrWhiteSpace(ardp.ObjectValue.ToString()))
                         {
                             string ar = ardp.ObjectValue.ToString();
@@ -716,7 +716,7 @@ namespace Valreren.Business.Broker
                             List<IDataPoint> dataPoints = dummyReferContainer.GetAllDataPoints();
                             foreach (IDataPoint dp in dataPoints)
                             {
-                                if ((dp.Key == ContainerDataPoint.ConnectedPlugLocation) || (dp.Key == ContainerDataPoint.ConnectedPlugNo))
+                                if ((dp.Key == ContainerDataPoint.Fourpole_General_StationID) || (dp.Key == ContainerDataPoint.Fourpole_General_PlugNo))
                                     newReefer.UpdateDatapointValue(dp.Key, dp.ObjectValue, dp.LastUpdateSource, dp.Obsoletable, dp.State, dp.LastUpdate);
                                 else
                                 {
@@ -981,7 +981,7 @@ namespace Valreren.Business.Broker
                     foreach (IReeferContainer reeferContainer in allReefers)
                     {
                         ReeferContainer fetchedAR = reeferContainer as ReeferContainer;
-                        IDataPoint ardp = fetchedAR.GetDataPoint(ContainerDataPoint.Location);
+                        IDataPoint ardp = fetchedAR.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location);
                         if (ardp != null && ardp.ObjectValue != null && !string.IsNullOrWhiteSpace(ardp.ObjectValue.ToString()))
                         {
                             string ar = ardp.ObjectValue.ToString();
@@ -1034,7 +1034,7 @@ namespace Valreren.Business.Broker
 
                         reefer.Is4poleDummy = true;
                         castedReefer.UpdateDatapointValue(ContainerDataPoint.ReeferControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
-                        castedReefer.UpdateDatapointValue(ContainerDataPoint.Location, plugConfig.Location, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                        castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, plugConfig.Location, false, ErrorState.PossiblyModifiedDueToDataCollision);
                     }
 
                     m_FourpolePlugStates[plugConfig.Location].Station = station;
@@ -1047,8 +1047,8 @@ namespace Valreren.Business.Broker
                     // interval, and a setting shorter than one interval gives 0.
                     m_FourpolePlugStates[plugConfig.Location].ConnectedTimer = (int)(m_Settings.FourPoleParams.CutOffTimeAfterPlugIn.TotalMilliseconds / m_FourpoleTimer.Interval);
 
-                    castedReefer.UpdateDatapointValue(ContainerDataPoint.ConnectedPlugLocation, station.AlternativeName, false, ErrorState.PossiblyModifiedDueToDataCollision);
-                    castedReefer.UpdateDatapointValue(ContainerDataPoint.ConnectedPlugNo, plugConfig.PlugNo, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                    castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_StationID, station.AlternativeName, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                    castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_PlugNo, plugConfig.PlugNo, false, ErrorState.PossiblyModifiedDueToDataCollision);
                     if (plugSignals[plugConfig.PlugNo].Defrosting)
                     {
                         m_FourpolePlugStates[plugConfig.Location].BeingDefrosting = true;
@@ -1080,10 +1080,10 @@ namespace Valreren.Business.Broker
                     continue;
 
                 // Whether new or known plug at charger, update the status based on the most recent FMM node polling
-                castedReefer.UpdateDatapointValue(ContainerDataPoint.ReeferCompressorRunning, plugSignals[plugConfig.PlugNo].CompressorRunning, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
-                castedReefer.UpdateDatapointValue(ContainerDataPoint.ReeferDefrostModeState, plugSignals[plugConfig.PlugNo].Defrosting, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
-                castedReefer.UpdateDatapointValue(ContainerDataPoint.ReeferDefrostModeStateAsLed, plugSignals[plugConfig.PlugNo].Defrosting, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
-                castedReefer.UpdateDatapointValue(ContainerDataPoint.TemperatureSetpointReached, plugSignals[plugConfig.PlugNo].TemperatureInRange, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
+                castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_CompressorRunning, plugSignals[plugConfig.PlugNo].CompressorRunning, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
+                castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_Defrosting, plugSignals[plugConfig.PlugNo].Defrosting, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
+                castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_Defrosting, plugSignals[plugConfig.PlugNo].Defrosting, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
+                castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_InRange, plugSignals[plugConfig.PlugNo].TemperatureInRange, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
                 castedReefer.UpdateDatapointValue(ContainerDataPoint.TemperatureSetpointReachedAsLed, plugSignals[plugConfig.PlugNo].TemperatureInRange, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
 
                 // The container counts as plugged in while any one of the three signals is active.

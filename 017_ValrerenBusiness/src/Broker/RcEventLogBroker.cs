@@ -261,7 +261,7 @@ namespace Valreren.Business.Broker
             if (cont == null) return String.Empty;
             
             // Ask for the Location datapoint
-		    IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.ScanContainerLocation); 
+		    IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location); 
 		    if (dp == null) return "(location unknown)";
 		    if (dp.State == ErrorState.Error) return "(location unknown)";
 		    return dp.ValueString;

@@ -59,7 +59,7 @@ namespace Valreren.Business.Broker
 						{
 							// "E0" represents a location in a feeder bay. This location should not go on the recently deleted list
 							if (lastKnownLocation != "E0")
-								theContainer.UpdateDatapointValue(ContainerDataPoint.PositionY, AddDeletedIndicator(lastKnownLocation));
+								theContainer.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, AddDeletedIndicator(lastKnownLocation));
 						}
 					}
 
@@ -81,7 +81,7 @@ namespace Valreren.Business.Broker
 					// ModemExpected is set only at creation time; existing containers keep their
 					// stored value.
 					var ei = EquipmentService.GetEquiptmentInfo(theContainer.ContainerID);
-					theContainer.UpdateDatapointValue(ContainerDataPoint.ModemExpected, ei.ModemExpected);
+					theContainer.UpdateDatapointValue(ContainerDataPoint.Generic_Internal_ModemExpected, ei.ModemExpected);
 					LGPRSbroker.Instance.ContainerCreated(containerID);
 				}
 				else
@@ -161,7 +161,7 @@ namespace Valreren.Business.Broker
 				// drops that container from the plan and never aborts the walk route generation.
 				try
 				{
-					object location = thisContainer.GetDataPointValue(ContainerDataPoint.PositionY);
+					object location = thisContainer.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location);
 
 					if (location != null)
 					{
@@ -496,7 +496,7 @@ namespace Valreren.Business.Broker
 
 		private void ResetMessageCounters(ReeferContainer cont)
 		{
-			ContainerDataPoint dp = ContainerDataPoint.TelegramsSent;
+			ContainerDataPoint dp = ContainerDataPoint.Generic_Diagnostic_MessageCount;
 			IDataPoint datapoint;
 
 			datapoint = cont.GetDataPoint(dp);
@@ -504,14 +504,14 @@ namespace Valreren.Business.Broker
 			if (datapoint != null)
 				cont.UpdateDatapointValue(dp, 0, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
 
-			dp = ContainerDataPoint.TelegramsInvalid;
+			dp = ContainerDataPoint.Generic_Diagnostic_InvalidCount;
 
 			datapoint = cont.GetDataPoint(dp);
 
 			if (datapoint != null)
 				cont.UpdateDatapointValue(dp, 0, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
 
-			dp = ContainerDataPoint.TelegramsNoReponce;
+			dp = ContainerDataPoint.Generic_Diagnostic_NoResponseCount;
 
 			datapoint = cont.GetDataPoint(dp);
 
@@ -532,7 +532,7 @@ namespace Valreren.Business.Broker
 			bool wasOnline = cont.Online;
 
 			// Notify slave online
-			cont.UpdateDatapointValue(ContainerDataPoint.OnlineStatus, true);
+			cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_Online, true);
 
 			if (!wasOnline)
 			{
@@ -540,20 +540,20 @@ namespace Valreren.Business.Broker
 				ContainerPlugStatusChanged(true, cont.ContainerID);
 
 				// Notify the slave of routing information
-				cont.UpdateDatapointValue(ContainerDataPoint.TelegramRoutingType, telegram.Routing);
+				cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_Routing, telegram.Routing);
 
 				// Create the 'initial online' date.
-				IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.TimeFirstOnline);
+				IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_FirstLoginUTC);
 
 				// The first-online time is written only if the datapoint does not exist yet, so it
 				// is kept across later reconnects.
 				if (dp == null)
 				{
-					cont.UpdateDatapointValue(ContainerDataPoint.TimeFirstOnline, ValrerenTime.UtcNow, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
+					cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_FirstLoginUTC, ValrerenTime.UtcNow, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
 				}
 
 				// Update the last online date
-				cont.UpdateDatapointValue(ContainerDataPoint.TimeLastOnline, ValrerenTime.UtcNow, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
+				cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LastLoginUTC, ValrerenTime.UtcNow, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
 
 				// Update the datapoint indicating the number of times the container came online
 				int numberOfTimesOnline = 1;
@@ -574,8 +574,8 @@ namespace Valreren.Business.Broker
 
 			// Network and node numbers are refreshed on every online telegram, including repeats
 			// for a container already online.
-			cont.UpdateDatapointValue(ContainerDataPoint.MasterNetNo, (int)telegram.Network, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
-			cont.UpdateDatapointValue(ContainerDataPoint.MasterNodeNo, (int)telegram.IDOnNetwork, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
+			cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNetNo, (int)telegram.Network, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
+			cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNodeNo, (int)telegram.IDOnNetwork, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
 		}
 
 		private void SetOffline(ReeferContainer container)
@@ -587,12 +587,12 @@ namespace Valreren.Business.Broker
 			{
 				// Update the total time online
 				TimeSpan addedTimeOnline = container.TotalTimeOnline;
-				container.UpdateDatapointValue(ContainerDataPoint.TotalOnlineTime, addedTimeOnline);
+				container.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_TotalTimeOnline, addedTimeOnline);
 
 				ContainerPlugStatusChanged(false, container.ContainerID);
 			}
 
-			container.UpdateDatapointValue(ContainerDataPoint.OnlineStatus, false);
+			container.UpdateDatapointValue(ContainerDataPoint.Generic_General_Online, false);
 
 			string oldLocation = container.Location;
 
@@ -664,7 +664,7 @@ namespace Valreren.Business.Broker
 
 				if (canSend)
 				{
-					container.UpdateDatapointValue(ContainerDataPoint.RequestTime, ValrerenTime.UtcNow);
+					container.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LastPollTryUTC, ValrerenTime.UtcNow);
 					PLSInterface.SendOrderToPLS(new Framework.TelraVik.Orders.ValrerenOrderTelegram_SlaveTelegram(telegram.ContainerID, canSend, telegram.SequenceType,
 						telegramToSend.XmitType, telegramToSend.InteractDelay, telegramToSend.ReplyLength, telegramToSend.Payload));
 				}
@@ -685,13 +685,13 @@ namespace Valreren.Business.Broker
 
 			if (container != null)
 			{
-				container.UpdateDatapointValue(ContainerDataPoint.TelegramsSent, (int)telegram.TelegramsTotal);
-				container.UpdateDatapointValue(ContainerDataPoint.TelegramsInvalid, (int)telegram.TelegramsInvalid);
-				container.UpdateDatapointValue(ContainerDataPoint.TelegramsNoReponce, (int)telegram.TelegramsNoResponse);
+				container.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_MessageCount, (int)telegram.TelegramsTotal);
+				container.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_InvalidCount, (int)telegram.TelegramsInvalid);
+				container.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_NoResponseCount, (int)telegram.TelegramsNoResponse);
 
 				if (telegram.ReplyType == Framework.TelraVik.ReplyType.ControlInformation)
 				{
-					container.UpdateDatapointValue(ContainerDataPoint.ResponseTime, ValrerenTime.UtcNow, true, ErrorState.NoError);
+					container.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LastPollAnswerUTC, ValrerenTime.UtcNow, true, ErrorState.NoError);
 
 					IDataPoint datapoint = container.GetDataPoint(ContainerDataPoint.DesiredReeferStatus);
 
@@ -771,11 +771,11 @@ namespace Valreren.Business.Broker
 			bool knownType = container.TypeKnown;
 			string location = "";
 
-			object containerLocation = container.GetDataPointValue(ContainerDataPoint.PositionY);
+			object containerLocation = container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location);
 			if (containerLocation != null) location = (string)containerLocation;
 
 			Framework.TelraVik.TelegramRoutingType telegramRouting = Framework.TelraVik.TelegramRoutingType.None;
-			object routing = container.GetDataPointValue(ContainerDataPoint.TelegramRoutingType);
+			object routing = container.GetDataPointValue(ContainerDataPoint.Generic_Modem_Routing);
 			if (routing != null) telegramRouting = (Framework.TelraVik.TelegramRoutingType)routing;
 
 			// PLS is always told that the container is not pod-only.

@@ -36,14 +36,14 @@ namespace Valreren.Business.Broker
             foreach (IReeferContainerBusiness cont in brokerObjects_)
             {
                 ReeferContainer contSlave = (ReeferContainer)cont;
-                IDataPoint dpModemExpected = contSlave.GetDataPoint(ContainerDataPoint.Modem_Expected);
+                IDataPoint dpModemExpected = contSlave.GetDataPoint(ContainerDataPoint.Generic_Internal_ModemExpected);
 
                 if (dpModemExpected != null && (bool)dpModemExpected.ObjectValue == true)
                     continue; // Don't change it
 
                 // Set the modem expected flag on the containers
                 Valreren.Domain.DataInterChange.FileBasedGALDALORData.EquipmentInfo equipInfo = Valreren.Domain.DataInterChange.FileBasedGALDALORData.EquipmentService.GetEquiptmentInfo(cont.ContainerID);
-                contSlave.UpdateDatapointValue(ContainerDataPoint.Modem_Expected, equipInfo.ModemExpected, false, ErrorState.Default);
+                contSlave.UpdateDatapointValue(ContainerDataPoint.Generic_Internal_ModemExpected, equipInfo.ModemExpected, false, ErrorState.Default);
             }
 
             if (SystemSettingsBroker.ClientInstance.OptionEnabled(Valreren.Utilities.ConfigOptions.GPRS))

@@ -75,12 +75,12 @@ namespace Valreren.Business.Broker
                         if (!HasDeletedIndicator(loc))
                         {
                             m_RecentlyDeletedContainers.AddContainer(Cont.ContainerID, loc);
-                            (Cont as Slaves.ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Tag_IP_Location, AddDeletedIndicator(loc), false, Valreren.Framework.Business.Interfaces.ErrorState.OK);
+                            (Cont as Slaves.ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, AddDeletedIndicator(loc), false, Valreren.Framework.Business.Interfaces.ErrorState.OK);
                         }
                 }
                 else
                 {
-                    IDataPoint dpn = Cont.GetDataPoint(Valreren.Framework.Business.Interfaces.ContainerDataPoint.Tag_IP_Location);
+                    IDataPoint dpn = Cont.GetDataPoint(Valreren.Framework.Business.Interfaces.ContainerDataPoint.Generic_LoadData_Location);
                     // The event and its location are captured before RemoveItem. After removal the
                     // record's datapoints may no longer be there to read.
                     string loc = RcEventLogBroker.GetInstance().GetLocationForEvent(Cont);
@@ -180,43 +180,43 @@ namespace Valreren.Business.Broker
                 Slaves.ReeferContainer cont = GetNewOrExisting(contId, out isNew, true);
                 if (cont != null)
                 {
-                    IDataPoint arrTime = cont.GetDataPoint(ContainerDataPoint.Tag_IP_ArrivalTime);
+                    IDataPoint arrTime = cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LoadData_FirstUpdateUTC);
                     // The arrival time is set only once, on the first accepted message. Later
                     // messages never move it.
                     if (arrTime == null)
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_ArrivalTime, ValrerenTime.UtcNow, UpdateSource.NotImportant, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LoadData_FirstUpdateUTC, ValrerenTime.UtcNow, UpdateSource.NotImportant, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
 
                     // Any accepted message clears the login-failed flag. DeleteMissing sets that
                     // flag when a deletion is refused.
-                    cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_LoginFailed, false, UpdateSource.NotImportant, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LoadData_CouldNotBeDeleted, false, UpdateSource.NotImportant, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
 
-                    cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Location, message.Location.YardLocation.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
-                    cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Inbound, message.CarrierInfo.Inbound.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
-                    cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Outbound, message.CarrierInfo.Outbound.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, message.Location.YardLocation.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_LoadPort, message.CarrierInfo.Inbound.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_DischargePort, message.CarrierInfo.Outbound.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
 
                     // Blank optional text fields are skipped, so an empty field in a message never
                     // erases a value already stored.
                     if (message.CarrierInfo.Contents.Trim() != "")
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Contents, message.CarrierInfo.Contents.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_NatureOfCargo, message.CarrierInfo.Contents.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
 
                     if (message.Attributes.ExpectedSetpoint.IsValid())
                     {
                         double value = message.Attributes.ExpectedSetpoint.TemperatureInCelsius;
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Setpoint, value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Temperature, value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     }
                     if (message.Attributes.Client.Trim() != "")
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Customer, message.Attributes.Client.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_ClientCode, message.Attributes.Client.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     if (message.Attributes.FanSetting.Trim() != "")
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Fan, message.Attributes.FanSetting.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_FanSetting, message.Attributes.FanSetting.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     if (message.Attributes.Drains.Trim() != "")
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Drain, message.Attributes.Drains.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Drain, message.Attributes.Drains.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     if (message.Attributes.BulpMode.Trim() != "")
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_BulbMode, message.Attributes.BulpMode.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_BulpMode, message.Attributes.BulpMode.Trim(), UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
 
                     if (message.Attributes.DefrostTemperature.IsValid())
                     {
                         double value = message.Attributes.DefrostTemperature.TemperatureInCelsius;
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_DTemp, value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_DefrostTemperature, value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     }
 
                     if (message.Attributes.DefrostInterval.IsValid())
@@ -230,29 +230,29 @@ namespace Valreren.Business.Broker
                         if (min < 0 || min > 60)
                             min = 0;
                         TimeSpan ts = new TimeSpan(hr, min, 0);
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_DInterval, ts, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_DefrostInterval, ts, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     }
 
                     if (message.Attributes.Humidity.IsValid())
                     {
                         double value = message.Attributes.Humidity.Value.Value;
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Humidity, value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Humidity, value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     }
 
                     string tmpStr = message.Attributes.Remark.Trim();
                     if (tmpStr.Length > 0)             // not null or empty
                     {
                         // Only set this datapoint, if it is zero length+active, or not alread set (inactive).
-                        object oldVal = cont.GetDataPointValue(ContainerDataPoint.Tag_IP_Remark);
+                        object oldVal = cont.GetDataPointValue(ContainerDataPoint.Generic_LoadData_FreeText);
                         // The remark is written only if the stored value is null, not a string, or
                         // blank. The first non-blank remark is kept and later ones are ignored.
                         bool overwrite = !((oldVal != null) && (oldVal is string) && ((oldVal as string).Trim() != ""));
                         if (overwrite)
-                            cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Remark, tmpStr, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                            cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_FreeText, tmpStr, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     }
 
                     if (message.Attributes.SizeType.Length.Trim() != "")
-                        cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_SizeType, message.Attributes.SizeType.Length, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                        cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Size, message.Attributes.SizeType.Length, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
 
                     // Vent settings may be expressed in % (the prefered method) or FlowMinut (for legacy installations, not supported by RM-M)
                     if (message.Attributes.Vent.IsValid())
@@ -260,9 +260,9 @@ namespace Valreren.Business.Broker
                         // Only the unit "%" goes to the vent datapoint. Every other unit is stored
                         // as air flow in the FlowMin datapoint.
                         if (message.Attributes.Vent.Unit == "%")
-                            cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_Vent, message.Attributes.Vent.Value.Value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                            cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_FreshAirExchangeRelative, message.Attributes.Vent.Value.Value, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                         else
-                            cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_FlowMin, message.Attributes.Vent.AirFlow_M3H, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                            cont.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_FreshAirExchangeAbsolute, message.Attributes.Vent.AirFlow_M3H, UpdateSource.Interface, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
                     }
                 }
             }
@@ -363,7 +363,7 @@ namespace Valreren.Business.Broker
                 IReeferContainer cont = GetContainerFromContainerId(contID);
                 if (cont != null)
                 {
-                    IDataPoint dpLoc = cont.GetDataPoint(ContainerDataPoint.Tag_IP_Location);
+                    IDataPoint dpLoc = cont.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location);
                     if (dpLoc != null)
                         if (!string.IsNullOrEmpty(dpLoc.ValueString) && dpLoc.State == Valreren.Framework.Business.Interfaces.ErrorState.OK && dpLoc.LastUpdateSource != UpdateSource.Local && dpLoc.LastUpdateSource != UpdateSource.ClientTransaction)
                             toBeDeleted.Add(contID);
@@ -375,7 +375,7 @@ namespace Valreren.Business.Broker
             foreach (KeyValuePair<string, ContainerDeleteResult.FailureReason> kv in delResult.NotDeletedContainers)
             {
                 Slaves.ReeferContainer cont = GetExisting(kv.Key);
-                cont.UpdateDatapointValue(ContainerDataPoint.Tag_IP_LoginFailed, true, UpdateSource.NotImportant, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LoadData_CouldNotBeDeleted, true, UpdateSource.NotImportant, false, Valreren.Framework.Business.Interfaces.ErrorState.OK, DoubleTime.Now);
             }
             return toBeDeleted.Count;
         }

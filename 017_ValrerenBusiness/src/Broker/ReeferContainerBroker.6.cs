@@ -49,7 +49,7 @@ namespace Valreren.Business.Broker
             m_ChangeContainerIDfollowUpWorkerAlreadyRunning = true;
             //Find CTRL-group
             int ctrlGrp = -1;
-            Object inObj = oldBox.GetDataPointValue(ContainerDataPoint.CtrlGrp);
+            Object inObj = oldBox.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerGroup);
             if (inObj != null && inObj is int)
             {
                 ctrlGrp = (int)inObj;
@@ -623,11 +623,11 @@ namespace Valreren.Business.Broker
                         // A skipped actual telegram still provides the IMEI if none is stored. The
                         // IMEI is stamped with the telegram's time, and local time is derived from
                         // the server's current UTC offset.
-                        if (cont.GetDataPoint(ContainerDataPoint.IMEInumber) == null)
+                        if (cont.GetDataPoint(ContainerDataPoint.Generic_General_IMEI) == null)
                         {
                             Valreren.Framework.Business.Interfaces.DoubleTime lmtnow = Valreren.Framework.Business.Interfaces.DoubleTime.Now;
                             TimeSpan timeShift = lmtnow.LMT - lmtnow.UTC;
-                            cont.UpdateDatapointValue(ContainerDataPoint.IMEInumber, activeT17.IMEINumber, usedSource, false, ErrorState.Valid, new Valreren.Framework.Business.Interfaces.DoubleTime(activeT17.UTC_DateTime, activeT17.UTC_DateTime + timeShift));
+                            cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_IMEI, activeT17.IMEINumber, usedSource, false, ErrorState.Valid, new Valreren.Framework.Business.Interfaces.DoubleTime(activeT17.UTC_DateTime, activeT17.UTC_DateTime + timeShift));
                         }
                     }
                     activeIMEI = activeT17.IMEINumber;

@@ -44,7 +44,7 @@ namespace Valreren.Business.Broker
             {
                 // A 449 reading keeps an already stored 400 or 401 equipment type instead of
                 // replacing it. With no stored type, 449 is used as it is.
-                object dbOldDataPoint = cont.GetDataPointValue(ContainerDataPoint.EquipmentType);
+                object dbOldDataPoint = cont.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
                 if (dbOldDataPoint != null)
                 {
                     // The stored value is compared as a boxed enum, so it only matches if it was
@@ -66,11 +66,11 @@ namespace Valreren.Business.Broker
             {
                 // The order matters: the equipment type is written before the alarm handling
                 // below, which branches on the same controllerType.
-                cont.UpdateDatapointValue(ContainerDataPoint.EquipmentType, controllerType, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, controllerType, usedSource, false, ErrorState.Ok, updateLMTtime);
             }
 
             // IMEI always the same length
-            cont.UpdateDatapointValue(ContainerDataPoint.IMEINumber, QuickStatus.IMEINumber, usedSource, false, ErrorState.Ok, updateLMTtime);
+            cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_IMEI, QuickStatus.IMEINumber, usedSource, false, ErrorState.Ok, updateLMTtime);
 
             // Mostly used datapoints
             bool tmpBool;
@@ -79,29 +79,29 @@ namespace Valreren.Business.Broker
             // exists. A flag that has never been true therefore never creates a data point, while
             // a flag that was once true gets cleared again. The same rule applies to the flags
             // below.
-            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.IsDefrosting) != null)
-                cont.UpdateDatapointValue(ContainerDataPoint.IsDefrosting, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
+            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.Generic_General_Defrosting) != null)
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
             // Power status is written on every telegram, without the existence check the boolean
             // flags use.
-            cont.UpdateDatapointValue(ContainerDataPoint.PowerStatus, QuickStatus.PowerStatus, usedSource, true, ErrorState.Ok, updateLMTtime);
+            cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_PowerStatus, QuickStatus.PowerStatus, usedSource, true, ErrorState.Ok, updateLMTtime);
             tmpBool = QuickStatus.ControllerConnected;
-            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.IsConnected) != null)
-                cont.UpdateDatapointValue(ContainerDataPoint.IsConnected, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
+            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.Generic_General_ControllerConnected) != null)
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerConnected, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
             tmpBool = QuickStatus.OnPCT;
-            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.IsOnB2hPcT) != null)
-                cont.UpdateDatapointValue(ContainerDataPoint.IsOnB2hPcT, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
+            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.Generic_General_OnPCT) != null)
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_OnPCT, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
             tmpBool = QuickStatus.ASCmode;
-            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.IsASCenabled) != null)
-                cont.UpdateDatapointValue(ContainerDataPoint.IsASCenabled, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
+            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.Generic_General_ASCmode) != null)
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ASCmode, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
             tmpBool = QuickStatus.ACTmode;
-            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.IsActEnabled) != null)
-                cont.UpdateDatapointValue(ContainerDataPoint.IsActEnabled, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
+            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.Generic_General_ACTmode) != null)
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ACTmode, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
             tmpBool = QuickStatus.SmartPTIenabled;
-            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.IsSmartPTIenabled) != null)
+            if (tmpBool || cont.GetDataPoint(ContainerDataPoint.Generic_General_SmartPTIenabled) != null)
             {
                 // Days and PTI status are only touched inside this branch, so they follow the same
                 // create-on-true rule as the flag itself.
-                cont.UpdateDatapointValue(ContainerDataPoint.IsSmartPTIenabled, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_SmartPTIenabled, tmpBool, usedSource, true, ErrorState.Ok, updateLMTtime);
                 byte days = QuickStatus.DaysSmartPTIvalid;
                 string stat = QuickStatus.PTIstatus;
                 bool doUpdateDays = true;
@@ -115,8 +115,8 @@ namespace Valreren.Business.Broker
                 }
                 // The byte day count is cast to double, so this data point is stored as a number,
                 // not a byte.
-                cont.UpdateDatapointValue(ContainerDataPoint.NofValidPTIdays, (double)days, usedSource, doUpdateDays, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.PtiStatus, stat, usedSource, doUpdateDays, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_DaysSmartPTIvalid, (double)days, usedSource, doUpdateDays, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_PTIstatus, stat, usedSource, doUpdateDays, ErrorState.Ok, updateLMTtime);
             }
 
             // Optional, dynamic datapoints (will not clear if not set)
@@ -129,8 +129,8 @@ namespace Valreren.Business.Broker
                 double lon = QuickStatus.GPSLocation_Lon;
                 
                 // CONT-14 content starts here
-                cont.UpdateDatapointValue(ContainerDataPoint.LatitudeLocation, lat, usedSource, true, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.LongitudeLocation, lon, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_GPS_Latitude, lat, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_GPS_Longitude, lon, usedSource, true, ErrorState.Ok, updateLMTtime);
                 // The en-US culture forces a dot as the decimal separator whatever the server
                 // culture is, so the combined string has a fixed format.
                 System.Globalization.CultureInfo cinv = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
@@ -145,70 +145,70 @@ namespace Valreren.Business.Broker
                 if (lon > 0.0)
                     slon = "+";
                 slon += lon.ToString("F6", cinv);
-                cont.UpdateDatapointValue(ContainerDataPoint.GPSLocation, slat + " " + slon, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_GPS_Location, slat + " " + slon, usedSource, true, ErrorState.Ok, updateLMTtime);
                 // CONT-14 content ends here
             }
             // For each time field, DateTime.MinValue is treated as "not set" and skipped, so the
             // stored time is not overwritten with it.
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.ControllerTime))
                 if (QuickStatus.ControllerDateTime != DateTime.MinValue) // must be checked because of a design-bug in TestTool Telegram 36 message
-                    cont.UpdateDatapointValue(ContainerDataPoint.AlarmDateTime, QuickStatus.ControllerDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime, QuickStatus.ControllerDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.TripStartTime))
                 if (QuickStatus.TripStartDateTime != DateTime.MinValue) // must be checked because of a design-bug in TestTool Telegram 36 message
-                    cont.UpdateDatapointValue(ContainerDataPoint.TripStartTime, QuickStatus.TripStartDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_TripStart, QuickStatus.TripStartDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.LastDefrostTime))
                 if (QuickStatus.LastDefrostDateTime != DateTime.MinValue) // must be checked because of a design-bug in TestTool Telegram 36 message
-                    cont.UpdateDatapointValue(ContainerDataPoint.LastEndOfDefrosting, QuickStatus.LastDefrostDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastDefrost, QuickStatus.LastDefrostDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.LastOKBriefPrettripInspectionTime))
                 if (QuickStatus.LastOKBriefPTIDateTime != DateTime.MinValue) // must be checked because of a design-bug in TestTool Telegram 36 message
-                    cont.UpdateDatapointValue(ContainerDataPoint.LastOKBriefPTItime, QuickStatus.LastOKBriefPTIDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastPassedBriefPTI, QuickStatus.LastOKBriefPTIDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.LastOKFullPrettripInspectionTime))
                 if (QuickStatus.LastOKFullPTIDateTime != DateTime.MinValue) // must be checked because of a design-bug in TestTool Telegram 36 message
-                    cont.UpdateDatapointValue(ContainerDataPoint.LastOKPTItime, QuickStatus.LastOKFullPTIDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastPassedPTI, QuickStatus.LastOKFullPTIDateTime, usedSource, true, ErrorState.Ok, updateLMTtime);
     #endregion
     #region dynamic datapoints
             // Each value below is only written when its field flag is present in the telegram. A
             // missing field never clears the stored value.
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.SetpointAndActual))
-                cont.UpdateDatapointValue(ContainerDataPoint.Temperature_Setpoint, QuickStatus.Temperature_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, QuickStatus.Temperature_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.SupplyTem_Average))
-                cont.UpdateDatapointValue(ContainerDataPoint.SupAvg, QuickStatus.SupplyTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, QuickStatus.SupplyTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.SupplyTemperatureProbe1))
-                cont.UpdateDatapointValue(ContainerDataPoint.SupP1, QuickStatus.SupplyTempProbe1, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Supply1Sensor, QuickStatus.SupplyTempProbe1, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.SupplyTemperatureProbe2))
-                cont.UpdateDatapointValue(ContainerDataPoint.SupP2, QuickStatus.SupplyTempProbe2, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Supply2Sensor, QuickStatus.SupplyTempProbe2, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.ReturnTemp_Filtered))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetFil, QuickStatus.ReturnTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, QuickStatus.ReturnTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.ReturnTemp_Probe1))
             {
-                cont.UpdateDatapointValue(ContainerDataPoint.RetP1, QuickStatus.ReturnTempProbe1, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Return1Sensor, QuickStatus.ReturnTempProbe1, usedSource, true, ErrorState.Ok, updateLMTtime);
             }
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.ReturnTemp_Probe2))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetP2, QuickStatus.ReturnTempProbe2, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Return2Sensor, QuickStatus.ReturnTempProbe2, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.Evaporator))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetEvaporator, QuickStatus.EvaporatorTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_EvaporatorTemp, QuickStatus.EvaporatorTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.AmbientTemp))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetAmbient, QuickStatus.AmbientTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, QuickStatus.AmbientTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.USDAsensor1))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetUSDA1, QuickStatus.USDA1, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_USDA1Temp, QuickStatus.USDA1, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.USDAsensor2))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetUSDA2, QuickStatus.USDA2, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_USDA2Temp, QuickStatus.USDA2, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.USDAsensor3))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetUSDA3, QuickStatus.USDA3, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_USDA3Temp, QuickStatus.USDA3, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.USDAsensor4))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetUSDA4, QuickStatus.USDA4, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_USDA4Temp, QuickStatus.USDA4, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.CO2Setpoint))
-                cont.UpdateDatapointValue(ContainerDataPoint.CO2_Setpoint, QuickStatus.CO2_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_CO2, QuickStatus.CO2_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.CO2_Actual))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetCO2, QuickStatus.CO2, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CO2, QuickStatus.CO2, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.O2Setpoint))
-                cont.UpdateDatapointValue(ContainerDataPoint.O2_Setpoint, QuickStatus.O2_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_O2, QuickStatus.O2_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.O2_Actual))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetO2, QuickStatus.O2, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_O2, QuickStatus.O2, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.HumiditySetpoint))
-                cont.UpdateDatapointValue(ContainerDataPoint.Humidity_Setpoint, QuickStatus.Humidity_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Humidity, QuickStatus.Humidity_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.Humidity_Actual))
-                cont.UpdateDatapointValue(ContainerDataPoint.RetHumidity, QuickStatus.Humidity, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Humidity, QuickStatus.Humidity, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.VentilationSetpoint))
                 cont.UpdateDatapointValue(ContainerDataPoint.Ventilation_Setpoint, QuickStatus.Ventilation_Setpoint_Actual, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.Ventilation_Actual))
@@ -216,51 +216,51 @@ namespace Valreren.Business.Broker
             //no datapoint for "QuickStatus.ExpectedRunTimeUntilNextStart"
             //no datapoint for "QuickStatus.ExpectedDefrostTimeUntilNextStart"
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.DynamicFields.ExpectedWakeupPeriod))
-                cont.UpdateDatapointValue(ContainerDataPoint.RestartPeriod, QuickStatus.ExpectedWakeupPeriod, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ExpectedWakeupPeriod, QuickStatus.ExpectedWakeupPeriod, usedSource, true, ErrorState.Ok, updateLMTtime);
 
     #endregion
     #region additional dynamic datapoints
             // All three phase currents come from one field and are written together.
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.Current))
             {
-                cont.UpdateDatapointValue(ContainerDataPoint.Current1, QuickStatus.CurrentPhaseABC.PhaseAvalue, usedSource, true, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.Current2, QuickStatus.CurrentPhaseABC.PhaseBvalue, usedSource, true, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.Current3, QuickStatus.CurrentPhaseABC.PhaseCvalue, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CurrentPhaseA, QuickStatus.CurrentPhaseABC.PhaseAvalue, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CurrentPhaseB, QuickStatus.CurrentPhaseABC.PhaseBvalue, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CurrentPhaseC, QuickStatus.CurrentPhaseABC.PhaseCvalue, usedSource, true, ErrorState.Ok, updateLMTtime);
             }
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.SuctionPres))
-                cont.UpdateDatapointValue(ContainerDataPoint.SuctionPres, QuickStatus.SuctionPres, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SuctionPressure, QuickStatus.SuctionPres, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.SuctionTemp))
-                cont.UpdateDatapointValue(ContainerDataPoint.SuctionTemp, QuickStatus.SuctionTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SuctionTemperature, QuickStatus.SuctionTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.DischargePres))
-                cont.UpdateDatapointValue(ContainerDataPoint.DischargePres, QuickStatus.DischargePres, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_DischargePressure, QuickStatus.DischargePres, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.DischargeTemp))
-                cont.UpdateDatapointValue(ContainerDataPoint.DischargeTemp, QuickStatus.DischargeTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_DischargeTemperature, QuickStatus.DischargeTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.CondenserTemp))
-                cont.UpdateDatapointValue(ContainerDataPoint.CondenserTemp, QuickStatus.CondenserTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CondenserTemp, QuickStatus.CondenserTemp, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.Voltage))
-                cont.UpdateDatapointValue(ContainerDataPoint.Voltage, QuickStatus.Voltage, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Voltage, QuickStatus.Voltage, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.Frequency))
-                cont.UpdateDatapointValue(ContainerDataPoint.Frequency, QuickStatus.Frequency, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Frequency, QuickStatus.Frequency, usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.CondenserMotorStatus))
-                cont.UpdateDatapointValue(ContainerDataPoint.CondenserMotorStatus, QuickStatus.CondenserMotorStatus.ToString(), usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_CondenserMotorStatus, QuickStatus.CondenserMotorStatus.ToString(), usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.EvaporatorMotorStatus))
-                cont.UpdateDatapointValue(ContainerDataPoint.EvaporatorMotorStatus, QuickStatus.EvaporatorMotorStatus.ToString(), usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_EvaporatorMotorStatus, QuickStatus.EvaporatorMotorStatus.ToString(), usedSource, true, ErrorState.Ok, updateLMTtime);
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.EfficiencyMode))
             {
                 bool doUpl = true;
                 // New standard . . . do not log unless the datapoint was already active
                 if (QuickStatus.EfficiencyMode == EfficiencyModes.EffNone)
                 {
-                    IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.CurrentEfficiencyMode);
+                    IDataPoint dp = cont.GetDataPoint(ContainerDataPoint.Generic_General_EfficiencyMode);
                     if (dp == null)
                         doUpl = false;
                 }
 
                 if (doUpl)
-                    cont.UpdateDatapointValue(ContainerDataPoint.CurrentEfficiencyMode, QuickStatus.EfficiencyMode.ToString(), usedSource, true, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_EfficiencyMode, QuickStatus.EfficiencyMode.ToString(), usedSource, true, ErrorState.Ok, updateLMTtime);
             }
             if (QuickStatus.HasField(RMMPlus.Telegrams.Telegram_17.AdditionalDynamicFields.ControllerSWversion))
-                cont.UpdateDatapointValue(ContainerDataPoint.ControllerSWversion, QuickStatus.ControllerSWversion, usedSource, true, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion, QuickStatus.ControllerSWversion, usedSource, true, ErrorState.Ok, updateLMTtime);
     #endregion
             // Alarm presence is decided only by the alarm numbers in this telegram. A number
             // missing from it means inactive for every controller family below.
@@ -402,20 +402,20 @@ namespace Valreren.Business.Broker
                 DoubleTime updateLMTtime = new DoubleTime(updateTimeUtc, updateTimeUtc + delta);
 
                 // update
-                cont.UpdateDatapointValue(ContainerDataPoint.ReeferRMMplusSWversion, tlg.RMMplusSWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.ReeferRMMplusFWversion, tlg.RMMplusFWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.ReeferPowerlineHWversion, tlg.PowerlineProcHWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.ReeferPowerlineSWversion, tlg.PowerlineProcSWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.ReeferDisplayDAinfo, tlg.DIDAinfo, usedSource, false, ErrorState.Ok, updateLMTtime);
-                cont.UpdateDatapointValue(ContainerDataPoint.ReeferDefaultRMMUid, tlg.DefaultRMMUid, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_SoftwareVersion, tlg.RMMplusSWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_FirmwareVersion, tlg.RMMplusFWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_PowerlineCPU_HWversion, tlg.PowerlineProcHWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_PowerlineCPU_SWversion, tlg.PowerlineProcSWversion, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_DIDAinfo, tlg.DIDAinfo, usedSource, false, ErrorState.Ok, updateLMTtime);
+                cont.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_DefaultPowerlineID, tlg.DefaultRMMUid, usedSource, false, ErrorState.Ok, updateLMTtime);
                 // added this because the controller SW version was missing sometimes
-                string tmpStr = cont.GetDataPointValueString(ContainerDataPoint.ControllerSWversion);
+                string tmpStr = cont.GetDataPointValueString(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
                 // The controller SW version is replaced only when it is "E0" or already carries
                 // the " (*)" marker. The appended "  (*)" itself contains " (*)", so later
                 // telegram 33s keep refreshing a version that came from here, while a version from
                 // telegram 17 is left alone.
                 if (tmpStr.Equals("E0") || tmpStr.Contains(" (*)"))
-                    cont.UpdateDatapointValue(ContainerDataPoint.ControllerSWversion, tlg.ControllerSWversion + "  (*)", usedSource, false, ErrorState.Ok, updateLMTtime);
+                    cont.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion, tlg.ControllerSWversion + "  (*)", usedSource, false, ErrorState.Ok, updateLMTtime);
 
                 // Register in GALDALOR-queue
                 List<Byte[]> telegram33List = new List<byte[]>();

@@ -77,14 +77,14 @@ namespace Valreren.Business.Broker
         {
             bool existing;
             ReeferContainer r = brokerObjects_.GetNewOrExistingOutsideList<ReeferContainer>(Guid.NewGuid(), out existing, CreateContID());
-            r.UpdateDatapointValue(ContainerDataPoint.ExpectedSetPointInDegreesCelcius, CreateExpSetpoint());
+            r.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Temperature, CreateExpSetpoint());
             // Upper bound is exclusive, so weight and class temperature are whole values from 0 to
             // 99.
             r.UpdateDatapointValue(ContainerDataPoint.ContainerWeightInKilograms, (float)rnd.Next(0, 100));
             r.UpdateDatapointValue(ContainerDataPoint.ClassTemperatureInDegreesCelcius, (float)rnd.Next(0, 100));
             // An empty location leaves LocationId unset rather than storing an empty string.
             if (location != "")
-                r.UpdateDatapointValue(ContainerDataPoint.LocationId, location);
+                r.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, location);
             r.UpdateDatapointValue(ContainerDataPoint.PlugStatus, true);
             return r;
         }
@@ -153,7 +153,7 @@ namespace Valreren.Business.Broker
                 while (type == ReeferControllerType.None) // avoid to get 'None' in the rest
                     type = vals[rnd.Next(vals.Length)];
             }
-            (r as Valreren.Business.Slaves.ReeferContainer).UpdateDatapointValue(ContainerDataPoint.SpecificController, type);
+            (r as Valreren.Business.Slaves.ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, type);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Valreren.Business.Broker
 
         private void UpdateTemperatures(IReeferContainer r)
         {
-            object tempExpSP = r.GetDataPointValue(ContainerDataPoint.ExpectedSetPointInDegreesCelcius);
+            object tempExpSP = r.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Temperature);
             double expSP = 0.1234;
             if(null == tempExpSP)
             {
@@ -194,7 +194,7 @@ namespace Valreren.Business.Broker
             }
             else
                 setp = expSP;
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.SetPointInDegreesCelcius, setp, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, setp, UpdateSource.Ems);
             // The weight data point is read here as the base for ExpectedSetPointHumidity.
             tempExpSP = r.GetDataPointValue(ContainerDataPoint.ContainerWeightInKilograms);
             double expHum = 50;
@@ -213,7 +213,7 @@ namespace Valreren.Business.Broker
             }
             else
                 exphum = expHum;
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.ExpectedSetPointHumidity, exphum, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Humidity, exphum, UpdateSource.Ems);
 
             // The class temperature data point is read here as the base for O2Level, deviated the
             // same way as humidity.
@@ -232,30 +232,30 @@ namespace Valreren.Business.Broker
             }
             else
                 o2le = o2lev;
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.O2Level, o2le, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_O2, o2le, UpdateSource.Ems);
             (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.PlugStatus, true);
             double dataValue1;
 
             // All simulated air temperatures spread around the set point actually written, so a
             // raised set point carries them along.
             dataValue1 = CalcTemp(setp, 2.0);
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.SupplyAirTemperature, dataValue1, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, dataValue1, UpdateSource.Ems);
 
             double dataValue2;
             dataValue2 = CalcTemp(setp, 1.0);
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.ReturnAirTemperature, dataValue2, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, dataValue2, UpdateSource.Ems);
 
             double dataValue3;
             dataValue3 = CalcTemp(setp, 1.5);
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.AmbientTemperature, dataValue3, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, dataValue3, UpdateSource.Ems);
             dataValue3 = CalcTemp(setp, 1.5);
-            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.ReturnAir2Temperature, dataValue3, UpdateSource.Ems);
+            (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Return2Sensor, dataValue3, UpdateSource.Ems);
             dataValue3 = CalcTemp(setp, 1.5);
             (r as ReeferContainer).UpdateDatapointValue(ContainerDataPoint.RemoteTemperature, dataValue3, UpdateSource.Ems);
 
             // function status
             string func = "Normal";
-            IDataPoint dp = r.GetDataPoint(ContainerDataPoint.SpecificController);
+            IDataPoint dp = r.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
             // Read after the temperatures are written; the cast needs a controller type already
             // stored, which UpdateContainer guarantees before calling here.
             ReeferControllerType ctype = (ReeferControllerType)(dp.ObjectValue);
@@ -440,7 +440,7 @@ namespace Valreren.Business.Broker
         private string GeneratedBy(IReeferContainer r)
         {
             string creator = AlarmCreator.Ems.ToString();
-            IDataPoint dp = r.GetDataPoint(ContainerDataPoint.SpecificController);
+            IDataPoint dp = r.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
             // Falls back to the Ems creator name when no controller type is stored.
             if (dp != null)
                 creator = dp.ValueString;
@@ -484,7 +484,7 @@ namespace Valreren.Business.Broker
 
         private void UpdateContainer(IReeferContainer r)
         {
-            IDataPoint dp = r.GetDataPoint(ContainerDataPoint.SpecificController);
+            IDataPoint dp = r.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
 
             // A container without a controller type only gets one assigned on this call; data
             // follows on its next update.

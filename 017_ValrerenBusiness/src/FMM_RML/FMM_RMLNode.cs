@@ -128,10 +128,10 @@ namespace Valreren.Business.FMM_RML
                 else
                     this.SoftwareVersion = d.ValueNoUnitString;
             }
-            else if (e.ChangedDataPoint == ContainerDataPoint.rdcms_container_online)
+            else if (e.ChangedDataPoint == ContainerDataPoint.Generic_General_Online)
             {
                 // watch out, this data point could come empty.
-                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.rdcms_container_online);
+                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.Generic_General_Online);
                 // A missing online point means offline. This path raises no OnlineChanged, even
                 // when the node was online before.
                 if (d == null)
@@ -176,10 +176,10 @@ namespace Valreren.Business.FMM_RML
                 else
                     this.MasterNode = (int)d.ObjectValue;
             }
-            else if (e.ChangedDataPoint == ContainerDataPoint.rdcms_container_fmm_status_msgcount)
+            else if (e.ChangedDataPoint == ContainerDataPoint.Generic_Diagnostic_MessageCount)
             {
                 // watch out, this data point could come empty.
-                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.rdcms_container_fmm_status_msgcount);
+                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_MessageCount);
                 // Counters fall back to 0 when the point is empty. The value is taken as given and
                 // not accumulated here.
                 if (d == null)
@@ -187,41 +187,41 @@ namespace Valreren.Business.FMM_RML
                 else
                     this.MsgCount = (int)d.ObjectValue;
             }
-            else if (e.ChangedDataPoint == ContainerDataPoint.rdcms_container_fmm_status_invalids)
+            else if (e.ChangedDataPoint == ContainerDataPoint.Generic_Diagnostic_InvalidCount)
             {
                 // watch out, this data point could come empty.
-                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.rdcms_container_fmm_status_invalids);
+                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_InvalidCount);
                 // Same rule as MsgCount. An empty point reads as 0.
                 if (d == null)
                     this.Invalids = 0;
                 else
                     this.Invalids = (int)d.ObjectValue;
             }
-            else if (e.ChangedDataPoint == ContainerDataPoint.rdcms_container_fmm_status_noresponce)
+            else if (e.ChangedDataPoint == ContainerDataPoint.Generic_Diagnostic_NoResponseCount)
             {
                 // watch out, this data point could come empty.
-                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.rdcms_container_fmm_status_noresponce);
+                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_NoResponseCount);
                 // Same rule as MsgCount. An empty point reads as 0.
                 if (d == null)
                     this.NoRespons = 0;
                 else
                     this.NoRespons = (int)d.ObjectValue;
             }
-            else if (e.ChangedDataPoint == ContainerDataPoint.rdcms_container_fmm_status_logins)
+            else if (e.ChangedDataPoint == ContainerDataPoint.Generic_Diagnostic_LoginCount)
             {
                 // watch out, this data point could come empty.
-                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.rdcms_container_fmm_status_logins);
+                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LoginCount);
                 // Same rule as MsgCount. An empty point reads as 0.
                 if (d == null)
                     this.Logins = 0;
                 else
                     this.Logins = (int)d.ObjectValue;
             }
-            else if (e.ChangedDataPoint == ContainerDataPoint.rdcms_container_fmm_status_lastpollanswer)
+            else if (e.ChangedDataPoint == ContainerDataPoint.Generic_Diagnostic_LastPollAnswerUTC)
             {
                 // The poll time is kept as the container's display string, not parsed into a
                 // DateTime.
-                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.rdcms_container_fmm_status_lastpollanswer);
+                IDataPoint d = m_MyPseudoContainer.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LastPollAnswerUTC);
                 if (d == null)
                     this.LastPollAnswerUTC = string.Empty;
                 else

@@ -630,22 +630,22 @@ namespace GlobalMonitoring
         {
             writer.WriteStartElement("Measurements");
 
-            WriteDPTemp(writer, "Temp_Manifest", Cont.GetDataPoint(ContainerDataPoint.Rem_ReturnT_ManifestSP));
+            WriteDPTemp(writer, "Temp_Manifest", Cont.GetDataPoint(ContainerDataPoint.Generic_LoadData_Temperature));
             // A container on an extra plug reports only its manifest set point; all other
             // measurements are left out.
             if (!Cont.IsOnExtraPlug)
             {
-                WriteDPTemp(writer, "Temp_Supply", Cont.GetDataPoint(ContainerDataPoint.Mea_SupplyT));
-                WriteDPTemp(writer, "Temp_Return", Cont.GetDataPoint(ContainerDataPoint.Mea_ReturnT));
-                WriteDPTemp(writer, "Temp_Setp", Cont.GetDataPoint(ContainerDataPoint.Rem_ReturnT_TempSP));
-                WriteDPTemp(writer, "Temp_USDA1", Cont.GetDataPoint(ContainerDataPoint.Mea_ReturnTUSDATF1));
-                WriteDPTemp(writer, "Temp_USDA2", Cont.GetDataPoint(ContainerDataPoint.Mea_ReturnTUSDATF2));
-                WriteDPTemp(writer, "Temp_USDA3", Cont.GetDataPoint(ContainerDataPoint.Mea_ReturnTUSDATF3));
-                WriteDPTemp(writer, "Temp_USDA4", Cont.GetDataPoint(ContainerDataPoint.Mea_ReturnTUSDATF4));
-                WriteDPTemp(writer, "CO2", Cont.GetDataPoint(ContainerDataPoint.Mea_CO2));
-                WriteDPTemp(writer, "O2", Cont.GetDataPoint(ContainerDataPoint.Mea_O2));
-                WriteDPTemp(writer, "Hum", Cont.GetDataPoint(ContainerDataPoint.Mea_RelativeHum));
-                WriteDPIndicator(writer, "Defrosting", Cont.GetDataPoint(ContainerDataPoint.Mea_Defrosting), "Y", "N");
+                WriteDPTemp(writer, "Temp_Supply", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_SupplyTemp));
+                WriteDPTemp(writer, "Temp_Return", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_ReturnTemp));
+                WriteDPTemp(writer, "Temp_Setp", Cont.GetDataPoint(ContainerDataPoint.Generic_Setpoint_Temperature));
+                WriteDPTemp(writer, "Temp_USDA1", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_USDA1Temp));
+                WriteDPTemp(writer, "Temp_USDA2", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_USDA2Temp));
+                WriteDPTemp(writer, "Temp_USDA3", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_USDA3Temp));
+                WriteDPTemp(writer, "Temp_USDA4", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_USDA4Temp));
+                WriteDPTemp(writer, "CO2", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_CO2));
+                WriteDPTemp(writer, "O2", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_O2));
+                WriteDPTemp(writer, "Hum", Cont.GetDataPoint(ContainerDataPoint.Generic_Measurement_Humidity));
+                WriteDPIndicator(writer, "Defrosting", Cont.GetDataPoint(ContainerDataPoint.Generic_General_Defrosting), "Y", "N");
             }
             writer.WriteEndElement();
 
@@ -654,28 +654,28 @@ namespace GlobalMonitoring
         private static void WriteDiagnostics(XmlWriter writer, IReeferContainerBusiness Cont, bool isTerminal)
         {
             writer.WriteStartElement("Diagnostics");
-            WriteDPLocation(writer, "Location", Cont.GetDataPoint(ContainerDataPoint.Rem_Location), isTerminal);
+            WriteDPLocation(writer, "Location", Cont.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location), isTerminal);
             // Uses the raw value, not the data point, so DataPointValid and its CMN filter do not
             // apply here.
-            WriteDPControllerType(writer, "EqID", Cont.GetDataPointValue(ContainerDataPoint.General_ContainerType));
-            WriteDPText(writer, "ContrSW", Cont.GetDataPoint(ContainerDataPoint.General_Softwareversion));
+            WriteDPControllerType(writer, "EqID", Cont.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType));
+            WriteDPText(writer, "ContrSW", Cont.GetDataPoint(ContainerDataPoint.Generic_General_ControllerSoftwareVersion));
             WriteDPIndicator(writer, "CommStat", Cont.GetDataPoint(ContainerDataPoint.Communication_CommunicationStatus), "Y", "N");
 
             
-            WriteDPRouting(writer, "ModemClass", Cont.GetDataPoint(ContainerDataPoint.SlaveModem_CurrentRoute));
-            WriteDPModemType(writer, "ModemType", Cont.GetDataPoint(ContainerDataPoint.SlaveModem_SlaveModem));
-            WriteDPNumber(writer, "CurrentNet", Cont.GetDataPoint(ContainerDataPoint.Danbuss_LastInteractedNet));
-            WriteDPNumber(writer, "CurrentMaster", Cont.GetDataPoint(ContainerDataPoint.Danbuss_LastInteractedMaster));
-            WriteDPNumber(writer, "InvalidCount", Cont.GetDataPoint(ContainerDataPoint.Danbuss_InvalidTelegrams));
-            WriteDPNumber(writer, "NoResponseCount", Cont.GetDataPoint(ContainerDataPoint.Danbuss_NoResponseCount));
-            WriteDPNumber(writer, "MessageCount", Cont.GetDataPoint(ContainerDataPoint.Danbuss_MsgCount));
-            WriteDPNumber(writer, "LoginCount", Cont.GetDataPoint(ContainerDataPoint.GPRS_LoginCnt));
+            WriteDPRouting(writer, "ModemClass", Cont.GetDataPoint(ContainerDataPoint.Generic_Modem_Routing));
+            WriteDPModemType(writer, "ModemType", Cont.GetDataPoint(ContainerDataPoint.Generic_Modem_SlaveModem));
+            WriteDPNumber(writer, "CurrentNet", Cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNetNo));
+            WriteDPNumber(writer, "CurrentMaster", Cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_CurrentMaster));
+            WriteDPNumber(writer, "InvalidCount", Cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_InvalidCount));
+            WriteDPNumber(writer, "NoResponseCount", Cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_NoResponseCount));
+            WriteDPNumber(writer, "MessageCount", Cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_MessageCount));
+            WriteDPNumber(writer, "LoginCount", Cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LoginCount));
             // Always written, with no validity check.
             WriteNumber(writer, "OnlineRatio", Cont.GetOnlineRatio());
             WriteDPTime(writer, "FirstContactUTC", Cont.GetDataPoint(ContainerDataPoint.Rem_FirstCommunicationDate));
             WriteDPTime(writer, "LastContactUTC", Cont.GetDataPoint(ContainerDataPoint.Rem_LastSignalFromContainer));
             // Reads the same data point as ModemType but checks only for null, not for validity.
-            WriteDPModemSerial(writer, "ModemSerial", Cont.GetDataPoint(ContainerDataPoint.SlaveModem_SlaveModem));
+            WriteDPModemSerial(writer, "ModemSerial", Cont.GetDataPoint(ContainerDataPoint.Generic_Modem_SlaveModem));
             writer.WriteEndElement();
         }
 

@@ -206,7 +206,7 @@ namespace Valreren.Business.PLS
                                     if (temp_DeviceID != null)
                                         deviceID = ReeferContainerBroker.RemoveDeletedIndicator((string)temp_DeviceID);
                                     TelegramRoutingType routingType = TelegramRoutingType.DanbussNetwork;
-                                    object temp_RoutingType = reefer.GetDataPointValue(ContainerDataPoint.RoutingType);
+                                    object temp_RoutingType = reefer.GetDataPointValue(ContainerDataPoint.Generic_Modem_Routing);
                                     if (temp_RoutingType != null)
                                         routingType = (TelegramRoutingType)temp_RoutingType;
                                     if (!string.IsNullOrWhiteSpace(deviceID) && routingType == TelegramRoutingType.DanbussNetwork)

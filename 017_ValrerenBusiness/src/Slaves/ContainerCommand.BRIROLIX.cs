@@ -25,7 +25,7 @@ namespace Valreren.Business.Slaves
 
             // The old value and unit come from the live datapoint at construction time. With no
             // datapoint the old value stays empty and the unit falls back to °C.
-            IDataPoint dp = targetReefer.GetDataPoint(ContainerDataPoint.Setpoint);
+            IDataPoint dp = targetReefer.GetDataPoint(ContainerDataPoint.Generic_Setpoint_Temperature);
             if(dp != null)
             {
                 // Casting ObjectValue to double throws if the datapoint holds some other boxed

@@ -110,7 +110,7 @@ namespace Valreren.Business.Slaves
 
 				Owner.ResetLoginSequenceCount();
 
-				Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.NoModem, false, ErrorState.Ok);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.NoModem, false, ErrorState.Ok);
 
 				return 0;
 
@@ -172,7 +172,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			object ret = Owner.GetDataPointValue(ContainerDataPoint.RdcManufacturer);
+			object ret = Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerManufacturer);
 
 			if (ret == null)
 
@@ -227,7 +227,7 @@ namespace Valreren.Business.Slaves
 				case ControllerManufacturer.Daikin:
 
 					// Direct cast, so ModemInfo must already hold a SlaveModem here.
-					SlaveModem slavemodem = (SlaveModem)Owner.GetDataPointValue(ContainerDataPoint.ModemInfo);
+					SlaveModem slavemodem = (SlaveModem)Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem);
 
 					// RTE modems get the same payload under RCD_TEMPERATURES. Their reply carries
 					// one extra leading byte, which HandleManufacturerSpecific1 allows for with
@@ -310,7 +310,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			object ret = Owner.GetDataPointValue(ContainerDataPoint.RdcManufacturer);
+			object ret = Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerManufacturer);
 
 			if (ret == null)
 
@@ -436,7 +436,7 @@ namespace Valreren.Business.Slaves
 
 			// "as" turns a missing or differently typed ModemInfo into a fresh SlaveModem instead
 			// of throwing.
-			SlaveModem slavemodem = Owner.GetDataPointValue(ContainerDataPoint.ModemInfo) as SlaveModem;
+			SlaveModem slavemodem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as SlaveModem;
 
 			if (slavemodem == null)
 
@@ -450,7 +450,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			Owner.UpdateDatapointValue(ContainerDataPoint.ModemInfo, slavemodem, false, ErrorState.Ok);
+			Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_SlaveModem, slavemodem, false, ErrorState.Ok);
 
 
 
@@ -467,7 +467,7 @@ namespace Valreren.Business.Slaves
 
 						case RCD_THE_OLD_DPU_42: // old DPU
 
-							Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.DPU, false, ErrorState.Ok);
+							Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.DPU, false, ErrorState.Ok);
 
 							return SequenceStatus.Ok1;
 
@@ -481,9 +481,9 @@ namespace Valreren.Business.Slaves
 
 							{
 
-								Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.FMM, false, ErrorState.Ok);
+								Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.FMM, false, ErrorState.Ok);
 
-								Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.York, false, ErrorState.Ok);
+								Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.York, false, ErrorState.Ok);
 
 							}
 
@@ -495,7 +495,7 @@ namespace Valreren.Business.Slaves
 
 						case RCD_DAIKIN_MITSUB:
 
-							Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.York, false, ErrorState.Ok);
+							Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.York, false, ErrorState.Ok);
 
 							break;
 
@@ -503,7 +503,7 @@ namespace Valreren.Business.Slaves
 
 						case RCD_CARRIER_MP3000_42:
 
-							Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.LangStelman, false, ErrorState.Ok);
+							Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.LangStelman, false, ErrorState.Ok);
 
 							break;
 
@@ -511,7 +511,7 @@ namespace Valreren.Business.Slaves
 
 						case RCD_YORK:
 
-							Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.Daikin, false, ErrorState.Ok);
+							Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.Daikin, false, ErrorState.Ok);
 
 							break;
 
@@ -519,7 +519,7 @@ namespace Valreren.Business.Slaves
 
 						case RCD_4042RSB43_42_RTE_XRD:
 
-							Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.Carrier, false, ErrorState.Ok);
+							Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.Carrier, false, ErrorState.Ok);
 
 							break;
 
@@ -543,7 +543,7 @@ namespace Valreren.Business.Slaves
 
 				case RCD_4042RSB43_42_RTE_XRD:
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.LangStelman, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.LangStelman, false, ErrorState.Ok);
 
 					break;
 
@@ -555,7 +555,7 @@ namespace Valreren.Business.Slaves
 
 				case RCD_4142RSB43A_42A_RTE_RTE:
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.Carrier, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.Carrier, false, ErrorState.Ok);
 
 					break;
 
@@ -567,7 +567,7 @@ namespace Valreren.Business.Slaves
 
 				case RCD_53_42_XRD:
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.ModemNovus4000NoBox, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.ModemNovus4000NoBox, false, ErrorState.Ok);
 
 					return SequenceStatus.Ok1;
 
@@ -579,7 +579,7 @@ namespace Valreren.Business.Slaves
 
 				case RCD_53_42_RTE:
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.Daikin, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.Daikin, false, ErrorState.Ok);
 
 					break;
 
@@ -589,7 +589,7 @@ namespace Valreren.Business.Slaves
 
 				case RCD_FMM_SOFT_42:
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.MP3000, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.MP3000, false, ErrorState.Ok);
 
 					break;
 
@@ -641,7 +641,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			SlaveModem slavemodem = Owner.GetDataPointValue(ContainerDataPoint.ModemInfo) as SlaveModem;
+			SlaveModem slavemodem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as SlaveModem;
 
 			if (slavemodem == null)
 
@@ -666,7 +666,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			Owner.UpdateDatapointValue(ContainerDataPoint.ModemInfo, slavemodem, false, ErrorState.Ok);
+			Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Modem_SlaveModem, slavemodem, false, ErrorState.Ok);
 
 
 
@@ -745,7 +745,7 @@ namespace Valreren.Business.Slaves
 
 				{
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.MP3000, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.MP3000, false, ErrorState.Ok);
 
 				}
 
@@ -755,17 +755,17 @@ namespace Valreren.Business.Slaves
 
 					if (controllerType == ReeferControllerType.HanazonoIC21)
 
-						Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.Hanazono, false, ErrorState.Ok);
+						Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.Hanazono, false, ErrorState.Ok);
 
 
 
 					if (controllerType == ReeferControllerType.HyundaiDPM1000_98)
 
-						Owner.UpdateDatapointValue(ContainerDataPoint.RdcManufacturer, ControllerManufacturer.Hyundai, false, ErrorState.Ok);
+						Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerManufacturer, ControllerManufacturer.Hyundai, false, ErrorState.Ok);
 
 
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, controllerType, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, controllerType, false, ErrorState.Ok);
 
 
 
@@ -800,7 +800,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			SlaveModem slavemodem = (SlaveModem)Owner.GetDataPointValue(ContainerDataPoint.ModemInfo);
+			SlaveModem slavemodem = (SlaveModem)Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem);
 
 			if (slavemodem == null)
 
@@ -808,7 +808,7 @@ namespace Valreren.Business.Slaves
 
 
 
-			switch ((ControllerManufacturer)Owner.GetDataPointValue(ContainerDataPoint.RdcManufacturer))
+			switch ((ControllerManufacturer)Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerManufacturer))
 
 			{
 
@@ -841,7 +841,7 @@ namespace Valreren.Business.Slaves
 
 
 
-						Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, type, false, ErrorState.Ok);
+						Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, type, false, ErrorState.Ok);
 
 						return SequenceStatus.Ok1;
 
@@ -918,7 +918,7 @@ namespace Valreren.Business.Slaves
 
 
 
-					Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, t, false, ErrorState.Ok);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, t, false, ErrorState.Ok);
 
 					return SequenceStatus.Ok1;
 
@@ -930,7 +930,7 @@ namespace Valreren.Business.Slaves
 
 					{
 
-						Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.LangstelmanSTX, false, ErrorState.Ok);
+						Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.LangstelmanSTX, false, ErrorState.Ok);
 
 						return SequenceStatus.Ok1;
 
@@ -979,7 +979,7 @@ namespace Valreren.Business.Slaves
 
 						{
 
-							Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, daikinType, false, ErrorState.Ok);
+							Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, daikinType, false, ErrorState.Ok);
 
 							return SequenceStatus.Ok1;
 
@@ -1008,7 +1008,7 @@ namespace Valreren.Business.Slaves
 
 					{
 
-						Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.MitsubishiPC, false, ErrorState.Ok);
+						Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.MitsubishiPC, false, ErrorState.Ok);
 
 					}
 
@@ -1036,7 +1036,7 @@ namespace Valreren.Business.Slaves
 
 
 
-						Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, mp3000Type, false, ErrorState.Ok);
+						Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, mp3000Type, false, ErrorState.Ok);
 
 					}
 
@@ -1069,7 +1069,7 @@ namespace Valreren.Business.Slaves
 
 			{
 
-				Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.ModemKoolExpressUnit, false, ErrorState.Ok);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.ModemKoolExpressUnit, false, ErrorState.Ok);
 
 			}
 
@@ -1077,7 +1077,7 @@ namespace Valreren.Business.Slaves
 
 			{
 
-				Owner.UpdateDatapointValue(ContainerDataPoint.RdcStatus, ReeferControllerType.ModemKoolKOOL400, false, ErrorState.Ok);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.ModemKoolKOOL400, false, ErrorState.Ok);
 
 
 

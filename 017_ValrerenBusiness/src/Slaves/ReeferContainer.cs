@@ -396,17 +396,17 @@ namespace Valreren.Business.Slaves
 
         public virtual bool Online
         {
-            get { return true.Equals(GetDataPointValue(ContainerDataPoint.OnlineStatus)); }
+            get { return true.Equals(GetDataPointValue(ContainerDataPoint.Generic_General_Online)); }
         }
 
         public virtual DateTime FirstComm
         {
-            get { return GetTime(ContainerDataPoint.TimeFirstOnline); }
+            get { return GetTime(ContainerDataPoint.Generic_Diagnostic_FirstLoginUTC); }
         }
 
         public virtual DateTime LastComm
         {
-            get { return GetTime(ContainerDataPoint.TimeLastOnline); }
+            get { return GetTime(ContainerDataPoint.Generic_Diagnostic_LastLoginUTC); }
         }
 
         private DateTime GetTime(ContainerDataPoint cdp)
@@ -425,7 +425,7 @@ namespace Valreren.Business.Slaves
         {
             get
             {
-                object stored = GetDataPointValue(ContainerDataPoint.TotalOnlineTime);
+                object stored = GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_TotalTimeOnline);
                 TimeSpan total = stored is TimeSpan ? (TimeSpan)stored : TimeSpan.Zero;
                 if (Online && LastComm != DateTime.MinValue)
                     total += DoubleTime.Now.UTC - LastComm;
@@ -440,19 +440,19 @@ namespace Valreren.Business.Slaves
         {
             if (Online || FirstComm == DateTime.MinValue)
                 return false;
-            IDataPoint online = GetDataPoint(ContainerDataPoint.OnlineStatus);
+            IDataPoint online = GetDataPoint(ContainerDataPoint.Generic_General_Online);
             return online != null && online.LastUpdate != null && nowUtc - online.LastUpdate.UTC > timeLimit;
         }
 
         public virtual byte GetMasterNetNo()
         {
-            object value = GetDataPointValue(ContainerDataPoint.MasterNetNo);
+            object value = GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNetNo);
             return value == null ? (byte)0 : Convert.ToByte(value);
         }
 
         public virtual byte GetMasterNodeNo()
         {
-            object value = GetDataPointValue(ContainerDataPoint.MasterNodeNo);
+            object value = GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNodeNo);
             return value == null ? (byte)0 : Convert.ToByte(value);
         }
 
@@ -460,7 +460,7 @@ namespace Valreren.Business.Slaves
         {
             get
             {
-                object value = GetDataPointValue(ContainerDataPoint.PositionY);
+                object value = GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location);
                 return value == null ? string.Empty : value.ToString();
             }
         }
@@ -568,7 +568,7 @@ namespace Valreren.Business.Slaves
             isNewAlarm = UnackedAlarms > 0;
             isAlarm = Alarms.Count > 0;
             isPlanned = !string.IsNullOrEmpty(Location);
-            shouldHaveModem = true.Equals(GetDataPointValue(ContainerDataPoint.ModemExpected));
+            shouldHaveModem = true.Equals(GetDataPointValue(ContainerDataPoint.Generic_Internal_ModemExpected));
             isModemMissing = shouldHaveModem && isPlanned && !Online;
             isNoController = TypeKnown && IsModemOnly(ControllerType);
             isLOSUwithData = IsLOSU() && hasData;
@@ -593,7 +593,7 @@ namespace Valreren.Business.Slaves
         {
             get
             {
-                object value = GetDataPointValue(ContainerDataPoint.RdcStatus);
+                object value = GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
                 return value is ReeferControllerType ? (ReeferControllerType)value : ReeferControllerType.Unknown;
             }
         }

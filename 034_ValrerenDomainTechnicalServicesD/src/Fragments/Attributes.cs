@@ -67,17 +67,17 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange.Messages.Fragments
         public Attributes(IReeferContainer reefer)
         {
             double ds;
-            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.SetpointTemperature), out ds))
+            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.Generic_Setpoint_Temperature), out ds))
                 ActualSetpoint = new Temperature { Value = ds, Unit = "C" };
-            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.ExpectedSetpointTemperature), out ds))
+            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.Generic_LoadData_Temperature), out ds))
                 ExpectedSetpoint = new Temperature { Value = ds, Unit = "C" };
-            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.ReturnAirTemperature), out ds))
+            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.Generic_Measurement_ReturnTemp), out ds))
                 MeasuredReturnTemperature = new Temperature { Value = ds, Unit = "C" };
-            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.SupplyAirTemperature), out ds))
+            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.Generic_Measurement_SupplyTemp), out ds))
                 MeasuredSupplyTemperature = new Temperature { Value = ds, Unit = "C" };
             Humidity = new HMC();
             double hmy;
-            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.HumidityMeasurement), out hmy))
+            if (GetDouble(reefer.GetDataPoint(ContainerDataPoint.Generic_Measurement_Humidity), out hmy))
             {
                 Humidity.Value = hmy;
                 Humidity.Unit = "%";

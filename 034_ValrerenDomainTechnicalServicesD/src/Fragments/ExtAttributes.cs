@@ -15,9 +15,9 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange.Messages.Fragments
 
         public ExtAttributes(IReeferContainer reefer)
         {
-            object u1 = reefer.GetDataPointValue(ContainerDataPoint.Usda1);
-            object u2 = reefer.GetDataPointValue(ContainerDataPoint.Usda2);
-            object u3 = reefer.GetDataPointValue(ContainerDataPoint.Usda3);
+            object u1 = reefer.GetDataPointValue(ContainerDataPoint.Generic_Measurement_USDA1Temp);
+            object u2 = reefer.GetDataPointValue(ContainerDataPoint.Generic_Measurement_USDA2Temp);
+            object u3 = reefer.GetDataPointValue(ContainerDataPoint.Generic_Measurement_USDA3Temp);
             // A null reading leaves Value at its default, so the temperature is sent without one.
             USDA1 = new Temperature();
             if (u1 != null)

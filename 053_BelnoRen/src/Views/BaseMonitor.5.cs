@@ -114,7 +114,7 @@ namespace BelnoRen.Views
                 cont = (IReeferContainer)targetContainers[0];
 
                 ReeferControllerType crt = ReeferControllerType.Unknown;
-                object data = cont.GetDataPointValue(ContainerDataPoint.ControllerType);
+                object data = cont.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
 
                 if (data != null) crt = (ReeferControllerType)data;
                 string ctrlType = crt.ToString();

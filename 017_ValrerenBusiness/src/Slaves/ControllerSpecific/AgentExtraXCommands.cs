@@ -223,7 +223,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             SetpointSupervisor.SuspendSupervisionForOwner(Owner);
             // The requested setpoint is recorded whatever the reply said; the device poll is what
             // confirms it.
-            Owner.UpdateDatapointValue(ContainerDataPoint.Setpoint, m_NewSetpoint, true, ErrorState.Unreliable);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, m_NewSetpoint, true, ErrorState.Unreliable);
             SetpointSupervisor.ResumeSupervisionForOwner(Owner);
             // OK is returned for every reply, including wrong size or wrong code, which are only
             // reported as progress.
@@ -280,7 +280,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
                     // The polled value is stored even when it differs from the requested setpoint,
                     // so the datapoint shows what the controller reports.
-                    Owner.UpdateDatapointValue(ContainerDataPoint.Setpoint, controlSetpt, true, ErrorState.Unreliable);
+                    Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, controlSetpt, true, ErrorState.Unreliable);
                 }
                 else
                 {

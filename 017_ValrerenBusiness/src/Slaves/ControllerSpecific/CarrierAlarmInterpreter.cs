@@ -112,7 +112,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         {
           // A null data point leaves the cached value unchanged and it will be retried on the next
           // access.
-          object temp = m_Owner.GetDataPointValue(ContainerDataPoint.ControllerType);
+          object temp = m_Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
           if (temp != null)
             m_ControllerType = (ReeferControllerType)temp;
         }
@@ -133,7 +133,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         if (string.IsNullOrWhiteSpace(m_ControllerSoftwareVersion)
             && m_Owner != null && m_Owner != null)
         {
-          object temp = m_Owner.GetDataPointValue(ContainerDataPoint.ControllerSoftwareVersionNumber);
+          object temp = m_Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
           if (temp != null)
             m_ControllerSoftwareVersion = temp.ToString();
         }

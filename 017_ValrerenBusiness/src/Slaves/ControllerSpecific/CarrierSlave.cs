@@ -92,7 +92,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                     // (ML1)", including for the ML2SimulatingML1 handler.
                     statusText = statusText + " (ML1)";
                         Owner.UpdateDatapointValue(ContainerDataPoint.ControllerOperationalStatus, statusText, true, ErrorState.OK);
-                        Owner.UpdateDatapointValue(ContainerDataPoint.Defrosting, defrosting, true, ErrorState.OK);
+                        Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, defrosting, true, ErrorState.OK);
                 }
             }
             else
@@ -527,7 +527,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             bool hasEnough = false;
             // This value is read before GetModemInfoIfNecessary runs below, so while the modem
             // datapoint is still null the base list is sent.
-            object modemObject = Owner.GetDataPointValue(ContainerDataPoint.Modem);
+            object modemObject = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem);
             if (modemObject!=null)
                 if (((SlaveModem)modemObject).SupportsCarrierEnhancedDownload)
                     hasEnough = true;
@@ -585,7 +585,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         {
             // Same modem check. When it fails, the DC_CA list applies, including 83, 90 and 91.
             bool hasEnough = false;
-            object modemObject = Owner.GetDataPointValue(ContainerDataPoint.Modem);
+            object modemObject = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem);
             if (modemObject!=null)
                 if (((SlaveModem)modemObject).SupportsCarrierEnhancedDownload)
                     hasEnough = true;

@@ -46,7 +46,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         /// </summary>
         public int PrepareSequence()
         {
-            object routingValue = Owner.GetDataPointValue(ContainerDataPoint.RoutingType);
+            object routingValue = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_Routing);
             // If routingValue is not known create a HDR routing telegram
             // because it corresponds to those of the controllers that do not support secondary routing
             if (routingValue == null)
@@ -140,7 +140,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 if(m_ReeferControllerType == ReeferControllerType.None || m_ReeferControllerType == ReeferControllerType.USDA)
                 {
                     // only ask/assume once as it is prone not to change during one sequence.
-                    object o = Owner.GetDataPointValue(ContainerDataPoint.ControllerType);
+                    object o = Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
                     if (o != null)
                         m_ReeferControllerType = (ReeferControllerType)o;
                 }
@@ -179,7 +179,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 if (m_GeneratedBy == "")
                 {
                     m_GeneratedBy = AlarmCreator.RDC.ToString();
-                    IDataPoint dp = Owner.GetDataPoint(ContainerDataPoint.ControllerType);
+                    IDataPoint dp = Owner.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
                     if (dp != null)
                         m_GeneratedBy = dp.ValueString;
                 }
@@ -267,7 +267,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             if (!queueModemtelegs)
             {
-                object o = Owner.GetDataPointValue(ContainerDataPoint.Time);
+                object o = Owner.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerTime);
                 if (o != null)
                 {
                     TimeSpan timediff = ValrerenTimeHandling.ValrerenTime.UtcNow - (DateTime)o;

@@ -67,14 +67,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // step. Example: 0x00FA becomes 25.0. Values outside -100..100 are stored as 0 with no
             // data.
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 4, out value, 0.1, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Supply, value, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, value, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Supply, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 9, out value, 0.1, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Return, value, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, value, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Return, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 14, out value, 0.1, -100.0, 100.0))
                 Owner.UpdateDatapointValue(ContainerDataPoint.FreshAir, value, true, ErrorState.HasData);
@@ -82,9 +82,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 Owner.UpdateDatapointValue(ContainerDataPoint.FreshAir, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 19, out value, 0.1, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Ambient, value, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, value, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Ambient, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 24, out value, 0.1, -100.0, 100.0))
                 Owner.UpdateDatapointValue(ContainerDataPoint.ReturnEvap, value, true, ErrorState.HasData);
@@ -92,9 +92,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 Owner.UpdateDatapointValue(ContainerDataPoint.ReturnEvap, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 29, out value, 0.1, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Condensor, value, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CondenserTemp, value, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Condensor, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CondenserTemp, 0, true, ErrorState.NeverHadData);
 
             return SequenceStatus.InProgress;
         }
@@ -297,7 +297,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // The reply is a minute offset, not a clock time. The stored Time is the server's UTC
             // now plus that offset.
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 3, out minutes))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Time,
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime,
                                        ValrerenTime.UtcNow.AddMinutes(minutes), true, ErrorState.HasData);
 
             return SequenceStatus.InProgress;
@@ -402,7 +402,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             }
 
             Owner.UpdateDatapointValue(ContainerDataPoint.DefrostStatus, defrost, true, ErrorState.HasData);
-            Owner.UpdateDatapointValue(ContainerDataPoint.IsCarrierDefrosting, defrosting, true, ErrorState.HasData);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, defrosting, true, ErrorState.HasData);
             return SequenceStatus.InProgress;
         }
         #endregion GenerateTel_0C
@@ -429,14 +429,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // This uses a 0.01 scale, whereas ?00 uses 0.1 for the same data points. Values
             // outside -100..100 are stored as 0 with no data.
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 4, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Supply, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Supply, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 9, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Return, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Return, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, 0, true, ErrorState.NeverHadData);
 
             return SequenceStatus.InProgress;
         }
@@ -472,14 +472,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             // The fields sit every 5 characters, starting at offset 4.
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 4, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.SetPoint, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.SetPoint, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 9, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Ambient, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Ambient, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 14, out val, 0.01, -100.0, 100.0))
                 Owner.UpdateDatapointValue(ContainerDataPoint.SuctionModuleRunHours, val, true, ErrorState.HasData);
@@ -487,9 +487,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 Owner.UpdateDatapointValue(ContainerDataPoint.SuctionModuleRunHours, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 19, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Return, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Return, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 24, out val, 0.01, -100.0, 100.0))
                 Owner.UpdateDatapointValue(ContainerDataPoint.ReturnEvap, val, true, ErrorState.HasData);
@@ -502,14 +502,14 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 Owner.UpdateDatapointValue(ContainerDataPoint.ReturnEvap, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 29, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.Condensor, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CondenserTemp, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.Condensor, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CondenserTemp, 0, true, ErrorState.NeverHadData);
 
             if (HexUtils.TryGetShortFromAsciiHex(full_payload, 34, out val, 0.01, -100.0, 100.0))
-                Owner.UpdateDatapointValue(ContainerDataPoint.DischargePresSens, val, true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_DischargePressure, val, true, ErrorState.HasData);
             else
-                Owner.UpdateDatapointValue(ContainerDataPoint.DischargePresSens, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_DischargePressure, 0, true, ErrorState.NeverHadData);
 
             return SequenceStatus.InProgress;
         }
@@ -545,7 +545,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             var software_version = CarrierTypeInterpreter.FormatSoftwareVersionString(controller_software_version,
                                                                                       controller_machine_code);
-            Owner.UpdateDatapointValue(ContainerDataPoint.SwVersion, software_version, false, ErrorState.HasData);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion, software_version, false, ErrorState.HasData);
 
             // The controller id is the 8 raw characters starting at offset 15.
             string container_id = HexUtils.GetStringFromBytes(full_payload, 15, 8);
@@ -905,12 +905,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 return SequenceStatus.InProgress;
             }
 
-            Convert1ByteSensorFromA1(info_bytes[1], ContainerDataPoint.Supply);
-            Convert1ByteSensorFromA1(info_bytes[2], ContainerDataPoint.Return);
+            Convert1ByteSensorFromA1(info_bytes[1], ContainerDataPoint.Generic_Measurement_SupplyTemp);
+            Convert1ByteSensorFromA1(info_bytes[2], ContainerDataPoint.Generic_Measurement_ReturnTemp);
             Convert1ByteSensorFromA1(info_bytes[3], ContainerDataPoint.FreshAir);
-            Convert1ByteSensorFromA1(info_bytes[4], ContainerDataPoint.Ambient);
+            Convert1ByteSensorFromA1(info_bytes[4], ContainerDataPoint.Generic_Measurement_AmbientTemp);
             Convert1ByteSensorFromA1(info_bytes[5], ContainerDataPoint.ReturnEvap);
-            Convert1ByteSensorFromA1(info_bytes[6], ContainerDataPoint.Condensor);
+            Convert1ByteSensorFromA1(info_bytes[6], ContainerDataPoint.Generic_Measurement_CondenserTemp);
 
             // Values outside 2..100 count as no data.
             if (info_bytes[7] <= 100 && info_bytes[7] >= 2)
@@ -928,11 +928,11 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 power = "Off";
             }
 
-            Owner.UpdateDatapointValue(ContainerDataPoint.PowerStatus, power, true, ErrorState.HasData);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_PowerStatus, power, true, ErrorState.HasData);
 
             // This runs after the one-byte Supply value at index 1 and overwrites it. The two-byte
             // reading at 9 and 10 is the one that stays when both decode.
-            Convert2ByteSensorFromA1(info_bytes, 9, ContainerDataPoint.Supply, 0.01);
+            Convert2ByteSensorFromA1(info_bytes, 9, ContainerDataPoint.Generic_Measurement_SupplyTemp, 0.01);
 
             Convert2ByteSensorFromA1(info_bytes, 11, ContainerDataPoint.P1P5, 0.01, 0, 30.0);
 
@@ -940,7 +940,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             Convert2ByteSensorFromA1(info_bytes, 15, ContainerDataPoint.CO2, 0.1, 0.0, 100.0);
 
-            Convert2ByteSensorFromA1(info_bytes, 17, ContainerDataPoint.N2, 0.1, 1.0, 15.0);
+            Convert2ByteSensorFromA1(info_bytes, 17, ContainerDataPoint.Generic_Measurement_N2, 0.1, 1.0, 15.0);
 
 
             // The set point is a 12-bit value: all of byte 19 plus the high nibble of byte 20, in
@@ -954,7 +954,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // holds a value between 0 and 100.
             if (controller_value < -33.99)
             {
-                var temp = Owner.GetDataPoint(ContainerDataPoint.SwVersion);
+                var temp = Owner.GetDataPoint(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
                 if (temp != null && temp.State == ErrorState.HasData)
                 {
                     double dVersion = (double)temp.ObjectValue;
@@ -963,7 +963,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 }
                 else
                 {
-                    temp = Owner.GetDataPoint(ContainerDataPoint.Supply);
+                    temp = Owner.GetDataPoint(ContainerDataPoint.Generic_Measurement_SupplyTemp);
                     if (temp != null && temp.State == ErrorState.HasData)
                     {
                         var dTemp = (double)temp.ObjectValue;
@@ -973,7 +973,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 }
             }
 
-            Owner.UpdateDatapointValue(ContainerDataPoint.SetPoint, controller_value, true, ErrorState.HasData);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Setpoint_Temperature, controller_value, true, ErrorState.HasData);
 
             // Byte 29 holds the year in bits 7..1, plus the top month bit in bit 0. Byte 28 holds
             // the low month bits in bits 7..5 and the day in bits 4..0. Byte 27 is the hour and
@@ -1067,7 +1067,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             bool workToDo = true;
 
             // Carriers with version less than 5316 does not support this, and they do not seem to have this data point
-            var dp = Owner.GetDataPointValue(ContainerDataPoint.HasExternalDatacorder);
+            var dp = Owner.GetDataPointValue(ContainerDataPoint.Carrier_General_HasExternalDatacorder);
             // The type is not known yet, so no request is produced this round.
             if (dp == null) // not yet read, hence we do not know
             {
@@ -1124,17 +1124,17 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         {
             // HasExternalDatacorder is derived from the controller type only once. While the type
             // is Unknown it stays null, so the ?99 request is held back.
-            if (Owner.GetDataPointValue(ContainerDataPoint.HasExternalDatacorder) == null)
+            if (Owner.GetDataPointValue(ContainerDataPoint.Carrier_General_HasExternalDatacorder) == null)
             {
                 ReeferControllerType ctype = OwnersType;
                 if (ctype != ReeferControllerType.Unknown)
                 {
                     bool externalDatacorder = CarrierTypeInterpreter.HasExternalDatacorder(ctype);
-                    Owner.UpdateDatapointValue(ContainerDataPoint.HasExternalDatacorder, externalDatacorder, false, ErrorState.HasData);
+                    Owner.UpdateDatapointValue(ContainerDataPoint.Carrier_General_HasExternalDatacorder, externalDatacorder, false, ErrorState.HasData);
                 }
             }
             // only query these values once even for ML1, they are kind of used for all controllers
-            if (Owner.GetDataPointAge(ContainerDataPoint.SwVersion).TotalDays > 2)
+            if (Owner.GetDataPointAge(ContainerDataPoint.Generic_General_ControllerSoftwareVersion).TotalDays > 2)
                 SequenceData.AddStandardTelegramIfNotPresent(new SlaveRequestGenerator(GenerateTel_84), QueuePlacement.Front);
         }
 

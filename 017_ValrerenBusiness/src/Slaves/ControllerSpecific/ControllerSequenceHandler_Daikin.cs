@@ -81,7 +81,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			sendTelegram = true;
 			replyhandler = this.HandleTel_SoftwareRead;
 
-			ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.ModemType) as ISlaveModem;
+			ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
             // With no known modem, or with an LS modem, the request goes without a master command.
             // Every other modem gets RCDCommand.Call.
@@ -112,7 +112,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 		protected virtual SequenceStatus HandleTel_SoftwareRead(ContainerTelegramReply reply)
 		{
             byte[] buffer = new byte[64];
-            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.ModemType) as ISlaveModem;
+            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
             int offset = 0;
             // An RTE modem puts one extra byte in front, so one more byte is needed and the copy
@@ -145,7 +145,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 return SequenceStatus.EndProcessingFinished;
             }
 
-			Owner.UpdateDatapointValue(ContainerDataPoint.ReturnAirTemp,
+			Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp,
                                        ConvertDaikin16BitSensor(buffer[0x02], buffer[0x03]),
 									   noError: true,
 									   errorState: ErrorState.Initialized
@@ -336,7 +336,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                                         noError: true,
                                         errorState: ErrorState.Initialized);
 
-			Owner.UpdateDatapointValue(ContainerDataPoint.DefrostModeStatus,
+			Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting,
 										ucinfoDefrost,
 										noError: true,
 										errorState: ErrorState.Initialized);
@@ -381,7 +381,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
 			//get serial number
             string sNo = buffer[0x01].ToString("X2") + buffer[0x3D].ToString("X2");
-            Owner.UpdateDatapointValue(ContainerDataPoint.GeneralControllerIDnoString, sNo,
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSerial, sNo,
                                         noError: true,
                                         errorState: ErrorState.Initialized);
 
@@ -462,7 +462,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			sendTelegram = true;
 			replyhandler = this.HandleTel_HardwareRead;
 
-            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.ModemType) as ISlaveModem;
+            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
             byte[] requestBytes = new byte[] { 0x01, 0x00, 0x00, 0x00, 0x00 };
 
@@ -493,7 +493,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 		protected virtual SequenceStatus HandleTel_HardwareRead(ContainerTelegramReply reply)
 		{
 			byte[] buffer = new byte[34];
-            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.ModemType) as ISlaveModem;
+            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
             int offset = 0;
             // The RTE modem adds a leading byte, as in the software read, so one more byte is
@@ -525,12 +525,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                                         noError: true,
                                         errorState: ErrorState.Initialized);
 
-			Owner.UpdateDatapointValue(ContainerDataPoint.EvaporatorTemp,
+			Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_EvaporatorTemp,
                                         ConvertDaikin16BitSensor(buffer[0x04], buffer[0x05]),
                                         noError: true,
                                         errorState: ErrorState.Initialized);
 
-			Owner.UpdateDatapointValue(ContainerDataPoint.AmbientTemp,
+			Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp,
                                         ConvertDaikin16BitSensor(buffer[0x06], buffer[0x07]),
                                         noError: true,
                                         errorState: ErrorState.Initialized);
@@ -561,7 +561,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			sendTelegram = true;
 			replyhandler = this.HandleTel_HumidityControlRead;
 
-            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.ModemType) as ISlaveModem;
+            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
             object type = Owner.GetDataPointValue(ContainerDataPoint.ControllerTypeEnum);
             if (type != null)
@@ -637,7 +637,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 		protected virtual SequenceStatus HandleTel_HumidityControlRead(ContainerTelegramReply reply)
 		{
 			byte[] buffer = new byte[128];
-            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.ModemType) as ISlaveModem;
+            ISlaveModem modem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
             int offset = 0;
             if (modem != null && modem.IsRTEModem)

@@ -104,15 +104,15 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				}
 
 				ErrorState errState = ErrorState.NoError; 
-				UpdateDouble(Owner, ContainerDataPoint.SetPoint, GetFormat38Double(unstuffedBytes, 3/*set*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.SupplyTemp, GetFormat38Double(unstuffedBytes, 5/*sup*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.Return1, GetFormat38Double(unstuffedBytes, 7/*ret1*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.Return2, GetFormat38Double(unstuffedBytes, 9/*ret2*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.Compress1, GetFormat38Double(unstuffedBytes, 11/*comp1*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.Compress2, GetFormat38Double(unstuffedBytes, 13/*comp2*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Setpoint_Temperature, GetFormat38Double(unstuffedBytes, 3/*set*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_SupplyTemp, GetFormat38Double(unstuffedBytes, 5/*sup*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_Return1Sensor, GetFormat38Double(unstuffedBytes, 7/*ret1*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_Return2Sensor, GetFormat38Double(unstuffedBytes, 9/*ret2*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_CompressorTemp, GetFormat38Double(unstuffedBytes, 11/*comp1*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_Compressor2Temp, GetFormat38Double(unstuffedBytes, 13/*comp2*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Load1, GetFormat38Double(unstuffedBytes, 15/*load1*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Coil, GetFormat38Double(unstuffedBytes, 17/*coil*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.Ambient, GetFormat38Double(unstuffedBytes, 19/*amb*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_AmbientTemp, GetFormat38Double(unstuffedBytes, 19/*amb*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Humidity, GetFormat39Double(unstuffedBytes, 21/*hum*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.BatteryVoltage, GetFormat40Double(unstuffedBytes, 23/*batt*/), ref errState);
 
@@ -123,22 +123,22 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 					elcStatus = "On";
 				Owner.UpdateDatapointValue(ContainerDataPoint.ElcState, elcStatus, true, errState);
 
-				UpdateDouble(Owner, ContainerDataPoint.ElecV_AC, GetFormat40Double(unstuffedBytes, 24/*acV*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.RunCurrent, GetFormat41Double(unstuffedBytes, 25/*acC*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_Voltage, GetFormat40Double(unstuffedBytes, 24/*acV*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_CurrentDraw, GetFormat41Double(unstuffedBytes, 25/*acC*/), ref errState);
 				string status = GetFormat43String(unstuffedBytes, 31);
 				// Defrost is detected from the decoded status text, so renaming "Defrost" in
 				// GetFormat43String changes this flag.
 				bool isDefrost = status.ToUpper().Contains("DEFROST");
 				Owner.UpdateDatapointValue(ContainerDataPoint.Status, status, true, ErrorState.Error);
-				Owner.UpdateDatapointValue(ContainerDataPoint.DEF_Active, isDefrost, true, ErrorState.Error);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, isDefrost, true, ErrorState.Error);
 
 				TimeSpan defrostInterval = GetFormat45TimeSpan(unstuffedBytes, 33);
 				// MinValue marks an unknown interval code.
 				if (defrostInterval != TimeSpan.MinValue)
-					Owner.UpdateDatapointValue(ContainerDataPoint.DEF_Interval, defrostInterval, true, ErrorState.Error);
+					Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_DefrostInterval, defrostInterval, true, ErrorState.Error);
 
 				DateTime timeOfDay = GetFormat13DateTime(unstuffedBytes, 35);
-				Owner.UpdateDatapointValue(ContainerDataPoint.TimeOfDay, timeOfDay, true, ErrorState.Error);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime, timeOfDay, true, ErrorState.Error);
 
 				UpdateAlarms(unstuffedBytes);
 			}
@@ -215,7 +215,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			if ((unstuffedBytes != null) && (unstuffedBytes[0] == 0))
 			{
 				string softwareVersion = GetFormat34String(unstuffedBytes, 3/*SoftwareVersion*/);
-				Owner.UpdateDatapointValue(ContainerDataPoint.SW_Version, softwareVersion, false, ErrorState.Error);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion, softwareVersion, false, ErrorState.Error);
 			}
 
 			if (m_AbortAfter == AbortAfterEnum.EquipmentInfo)
@@ -252,7 +252,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			{
 				ErrorState errState = ErrorState.NoError;
 				double setpoint = GetFormat38Double(unstuffedBytes, 12/*Setpoint*/);
-				UpdateDouble(Owner, ContainerDataPoint.SetPoint, setpoint, ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Setpoint_Temperature, setpoint, ref errState);
 
 				double humSetpoint = GetFormat40Double(unstuffedBytes, 14);
 				UpdateDouble(Owner, ContainerDataPoint.BatteryVoltage, humSetpoint, ref errState);

@@ -104,7 +104,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 			byte[] ModuleList = new byte[64];
 
 			// Check if we're connected to a GMaS modem server
-			ISlaveModem slaveModem = Owner.GetDataPointValue(ContainerDataPoint.SlaveModem) as ISlaveModem;
+			ISlaveModem slaveModem = Owner.GetDataPointValue(ContainerDataPoint.Generic_Modem_SlaveModem) as ISlaveModem;
 
 			int startPosition;
 

@@ -82,19 +82,19 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 					m_LastEquipmentInfo_SerialNo = bytes[2];
 				}
 
-				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureSupplyAir, GetFormat38Double(bytes, 4), true);
-				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureReturnAir, GetFormat38Double(bytes, 6), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, GetFormat38Double(bytes, 4), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, GetFormat38Double(bytes, 6), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureSupplyAir2, GetFormat38Double(bytes, 8), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureSupplyAir3, GetFormat38Double(bytes, 10), true);
-				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureCargoProbe1, GetFormat38Double(bytes, 12), true);
-				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureCargoProbe2, GetFormat38Double(bytes, 14), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_USDA1Temp, GetFormat38Double(bytes, 12), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_USDA2Temp, GetFormat38Double(bytes, 14), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureAmbientWet, GetFormat38Double(bytes, 20), true);
-				Owner.UpdateDatapointValue(ContainerDataPoint.TemperatureAmbientDry, GetFormat38Double(bytes, 22), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_AmbientTemp, GetFormat38Double(bytes, 22), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.HumidityCargoSpace, GetFormat38Double(bytes, 24), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.HumidityReturnAir, GetFormat38Double(bytes, 26), true);
-				Owner.UpdateDatapointValue(ContainerDataPoint.CO2concentration, GetFormat39Double(bytes, 28), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_CO2, GetFormat39Double(bytes, 28), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.SuctionPressurePercent, GetFormat40Double(bytes, 30), true);
-				Owner.UpdateDatapointValue(ContainerDataPoint.SuctionPressureBar, GetFormat40Double(bytes, 32), true);
+				Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SuctionPressure, GetFormat40Double(bytes, 32), true);
 				Owner.UpdateDatapointValue(ContainerDataPoint.LoadVoltage, GetFormat41Double(bytes, 46), true);
 
 				var timeStamp = GetFormat13DateTime(bytes, 70);

@@ -44,7 +44,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
     {
       GetModemInfoIfNecessary();
 
-      if (Owner.GetDataPointAge(ContainerDataPoint.CDP_ProToolBoxVersion).TotalHours > 6)
+      if (Owner.GetDataPointAge(ContainerDataPoint.Generic_General_ControllerSoftwareVersion).TotalHours > 6)
       {
         SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_EquipmentID, QueuePlacement.DontCare);
       }
@@ -58,8 +58,8 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_97, QueuePlacement.DontCare);
         }
 
-        if (Owner.GetDataPointAge(ContainerDataPoint.CDP_ProToolBoxVersion).TotalHours > 12 ||
-            Owner.GetDataPointAge(ContainerDataPoint.CDP_UnitNumber).TotalHours > 12)
+        if (Owner.GetDataPointAge(ContainerDataPoint.Generic_General_ControllerSoftwareVersion).TotalHours > 12 ||
+            Owner.GetDataPointAge(ContainerDataPoint.ThermoKing_General_Unit_Id).TotalHours > 12)
         {
           SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_98, QueuePlacement.DontCare);
         }
@@ -465,9 +465,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       double valTemp = HexUtils.GetShortFrom2Bytes(data, 13) / 10.0;
 
       if ((data[3] & 0x10) == 0 || valTemp < -80 || valTemp > 60)
-        Owner.UpdateDatapointValue(ContainerDataPoint.CDP_SecondReturnAirTemperature, 0, true, ErrorState.Invalid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Return2Sensor, 0, true, ErrorState.Invalid);
       else
-        Owner.UpdateDatapointValue(ContainerDataPoint.CDP_SecondReturnAirTemperature, valTemp, true, ErrorState.ValidChanged);
+        Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Return2Sensor, valTemp, true, ErrorState.ValidChanged);
 
       // Compressed Air Pressure
       if ((data[3] & 0x04) > 0)
@@ -585,7 +585,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         val = HexUtils.GetShortFrom2BytesLsbMsb(data254, 13);
         UpdateValue(ContainerDataPoint.CDP_AmbientPTItemp, val / 10, (val < ShortMaxValue));
         val = HexUtils.GetShortFrom2BytesLsbMsb(data254, 15);
-        UpdateValue(ContainerDataPoint.CDP_SecondReturnAirTemperature, val / 10, (val < ShortMaxValue));
+        UpdateValue(ContainerDataPoint.Generic_Measurement_Return2Sensor, val / 10, (val < ShortMaxValue));
         val = HexUtils.GetShortFrom2BytesLsbMsb(data254, 17);
         UpdateValue(ContainerDataPoint.CDP_L_AmbientRelativeHumidity, val / 10, (val < ShortMaxValue));
         val = HexUtils.GetShortFrom2BytesLsbMsb(data254, 19);
@@ -635,11 +635,11 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           default: mode = "Stopped"; break;
         }
         if (mode.Length > 0)
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_OperationMode, mode, true, ErrorState.ValidChanged);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_RunningMode, mode, true, ErrorState.ValidChanged);
         else
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_OperationMode, string.Empty, false, ErrorState.Invalid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_RunningMode, string.Empty, false, ErrorState.Invalid);
         
-        Owner.UpdateDatapointValue(ContainerDataPoint.CDP_DefrostIsRunning, isDefrost, true, ErrorState.ValidChanged);
+        Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, isDefrost, true, ErrorState.ValidChanged);
 
         string desc = string.Empty;
         string debugString = string.Empty;
@@ -717,7 +717,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           desc += "Water Cooled Operation / ";
 
         boolVal = ((data254[39] & 0x01) == 1);
-        Owner.UpdateDatapointValue(ContainerDataPoint.CDP_PowerManagementActive, boolVal, true, ErrorState.ValidChanged);
+        Owner.UpdateDatapointValue(ContainerDataPoint.ThermoKing_General_LimitedCapacity, boolVal, true, ErrorState.ValidChanged);
         
         if ((data254[39] & 0x01) != 0)
           desc += "Running with limited capacity / ";
@@ -886,12 +886,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // For now, 80 will be the break point for the big 19-20 switchover - 3/22/05
             int year = (data254[16] > 80) ? (data254[16] + 1900) : (data254[16] + 2000);
             DateTime time = new DateTime(year, data254[17], data254[18], data254[19], data254[20], 0);
-            Owner.UpdateDatapointValue(ContainerDataPoint.CDP_START_DATETIME2, time, false, ErrorState.ValidChanged);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastDefrost, time, false, ErrorState.ValidChanged);
           }
         }
         catch (Exception e)
         {      
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_START_DATETIME2, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastDefrost, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
           valTxt = "Error: last defrost time -> ";
           for (int byteIndex = 3; byteIndex < 8; ++byteIndex)
             valTxt += data254[byteIndex].ToString("X2") + " ";
@@ -904,12 +904,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           {
             int year = (data254[21] > 80) ? (data254[21] + 1900) : (data254[21] + 2000);
             DateTime time = new DateTime(year, data254[22], data254[23], data254[24], data254[25], 0);
-            Owner.UpdateDatapointValue(ContainerDataPoint.CDP_START_DATETIME, time, true, ErrorState.ValidChanged);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TripStart, time, true, ErrorState.ValidChanged);
           }
         }
         catch (Exception e)
         {
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_START_DATETIME, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TripStart, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
           valTxt = "Error: trip start time -> ";
           for (int byteIndex = 3; byteIndex < 8; ++byteIndex)
             valTxt += data254[byteIndex].ToString("X2") + " ";
@@ -922,12 +922,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           {
             int year = (data254[26] > 80) ? (data254[26] + 1900) : (data254[26] + 2000);
             DateTime time = new DateTime(year, data254[27], data254[28], data254[29], data254[30], 0);
-            Owner.UpdateDatapointValue(ContainerDataPoint.CDP_LastOkPTIsummaryCheck, time, true, ErrorState.ValidChanged);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastPassedPTI, time, true, ErrorState.ValidChanged);
           }
         }
         catch (Exception e)
         {
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_LastOkPTIsummaryCheck, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastPassedPTI, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
           valTxt = "Error: last OK PTI time -> ";
           for (int byteIndex = 3; byteIndex < 8; ++byteIndex)
             valTxt += data254[byteIndex].ToString("X2") + " ";
@@ -940,12 +940,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           {
             int year = (data254[31] > 80) ? (data254[31] + 1900) : (data254[31] + 2000);
             DateTime time = new DateTime(year, data254[32], data254[33], data254[34], data254[35], 0);
-            Owner.UpdateDatapointValue(ContainerDataPoint.CDP_LastOkPTIcheck, time, true, ErrorState.ValidChanged);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastPassedBriefPTI, time, true, ErrorState.ValidChanged);
           }
         }
         catch (Exception e)
         {
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_LastOkPTIcheck, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForLastPassedBriefPTI, new DateTime(2000, 1, 1), true, ErrorState.Invalid);
           valTxt = "Error: last OK Brief PTI time -> ";
           for (int byteIndex = 3; byteIndex < 8; ++byteIndex)
             valTxt += data254[byteIndex].ToString("X2") + " ";
@@ -1006,7 +1006,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           case 1: valTxt = "20'"; break;
         }
         if (valTxt.Length > 0)
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_ContainerSize, valTxt, true, ErrorState.ValidChanged);
+          Owner.UpdateDatapointValue(ContainerDataPoint.ThermoKing_Config_Size, valTxt, true, ErrorState.ValidChanged);
 
         valTxt = string.Empty;
         switch (data254[46])
@@ -1075,10 +1075,10 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         RenewDataPointIfExists(ContainerDataPoint.CDP_VentSpeed);
         RenewDataPointIfExists(ContainerDataPoint.CDP_HumContDeviceDisplay);
         RenewDataPointIfExists(ContainerDataPoint.CDP_HumContDeviceMode);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_START_DATETIME2);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_START_DATETIME);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_LastOkPTIsummaryCheck);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_LastOkPTIcheck);
+        RenewDataPointIfExists(ContainerDataPoint.Generic_General_TimeForLastDefrost);
+        RenewDataPointIfExists(ContainerDataPoint.Generic_General_TripStart);
+        RenewDataPointIfExists(ContainerDataPoint.Generic_General_TimeForLastPassedPTI);
+        RenewDataPointIfExists(ContainerDataPoint.Generic_General_TimeForLastPassedBriefPTI);
         RenewDataPointIfExists(ContainerDataPoint.CDP_HasCompletedI_CheckAlarmConfig);
         RenewDataPointIfExists(ContainerDataPoint.CDP_ProgramRunning);
         RenewDataPointIfExists(ContainerDataPoint.CDP_L_SupplyTemperatureSpan);
@@ -1088,7 +1088,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         RenewDataPointIfExists(ContainerDataPoint.CDP_ReturnTemperatureFluctuations);
         RenewDataPointIfExists(ContainerDataPoint.CDP_CondenserFanControlSystem1);
         RenewDataPointIfExists(ContainerDataPoint.CDP_CondenserFanControlSystem2);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_ContainerSize);
+        RenewDataPointIfExists(ContainerDataPoint.ThermoKing_Config_Size);
         RenewDataPointIfExists(ContainerDataPoint.CDP_ReeferType);
         RenewDataPointIfExists(ContainerDataPoint.CDP_CompressorType);
         RenewDataPointIfExists(ContainerDataPoint.CDP_EvapAirTempDiff);
@@ -1156,9 +1156,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
         string unitNumber = HexUtils.GetStringFromBytes(data254, 16, 10);
         if (!string.IsNullOrEmpty(unitNumber))
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_UnitNumber, unitNumber, false, ErrorState.ValidChanged);
+          Owner.UpdateDatapointValue(ContainerDataPoint.ThermoKing_General_Unit_Id, unitNumber, false, ErrorState.ValidChanged);
         else
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_UnitNumber, string.Empty, false, ErrorState.Invalid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.ThermoKing_General_Unit_Id, string.Empty, false, ErrorState.Invalid);
 
         string seqNum = HexUtils.GetStringFromBytes(data254, 26, 12);
         if (!string.IsNullOrEmpty(seqNum))
@@ -1182,9 +1182,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       DebugWriteLine("Renew_Tel_98");
       try
       {
-        RenewDataPointIfExists(ContainerDataPoint.CDP_ProToolBoxVersion);
+        RenewDataPointIfExists(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
         RenewDataPointIfExists(ContainerDataPoint.CDP_PartID);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_UnitNumber);
+        RenewDataPointIfExists(ContainerDataPoint.ThermoKing_General_Unit_Id);
         RenewDataPointIfExists(ContainerDataPoint.CDP_SequenceNumber);
         RenewDataPointIfExists(ContainerDataPoint.CDP_MISCInformation);
 
@@ -1254,12 +1254,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         if (year > 2000 && data254[8] != 0 && data254[9] != 0 && data254[10] != 0)
         {
           time = new DateTime(year, data254[9], data254[10], data254[11], data254[12], 0);
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_PowerOnTime, time, false, ErrorState.ValidChanged);
+          Owner.UpdateDatapointValue(ContainerDataPoint.ThermoKing_General_Power_On, time, false, ErrorState.ValidChanged);
         }
       }
       catch (Exception )
       {
-        Owner.UpdateDatapointValue(ContainerDataPoint.CDP_PowerOnTime, new DateTime(2000, 1, 1), false, ErrorState.Invalid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.ThermoKing_General_Power_On, new DateTime(2000, 1, 1), false, ErrorState.Invalid);
         valTxt = "Error: Power on time -> ";
         for (int byteIndex = 8; byteIndex < 13; ++byteIndex)
           valTxt += data254[byteIndex].ToString("X2") + " ";
@@ -1301,7 +1301,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       try
       {
         RenewDataPointIfExists(ContainerDataPoint.CDP_PowerOffTime);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_PowerOnTime);
+        RenewDataPointIfExists(ContainerDataPoint.ThermoKing_General_Power_On);
       }
       catch (Exception e) { DebugWriteLine("Renew_Tel_99 exception: " + e.ToString()); }
     }
@@ -1336,12 +1336,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       ReeferContainer container = Owner as ReeferContainer;
       if (container != null)
       {
-        string oldVersion = container.GetDataPointValueString(ContainerDataPoint.CDP_ProToolBoxVersion);
+        string oldVersion = container.GetDataPointValueString(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
         bool oldVersionStandard = oldVersion.Contains(".");
         bool newVersionStandard = swVersion.Contains(".");
         bool doNotUpdate = oldVersionStandard && !newVersionStandard; // don't want to wipe out a good sw version obtained from another message with a bad one.
         if (!doNotUpdate)
-          container.UpdateDatapointValue(ContainerDataPoint.CDP_ProToolBoxVersion, swVersion,
+          container.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion, swVersion,
             UpdateSource.Master, false, ErrorState.ValidChanged, DoubleTime.Now);
       }
     }

@@ -31,10 +31,10 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // Versions are re-read only when their stored values are older than two days, while
             // the dynamic values are queued on every sequence; a telegram already queued is not
             // added twice.
-            if (Owner.GetDataPointAge(ContainerDataPoint.ControllerSoftwareVersion).TotalDays > 2)
+            if (Owner.GetDataPointAge(ContainerDataPoint.Generic_General_ControllerSoftwareVersion).TotalDays > 2)
                 SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_SoftwareRead, QueuePlacement.DontCare);
 
-            if (Owner.GetDataPointAge(ContainerDataPoint.ControllerHardwareVersion).TotalDays > 2)
+            if (Owner.GetDataPointAge(ContainerDataPoint.Generic_General_ControllerHardwareVersion).TotalDays > 2)
                 SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_HardwareRead, QueuePlacement.DontCare);
 
             SequenceData.AddStandardTelegramIfNotPresent(GenerateTel_DynamicValues, QueuePlacement.DontCare);
@@ -77,10 +77,10 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             }
             StarCool16BitSensor(sensorbytes, 0, ContainerDataPoint.TemperatureSensorMin);
             StarCool16BitSensor(sensorbytes, 2, ContainerDataPoint.TemperatureSensorMax);
-            StarCool16BitSensor(sensorbytes, 4, ContainerDataPoint.TemperatureCondensor);
-            StarCool16BitSensor(sensorbytes, 6, ContainerDataPoint.TemperatureEvaporator);
-            StarCool16BitSensor(sensorbytes, 8, ContainerDataPoint.TemperatureSupply);
-            StarCool16BitSensor(sensorbytes, 10, ContainerDataPoint.TemperatureReturn);
+            StarCool16BitSensor(sensorbytes, 4, ContainerDataPoint.Generic_Measurement_CondenserTemp);
+            StarCool16BitSensor(sensorbytes, 6, ContainerDataPoint.Generic_Measurement_EvaporatorTemp);
+            StarCool16BitSensor(sensorbytes, 8, ContainerDataPoint.Generic_Measurement_SupplyTemp);
+            StarCool16BitSensor(sensorbytes, 10, ContainerDataPoint.Generic_Measurement_ReturnTemp);
             StarCool16BitSensor(sensorbytes, 12, ContainerDataPoint.TemperatureSensor1);
             StarCool16BitSensor(sensorbytes, 14, ContainerDataPoint.TemperatureSensor2);
             StarCool16BitSensor(sensorbytes, 16, ContainerDataPoint.TemperatureSensor3);
@@ -95,12 +95,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // Off; inside it, humidification is reported On.
             if (humidity >= 30 && humidity <= 95)
             {
-                Owner.UpdateDatapointValue(ContainerDataPoint.RelativeHumidity, humidity, true, ErrorState.Normal);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Humidity, humidity, true, ErrorState.Normal);
                 Owner.UpdateDatapointValue(ContainerDataPoint.HVB_Humidification, "On", true, ErrorState.Normal);
             }
             else
             {
-                Owner.UpdateDatapointValue(ContainerDataPoint.RelativeHumidity, 0, true, ErrorState.ValidFormatButFalseValue);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Humidity, 0, true, ErrorState.ValidFormatButFalseValue);
                 Owner.UpdateDatapointValue(ContainerDataPoint.HVB_Humidification, "Off", true, ErrorState.Normal);
             }
             
@@ -150,13 +150,13 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 Owner.UpdateDatapointValue(ContainerDataPoint.DEF_Status, operatingState, true, ErrorState.Normal);
             else
                 Owner.UpdateDatapointValue(ContainerDataPoint.DEF_Status, "", true, ErrorState.ValidFormatButFalseValue);
-            Owner.UpdateDatapointValue(ContainerDataPoint.DEF_DefrostActive, defrostActive, true, ErrorState.Normal);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, defrostActive, true, ErrorState.Normal);
 
             // Byte 26 counts tens of minutes from now, so 12 gives a time 120 minutes ahead; the
             // range is 0 to 2550 minutes.
             int defrostMinutes = sensorbytes[26] * 10;
             DateTime nextDefrost = ValrerenTime.UtcNow.AddMinutes(defrostMinutes);
-            Owner.UpdateDatapointValue(ContainerDataPoint.Defrost_Termination_Temperature, nextDefrost, true, ErrorState.Normal);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_TimeForNextDefrost, nextDefrost, true, ErrorState.Normal);
 
             try
             {
@@ -185,13 +185,13 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             if (sensorbytes[33] == 254)//Only write this when Digital_IO_Type == 254
             {
                 if (sensorbytes[34] != 255) //Suction temp
-                    Owner.UpdateDatapointValue(ContainerDataPoint.TEMP_Suction, 0.1 * sensorbytes[34], true, ErrorState.Normal);
+                    Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SuctionTemperature, 0.1 * sensorbytes[34], true, ErrorState.Normal);
                 if (sensorbytes[35] != 255) //Outlet temp
                     Owner.UpdateDatapointValue(ContainerDataPoint.TEMP_Outlet, 0.1 * sensorbytes[35], true, ErrorState.Normal);
                 if (sensorbytes[36] != 255) //SH current (SL?)
                     Owner.UpdateDatapointValue(ContainerDataPoint.SLT_Current, 0.1 * sensorbytes[36], true, ErrorState.Normal);
                 if (sensorbytes[37] != 255) //Discharge temp
-                    Owner.UpdateDatapointValue(ContainerDataPoint.TEMP_Discharge, 0.1 * sensorbytes[37], true, ErrorState.Normal);
+                    Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_DischargeTemperature, 0.1 * sensorbytes[37], true, ErrorState.Normal);
             }
 
             StarCoolAlarm[] alarms = new StarCoolAlarm[1000];
@@ -245,12 +245,12 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             {
                 // Same layout and fallback as the return-request time, read from bytes 92 to 96.
                 DateTime RealtimeClock = new DateTime(2000 + sensorbytes[92], sensorbytes[93], sensorbytes[94], sensorbytes[95], sensorbytes[96], 0);
-                Owner.UpdateDatapointValue(ContainerDataPoint.DEF_RealTimeClock, RealtimeClock, true, ErrorState.Normal);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime, RealtimeClock, true, ErrorState.Normal);
             }
             catch
             {
                 DateTime RealtimeClockDemo = new DateTime(0);
-                Owner.UpdateDatapointValue(ContainerDataPoint.DEF_RealTimeClock, RealtimeClockDemo, true, ErrorState.ValidFormatButFalseValue);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime, RealtimeClockDemo, true, ErrorState.ValidFormatButFalseValue);
             }
 
 
@@ -356,7 +356,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             if (subver != "")
                 ver = ver + "-" + subver;
 
-            Owner.UpdateDatapointValue(ContainerDataPoint.ControllerSoftwareVersion, ver, false, ErrorState.Normal);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerSoftwareVersion, ver, false, ErrorState.Normal);
 
             return SequenceStatus.TranssmisionFailureOrReplyOk;
         }
@@ -387,7 +387,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 else
                     return SequenceStatus.TranssmisionFailureOrReplyOk;
             }
-            Owner.UpdateDatapointValue(ContainerDataPoint.ControllerHardwareVersion, info, false, ErrorState.Normal);
+            Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerHardwareVersion, info, false, ErrorState.Normal);
 
             return SequenceStatus.TranssmisionFailureOrReplyOk;
         }

@@ -434,7 +434,7 @@ namespace BelnoRen.Views.ContainerDetails2
           string loc_for_log = mainLogicalView.RcEvLogBroker.GetLocationForEvent( mainLogicalView.MyContainer );
           // For a location change the log records the new location, not the container's current
           // one, so the entry shows where the container was moved.
-          if(MyDataPoint == ContainerDataPoint.Location)
+          if(MyDataPoint == ContainerDataPoint.Generic_LoadData_Location)
              loc_for_log = NewValue ;
 
           // ActionID must map to an RcUserActionIDs value; Enum.ToObject does not check this. The
@@ -467,7 +467,7 @@ namespace BelnoRen.Views.ContainerDetails2
 
             // Values last set by a user, and locations always, stay editable; values from any
             // other source are treated as Planning System data and locked.
-            if(MyDataPointObj.LastUpdateSource == UpdateSource.User || MyDataPoint == ContainerDataPoint.Location)
+            if(MyDataPointObj.LastUpdateSource == UpdateSource.User || MyDataPoint == ContainerDataPoint.Generic_LoadData_Location)
             {
                ValueEditable = true ;
                ValueNotEditableReason = "" ;

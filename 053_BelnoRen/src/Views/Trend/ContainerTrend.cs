@@ -63,7 +63,7 @@ namespace BelnoRen.Views.Trend
                return Color.Blue;
             case ContainerDataPoint.Generic_Measurement_Humidity:
                return Color.Cyan;
-            case ContainerDataPoint.O2Level:
+            case ContainerDataPoint.Generic_Measurement_O2:
                return Color.Turquoise;
          }
 
@@ -149,7 +149,7 @@ namespace BelnoRen.Views.Trend
             m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Setpoint_Temperature);
             m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Measurement_SupplyTemp);
             m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Measurement_Humidity);
-            m_UsersCurveSelections.Add(ContainerDataPoint.O2Level);
+            m_UsersCurveSelections.Add(ContainerDataPoint.Generic_Measurement_O2);
          }
          else
          {

@@ -140,20 +140,20 @@ namespace ALVITIA.Valreren6.Business.LoadData
                     var tempUpdates = new System.Collections.Generic.List<ReeferContainer.DatapointValueUpdate>();
                     // Dry reefers get no temperature setpoint. Empty text fields are left out, so
                     // they never blank out values already stored.
-                    if (!c.IsDryReefer) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.BookingTemperature, value = c.Temperature });
-                    if (!string.IsNullOrEmpty(c.Position)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.BookingPosition, value = c.Position });
-                    if (!string.IsNullOrEmpty(c.LoadPort)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.PortOfLoad, value = c.LoadPort });
-                    if (!string.IsNullOrEmpty(c.DischargePort)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.PortOfDischarge, value = c.DischargePort });
+                    if (!c.IsDryReefer) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_Temperature, value = c.Temperature });
+                    if (!string.IsNullOrEmpty(c.Position)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_Location, value = c.Position });
+                    if (!string.IsNullOrEmpty(c.LoadPort)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_LoadPort, value = c.LoadPort });
+                    if (!string.IsNullOrEmpty(c.DischargePort)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_DischargePort, value = c.DischargePort });
                     if (!string.IsNullOrEmpty(c.Note_AllFTXsegments))
                     {
-                        IDataPoint dp = con.GetDataPoint(ContainerDataPoint.BookingNote);
+                        IDataPoint dp = con.GetDataPoint(ContainerDataPoint.Generic_LoadData_FreeText);
                         // The note is written only when none exists, it is marked missing, or it
                         // came from a booking import. This keeps a note set from any other source.
                         if (dp == null || dp.State.Equals(ErrorState.Missing) || dp.LastUpdateSource.Equals(UpdateSource.ImportBooking))
-                            tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.BookingNote, value = c.Note_AllFTXsegments });
+                            tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_FreeText, value = c.Note_AllFTXsegments });
                     }
-                    if (!string.IsNullOrEmpty(c.Contents_DGSandGDSsegments)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.BookingContentDescription, value = c.Contents_DGSandGDSsegments });
-                    if (!string.IsNullOrEmpty(c.Size_InFeetAndContainerTypeAndKgm)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.BookingContainerType, value = c.Size_InFeetAndContainerTypeAndKgm });
+                    if (!string.IsNullOrEmpty(c.Contents_DGSandGDSsegments)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_NatureOfCargo, value = c.Contents_DGSandGDSsegments });
+                    if (!string.IsNullOrEmpty(c.Size_InFeetAndContainerTypeAndKgm)) tempUpdates.Add(new ReeferContainer.DatapointValueUpdate { datapoint = ContainerDataPoint.Generic_LoadData_Size, value = c.Size_InFeetAndContainerTypeAndKgm });
                     // Changes are collected first and applied in one call, all with ImportBooking
                     // as the source.
                     con.UpdateChangedDatapointValues(tempUpdates, UpdateSource.ImportBooking, errorState: ErrorState.Good, when: now);

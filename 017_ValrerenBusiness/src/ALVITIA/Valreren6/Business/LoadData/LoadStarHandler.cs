@@ -95,27 +95,27 @@ namespace ALVITIA.Valreren6.Business.LoadData
                     // other sources are kept.
                     if (!lsc.IsDryReefer)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.SetC, value = lsc.Temperature });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_Temperature, value = lsc.Temperature });
                     }
                     if (string.IsNullOrEmpty(lsc.Position) == false)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Location, value = lsc.Position });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_Location, value = lsc.Position });
                     }
                     if (string.IsNullOrEmpty(lsc.DischargePort) == false)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Destination, value = lsc.DischargePort });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_DischargePort, value = lsc.DischargePort });
                     }
                     if (string.IsNullOrEmpty(lsc.Note_Remark) == false)
                     {
-                        IDataPoint ndp = rc.GetDataPoint(ContainerDataPoint.Note);
+                        IDataPoint ndp = rc.GetDataPoint(ContainerDataPoint.Generic_LoadData_FreeText);
                         if (ndp == null || ndp.State.Equals(ErrorState.NoData) || ndp.LastUpdateSource.Equals(UpdateSource.DockLink))
                         {
-                            setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Note, value = lsc.Note_Remark });
+                            setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_FreeText, value = lsc.Note_Remark });
                         }
                     }
                     if (string.IsNullOrEmpty(lsc.Size_InFeetAndAndWeightInKg) == false)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.PartnerSpecific, value = lsc.Size_InFeetAndAndWeightInKg });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_Size, value = lsc.Size_InFeetAndAndWeightInKg });
                     }
                     // NaN is compared with Equals because NaN == NaN is false; Equals treats two
                     // NaN values as equal.
@@ -142,12 +142,12 @@ namespace ALVITIA.Valreren6.Business.LoadData
                     // RDC and state NoData, so they stay separate from the DockLink values above.
                     if (lsc.IsDryReefer && (_ldj.status.BadSetpointResult == LoadDataImportBadSetpointResults.ReplaceWithCZero))
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.SetC, value = lsc.Temperature });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_Temperature, value = lsc.Temperature });
                     }
 
                     if (string.IsNullOrEmpty(lsc.Position))
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Location, value = string.Empty});
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_Location, value = string.Empty});
                     }
                     rc.UpdateChangedDatapointValues(setOnlyIfNew, UpdateSource.RDC, false, ErrorState.NoData, now);
 

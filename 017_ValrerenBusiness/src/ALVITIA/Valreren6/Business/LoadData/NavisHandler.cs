@@ -69,15 +69,15 @@ namespace ALVITIA.Valreren6.Business.LoadData
                             celsiusTemp = TemperatureAndAirFlowHelper.ConvertKelvinToCelsius(nr.Temp);
                         else
                             celsiusTemp = nr.Temp;
-                        rc.UpdateDatapointValue(ContainerDataPoint.SetC, celsiusTemp, UpdateSource.DockLink, false, ErrorState.NoError, now);
+                        rc.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Temperature, celsiusTemp, UpdateSource.DockLink, false, ErrorState.NoError, now);
                     }
                     else
                         if (_ldj.status.BadSetpointResult == LoadDataImportBadSetpointResults.ReplaceWithCZero)
-                           rc.UpdateDatapointValue(ContainerDataPoint.SetC, 0, UpdateSource.RDC, false, ErrorState.NoData, now);
+                           rc.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Temperature, 0, UpdateSource.RDC, false, ErrorState.NoData, now);
                         
-                    rc.UpdateDatapointValue(ContainerDataPoint.Location, nr.Location, UpdateSource.DockLink, false, ErrorState.NoError, now);
-                    rc.UpdateDatapointValue(ContainerDataPoint.ScheduledDestination, nr.ArrivalCarrier, UpdateSource.DockLink, false, ErrorState.NoError, now);
-                    rc.UpdateDatapointValue(ContainerDataPoint.Destination, nr.DepartureCarrier, UpdateSource.DockLink, false, ErrorState.NoError, now);
+                    rc.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, nr.Location, UpdateSource.DockLink, false, ErrorState.NoError, now);
+                    rc.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_LoadPort, nr.ArrivalCarrier, UpdateSource.DockLink, false, ErrorState.NoError, now);
+                    rc.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_DischargePort, nr.DepartureCarrier, UpdateSource.DockLink, false, ErrorState.NoError, now);
                     string setos = " : TempInC={0};Pos={1};Load={2};Disc={3}";
                     string resr = string.Format(setos, celsiusTemp, nr.Location, nr.ArrivalCarrier, nr.DepartureCarrier);
                     if (isNew) { ; newCount++; _ldj._newCon.Add(nr.ContainerID);  Log.WriteLine("Added new container with id: " + nr.ContainerID + resr); }

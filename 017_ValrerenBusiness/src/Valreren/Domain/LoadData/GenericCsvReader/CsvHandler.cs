@@ -88,7 +88,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                 tempDataTable = reader.ParseFile(ldj.Data);
 
                 //Verification against optional numeric fields as well
-                string temp = ContainerDataPoint.BookingTemperature.ToString();
+                string temp = ContainerDataPoint.Generic_LoadData_Temperature.ToString();
                 // A missing setpoint column fails only in non-strict mode when bad setpoints are
                 // rejected. Strict mode leaves it to the row checks.
                 if (!tempDataTable.Columns.Contains(temp) && ldj.status.Strictness != LoadDataImportStrictnesses.strict && ldj.status.BadSetpointResult == LoadDataImportBadSetpointResults.reject)
@@ -98,7 +98,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                     return false;
                 }
 
-                string pos = ContainerDataPoint.BookingPosition.ToString();
+                string pos = ContainerDataPoint.Generic_LoadData_Location.ToString();
                 // A missing position column is allowed in strict mode or when the location rule is
                 // voyageExport.
                 if (!tempDataTable.Columns.Contains(pos) && ldj.status.Strictness != LoadDataImportStrictnesses.strict && ldj.status.LocationRequirement != LoadDataImportLocationRequirements.voyageExport)
@@ -331,7 +331,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
             // if this row fails.
             alreadyHandledContainerIds.Add(containerId);
 
-            string temp = ContainerDataPoint.BookingTemperature.ToString();
+            string temp = ContainerDataPoint.Generic_LoadData_Temperature.ToString();
             double optionalTempSP = double.NaN;
             if (row.Table.Columns.Contains(temp))
             {
@@ -371,7 +371,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                     }
                 }
             }
-            string pos = ContainerDataPoint.BookingPosition.ToString();
+            string pos = ContainerDataPoint.Generic_LoadData_Location.ToString();
             string position = null;
             if (row.Table.Columns.Contains(pos))
             {
