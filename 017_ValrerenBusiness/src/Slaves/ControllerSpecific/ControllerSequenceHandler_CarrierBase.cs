@@ -604,13 +604,13 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // stored as a default value with no data.
             try
             {
-                Owner.UpdateDatapointValue(ContainerDataPoint.ContainerTime,
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime,
                                        new DateTime(nyear, nmonth, nday, nhour, nminute, 0),
                                        false, ErrorState.HasData);
             }
             catch
             {
-                Owner.UpdateDatapointValue(ContainerDataPoint.ContainerTime, new DateTime(), false, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerTime, new DateTime(), false, ErrorState.NeverHadData);
             }
 
             return SequenceStatus.InProgress;
@@ -921,10 +921,10 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             // as Off. Power is always written, even when humidity is missing.
             string power = "On";
             if (info_bytes[8] <= 95 && info_bytes[8] >= 60)
-                Owner.UpdateDatapointValue(ContainerDataPoint.Humidity, (double)info_bytes[8], true, ErrorState.HasData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Humidity, (double)info_bytes[8], true, ErrorState.HasData);
             else
             {
-                Owner.UpdateDatapointValue(ContainerDataPoint.Humidity, 0, true, ErrorState.NeverHadData);
+                Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_Humidity, 0, true, ErrorState.NeverHadData);
                 power = "Off";
             }
 
@@ -936,9 +936,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             Convert2ByteSensorFromA1(info_bytes, 11, ContainerDataPoint.P1P5, 0.01, 0, 30.0);
 
-            Convert2ByteSensorFromA1(info_bytes, 13, ContainerDataPoint.O2, 0.01, 0.0, 100.0);
+            Convert2ByteSensorFromA1(info_bytes, 13, ContainerDataPoint.Generic_Measurement_O2, 0.01, 0.0, 100.0);
 
-            Convert2ByteSensorFromA1(info_bytes, 15, ContainerDataPoint.CO2, 0.1, 0.0, 100.0);
+            Convert2ByteSensorFromA1(info_bytes, 15, ContainerDataPoint.Generic_Measurement_CO2, 0.1, 0.0, 100.0);
 
             Convert2ByteSensorFromA1(info_bytes, 17, ContainerDataPoint.Generic_Measurement_N2, 0.1, 1.0, 15.0);
 

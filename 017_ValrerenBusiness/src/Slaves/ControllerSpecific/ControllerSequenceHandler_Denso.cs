@@ -113,7 +113,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				UpdateDouble(Owner, ContainerDataPoint.Load1, GetFormat38Double(unstuffedBytes, 15/*load1*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Coil, GetFormat38Double(unstuffedBytes, 17/*coil*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_AmbientTemp, GetFormat38Double(unstuffedBytes, 19/*amb*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.Humidity, GetFormat39Double(unstuffedBytes, 21/*hum*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_Humidity, GetFormat39Double(unstuffedBytes, 21/*hum*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.BatteryVoltage, GetFormat40Double(unstuffedBytes, 23/*batt*/), ref errState);
 
 				// ElcState follows only the errState of the last UpdateDouble call before it, here
@@ -255,7 +255,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				UpdateDouble(Owner, ContainerDataPoint.Generic_Setpoint_Temperature, setpoint, ref errState);
 
 				double humSetpoint = GetFormat40Double(unstuffedBytes, 14);
-				UpdateDouble(Owner, ContainerDataPoint.BatteryVoltage, humSetpoint, ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Setpoint_Humidity, humSetpoint, ref errState);
 
 				string elcStatus = "Off";
 				if (errState == ErrorState.Error)

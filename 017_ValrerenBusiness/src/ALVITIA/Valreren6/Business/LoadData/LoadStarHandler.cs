@@ -78,10 +78,10 @@ namespace ALVITIA.Valreren6.Business.LoadData
                     if (isNew) { newCount++; _ldj._newCon.Add(lsc.ContainerId);  Log.WriteLine("Added new container with id: " + lsc.ContainerId); }
                     else { updCount++; _ldj._upDatedCon.Add(lsc.ContainerId); Log.WriteLine("Updated container with id: " + lsc.ContainerId); }
 
-                    IDataPoint idp = rc.GetDataPoint(ContainerDataPoint.ContainerTime);
+                    IDataPoint idp = rc.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LoadData_FirstUpdateUTC);
                     // ContainerTime is only set the first time a container is seen, so existing
                     // containers keep their value.
-                    if (idp == null) rc.UpdateDatapointValue(ContainerDataPoint.ContainerTime, ValrerenTime.UtcNow,
+                    if (idp == null) rc.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LoadData_FirstUpdateUTC, ValrerenTime.UtcNow,
                         UpdateSource.SystemLoad, false, ErrorState.NoError, DoubleTime.Now);
 
                     rc.UpdateDatapointValue(ContainerDataPoint.PlanAtVessel, false, UpdateSource.SystemLoad, false, ErrorState.NoError, DoubleTime.Now);
@@ -125,15 +125,15 @@ namespace ALVITIA.Valreren6.Business.LoadData
                     }
                     if (double.NaN.Equals(lsc.Humidity) == false)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Humidity, value = lsc.Humidity });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_Humidity, value = lsc.Humidity });
                     }
                     if (double.NaN.Equals(lsc.Oxygen) == false)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.O2, value = lsc.Oxygen });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_O2, value = lsc.Oxygen });
                     }
                     if (double.NaN.Equals(lsc.Carbondioxide) == false)
                     {
-                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.CO2, value = lsc.Carbondioxide });
+                        setOnlyIfNew.Add(new ReeferContainer.DatapointValueUpdate() { datapoint = ContainerDataPoint.Generic_LoadData_CO2, value = lsc.Carbondioxide });
                     }
                     rc.UpdateChangedDatapointValues(setOnlyIfNew, UpdateSource.DockLink, false, ErrorState.NoError, now);
 

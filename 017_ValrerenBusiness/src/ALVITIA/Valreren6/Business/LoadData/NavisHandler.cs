@@ -51,8 +51,8 @@ namespace ALVITIA.Valreren6.Business.LoadData
                     }
                     ReeferContainer rc = _gNOE(nr.ContainerID, out isNew,true);
 
-                    IDataPoint idp = rc.GetDataPoint(ContainerDataPoint.ContainerTime);
-                    if (idp == null) rc.UpdateDatapointValue(ContainerDataPoint.ContainerTime, ValrerenTime.UtcNow,
+                    IDataPoint idp = rc.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LoadData_FirstUpdateUTC);
+                    if (idp == null) rc.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LoadData_FirstUpdateUTC, ValrerenTime.UtcNow,
                         UpdateSource.SystemLoad, false, ErrorState.NoError, DoubleTime.Now);
 
                     rc.UpdateDatapointValue(ContainerDataPoint.PlanAtVessel, false, UpdateSource.SystemLoad, false, ErrorState.NoError, DoubleTime.Now);
