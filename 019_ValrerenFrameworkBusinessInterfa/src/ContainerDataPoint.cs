@@ -359,7 +359,6 @@ namespace Valreren.Framework.Business.Interfaces
 		MeasuredTemperatureRTSP,
 		Monitor_Alive,
 		MonitoredAndDataOK,
-		NumberOfTimesOnline,
 		OnHireDate,
 		P1P5,
 		PLS_tev_rec,

@@ -558,7 +558,7 @@ namespace Valreren.Business.Broker
 				// Update the datapoint indicating the number of times the container came online
 				int numberOfTimesOnline = 1;
 
-				IDataPoint dataPoint = cont.GetDataPoint(ContainerDataPoint.NumberOfTimesOnline);
+				IDataPoint dataPoint = cont.GetDataPoint(ContainerDataPoint.Generic_Diagnostic_LoginCount);
 
 				if (dataPoint != null)
 				{
@@ -567,7 +567,7 @@ namespace Valreren.Business.Broker
 					numberOfTimesOnline = (int)dataPoint.ObjectValue + 1;
 				}
 
-				cont.UpdateDatapointValue(ContainerDataPoint.NumberOfTimesOnline, numberOfTimesOnline, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
+				cont.UpdateDatapointValue(ContainerDataPoint.Generic_Diagnostic_LoginCount, numberOfTimesOnline, UpdateSource.ReeferContainerBroker, false, ErrorState.NoError);
 
 				ResetMessageCounters(cont);
 			}
