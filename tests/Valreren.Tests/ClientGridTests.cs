@@ -12,6 +12,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using BelnoRen.Settings;
 using Valreren.Business.Interfaces;
 using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Foundation.UserAuthenticationMonitor;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Remoting.Configuration;
@@ -84,6 +85,49 @@ namespace Valreren.Tests
 			Assert.Equal(new[] { 100, 100, 200, 50 }, widths[0].Take(4));
 			Assert.NotEqual(widths[0], widths[1]);
 		}
+
+		/// <summary>Raises each user alarm on a demo container of its own (past the skipped ones), as the container's user alarm dialog does.</summary>
+		private IReeferContainer[] WithUserAlarms(int skip, params string[] texts)
+		{
+			IReeferContainerBroker broker = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker");
+			IReeferContainer[] reefers = null;
+			Assert.True(ServerFixture.WaitFor(() => (reefers = broker.GetAll().Cast<IReeferContainer>().Where(c => c.ContainerID.StartsWith("DEMO"))
+				.OrderBy(c => c.ContainerID).Skip(skip).Take(texts.Length).ToArray()).Length == texts.Length, 90));
+			for (int i = 0; i < texts.Length; i++)
+				broker.UpdateUserAlarm(true, texts[i], reefers[i].Id, 0, false, false, "Tests");
+			return reefers;
+		}
+
+		private IAlarm Alarm(string text)
+		{
+			return server_.Broker<IAlarmBroker>("AlarmBroker").GetAll().Single(a => a.AlarmText == text);
+		}
+
+		[Fact]
+		public void AlarmSummaryAcknowledgesTheSelectedOwnersAlarmsAsTheLoggedOnUser()
+		{
+			IReeferContainer[] reefers = WithUserAlarms(0, "Door open at bay 12", "Door open at bay 14");
+
+			string shown = ClientDomain.Run<ClientScreens, string>(client => client.AlarmSummaryAcknowledgeSelected(reefers[0].Id, "John", "999"));
+
+			// The other owner's alarm stays unacknowledged.
+			Assert.True(Alarm("Door open at bay 12").IsAcked);
+			Assert.Equal("John", Alarm("Door open at bay 12").AckName);
+			Assert.False(Alarm("Door open at bay 14").IsAcked);
+			Assert.Equal("John", shown);
+		}
+
+		[Fact]
+		public void OneOwnerAlarmListAcknowledgesAllItsAlarmsAsTheLoggedOnUser()
+		{
+			IReeferContainer reefer = WithUserAlarms(2, "Power cable cut at bay 16")[0];
+
+			string[] shown = ClientDomain.Run<ClientScreens, string[]>(client => client.OneOwnerAcknowledgeAll(reefer.Id, "John", "999"));
+
+			Assert.True(Alarm("Power cable cut at bay 16").IsAcked);
+			Assert.Equal("John", Alarm("Power cable cut at bay 16").AckName);
+			Assert.Equal(new[] { "John" }, shown);
+		}
 	}
 
 	/// <summary>
@@ -106,6 +150,81 @@ namespace Valreren.Tests
 			for (int i = 0; i < controls.Count; i++)
 				controls.AddRange(controls[i].Controls.Cast<Control>());
 			return (GridView)controls.OfType<GridControl>().Single().MainView;
+		}
+
+		/// <summary>Watches the user authentication as the monitor window starts it (a log-on asked for fails the job) and logs the user on.</summary>
+		private static void LogOn(string user, string password)
+		{
+			var broker = RemotingConfigBase.Instance.GetBroker<ISystemSettingsBroker, ISystemSettings>();
+			UserAuthenticationMonitor.InitUserAuthenticationMonitor(broker, broker.GetAll().First(),
+				(id, action, parent, force) => { throw new InvalidOperationException("Log-on asked for " + action); });
+			if (!UserAuthenticationMonitor.SetCurrentUser(user, password))
+				throw new InvalidOperationException(user + " could not log on");
+		}
+
+		/// <summary>Answers each message box that opens with its OK.</summary>
+		private static Timer AnswerOk()
+		{
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (sender, e) =>
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "OK").PerformClick();
+			};
+			timer.Start();
+			return timer;
+		}
+
+		private static int RowOf(GridView view, Guid owner)
+		{
+			return Enumerable.Range(0, view.RowCount).Where(row => owner.Equals(view.GetRowCellValue(row, "OwnerID"))).DefaultIfEmpty(-1).First();
+		}
+
+		/// <summary>
+		/// The alarm summary, the user logged on: the owner's row selected, "Acknowledge selected alarm(s)" (the picture's button, a WPF one,
+		/// calls the grid's AckSelectedAlarms), OK. Answers the user the row then shows, once the server's change came back.
+		/// </summary>
+		public string AlarmSummaryAcknowledgeSelected(Guid owner, string user, string password)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				LogOn(user, password);
+				var grid = new AlarmSummaryGrid();
+				using (Show(grid))
+				{
+					GridView view = GridOf(grid);
+					if (!ClientDomain.PumpUntil(() => RowOf(view, owner) >= 0, 30))
+						throw new TimeoutException("The alarm summary shows no row of the owner");
+					view.ClearSelection();
+					view.FocusedRowHandle = RowOf(view, owner);
+					using (AnswerOk())
+						typeof(AlarmSummaryGrid).GetMethod("AckSelectedAlarms", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, null);
+					ClientDomain.PumpUntil(() => view.GetRowCellValue(RowOf(view, owner), "Initials") as string == user, 30);
+					return view.GetRowCellValue(RowOf(view, owner), "Initials") as string;
+				}
+			});
+		}
+
+		/// <summary>The alarm list of one container, the user logged on: "Acknowledge all", OK. Answers the users its rows then show, once the server's change came back.</summary>
+		public string[] OneOwnerAcknowledgeAll(Guid owner, string user, string password)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				LogOn(user, password);
+				IReeferContainer reefer = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>().GetAll().Single(c => c.Id == owner);
+				using (var form = new AlarmSummaryOneOwner(reefer))
+				{
+					form.Show();
+					GridView view = GridOf(form);
+					Func<string[]> shown = () => Enumerable.Range(0, view.RowCount).Select(row => view.GetRowCellValue(row, "Initials") as string).ToArray();
+					if (!ClientDomain.PumpUntil(() => view.RowCount > 0, 30))
+						throw new TimeoutException("The alarm list shows no alarm");
+					using (AnswerOk())
+						((Button)form.Controls.Find("btAckAll", true).Single()).PerformClick();
+					ClientDomain.PumpUntil(() => shown().All(initials => initials == user), 30);
+					return shown();
+				}
+			});
 		}
 
 		/// <summary>
