@@ -163,6 +163,9 @@ namespace Valreren.Foundation.UserAuthenticationCommon
         public static string GetPermissionDisplayName(string name)
         {
             string result = name.Replace("_", " ");
+            // An action outside the permission groups has an empty group name, shown as it is.
+            if (result.Length == 0)
+                return result;
             string newResult = result.Substring(0, 1);
             bool previousIsUpper = IsUppercase(newResult);
             result = result.Substring(1);
