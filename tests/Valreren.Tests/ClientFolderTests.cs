@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using BelnoRen.Views;
 using DevExpress.XtraEditors;
@@ -11,13 +10,12 @@ using Valreren.Framework.Business.Interfaces;
 using Valreren.Foundation.UserAuthenticationMonitor;
 using Valreren.Remoting.Configuration;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
 
 namespace Valreren.Tests
 {
     /// <summary>
-    /// VALREREN Setup's log store folder, chosen in the folder browser of the server's file system: the browser hands the
-    /// folder to the server's settings broker, which checks it on the server and keeps it.
+    /// VALREREN Setup's log store folder and planning data import file, chosen in the folder browser of the server's file
+    /// system: the browser hands them to the server's settings broker, which checks them on the server and keeps them.
     /// </summary>
     public class ClientFolderTests : IClassFixture<ServerFixture>
     {
@@ -55,6 +53,20 @@ namespace Valreren.Tests
             Assert.Contains("does not exist", message);
             Assert.Equal(before, LogFolder());
             Assert.False(Directory.Exists(missing));
+        }
+
+        [Fact]
+        public void TheImportFolderAndFileChosenInTheBrowserBecomeTheServersLoadDataFile()
+        {
+            string folder = ProgramRunner.NewTempFolder();
+            File.WriteAllText(Path.Combine(folder, "plan.csv"), "");
+
+            string shown = ClientDomain.Run((FolderScreens client) => client.ChooseImportFile(folder, "plan.csv"));
+
+            var loadData = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().First().LoadDataParams;
+            Assert.Equal(folder, loadData.FilePath);
+            Assert.Equal("plan.csv", loadData.FileName);
+            Assert.Equal(Path.Combine(folder, "plan.csv"), shown);
         }
     }
 
@@ -126,10 +138,10 @@ namespace Valreren.Tests
             }, form => form.GetType().Name == "MessageBoxForm");
         }
 
-        /// <summary>Setup's log store folder "Browse...", on the temperature log's tab.</summary>
-        private static void Browse(SettingsForm setup)
+        /// <summary>A "Browse..." button of Setup, on its tab.</summary>
+        private static void Browse(SettingsForm setup, string button)
         {
-            var browse = Field<SimpleButton>(setup, "but_BrowseForLogFolder");
+            var browse = Field<SimpleButton>(setup, button);
             Control page = browse;
             while (!(page is TabPage))
                 page = page.Parent;
@@ -154,7 +166,7 @@ namespace Valreren.Tests
                         WhenMessageBoxShown("No");
                         Field<SimpleButton>(browser, "but_OK").PerformClick();
                     });
-                    Browse(setup);
+                    Browse(setup, "but_BrowseForLogFolder");
                     shown = Field<TextEdit>(setup, "tb_LogStoreFolder").Text;
                     Field<Button>(setup, "butOK").PerformClick();
                 });
@@ -177,10 +189,36 @@ namespace Valreren.Tests
                         Field<SimpleButton>(browser, "but_OK").PerformClick();
                         Field<SimpleButton>(browser, "but_Cancel").PerformClick();
                     });
-                    Browse(setup);
+                    Browse(setup, "but_BrowseForLogFolder");
                     Field<Button>(setup, "butCancel").PerformClick();
                 });
                 return message;
+            });
+        }
+
+        /// <summary>
+        /// Setup, planning data import on, its "Browse...": the folder and the file typed, OK; Setup's OK. Answers the import
+        /// file Setup showed then.
+        /// </summary>
+        public string ChooseImportFile(string folder, string file)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                string shown = null;
+                Open(setup =>
+                {
+                    WhenShown<FolderBrowserForm>(browser =>
+                    {
+                        Field<TextBox>(browser, "tb_SelectedFolder").Text = folder;
+                        Field<TextBox>(browser, "tb_SelectedFile").Text = file;
+                        Field<SimpleButton>(browser, "but_OK").PerformClick();
+                    });
+                    Field<CheckEdit>(setup, "_loadDataCheckBox").Checked = true;
+                    Browse(setup, "but_BrowseImportFolder");
+                    shown = Field<TextEdit>(setup, "_loadDataFolderName").Text;
+                    Field<Button>(setup, "butOK").PerformClick();
+                });
+                return shown;
             });
         }
     }
