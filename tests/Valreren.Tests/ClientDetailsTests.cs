@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using ALVITIA.Valreren6.Business.LoadData;
 using BaseMonitorWpfLibrary;
 using ContainerPlanModel;
@@ -12,6 +14,9 @@ using BelnoRen.Views;
 using BelnoRen.Views.ContainerDetails2;
 using BelnoRen.Views.PlanningDataView;
 using BelnoRen.Views.Settings.Controls;
+using BelnoRen.Views.TempLog;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using Valreren.Business.Interfaces;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Domain.LoadData.GenericCsvReader;
@@ -160,6 +165,29 @@ namespace Valreren.Tests
 
 			Assert.NotEmpty(shown);
 			Assert.Equal(route.SortedLocations.OrderBy(l => l.Value.WalkRouteIndex).Select(l => l.Key), shown.Select(line => line.Split(' ')[1]));
+		}
+
+		[Fact]
+		public void HourlyLogTableShowsTheServersLogOfAPolledReefer()
+		{
+			// The hourly log takes the containers whose RDC control status an RDC reported good; the monitor's "Test hourly
+			// logging" writes it now, here twice.
+			IReeferContainer reefer = null;
+			Assert.True(ServerFixture.WaitFor(() => (reefer = Containers.GetAll().FirstOrDefault(c => c.ContainerID == "SIMU0000018"
+				&& c.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp) != null && c.GetDataPointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp) != null)) != null, 90));
+			bool refusedForRdc = false;
+			Containers.SetContainerDataPoint(reefer.Id, ContainerDataPoint.RDC_control_object_status, "1", UpdateSource.RDC_GOOD, DoubleTime.Now, ref refusedForRdc);
+			Assert.True(Containers.TestHourlyLogging() && Containers.TestHourlyLogging());
+			Assert.True(ServerFixture.WaitFor(() => XDocument.Parse(Containers.GetActiveXMLLog(reefer.ContainerID)).Descendants("Snapshot").Count() >= 2, 10));
+
+			string[][] shown = ClientDomain.Run<DetailScreens, string[][]>(client => client.HourlyLogTable(reefer.ContainerID));
+
+			// Each row a snapshot of the log (which only grows meanwhile), its supply and return temperatures under their log names.
+			Func<XElement, string, string> value = (snapshot, name) => double.Parse(snapshot.Elements("LogPoint").Single(p => (string)p.Attribute("Name") == name).Value,
+				CultureInfo.InvariantCulture).ToString("F01") + " ";
+			var log = XDocument.Parse(Containers.GetActiveXMLLog(reefer.ContainerID)).Descendants("Snapshot").Select(s => new[] { value(s, "Supply"), value(s, "Return") });
+			Assert.InRange(shown.Length, 2, int.MaxValue);
+			Assert.Equal(log.Take(shown.Length), shown);
 		}
 	}
 
@@ -333,6 +361,27 @@ namespace Valreren.Tests
 						Click(Find<Control>(form, "butShowWalkroute"));
 					}
 					return shown;
+				}
+			});
+		}
+
+		/// <summary>
+		/// The container's "Historic data (table)" as the monitor's container menu opens it, on the container's active log:
+		/// the supply and return temperatures of each row.
+		/// </summary>
+		public string[][] HourlyLogTable(string containerID)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				string log = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>().GetActiveXMLLog(containerID);
+				using (var form = new TempLogView(log))
+				{
+					// Not shown: the Load handler first centres the form on the monitor window (BaseMonitor, which Mono cannot
+					// load), and Mono disposes the form whose Load failed. The table is filled as the handler fills it next.
+					var grid = Find<GridControl>(form, "gridControl1");
+					grid.DataSource = typeof(TempLogView).GetMethod("CreateDataTable", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { log });
+					var view = (GridView)grid.MainView;
+					return Enumerable.Range(0, view.RowCount).Select(row => new[] { (string)view.GetRowCellValue(row, "Supply"), (string)view.GetRowCellValue(row, "Return") }).ToArray();
 				}
 			});
 		}

@@ -348,7 +348,8 @@ namespace Valreren.Business.Slaves
         }
 
         /// <summary>
-        /// Writes the current data points as one snapshot of the container's temperature log.
+        /// Writes the current data points that have a log column as one snapshot of the container's temperature log,
+        /// each under its log name.
         /// </summary>
         public virtual void LogDataPoints()
         {
@@ -360,7 +361,10 @@ namespace Valreren.Business.Slaves
             ContainerLogFiles.BeginNewContainer(ContainerID, ControllerType.ToString(), logTimeUtc);
             foreach (IDataPoint dp in GetAllDataPoints())
             {
-                ContainerLogFiles.AddValue(dp.Key.ToString(), dp.Kind.ToString(), dp.UnitString, dp.State != ErrorState.ValueUnknown,
+                string logName = ContainerDataPointConverter.KeyToLogName(dp.Key);
+                if (logName == ContainerDataPointConverter.DataPointNotLogged)
+                    continue;
+                ContainerLogFiles.AddValue(logName, dp.Kind.ToString(), dp.UnitString, dp.State != ErrorState.ValueUnknown,
                     Convert.ToString(dp.ObjectValue, System.Globalization.CultureInfo.InvariantCulture), dp.LastUpdate == null ? logTimeUtc : dp.LastUpdate.UTC, dp.Key.ToString());
             }
             ContainerLogFiles.EndNewContainer(ContainerID, false);
