@@ -182,10 +182,12 @@ namespace Valreren.Tests
 
 			string[][] shown = ClientDomain.Run<DetailScreens, string[][]>(client => client.HourlyLogTable(reefer.ContainerID));
 
-			// Each row a snapshot of the log (which only grows meanwhile), its supply and return temperatures under their log names.
-			Func<XElement, string, string> value = (snapshot, name) => double.Parse(snapshot.Elements("LogPoint").Single(p => (string)p.Attribute("Name") == name).Value,
-				CultureInfo.InvariantCulture).ToString("F01") + " ";
-			var log = XDocument.Parse(Containers.GetActiveXMLLog(reefer.ContainerID)).Descendants("Snapshot").Select(s => new[] { value(s, "Supply"), value(s, "Return") });
+			// Each row a snapshot of the log (which only grows meanwhile): its supply and return temperatures and online flag
+			// under their log names.
+			Func<XElement, string, string> value = (snapshot, name) => snapshot.Elements("LogPoint").Single(p => (string)p.Attribute("Name") == name).Value;
+			Func<XElement, string, string> temperature = (snapshot, name) => double.Parse(value(snapshot, name), CultureInfo.InvariantCulture).ToString("F01") + " ";
+			var log = XDocument.Parse(Containers.GetActiveXMLLog(reefer.ContainerID)).Descendants("Snapshot")
+				.Select(s => new[] { temperature(s, "Supply"), temperature(s, "Return"), bool.Parse(value(s, "Online")) ? "Yes" : "No" });
 			Assert.InRange(shown.Length, 2, int.MaxValue);
 			Assert.Equal(log.Take(shown.Length), shown);
 		}
@@ -367,7 +369,7 @@ namespace Valreren.Tests
 
 		/// <summary>
 		/// The container's "Historic data (table)" as the monitor's container menu opens it, on the container's active log:
-		/// the supply and return temperatures of each row.
+		/// the supply and return temperatures and online flag of each row.
 		/// </summary>
 		public string[][] HourlyLogTable(string containerID)
 		{
@@ -381,7 +383,7 @@ namespace Valreren.Tests
 					var grid = Find<GridControl>(form, "gridControl1");
 					grid.DataSource = typeof(TempLogView).GetMethod("CreateDataTable", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { log });
 					var view = (GridView)grid.MainView;
-					return Enumerable.Range(0, view.RowCount).Select(row => new[] { (string)view.GetRowCellValue(row, "Supply"), (string)view.GetRowCellValue(row, "Return") }).ToArray();
+					return Enumerable.Range(0, view.RowCount).Select(row => new[] { "Supply", "Return", "Online" }.Select(column => (string)view.GetRowCellValue(row, column)).ToArray()).ToArray();
 				}
 			});
 		}
