@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BelnoRen;
 using BelnoRen.Views;
 using Valreren.Business.Settings;
 using Valreren.Framework.Business.IBroker;
@@ -15,6 +16,9 @@ using Valreren.Domain.TechnicalServices.UserTasksClient;
 using Valreren.Domain.TechnicalServices.UserTasksCommon;
 using BelnoRen.Configuration.EmailSettings;
 using DevExpress.XtraEditors;
+using BelnoRen.Settings;
+using Valreren.Business.Interfaces;
+using Valreren.ModelViewController;
 using Xunit;
 
 namespace Valreren.Tests
@@ -125,6 +129,51 @@ namespace Valreren.Tests
             Assert.Equal("Check the drain", task[0]);
             Assert.NotEqual("", task[1]);
         }
+
+        [Fact]
+        public void AutoPrintAdministratorListsTheJobTheServerHoldsForThisMonitor()
+        {
+            // The monitor's user registry: a folder of the test's, not the user's own.
+            string registry = ProgramRunner.NewTempFolder(), folder = ProgramRunner.NewTempFolder();
+            string[] row = ClientDomain.Run((SettingsScreens client) => client.AutoPrintJobList(registry, "Daily alarms", folder));
+
+            var node = server_.Broker<IMonitorNodeBroker>("MonitorNodeBroker").GetAll().Single(n => n.UserDecidedNamePart == "Deck office");
+            AutoPrintExportJob job = node.AutoPrintExportJobs.Single();
+            Assert.Equal(new[] { "Daily alarms", "Container Alarm Summary", "Csv", "Unlimited", "24:00", "LMT", Path.Combine(folder, "Alarms'-yymmddN'.Csv"), job.Id },
+                new[] { row[0], row[1], row[2], row[5], row[6], row[7], row[8], row[9] });
+        }
+
+        [Fact]
+        public void ContainerListExportsTheServersContainersToCsv()
+        {
+            var broker = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker");
+            ServerFixture.WaitFor(() => broker.GetAll().Count(c => c.ContainerID.StartsWith("SIMU")) == 3, 90);
+            string file = Path.Combine(ProgramRunner.NewTempFolder(), "list.Csv");
+            string result = ClientDomain.Run((SettingsScreens client) => client.ExportContainerList(PrintExportTargets.Csv, file));
+
+            Assert.Equal("Success", result);
+            var containers = broker.GetAll().Select(c => c.ContainerID).ToList();
+            Assert.NotEmpty(containers);
+            string[] lines = File.ReadAllLines(file);
+            int column = Array.IndexOf(lines[0].Split(';'), "ContainerID");
+            Assert.Equal(containers.OrderBy(id => id), lines.Skip(1).Select(line => line.Split(';')[column]).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void ExportToAMissingFolderIsReportedAsSuch()
+        {
+            string file = Path.Combine(ProgramRunner.NewTempFolder(), "gone", "list.Pdf");
+            Assert.Equal("FolderNotFound", ClientDomain.Run((SettingsScreens client) => client.ExportContainerList(PrintExportTargets.Pdf, file)));
+        }
+
+        [Fact]
+        public void LicenceViewShowsTheServersDemoMode()
+        {
+            bool[] shown = ClientDomain.Run((SettingsScreens client) => client.LicenceView());
+
+            Assert.True(server_.Broker<IStatisticsBroker>("StatisticsBroker").DemoMode);
+            Assert.Equal(new[] { true, false, false }, shown);
+        }
     }
 
     /// <summary>The setup screens in the client's domain, each on a UI thread of its own.</summary>
@@ -175,6 +224,91 @@ namespace Valreren.Tests
         private static void WhenMessageBoxShown()
         {
             WhenShown<Form>(box => box.Close(), form => form.GetType().Name == "MessageBoxForm");
+        }
+
+        /// <summary>
+        /// The monitor's start in this domain as the tray form's start does it (MainForm.CheckVersion), the user registry
+        /// being the given folder: the first start asks for this PC's description and keeps it in the registry.
+        /// </summary>
+        private static void StartMonitor(string userRegistry, string description)
+        {
+            // Mono keeps the user's registry under the home folder that the process read first; each domain looks it up once.
+            typeof(Microsoft.Win32.Registry).Assembly.GetType("Microsoft.Win32.KeyHandler").GetField("user_store", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, userRegistry);
+            var config = RemotingConfigBase.Instance;
+            var tray = new MVCViewBase();
+            WhenShown<EditNodeDescription>(dialog =>
+            {
+                dialog.Controls.OfType<TextBox>().Single().Text = description;
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            if (!MonitorNodeHandler.CanMonitorStart(config.GetBroker<IMonitorNodeBroker, IMonitorNode>(), config.GetBroker<ISystemSettingsBroker, ISystemSettings>(),
+                config.GetBroker<IRcEventLogBroker, IRcEventLog>(), tray, tray.Controller<IMVCController>()))
+                throw new InvalidOperationException("The monitor may not start");
+        }
+
+        /// <summary>
+        /// Tools, Auto Print/Export: with the administrator open, a job for the container alarm summary (CSV, daily from
+        /// tomorrow, name plus addition) reaches the server for this monitor as the job editor hands it (its OK names the main
+        /// window, which Mono cannot load). Answers the administrator's row for it.
+        /// </summary>
+        public string[] AutoPrintJobList(string userRegistry, string title, string folder)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                StartMonitor(userRegistry, "Deck office");
+                string[] row = null;
+                Open(new AutoPrintAdministrator(), "xxx", "999", form =>
+                {
+                    RemotingConfigBase.Instance.GetBroker<IMonitorNodeBroker, IMonitorNode>().SetPrintExportJob(MonitorNodeHandler.GetLocalNode().UniqueName, JobChangeType.Create,
+                        Guid.NewGuid().ToString(), title, MonitorNodeHandler.ContainerAlarmSummaryDisplayName, PrintExportTargets.Csv, "", FileNamingMethods.SelectedPlusAdditions,
+                        folder, "Alarms", false, DateTime.Now.Date.AddDays(1), DateTime.MaxValue, TimeSpan.FromHours(24), true);
+                    var jobs = Field<ListView>(form, "listView1");
+                    if (!ClientDomain.PumpUntil(() => jobs.Items.Count > 0, 30))
+                        throw new TimeoutException("The administrator lists no job");
+                    row = jobs.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(item => item.Text).ToArray();
+                    form.Close();
+                });
+                return row;
+            });
+        }
+
+        /// <summary>
+        /// The "All containers" list exported as an auto print/export job's hidden container list picture has its grid do
+        /// it, once the grid shows the server's containers. Answers the result.
+        /// </summary>
+        public string ExportContainerList(PrintExportTargets target, string destination)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
+                MonitorConfiguration.Init(files, files.GetAll().First());
+                var grid = new ContainerSummaryGrid { CurrentLayout = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid])
+                    .Single(layout => layout.Name == FlashingGridBase.c_AllContainersListName) };
+                // Not disposed: on Mono a selection change of the closing grid reaches the monitor window.
+                var picture = new Form();
+                picture.Controls.Add(grid);
+                picture.Show();
+                int containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>().GetAll().Count();
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.Controls.Find("m_gridControl", true).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView;
+                if (!ClientDomain.PumpUntil(() => view.RowCount == containers, 30))
+                    throw new TimeoutException("The container list does not show the server's containers");
+                return grid.PrintExportDirect(target, destination, "", true, DateTime.Now.ToString()).ToString();
+            });
+        }
+
+        /// <summary>Help, View License Settings: whether the demo text, the options and the settings show.</summary>
+        public bool[] LicenceView()
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var config = RemotingConfigBase.Instance;
+                using (var licence = new LicenseSettings(config.GetBroker<ISystemSettingsBroker, ISystemSettings>(), config.GetBroker<IStatisticsBroker, IStatistics>()))
+                {
+                    licence.Show();
+                    Application.DoEvents();
+                    return new[] { "lblDemoText", "lstOptions", "lstStrings" }.Select(name => licence.Controls[name].Visible).ToArray();
+                }
+            });
         }
 
         /// <summary>VALREREN Setup: disconnect alarms on, the delay set, OK.</summary>
