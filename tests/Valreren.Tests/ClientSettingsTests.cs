@@ -288,9 +288,9 @@ namespace Valreren.Tests
                 var picture = new Form();
                 picture.Controls.Add(grid);
                 picture.Show();
-                int containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>().GetAll().Count();
+                var containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>();
                 var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.Controls.Find("m_gridControl", true).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView;
-                if (!ClientDomain.PumpUntil(() => view.RowCount == containers, 30))
+                if (!ClientDomain.PumpUntil(() => view.RowCount == containers.GetAll().Count(), 30))
                     throw new TimeoutException("The container list does not show the server's containers");
                 return grid.PrintExportDirect(target, destination, "", true, DateTime.Now.ToString()).ToString();
             });

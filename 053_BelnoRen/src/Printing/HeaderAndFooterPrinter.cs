@@ -292,8 +292,13 @@ namespace BelnoRen.Printing
 
         #region PrintDialog
 
+        /// <summary>
+        /// The link's document was made before this class attached its header and footer handlers;
+        /// made again, its pages get them.
+        /// </summary>
         private void AddHeaderAndFooter()
         {
+            m_Link.CreateDocument();
         }
 
         /// <summary>
