@@ -19,6 +19,7 @@ using DevExpress.XtraEditors;
 using BelnoRen.Settings;
 using Valreren.Business.Interfaces;
 using Valreren.ModelViewController;
+using ValrerenTimeHandling;
 using Xunit;
 
 namespace Valreren.Tests
@@ -128,6 +129,24 @@ namespace Valreren.Tests
 
             Assert.Equal("Check the drain", task[0]);
             Assert.NotEqual("", task[1]);
+        }
+
+        [Fact]
+        public void ClockSettingAdvanceStepsTheServersLocalTime()
+        {
+            var statistics = server_.Broker<IStatisticsBroker>("StatisticsBroker");
+            TimeSpan before = statistics.GetAll().First().UTCOffset;
+            int step = Settings().ClockConfigParams.AdvanceRetardStepSize;
+            try
+            {
+                ClientDomain.Run((SettingsScreens client) => client.AdvanceClock());
+
+                Assert.Equal(ValrerenTime.CalculateAdvanceRetardLMToffset((int)before.TotalMinutes, step), (int)statistics.GetAll().First().UTCOffset.TotalMinutes);
+            }
+            finally
+            {
+                statistics.SetServerTime_LMTOffset((int)before.TotalMinutes);
+            }
         }
 
         [Fact]
@@ -431,6 +450,18 @@ namespace Valreren.Tests
                     Field<Button>(form, "butOK").PerformClick();
                 });
                 return administrator.IsDisposed;
+            });
+        }
+
+        /// <summary>Tools → "Clock setting": the Advance button, in the dialog's reduced form.</summary>
+        public bool AdvanceClock()
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var config = RemotingConfigBase.Instance;
+                Open(new ClockSettings(config.GetBroker<IStatisticsBroker, IStatistics>(), config.GetBroker<ISystemSettingsBroker, ISystemSettings>().GetAll().First()), "xxx", "999",
+                    form => Field<SimpleButton>(form, "cmdAdvance").PerformClick());
+                return true;
             });
         }
 
