@@ -523,8 +523,7 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (PropertyDescriptor p in properties)
             {
                 if (typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[])) continue;
-                var c = CreateColumn(); c.FieldName = p.Name; c.Name = "col" + p.Name; c.Caption = p.DisplayName; c.VisibleIndex = i++;
-                Columns.Add(c);
+                var c = Columns.AddField(p.Name); c.Caption = p.DisplayName; c.VisibleIndex = i++;
             }
         }
 
