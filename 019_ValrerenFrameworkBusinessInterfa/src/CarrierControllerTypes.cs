@@ -10,8 +10,8 @@ namespace Valreren.Framework.Business.Interfaces
 		// Named so by the business layer (017).
 		ML2_DC = 7,
 		ML2i_3r_secLevel1,
-		ML2sim,
-		ML3xp,
-		NaturaLINE,
+		ML2sim = ML2simML1,
+		ML3xp = ML3,
+		NaturaLINE = 11,
 	}
 }

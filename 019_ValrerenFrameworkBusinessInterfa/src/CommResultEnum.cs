@@ -18,10 +18,10 @@ namespace Valreren.Framework.Business.Interfaces
 		Undefined = 4,
 		// Named so by the business layer (017).
 		Busy = 5,
-		GeneralError,
-		NotInUse,
-		Offline,
-		Online,
-		Successful,
+		GeneralError = GenInvalid,
+		NotInUse = MasterOffline,
+		Offline = GenNoResponse,
+		Online = GenValid,
+		Successful = GenValid,
 	}
 }

@@ -18,11 +18,11 @@ namespace Valreren.Framework.Business.Interfaces
 		RMM,
 		RdtDriver,
 		ReeferContainerBroker,
-		SYStem,
-		Server,
+		SYStem = System,
+		Server = 18,
 		Slave,
 		System,
-		USER,
+		USER = User,
   }
   /// <summary>
   /// The values are explicit ints, so existing numbers must not change. Fourpole and External have

@@ -56,7 +56,7 @@ namespace Valreren.Framework.Business.Interfaces
 		AirExchange,
 		// Named so by the business layer (017).
 		Flow = 11,
-		Timespan,
+		Timespan = TimeSpan,
 		// Named so by the RDC and interface parts (004, 022, 024, 034).
 		Double = 13,
 	}

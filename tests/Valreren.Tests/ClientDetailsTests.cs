@@ -67,6 +67,24 @@ namespace Valreren.Tests
 			Assert.Contains(server_.Broker<IAlarmBroker>("AlarmBroker").GetAll(), a => a.AlarmCreator == AlarmCreator.USER && a.AlarmText == "Door open at gate 4");
 		}
 
+		/// <summary>
+		/// The container details decide "Start defrost" and "Change ID" by the reefer's controller type (the details
+		/// themselves hold WPF pictures, which Mono cannot load): the type the server polled from the PLS reefer (its
+		/// modem answers as a DPU), which ControllerSupport.xml lets change its ID but not defrost.
+		/// </summary>
+		[Fact]
+		public void ContainerDetailsTakeTheControllerTypeThePlsReefersControllerReported()
+		{
+			IReeferContainer reefer = null;
+			Assert.True(ServerFixture.WaitFor(() => (reefer = Containers.GetAll().FirstOrDefault(c => c.ContainerID == "SIMU0000039"
+				&& c.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType) != null)) != null, 90));
+			string polled = reefer.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType).ToString();
+
+			string[] shown = ClientDomain.Run<DetailScreens, string[]>(client => client.ControllerButtons(reefer.Id));
+
+			Assert.Equal(new[] { polled, "False", "True" }, shown);
+		}
+
 		[Fact]
 		public void ReadPlanningFileImportsItsReefersAndInformationShowsTheImport()
 		{
@@ -238,6 +256,18 @@ namespace Valreren.Tests
 				Find<Button>(form, "butOK").PerformClick();
 				return ClientDomain.PumpUntil(() => form.IsDisposed, 10);
 			});
+		}
+
+		/// <summary>
+		/// The controller type the container details read, and whether the controller support they get from the server
+		/// lets them offer "Start defrost" and "Change ID" for it.
+		/// </summary>
+		public string[] ControllerButtons(Guid container)
+		{
+			var broker = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>();
+			IContainerSupport support = broker.GetControllerSupportInfo();
+			string type = ((ReeferControllerType)broker.GetAll().Single(c => c.Id == container).GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType)).ToString();
+			return new[] { type, support.Supports(type, ContainerAction.StartDefrost).ToString(), support.Supports(type, ContainerAction.ChangeContainerID).ToString() };
 		}
 
 		/// <summary>The planning drop-down's "Read planning file" on a file read before: "Read now".</summary>

@@ -489,11 +489,11 @@ namespace Valreren.Business.Broker
             foreach (IReeferContainer reefer in allReefers)
             {
                 ReeferContainer castedReefer = reefer as ReeferContainer;
-                IDataPoint controllerTypeDP = castedReefer.GetDataPoint(ContainerDataPoint.ReeferControllerType);
+                IDataPoint controllerTypeDP = castedReefer.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
                 if (controllerTypeDP != null && controllerTypeDP.ObjectValue != null)
                 {
                     ReeferControllerType controllerType = (ReeferControllerType)controllerTypeDP.ObjectValue;
-                    if (controllerType == ReeferControllerType.four_pole_mc)
+                    if (controllerType == ReeferControllerType.FMM)
                         foreach (IFMM_RMLNode fmmNode in allNodes)
                         {
                             FMM_RMLNode castedFmmNode = (FMM_RMLNode)fmmNode;
@@ -996,9 +996,9 @@ namespace Valreren.Business.Broker
                                     m_FourpolePlugStates[plugConfig.Location].DummyContainerID = fetchedAR.ContainerID;
                                 else
                                     m_FourpolePlugStates[plugConfig.Location].RealContainerID = fetchedAR.ContainerID;
-                                object controllertype = castedReefer.GetDataPointValue(ContainerDataPoint.ReeferControllerType);
+                                object controllertype = castedReefer.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
                                 if (controllertype == null || (ReeferControllerType)controllertype == ReeferControllerType.unknown)
-                                    castedReefer.UpdateDatapointValue(ContainerDataPoint.ReeferControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                                    castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
                                 break;
                             }
                         }
@@ -1033,7 +1033,7 @@ namespace Valreren.Business.Broker
                         m_FourpolePlugStates[plugConfig.Location].DummyContainerID = reefer.ContainerID;
 
                         reefer.Is4poleDummy = true;
-                        castedReefer.UpdateDatapointValue(ContainerDataPoint.ReeferControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                        castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
                         castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, plugConfig.Location, false, ErrorState.PossiblyModifiedDueToDataCollision);
                     }
 
@@ -1084,7 +1084,7 @@ namespace Valreren.Business.Broker
                 castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_Defrosting, plugSignals[plugConfig.PlugNo].Defrosting, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
                 castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_Defrosting, plugSignals[plugConfig.PlugNo].Defrosting, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
                 castedReefer.UpdateDatapointValue(ContainerDataPoint.Fourpole_General_InRange, plugSignals[plugConfig.PlugNo].TemperatureInRange, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
-                castedReefer.UpdateDatapointValue(ContainerDataPoint.TemperatureSetpointReachedAsLed, plugSignals[plugConfig.PlugNo].TemperatureInRange, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
+                castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_InRange, plugSignals[plugConfig.PlugNo].TemperatureInRange, UpdateSource.Nodebus, true, ErrorState.PossiblyModifiedDueToDataCollision, DoubleTime.Now);
 
                 // The container counts as plugged in while any one of the three signals is active.
                 // When all three are off, the disconnect countdown starts instead.

@@ -114,7 +114,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				UpdateDouble(Owner, ContainerDataPoint.Coil, GetFormat38Double(unstuffedBytes, 17/*coil*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_AmbientTemp, GetFormat38Double(unstuffedBytes, 19/*amb*/), ref errState);
 				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_Humidity, GetFormat39Double(unstuffedBytes, 21/*hum*/), ref errState);
-				UpdateDouble(Owner, ContainerDataPoint.BatteryVoltage, GetFormat40Double(unstuffedBytes, 23/*batt*/), ref errState);
+				UpdateDouble(Owner, ContainerDataPoint.Generic_Measurement_BatteryVoltage, GetFormat40Double(unstuffedBytes, 23/*batt*/), ref errState);
 
 				// ElcState follows only the errState of the last UpdateDouble call before it, here
 				// the battery voltage.

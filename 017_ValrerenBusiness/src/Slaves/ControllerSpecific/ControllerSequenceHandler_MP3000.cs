@@ -877,7 +877,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
           case 3: valTxt = "Manual"; break;
         }
         if (valTxt.Length > 0)
-          Owner.UpdateDatapointValue(ContainerDataPoint.CDP_HumContDeviceMode, valTxt, true, ErrorState.ValidChanged);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_HumidityControlMode, valTxt, true, ErrorState.ValidChanged);
 
         try
         {
@@ -1074,7 +1074,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         RenewDataPointIfExists(ContainerDataPoint.CDP_EconomyModeRemain);
         RenewDataPointIfExists(ContainerDataPoint.CDP_VentSpeed);
         RenewDataPointIfExists(ContainerDataPoint.CDP_HumContDeviceDisplay);
-        RenewDataPointIfExists(ContainerDataPoint.CDP_HumContDeviceMode);
+        RenewDataPointIfExists(ContainerDataPoint.Generic_General_HumidityControlMode);
         RenewDataPointIfExists(ContainerDataPoint.Generic_General_TimeForLastDefrost);
         RenewDataPointIfExists(ContainerDataPoint.Generic_General_TripStart);
         RenewDataPointIfExists(ContainerDataPoint.Generic_General_TimeForLastPassedPTI);

@@ -12,7 +12,7 @@ namespace BelnoRen.Views.ContainerDetails2
             this.grpIdentification.Text = m_Container.ContainerID;
             UpdateColourIndicator(m_LastFlashColor);
 
-            IDataPoint controllerTypeUserChoice = m_Container.GetDataPoint(ContainerDataPoint.ReeferControllerType);
+            IDataPoint controllerTypeUserChoice = m_Container.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
             if (controllerTypeUserChoice == null)
             {
                 IDataPoint datapointTrackingIndicator = m_Container.GetDataPoint(ContainerDataPoint.COND_TrackingDevice);
@@ -309,7 +309,7 @@ namespace BelnoRen.Views.ContainerDetails2
             
             // Controller operations:
             ReeferControllerType rct = ReeferControllerType.RT_Unknown;
-            object ctrlType = m_Container.GetDataPointValue(ContainerDataPoint.ReeferControllerType);
+            object ctrlType = m_Container.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
             if (ctrlType != null)
             {
                 rct = (ReeferControllerType)ctrlType;

@@ -591,7 +591,7 @@ namespace BelnoRen.Views.ContainerDetails2
                ReeferControllerType cit = ReeferControllerType.Qube3 ;
                // A missing controller type leaves the Qube3 default in place; a non-null value is
                // cast directly, so it must hold a ReeferControllerType.
-               object cit_obj = m_Cont.GetDataPointValue(ContainerDataPoint.ReeferControllerType) ;
+               object cit_obj = m_Cont.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType) ;
                if(cit_obj != null)
                   cit = (ReeferControllerType)cit_obj ;
 

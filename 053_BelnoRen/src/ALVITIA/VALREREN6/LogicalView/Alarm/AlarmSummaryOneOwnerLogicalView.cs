@@ -203,7 +203,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
             string aCreator = "" + alarm.AlarmCreator;
             if (alarm.AlarmCreator == AlarmCreator.Controller)
             {
-                object o = m_containerList.FindT(alarm.OwnerID).GetDataPointValue(ContainerDataPoint.ReeferControllerType);
+                object o = m_containerList.FindT(alarm.OwnerID).GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
                 if (null != o)
                 {
                     ReeferControllerType containerType = (ReeferControllerType)o;
