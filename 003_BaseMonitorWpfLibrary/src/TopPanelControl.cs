@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -23,6 +24,7 @@ namespace BaseMonitorWpfLibrary
         private readonly TextBlock m_User = new TextBlock() { Foreground = Brushes.White, Margin = new Thickness(8, 0, 8, 0), VerticalAlignment = VerticalAlignment.Center };
         private readonly UserSelectPopup m_UserSelectPopup = new UserSelectPopup();
         private string m_CurrentUser = string.Empty;
+        private SortedList<string, string> m_Users = new SortedList<string, string>();
 
         public TopPanelControl()
         {
@@ -48,7 +50,7 @@ namespace BaseMonitorWpfLibrary
             };
             m_User.MouseLeftButtonDown += (s, e) =>
             {
-                m_UserSelectPopup.DefineContent(m_CurrentUser, new SortedList<string, string>());
+                m_UserSelectPopup.DefineContent(m_CurrentUser, m_Users);
                 m_UserSelectPopup.IsOpen = true;
             };
         }
@@ -69,13 +71,24 @@ namespace BaseMonitorWpfLibrary
         }
 
         /// <summary>
-        /// Shows who is logged on, only where users log on at all; a click offers to log off.
+        /// Shows who is logged on, only where users log on at all; a click offers to log off or on.
         /// </summary>
         public void UpdateUserInfo(bool useUserAuthentication, bool isLoggedOn, string userName)
         {
             m_CurrentUser = isLoggedOn ? userName : string.Empty;
             m_User.Visibility = useUserAuthentication ? Visibility.Visible : Visibility.Collapsed;
             m_User.Text = isLoggedOn ? userName : Translator.Translate("No user logged on");
+        }
+
+        /// <summary>
+        /// The users the user pop-up offers to log on, each under its ID made a WPF element name.
+        /// </summary>
+        public void UpdateUserList(IEnumerable<string> userIDs)
+        {
+            SortedList<string, string> users = new SortedList<string, string>();
+            foreach (string userID in userIDs)
+                users[Regex.Replace(userID, @"\W|^(?=\d)", "_")] = userID;
+            m_Users = users;
         }
 
         /// <summary>

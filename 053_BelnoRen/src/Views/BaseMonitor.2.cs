@@ -137,6 +137,7 @@ namespace BelnoRen.Views
             // were restored above.
             UserAuthenticationMonitor.ClearCurrentUser();
             topPanelControl1.UserSelectPopupClicked += UserSelectPopupClicked;
+            UpdateTopPanelUsers();
 
             UpdateStatusIndications(true);
 
@@ -194,6 +195,9 @@ namespace BelnoRen.Views
 
             StartUpLogger.LogStartStep("Misc. UI...");
             sidePanelControl1.AddSidePanelItem(c_EventList, SidePanelControl.SidePanelSections.Eventlog, SidePanelControl.SidePanelIcons.EventList, Translator.Translate("Events"), true, false, Translator.Translate("Open Event List"), Translator.Translate("Select where to open"));
+            sidePanelControl1.AddSidePanelItem(c_ContainerAlarmSummary, SidePanelControl.SidePanelSections.Container, SidePanelControl.SidePanelIcons.MainPicture, Translator.Translate("Container Alarm Summary"), true, false, Translator.Translate("Open Container Alarm Summary"), Translator.Translate("Select where to open"));
+            sidePanelControl1.AddSidePanelItem(c_SystemAlarmSummary, SidePanelControl.SidePanelSections.Eventlog, SidePanelControl.SidePanelIcons.MainPicture, Translator.Translate("System Alarm Summary"), true, false, Translator.Translate("Open System Alarm Summary"), Translator.Translate("Select where to open"));
+            sidePanelControl1.AddSidePanelItem(c_UserTasksViewer, SidePanelControl.SidePanelSections.Eventlog, SidePanelControl.SidePanelIcons.EventList, Translator.Translate("User Tasks Viewer"), true, false, Translator.Translate("Open User Tasks Viewer"), Translator.Translate("Select where to open"));
 
             topPanelControl1.DecideSeaHarbourMode(!m_Statistics.IsTerminal, false);
             topPanelControl1.SeaHarbourChangePopupClicked += topPanelControl1_SeaHarbourChangePopupClicked;

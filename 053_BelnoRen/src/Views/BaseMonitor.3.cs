@@ -226,6 +226,15 @@ namespace BelnoRen.Views
         void mySettings_UserAccountsChanged(object sender, EventArgs e)
         {
             m_UserAccountExtractList = m_SettingsBroker.GetUserAccountExtracts();
+            UpdateTopPanelUsers();
+        }
+        /// <summary>
+        /// Hands the accounts, but the special ones (as the user administrator lists them), to the
+        /// top panel's user pop-up, which logs the chosen one on through UserSelectPopupClicked.
+        /// </summary>
+        private void UpdateTopPanelUsers()
+        {
+            topPanelControl1.UpdateUserList(m_UserAccountExtracts.UserExtracts.Where(u => !u.Special).Select(u => u.UserID));
         }
         private void user_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
