@@ -179,12 +179,12 @@ namespace Valreren.Tests
             return folder;
         }
 
-        /// <summary>Starts the brokers of the server folder in a new application domain.</summary>
-        public static (AppDomain Domain, BrokerHost Host) Start(string folder)
+        /// <summary>Starts the brokers of the server folder in a new application domain, with more remoting settings if given.</summary>
+        public static (AppDomain Domain, BrokerHost Host) Start(string folder, string remoting = "")
         {
             string configFile = Path.Combine(folder, "BrokerHost.config");
             File.WriteAllText(configFile, File.ReadAllText(Path.Combine(folder, "VALREREN6.DataEngine.exe.config"))
-                .Replace("\"9500\"", "\"" + nextPort_++ + "\"").Replace("\"19501\"", "\"" + nextPort_++ + "\""));
+                .Replace("\"9500\"", "\"" + nextPort_++ + "\"").Replace("\"19501\"", "\"" + nextPort_++ + "\"").Replace("<channels>", remoting + "<channels>"));
             AppDomain domain = AppDomain.CreateDomain("Brokers" + nextPort_, null,
                 new AppDomainSetup { ApplicationBase = folder + Path.DirectorySeparatorChar, ConfigurationFile = configFile });
             var host = (BrokerHost)domain.CreateInstanceAndUnwrap(typeof(BrokerHost).Assembly.FullName, typeof(BrokerHost).FullName);
@@ -312,6 +312,14 @@ namespace Valreren.Tests
             return (accepted, io.GetAll().Single(c => c.ModuleID == module && c.ChannelNumber == channel).ChannelState);
         }
 
+        /// <summary>Asks the statistics broker for the server time, as the monitor does, then for its statistics: their id.</summary>
+        public Guid Statistics()
+        {
+            var statistics = Broker<IStatisticsBroker>("StatisticsBroker");
+            statistics.GetServerTime();
+            return statistics.GetAll().Single().Id;
+        }
+
         /// <summary>A file of the server's Data folder.</summary>
         public string DataFile(string name)
         {
@@ -330,9 +338,9 @@ namespace Valreren.Tests
     /// </summary>
     public class BrokerTests
     {
-        private static void WithServer(string folder, Action<BrokerHost> job)
+        private static void WithServer(string folder, Action<BrokerHost> job, string remoting = "")
         {
-            var (domain, host) = BrokerHost.Start(folder);
+            var (domain, host) = BrokerHost.Start(folder, remoting);
             try
             {
                 job(host);
@@ -343,10 +351,10 @@ namespace Valreren.Tests
             }
         }
 
-        private static void WithNewServer(Action<BrokerHost> job)
+        private static void WithNewServer(Action<BrokerHost> job, string remoting = "")
         {
             string folder = BrokerHost.NewServerFolder();
-            WithServer(folder, job);
+            WithServer(folder, job, remoting);
             Directory.Delete(folder, true);
         }
 
@@ -475,6 +483,21 @@ namespace Valreren.Tests
                 Assert.Equal((true, false), host.SetDigitalOutput(7, false));
                 Assert.Equal((false, false), host.SetDigitalOutput(4, true));
             });
+        }
+
+        /// <summary>
+        /// The brokers outlive the remoting lease of an idle object (five minutes unless configured, here a second): the
+        /// statistics served after a longer pause are the server's own.
+        /// </summary>
+        [Fact]
+        public void TheStatisticsBrokerOutlivesTheRemotingLease()
+        {
+            WithNewServer(host =>
+            {
+                Guid statistics = host.Statistics();
+                Thread.Sleep(3000);
+                Assert.Equal(statistics, host.Statistics());
+            }, "<lifetime leaseTime=\"1S\" renewOnCallTime=\"1S\" leaseManagerPollTime=\"1S\" />");
         }
 
         [Fact]

@@ -50,6 +50,12 @@ namespace LGPRSserver
             }
         }
 
+        public override object InitializeLifetimeService()
+        {
+            // A null lease means the remoting lease never expires.
+            return null;
+        }
+
         protected override void InternalInitialize()
         {
         }

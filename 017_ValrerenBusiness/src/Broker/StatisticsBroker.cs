@@ -61,6 +61,12 @@ namespace Valreren.Business.Broker
 
         #region Broker life cycle
 
+        public override object InitializeLifetimeService()
+        {
+            // A null lease means the remoting lease never expires.
+            return null;
+        }
+
         protected override void InternalInitialize()
         {
             // Statistics are recalculated, never stored, so one fresh object is made each start.

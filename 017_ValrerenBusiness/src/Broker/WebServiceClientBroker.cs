@@ -41,6 +41,12 @@ namespace Valreren.Business.Broker
             }
         }
 
+        public override object InitializeLifetimeService()
+        {
+            // A null lease means the remoting lease never expires.
+            return null;
+        }
+
         protected override void InternalInitialize()
         {
             RefreshFromRegistry();
