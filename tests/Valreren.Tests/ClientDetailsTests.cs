@@ -33,7 +33,7 @@ namespace Valreren.Tests
 	/// </summary>
 	public class ClientDetailsTests : IClassFixture<ServerFixture>
 	{
-		private const string Baplie = "UNB+UNOA:2+SENDER+RECEIVER+261201:0900+1'UNH+1+BAPLIE:D:95B:UN:SMDG20'\r\n" +
+		internal const string Baplie = "UNB+UNOA:2+SENDER+RECEIVER+261201:0900+1'UNH+1+BAPLIE:D:95B:UN:SMDG20'\r\n" +
 			"LOC+147+0020182:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:21000'TMP+2+-18.0:CEL'EQD+CN+ABCU1234567+45R1:102:5'\r\n" +
 			"LOC+147+0020282:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:20000'TMP+2+5.0:CEL'EQD+CN+DEFU7654320+45R1:102:5'UNT+12+1'UNZ+1+1'";
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Text;
 using System.Threading;
 using Valreren.Business.Interfaces;
 using Valreren.Domain.TechnicalServices.DataInterchange.Configuration;
@@ -15,6 +16,8 @@ using Valreren.Utilities;
 using Castle.DynamicProxy;
 using Valreren.Interceptors;
 using ALVITIA.VALREREN6.Install;
+using ALVITIA.Valreren6.Business.LoadData;
+using Valreren.Domain.LoadData.GenericCsvReader;
 using Xunit;
 
 namespace Valreren.Tests
@@ -214,6 +217,21 @@ namespace Valreren.Tests
 			Assert.Contains(server_.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(true, 100, 0), e => e.RcEventDescription == "VALREREN Data Engine started");
 			DateTime serverUtc = server_.Broker<IStatisticsBroker>("StatisticsBroker").GetServerTime().UTC;
 			Assert.InRange(serverUtc, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
+		}
+
+		/// <summary>
+		/// Each import opens a log for each reader. With a CSV format stored the CSV reader writes to its log while a BAPLIE
+		/// file is read; that log, left open, is stored when collected, and the server goes on with the file's planning data.
+		/// </summary>
+		[Fact]
+		public void ImportLogsLeftOpenAreStoredAndTheServerGoesOn()
+		{
+			var files = server_.Broker<IFileServerBroker>("FileServerBroker");
+			files.StoreFile("CsvReaderFormat.xml", new CsvReaderFormat { Delimiter = ";" }.Save());
+			Containers.HandleLoadData(Encoding.ASCII.GetBytes(ClientDetailsTests.Baplie), "bay.edi", LoadDataImportStrictnesses.RejectRecordsWithError,
+				LoadDataImportLocationRequirements.AcceptAny, LoadDataImportBadSetpointResults.BadRecord, LoadDataImportErrorAlarmSettings.NoAlarm, "ServerTests");
+			Assert.True(ServerFixture.WaitFor(() => files.FilesInFolder("LoadDataImportLogs", "*.txt").Any(f => f.Contains("-ImportLog-CsvHandler")), 60), "The CSV reader's log was not stored");
+			Assert.True(ServerFixture.WaitFor(() => Equals(Containers.GetAll().First(c => c.ContainerID == "DEFU7654320").GetDataPointValue(ContainerDataPoint.Generic_LoadData_Temperature), 5.0), 10));
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
     private const string FilePostFix = ".txt";
     private const int MaxNumberOfLogsToRetain = 50;
 
-    private readonly IFileServerBroker FileServer = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, global::Valreren.Business.Interfaces.IFileServerStatus>();
+    private readonly IFileServerBroker FileServer = FileServerBroker.ClientInstance;
 
     public List<byte> Data = new List<byte>();
     private static readonly string LatestBaplieFileSentToGALDALORFileName = LoadDataImportLogsFolder + Path.DirectorySeparatorChar + "LatestBaplieFileSentToGALDALOR.edi";
