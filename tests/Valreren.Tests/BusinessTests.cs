@@ -272,6 +272,15 @@ namespace Valreren.Tests
             return Alarms.GetAll().Single(a => a.OwnerID == owner).Id;
         }
 
+        /// <summary>Gives the alarm a temporary priority, then makes that its default; the alarm's priority after.</summary>
+        public AlarmPriorityEnum SetTemporaryThenDefaultPriority(Guid id, AlarmPriorityEnum priority)
+        {
+            IAlarm alarm = Alarms.GetByID(id);
+            Alarms.SetTemporaryPriority(alarm.OwnerID, alarm.Key, priority);
+            Alarms.ChangeDefaultPriority(alarm.Key, priority);
+            return Alarms.GetByID(id).Priority.EnumValue;
+        }
+
         public void Acknowledge(Guid alarm, string user) { Alarms.AcknowledgeAlarm(alarm, new Person(user)); }
 
         public void Deacknowledge(Guid alarm, string user) { Alarms.DeacknowledgeAlarm(alarm, new Person(user)); }
@@ -437,6 +446,17 @@ namespace Valreren.Tests
 
                 host.Deacknowledge(alarm, "operator");
                 Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
+            });
+        }
+
+        /// <summary>A temporary priority equal to the alarm's new default priority gives way to it.</summary>
+        [Fact]
+        public void AnAlarmsDefaultPriorityChangesToItsTemporaryPriority()
+        {
+            WithNewServer(host =>
+            {
+                Guid alarm = host.RaiseUserAlarm(host.ContainerIDs().First(), "Door open");
+                Assert.Equal(AlarmPriorityEnum.Normal, host.SetTemporaryThenDefaultPriority(alarm, AlarmPriorityEnum.Normal));
             });
         }
 

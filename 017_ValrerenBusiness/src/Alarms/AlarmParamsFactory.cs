@@ -1196,7 +1196,7 @@ new StreamWriter(localPath))
         {
             AlarmPriority tempPrio;
 
-            foreach (Guid owner in m_TemporaryPriorities.Keys)
+            foreach (Guid owner in new List<Guid>(m_TemporaryPriorities.Keys))
             {
                 tempPrio = GetTemporaryPriority(owner, whichAlarm);
                 if (tempPrio != null)
