@@ -272,6 +272,12 @@ namespace Valreren.Tests
             return Alarms.GetAll().Single(a => a.OwnerID == owner).Id;
         }
 
+        /// <summary>The operators' alarms, as container and text.</summary>
+        public string[] UserAlarms()
+        {
+            return Alarms.GetAll().Where(a => a.AlarmCreator == AlarmCreator.USER).Select(a => Containers.GetByID(a.OwnerID).ContainerID + ": " + a.AlarmText).ToArray();
+        }
+
         /// <summary>Gives the alarm a temporary priority, then makes that its default; the alarm's priority after.</summary>
         public AlarmPriorityEnum SetTemporaryThenDefaultPriority(Guid id, AlarmPriorityEnum priority)
         {
@@ -447,6 +453,15 @@ namespace Valreren.Tests
                 host.Deacknowledge(alarm, "operator");
                 Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
             });
+        }
+
+        /// <summary>The server raises the operator's alarm on a container again when it starts with its stored containers.</summary>
+        [Fact]
+        public void AUserAlarmOutlivesARestart()
+        {
+            string container = null;
+            OverARestart(host => host.RaiseUserAlarm(container = host.ContainerIDs().First(), "Door open"),
+                host => Assert.Equal(new[] { container + ": Door open" }, host.UserAlarms()));
         }
 
         /// <summary>A temporary priority equal to the alarm's new default priority gives way to it.</summary>

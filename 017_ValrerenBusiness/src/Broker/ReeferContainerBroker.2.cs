@@ -258,18 +258,6 @@ namespace Valreren.Business.Broker
                     toBeRemoved.Add(aContainer as ReeferContainer);
                 else
                 {
-
-                    // Persisted alarms are raised again with itsNew set to false, so the stored
-                    // alarm text and user alarm data are left as they are rather than being
-                    // rewritten.
-                    if (!aContainer.RDCalarmText.Trim().Equals(String.Empty))
-                        UpdateRDCAlarmPriv(true, aContainer.RDCalarmText, aContainer, false);
-
-                    if (!aContainer.UserAlarm.UserAlarmText.Trim().Equals(String.Empty))
-                        UpdateUserAlarm(true, aContainer.UserAlarm.UserAlarmText, aContainer.Id, aContainer.UserAlarm.AutoDisappearDelay,
-                                        aContainer.UserAlarm.AutoAck, aContainer.UserAlarm.AutoDisappAtAck, aContainer.UserAlarm.UserID, false);
-
-
                     List<AlarmKey> containerAlarms = new List<AlarmKey>();
 
                     foreach (AlarmKeyNumeric alKey in aContainer.RDCalarms.RDCalarms)
@@ -279,6 +267,17 @@ namespace Valreren.Business.Broker
                     }
 
                     UpdateAlarmsForContainer(aContainer, containerAlarms, AlarmCreator.RDC);
+
+                    // Persisted alarms are raised again with itsNew set to false, so the stored
+                    // alarm text and user alarm data are left as they are rather than being
+                    // rewritten. They come after the RDC alarms, which clear every other alarm
+                    // of the container.
+                    if (!aContainer.RDCalarmText.Trim().Equals(String.Empty))
+                        UpdateRDCAlarmPriv(true, aContainer.RDCalarmText, aContainer, false);
+
+                    if (!aContainer.UserAlarm.UserAlarmText.Trim().Equals(String.Empty))
+                        UpdateUserAlarm(true, aContainer.UserAlarm.UserAlarmText, aContainer.Id, aContainer.UserAlarm.AutoDisappearDelay,
+                                        aContainer.UserAlarm.AutoAck, aContainer.UserAlarm.AutoDisappAtAck, aContainer.UserAlarm.UserID, false);
                 }
             }
 
