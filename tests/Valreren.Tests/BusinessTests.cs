@@ -415,6 +415,10 @@ namespace Valreren.Tests
             });
         }
 
+        /// <summary>
+        /// The container's event log tells of the alarm and of each change of its acknowledgement,
+        /// with who made it; an acknowledgement that changes nothing is not told.
+        /// </summary>
         [Fact]
         public void AnAlarmOnAContainerIsAcknowledgedAndDeacknowledged()
         {
@@ -426,27 +430,10 @@ namespace Valreren.Tests
 
                 host.Acknowledge(alarm, "operator");
                 Assert.Equal((true, "operator", 1, 0), host.AlarmState(alarm));
-
-                host.Deacknowledge(alarm, "operator");
-                Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
-            });
-        }
-
-        /// <summary>
-        /// The container's event log tells of the alarm and of each change of its acknowledgement,
-        /// with who made it; an acknowledgement that changes nothing is not told.
-        /// </summary>
-        [Fact]
-        public void AcknowledgementsThatChangeTheAlarmStandInTheContainersEventLog()
-        {
-            WithNewServer(host =>
-            {
-                string container = host.ContainerIDs().First();
-                Guid alarm = host.RaiseUserAlarm(container, "Door open");
-                host.Acknowledge(alarm, "operator");
                 host.Acknowledge(alarm, "supervisor");
-                host.Deacknowledge(alarm, "supervisor");
 
+                host.Deacknowledge(alarm, "supervisor");
+                Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
                 Assert.Equal(new[] { "DeAcknowledge supervisor: Door open", "Acknowledge operator: Door open", "Alarm operator: Door open" },
                     Eventually(() => host.EventLog(container), log => log.Length >= 3));   // newest first
             });

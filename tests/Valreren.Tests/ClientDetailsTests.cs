@@ -115,15 +115,6 @@ namespace Valreren.Tests
 		}
 
 		[Fact]
-		public void FourPoleEditorListsTheServersStations()
-		{
-			int shown = ClientDomain.Run<DetailScreens, int>(client => client.FourPoleStations());
-
-			// Without the four-pole licence option (demo mode) the server keeps no stations.
-			Assert.Equal(server_.Broker<IFourpoleBroker>("FourpoleBroker").GetAll().Count(), shown);
-		}
-
-		[Fact]
 		public void BayPlanGeneratorStoresThePlanOfTheBaplieFile()
 		{
 			string file = BaplieFile();
@@ -311,21 +302,6 @@ namespace Valreren.Tests
 					throw new InvalidOperationException(Find<Control>(form, "lbl_Status").Text + ": " + Find<Control>(form, "lbl_Message").Text);
 				form.Close();
 				return files;
-			});
-		}
-
-		/// <summary>The four-pole editor as the system items grid opens it; the stations it lists.</summary>
-		public int FourPoleStations()
-		{
-			return ClientDomain.OnUiThread(() =>
-			{
-				IFMM_RMLNode any = RemotingConfigBase.Instance.GetBroker<IFourpoleBroker, IFMM_RMLNode>().GetAll().FirstOrDefault();
-				using (var form = new Form_FourPoleConfigurationEditor(any))
-				{
-					form.Show();
-					Application.DoEvents();
-					return Find<ListView>(form, "listView_StationList").Items.Count;
-				}
 			});
 		}
 

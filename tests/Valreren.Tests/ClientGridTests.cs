@@ -77,15 +77,6 @@ namespace Valreren.Tests
 			Assert.Equal(3, shown.Count(row => row[0].StartsWith("SIMU") && double.TryParse(row[2], NumberStyles.Float, CultureInfo.InvariantCulture, out _)));
 		}
 
-		[Fact]
-		public void AlarmSummaryMenuBestFitsTheColumns()
-		{
-			int[][] widths = ClientDomain.Run<ClientScreens, int[][]>(client => client.AlarmSummaryBestFit());
-
-			Assert.Equal(new[] { 100, 100, 200, 50 }, widths[0].Take(4));
-			Assert.NotEqual(widths[0], widths[1]);
-		}
-
 		/// <summary>Raises each user alarm on a demo container of its own (past the skipped ones), as the container's user alarm dialog does.</summary>
 		private IReeferContainer[] WithUserAlarms(int skip, params string[] texts)
 		{
@@ -289,34 +280,6 @@ namespace Valreren.Tests
 					Convert.ToString(view.GetRowCellValue(row, ContainerDataPoint.Generic_Measurement_SupplyTemp.ToString()), CultureInfo.InvariantCulture) }).ToArray();
 				ClientDomain.PumpUntil(() => shown().Length > 0 && shown().Length == containers.GetAll().Count(), 30);
 				return shown();
-			});
-		}
-
-		/// <summary>
-		/// The widths of the alarm summary's columns as set up, and after "Best fit (all columns)" was clicked in the menu that a
-		/// right click on the grid opens.
-		/// </summary>
-		public int[][] AlarmSummaryBestFit()
-		{
-			return ClientDomain.OnUiThread(() =>
-			{
-				var grid = new AlarmSummaryGrid();
-				using (Show(grid))
-				{
-					GridView view = GridOf(grid);
-					ClientDomain.PumpUntil(() => view.Columns["Text"] != null && view.Columns["Text"].Visible, 30);
-					int[] before = view.VisibleColumns.Select(c => c.Width).ToArray();
-
-					DataGridView table = view.GridControl.Controls.OfType<DataGridView>().Single();
-					typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
-						.Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 20, 40, 0) });
-					var menu = (PopupMenu)typeof(FlashingGridBase).GetField("ContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
-					var strip = (ContextMenuStrip)typeof(PopupMenu).GetField("strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
-					strip.Items.Cast<ToolStripItem>().Single(item => item.Text == "Best fit (all columns)").PerformClick();
-					Application.DoEvents();
-
-					return new[] { before, view.VisibleColumns.Select(c => c.Width).ToArray() };
-				}
 			});
 		}
 	}

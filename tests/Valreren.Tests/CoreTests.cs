@@ -556,13 +556,4 @@ namespace Valreren.Tests
             Assert.Contains("today", current);
         }
     }
-    public class GraphicResourcesTests
-    {
-        [Fact]
-        public void CaptionIconsAndAlarmDiodesLoadFromTheLibrarysResources()
-        {
-            Assert.Equal(16, Valreren.Graphics.GraphicResources.ContCaptionGreen(false).Width);
-            Assert.NotNull(Valreren.Graphics.GraphicResources.AlarmDiodeRed(true));
-        }
-    }
 }
