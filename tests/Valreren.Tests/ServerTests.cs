@@ -194,6 +194,19 @@ namespace Valreren.Tests
 			Assert.Contains("Unsupported command", state.FailureReason);
 		}
 
+		/// <summary>The monitor's "Refresh": the reefer is polled at once, and the command ends with that poll.</summary>
+		[Fact]
+		public void QuickPollEndsFinishedOkWithFreshlyPolledValues()
+		{
+			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[2]);
+			Assert.NotNull(reefer);
+			Func<DateTime> polled = () => Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID).GetDataPoint(ContainerDataPoint.Generic_Measurement_SupplyTemp).LastUpdate.UTC;
+			DateTime before = polled();
+			CommandResult state = Perform(ContainerAction.QuickPoll, "Refresh", new QuickPollParams(reefer.Id, reefer.ContainerID));
+			Assert.True(state.Status == CommandStatus.FinishedOk, "Quick poll ended as " + state.Status + ": " + state.FailureReason);
+			Assert.True(polled() > before);
+		}
+
 		/// <summary>The controller keeps its set point when asked for one outside its range; the confirming poll shows it.</summary>
 		[Fact]
 		public void SetpointTheControllerRefusesEndsWithErrorsAndTheOldSetpointStays()

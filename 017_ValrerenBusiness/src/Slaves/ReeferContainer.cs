@@ -722,7 +722,14 @@ namespace Valreren.Business.Slaves
                 if (TypeKnown)
                     ResetLoginSequenceCount();
                 if (sequenceType == SequenceType.Command)
+                {
+                    // A data-poll handler run for a command (quick poll, controller initialisation)
+                    // reports no end of its own: the command ends with its poll.
+                    if (handler.Command != null && !(handler is ControllerCommandSequenceHandler))
+                        handler.Command.ReportFinished(reply.ReplyType == ReplyType.Container ? Valreren.Utilities.CommandStatus.FinishedOk : Valreren.Utilities.CommandStatus.FinishedWithErrors,
+                            reply.ReplyType == ReplyType.Container ? "" : "No answer from container");
                     m_Command = null;
+                }
             }
             return status;
         }
