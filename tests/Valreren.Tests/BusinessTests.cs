@@ -9,10 +9,15 @@ using JALBERIO.ValreRen.Options;
 using Valreren.Business.Alarms;
 using Valreren.Business.Broker;
 using Valreren.Business.Interfaces;
+using Valreren.Business.Slaves;
+using Valreren.Business.Slaves.ControllerSpecific;
+using Valreren.Business.Telegrams;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Framework.TelraVik;
 using Valreren.Remoting.Configuration;
+using Valreren.Utilities;
 using Xunit;
 
 namespace Valreren.Tests
@@ -312,6 +317,21 @@ namespace Valreren.Tests
             return (accepted, io.GetAll().Single(c => c.ModuleID == module && c.ChannelNumber == channel).ChannelState);
         }
 
+        /// <summary>
+        /// The handler ControllerSequenceFactory gives for the command on the first container as a
+        /// controller of the type given, and the first telegram it sends.
+        /// </summary>
+        public (string Handler, TelegramCommandType XmitType, int ReplyLength, byte[] Payload) CommandTelegram(ContainerAction action, ReeferControllerType controller)
+        {
+            var container = (ReeferContainer)Containers.GetAll().First();
+            var command = new ContainerCommand(container, action, action.ToString(), "tests", false, Guid.NewGuid(), CommandRouting.VIA_RDC);
+            ControllerSequenceHandlerBase handler = ControllerSequenceFactory.CreateSequenceHandler(SequenceType.Command, controller, container, command);
+            handler.PrepareSequence();
+            bool send;
+            ContainerTelegramRequest telegram = handler.GetTelegramToSend(1, out send);
+            return (handler.GetType().Name, telegram.XmitType, telegram.ReplyLength, telegram.Payload);
+        }
+
         /// <summary>A file of the server's Data folder.</summary>
         public string DataFile(string name)
         {
@@ -474,6 +494,26 @@ namespace Valreren.Tests
                 Assert.Equal((true, true), host.SetDigitalOutput(7, true));
                 Assert.Equal((true, false), host.SetDigitalOutput(7, false));
                 Assert.Equal((false, false), host.SetDigitalOutput(4, true));
+            });
+        }
+
+        /// <summary>
+        /// Gree's defrost, as ControllerSupport.xml names its handler: the header and the RCD
+        /// message type, then the controller's own frame, which the Gree handler's unpacking reads
+        /// back as the defrost command with its data.
+        /// </summary>
+        [Fact]
+        public void GreeStartDefrostResolvesToItsHandlerAndBuildsItsTelegram()
+        {
+            WithNewServer(host =>
+            {
+                var telegram = host.CommandTelegram(ContainerAction.StartDefrost, ReeferControllerType.Gree);
+                Assert.Equal("ControllerSequenceHandler_Gree_StartDefrost", telegram.Handler);
+                Assert.Equal((TelegramCommandType.Command, 22), (telegram.XmitType, telegram.ReplyLength));
+                Assert.Equal(new[] { (byte)ValrerenTelegramHeader.RCD_DST_OR, (byte)RCDCommand.ModbusOverTCP }, telegram.Payload.Take(2));
+                byte[] data = ControllerSequenceHandler_Gree.GetUnstuffedAndCRCCheckedDataPart(telegram.Payload.Skip(2).ToArray(), (byte)ControllerRequestType.StartDefrost);
+                Assert.Equal(40 + 2, data.Length);   // the data and the CRC
+                Assert.Equal((2, 2), (data[2], data[35]));
             });
         }
 

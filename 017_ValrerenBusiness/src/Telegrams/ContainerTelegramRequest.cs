@@ -81,6 +81,15 @@ namespace Valreren.Business.Telegrams
             m_payload.AddRange(payload);
         }
 
+        /// <summary>
+        /// The header byte goes first, ahead of the RCD message type byte and the given payload.
+        /// </summary>
+        public ContainerTelegramRequest(TelegramCommandType xmitType, TimeSpan interactDelay, ValrerenTelegramHeader header, RCDCommand RCDMessageType, int replyLength, params byte[] payload)
+            : this(xmitType, interactDelay, replyLength, RCDMessageType, payload)
+        {
+            m_payload.Insert(0, (byte)header);
+        }
+
         public ContainerTelegramRequest(TelegramCommandType xmitType, TimeSpan interactDelay, int replyLength, RCDCommand RCDMessageType, string payload)
         {
             m_xmitType = xmitType;
