@@ -21,7 +21,7 @@ namespace Valreren.Framework.Business.Interfaces
 		GeneralError,
 		NotInUse,
 		Offline,
-		Online,
-		Successful,
+		Online = GenValid,
+		Successful = GenValid,
 	}
 }

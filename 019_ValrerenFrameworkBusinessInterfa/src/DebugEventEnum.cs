@@ -13,7 +13,7 @@ namespace Valreren.Framework.Business.Interfaces
 		/// </summary>
 		EnteredDebugMode=0, ExitedDebugMode=1, PollResult=2, DeletedSlaveFromMaster=3, NoChange=4,
 		// Named so by the business layer (017).
-		EnteringManuel = 5,
-		Ready,
+		EnteringManuel = EnteredDebugMode,
+		Ready = ExitedDebugMode,
 	}
 }

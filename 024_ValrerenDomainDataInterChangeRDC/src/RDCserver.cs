@@ -159,24 +159,24 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                 if (contSelection.GetSelectionResult(container.ContainerID, ref containertype, ref alarmFilter, ref emptyFilter))
                 {
                     IDataPoint dblPrt;
-                    // With the empty flag set, only containers whose LocationMonitored point was
+                    // With the empty flag set, only containers whose location point was
                     // last set manually are kept.
                     if (emptyFilter)
                     {
-                        dblPrt = container.GetDataPoint(ContainerDataPoint.LocationMonitored);
+                        dblPrt = container.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location);
                         if (dblPrt == null || dblPrt.LastUpdateSource != UpdateSource.Manual)
                             continue;
                     }
                     if (alarmFilter)
                     {
-                        dblPrt = container.GetDataPoint(ContainerDataPoint.LocationMonitoredByPort);
+                        dblPrt = container.GetDataPoint(ContainerDataPoint.Generic_LoadData_Location);
                         if (dblPrt == null || dblPrt.State == ErrorState.Unknown || dblPrt.LastUpdateSource != UpdateSource.Manual
                             || dblPrt.ValueString.Trim().Equals(string.Empty))
                             continue;
                     }
                     // The port is read as a value here, not as a data point, so it is taken even
                     // when neither flag required it.
-                    string activePort = container.GetDataPointValue(ContainerDataPoint.LocationMonitoredByPort).ToString();
+                    string activePort = container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location).ToString();
 
                     bool filtermatch = false;
                     switch (containertype)

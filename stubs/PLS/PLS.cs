@@ -5,6 +5,8 @@
 // (QuerySequenceCount, QuerySlaveTelegram, FromSlave, SequenceResult) for them. Each reefer answers
 // as an ISO controller behind an RCD modem: its supply and return temperatures drift toward its set
 // point, and a set-point command within the controller's range (-30 to +30 C) changes that set point.
+// A change of container ID is taken: the reefer answers with its new ID, is reported online under it
+// and answers the server's debug poll of it. The Exit order ends the program.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,9 +28,8 @@ namespace Valreren.Stubs.PLS
 			string[] ids = args.Length > 0 ? args : new[] { "SIMU0000018", "SIMU0000023", "SIMU0000039" };
 			var pls = new ProcessLogicServer(ids);
 			Console.WriteLine("PLS stand-in listening on port " + ProcessLogicServer.Port + " for " + string.Join(", ", ids));
-			var stop = new ManualResetEvent(false);
-			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-			stop.WaitOne();
+			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; pls.Exited.Set(); };
+			pls.Exited.WaitOne();
 			pls.Stop();
 		}
 	}
@@ -41,6 +42,7 @@ namespace Valreren.Stubs.PLS
 		public byte Node;
 		public double Setpoint = 5.0;
 		public double Supply = 20.0;
+		public string NewContainerID;
 		public bool LoggedIn;
 		public bool Busy;
 		public DateTime SequenceStarted;
@@ -75,6 +77,8 @@ namespace Valreren.Stubs.PLS
 		private readonly Dictionary<string, SimulatedReefer> reefers_ = new Dictionary<string, SimulatedReefer>();
 		private readonly Timer pollTimer_;
 		private bool started_;
+		/// <summary>Set by the server's Exit order.</summary>
+		public readonly ManualResetEvent Exited = new ManualResetEvent(false);
 
 		public ProcessLogicServer(IEnumerable<string> containerIDs)
 		{
@@ -126,6 +130,19 @@ namespace Valreren.Stubs.PLS
 						break;
 					case ValrerenOrderTelegramType.Exit:
 						started_ = false;
+						Exited.Set();
+						break;
+					case ValrerenOrderTelegramType.DebugRequest:
+						var debug = (ValrerenOrderTelegram_DebugRequest)order;
+						if (debug.Command == DebugCommand.EnterDebugMode || debug.Command == DebugCommand.ExitDebugMode)
+							Send(new ValrerenEventTelegram_DebugResponse(debug.Command == DebugCommand.EnterDebugMode, ""));
+						else if (debug.Command == DebugCommand.PollSlave)
+						{
+							// The slave answers when it holds the polled ID at that node.
+							bool online = reefers_.TryGetValue(debug.ContainerID, out reefer) && reefer.Node == debug.NodeNo;
+							Send(new ValrerenEventTelegram_DebugResponse(online ? DebugResult.PollResponse_Online : DebugResult.PollResponse_Offline,
+								debug.ContainerID, debug.NetworkNo, debug.NodeNo, false, false, false, false, 1, 0, ""));
+						}
 						break;
 					case ValrerenOrderTelegramType.PollRequest:
 						var request = (ValrerenOrderTelegram_PollRequest)order;
@@ -220,6 +237,15 @@ namespace Valreren.Stubs.PLS
 				reefer.LoggedIn = true;
 			if (reefer.Requested)
 				Send(new ValrerenEventTelegram_PollRequestCompleted(reefer.ContainerID, true));
+			if (reefer.NewContainerID != null)
+			{
+				// From now on the reefer is known and reported under the ID it took.
+				reefers_.Remove(reefer.ContainerID);
+				reefer.ContainerID = reefer.NewContainerID;
+				reefer.NewContainerID = null;
+				reefers_[reefer.ContainerID] = reefer;
+				Send(new ValrerenEventTelegram_SlaveOnline(Network, reefer.Node, TelegramRoutingType.ROUTING_HDR, reefer.ContainerID));
+			}
 			if (reefer.PollRequests.Count > 0)
 				StartSequence(reefer);
 		}
@@ -236,8 +262,8 @@ namespace Valreren.Stubs.PLS
 
 		/// <summary>
 		/// The reefer's answer: the modem poll, the controller's status poll, and on the
-		/// interactive telegram the modem info block ("?C0") and the set-point change. Anything
-		/// else gets no response.
+		/// interactive telegram the modem info block ("?C0"), the set-point change and the change
+		/// of container ID. Anything else gets no response.
 		/// </summary>
 		private static byte[] Answer(SimulatedReefer reefer, ValrerenOrderTelegram_SlaveTelegram telegram, out ReplyType replyType)
 		{
@@ -266,6 +292,14 @@ namespace Valreren.Stubs.PLS
 							reefer.Setpoint = setpoint;
 						var answer = new List<byte> { payload[0] };
 						answer.AddRange(Encoding.ASCII.GetBytes(((short)Math.Round(reefer.Setpoint * 10)).ToString("X4")));
+						return answer.ToArray();
+					}
+					if (payload.Length > 1 && payload[0] == (byte)RCDCommand.NEW_CONTAINER_ID)
+					{
+						// The controller takes the new ID and answers with the ID it now holds.
+						reefer.NewContainerID = Encoding.ASCII.GetString(payload, 1, payload.Length - 1);
+						var answer = new List<byte> { payload[0] };
+						answer.AddRange(Encoding.ASCII.GetBytes(reefer.NewContainerID));
 						return answer.ToArray();
 					}
 					break;

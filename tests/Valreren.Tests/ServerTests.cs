@@ -15,6 +15,9 @@ using Valreren.Utilities;
 using Castle.DynamicProxy;
 using Valreren.Interceptors;
 using ALVITIA.VALREREN6.Install;
+using Ionic.Zip;
+using Valreren.Domain.DataInterChange.RDCcommon;
+using Valreren.Domain.TechnicalServices.BackupRestore;
 using Xunit;
 
 namespace Valreren.Tests
@@ -23,6 +26,8 @@ namespace Valreren.Tests
 	public class ServerFixture : IDisposable
 	{
 		public const string Url = "tcp://127.0.0.1:9500/";
+		/// <summary>The PLS stand-in's reefers: its three by default, and one whose ID a test changes.</summary>
+		public static readonly string[] PlsReefers = { "SIMU0000018", "SIMU0000023", "SIMU0000039", "RENM0000010" };
 		private readonly List<Process> processes_ = new List<Process>();
 
 		public ServerFixture()
@@ -39,10 +44,11 @@ namespace Valreren.Tests
 			registry_ = Path.Combine(data, "registry");
 			AppDomain domain = AppDomain.CreateDomain("Registry");
 			domain.SetData("logs", Path.Combine(data, "Container log files"));
+			domain.SetData("server", ProgramRunner.BinFolder("DataEngine"));
 			domain.SetData("registry", registry_);
 			domain.DoCallBack(SetContainerLogFolder);
 			AppDomain.Unload(domain);
-			Start("PLS");
+			Start("PLS", string.Join(" ", PlsReefers));
 			Start("DataEngine");
 			Assert.True(WaitFor(() => Broker<IStatisticsBroker>("StatisticsBroker").ReadyForClientConnect, 120), "DataEngine did not get ready");
 			// Demo mode simulates every container's data too (the monitor's simulation menu toggles it): off, so that the PLS
@@ -54,18 +60,22 @@ namespace Valreren.Tests
 
 		private readonly string registry_;
 
-		/// <summary>In a domain of its own: the runtime takes its registry's place once a domain, at its first use.</summary>
+		/// <summary>
+		/// The container-log folder and the server's folder (which a backup reads), as the installer sets them. In a domain
+		/// of its own: the runtime takes its registry's place once a domain, at its first use.
+		/// </summary>
 		private static void SetContainerLogFolder()
 		{
 			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", (string)AppDomain.CurrentDomain.GetData("registry"));
 			InstallationFolders.SetPath(Valreren6Apps.ContainerLogs, (string)AppDomain.CurrentDomain.GetData("logs"));
+			InstallationFolders.SetPath(Valreren6Apps.VALREREN6DataEngine, (string)AppDomain.CurrentDomain.GetData("server"));
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
 		}
 
-		private void Start(string project)
+		private void Start(string project, string arguments = "")
 		{
-			Process process = ProgramRunner.Start(project, "", new Dictionary<string, string> { { "MONO_IOMAP", "all" }, { "MONO_REGISTRY_PATH", registry_ } });
+			Process process = ProgramRunner.Start(project, arguments, new Dictionary<string, string> { { "MONO_IOMAP", "all" }, { "MONO_REGISTRY_PATH", registry_ } });
 			process.OutputDataReceived += (sender, e) => { };
 			process.ErrorDataReceived += (sender, e) => { };
 			process.BeginOutputReadLine();
@@ -177,7 +187,7 @@ namespace Valreren.Tests
 			// The command's start and end stand in the container's event log.
 			var log = server_.Broker<IRcEventLogBroker>("RcEventLogBroker");
 			Assert.True(ServerFixture.WaitFor(() => log.GetContainerEventLog(reefer.ContainerID, true, "", 0)
-				.Count(e => e.NewValue == (-18.0).ToString("F01") && (e.RcEventDescription.EndsWith("(Started)") || e.RcEventDescription.EndsWith("(FinishedOk)"))) == 2, 10));
+				.Count(e => e.NewValue == (-18.0).ToString("F01") && (e.RcEventDescription.EndsWith("(Started)") || e.RcEventDescription.EndsWith("(" + CommandStatus.FinishedOk + ")"))) == 2, 10));
 			// The polls go on after the command and show the reefer cooling below its old set point.
 			Assert.True(ServerFixture.WaitFor(() => Convert.ToDouble(Containers.GetAll().First(c => c.ContainerID == reefer.ContainerID)
 				.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp)) < 0.0, 30));
@@ -205,6 +215,67 @@ namespace Valreren.Tests
 			Assert.Equal(CommandStatus.FinishedWithErrors, state.Status);
 			Assert.Contains("NOT changed", state.FailureReason);
 			Assert.Equal(2.5, Setpoint(reefer.ContainerID), 1);
+		}
+
+		/// <summary>The monitor's commands: one sent while another runs is refused as busy, with the reason shown; the other ends well.</summary>
+		[Fact]
+		public void ACommandSentWhileAnotherRunsIsRefusedAsBusyAndTheOtherSucceeds()
+		{
+			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[0]);
+			Assert.NotNull(reefer);
+			var first = new ChangeSetpointBrokerCommand(Containers, reefer, -5.0, "ServerTests", null);
+			var finished = new ManualResetEvent(false);
+			first.Finished += (sender, e) => finished.Set();
+			first.Execute();
+			var second = new ChangeSetpointBrokerCommand(Containers, reefer, -6.0, "ServerTests", null);
+			second.Execute();
+			Assert.Contains("System is busy", second.ToString());
+			Assert.True(finished.WaitOne(60000));
+			Assert.Equal("Succeeded", first.StateString);
+		}
+
+		/// <summary>The reefer takes the new ID and the server's confirming poll finds it so: the list shows it under that ID.</summary>
+		[Fact]
+		public void ChangeOfContainerIDEndsFinishedOkAndTheListShowsTheNewID()
+		{
+			const string newID = "RENM0000028";
+			IReeferContainer reefer = OnlineWithValues(ServerFixture.PlsReefers[3]);
+			Assert.NotNull(reefer);
+			CommandResult state = Perform(ContainerAction.ChangeContainerID, "Change Container ID", new ChangeContainerIDParams(reefer.Id, reefer.ContainerID, newID));
+			Assert.Equal(CommandStatus.FinishedOk, state.Status);
+			Assert.True(ServerFixture.WaitFor(() =>
+			{
+				List<string> ids = Containers.GetAll().Select(c => c.ContainerID).ToList();
+				return ids.Contains(newID) && !ids.Contains(reefer.ContainerID);
+			}, 60));
+			// The follow-up ends with a refresh of the renamed reefer; the next command waits for it.
+			var statistics = server_.Broker<IStatisticsBroker>("StatisticsBroker");
+			ServerFixture.WaitFor(() => statistics.GetAll().First().CurrentCommandStatus != CommandStatus.Executing.ToString(), 30);
+		}
+
+		/// <summary>The RDC data file prepared for a container with a location lists it at that location.</summary>
+		[Fact]
+		public void RdcFileOfAContainerWithALocationListsItThere()
+		{
+			IReeferContainer container = Containers.GetAll().First(c => c.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location) != null);
+			RDCdataFileGeneric file;
+			Assert.Equal(RDCenums.RDCdataFilePreparationResult.FileOK, Containers.RequestPreparedRDCdataFile(RDCenums.RDCfileTypes.RDCmkI_II,
+				Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.FileFormatVersions.Undefined, new RDCcontainerSelection(new List<string> { container.ContainerID }), "ServerTests", null,
+				RDCenums.RDCwalkRouteTypes.AlphabeticalByID, out file));
+			Assert.Contains(container.ContainerID + ";" + container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location) + ";", file.GetRawFileContent());
+		}
+
+		/// <summary>A backup takes the settings files from the server's folder, which the registry names.</summary>
+		[Fact]
+		public void ABackupOfTheSettingsHoldsTheSettingsFiles()
+		{
+			var settings = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
+			CommandResult started = settings.PerformCommand(new CommandRequest(0, "Backup", new BackupCommandParams(new List<int> { (int)AllDefinedChunks.ValrerenSettings }), "ServerTests", false));
+			CommandResult state = started;
+			Assert.True(ServerFixture.WaitFor(() => (state = settings.PollActionState(started.CommandID)).Status != CommandStatus.Running, 60));
+			Assert.Equal(CommandStatus.Completed, state.Status);
+			using (ZipFile zip = ZipFile.Read(new MemoryStream(settings.GetLatestBackup(out _))))
+				Assert.Contains(zip.EntryFileNames, entry => entry.EndsWith("/Data/MasterGroups.txt"));
 		}
 
 		[Fact]

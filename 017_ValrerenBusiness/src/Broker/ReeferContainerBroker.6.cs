@@ -49,7 +49,7 @@ namespace Valreren.Business.Broker
             m_ChangeContainerIDfollowUpWorkerAlreadyRunning = true;
             //Find CTRL-group
             int ctrlGrp = -1;
-            Object inObj = oldBox.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerGroup);
+            Object inObj = oldBox.GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNetNo);
             if (inObj != null && inObj is int)
             {
                 ctrlGrp = (int)inObj;
@@ -63,7 +63,7 @@ namespace Valreren.Business.Broker
 
             //Find IR-board
             int irbNo = -1;
-            inObj = oldBox.GetDataPointValue(ContainerDataPoint.IrBoard);
+            inObj = oldBox.GetDataPointValue(ContainerDataPoint.Generic_Diagnostic_CurrentMasterNodeNo);
             if (inObj != null && inObj is int)
             {
                 irbNo = (int)inObj;

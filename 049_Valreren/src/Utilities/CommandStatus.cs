@@ -57,16 +57,16 @@ namespace Valreren.Utilities
         NoCommand,
         NotActive,
         Idle,
+        BusyWithOtherCommand,
         Running = InProgress,
         Executing = Running,
-        BusyWithOtherCommand,
-        Completed,
-        Success,
-        PartialSuccess,
-        FinishedOk,
-        FinishedWithErrors,
-        Error,
-        Canceled
+        Completed = Succeeded,
+        Success = Succeeded,
+        PartialSuccess = PartlySucceeded,
+        FinishedOk = Succeeded,
+        FinishedWithErrors = Failed,
+        Error = Failed,
+        Canceled = Aborted
     }
 
     #endregion

@@ -48,7 +48,6 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             foreach (byte b in data) data_str += " " + b;
             TextLog.WriteToCustomLog("CommandSequenceLog", "HandleTel_ChangeContainerID received following reply:" + data_str + ", Length = " + data.Length);
-            SequenceStatus result = SequenceStatus.SlaveReplyInvalid;
 
             /* Possible answers
              *
@@ -97,9 +96,8 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                     }
                 }
             }
-            // Result stays SlaveReplyInvalid even when the rejection is reported; whether that is
-            // acceptable is decided by AcceptInvalidReply.
-            return result;
+            // An answered telegram, or one whose retries ran out, ends the command; a rejection is only reported.
+            return CheckEndOfSequence();
         }
 
         /// <summary>
