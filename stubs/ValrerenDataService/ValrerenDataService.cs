@@ -1,23 +1,34 @@
 // Stand-in for VALREREN's data service (the OData endpoint "http://{host}:{port}/ValrerenDataService"
-// that the GALDALOR plug-in reads; the server side is not in the first commit). Mono's
-// System.Data.Services cannot host a data service, so this answers the OData (Atom) requests of
-// the plug-in's client itself, on loopback, from the data it holds: the entity sets SystemData,
-// Containers, Alarms, RMMMasters, RS2LANs and Events, and the service operations the plug-in calls
-// (AnnounceConnected, GenerateValrerenEvent, GetGALDALORConfigurationString,
-// GenerateAndRetrieveOldFormatLog, GetLastEventID, GetEventsSince, GetLastImportedPlanningDataFile).
+// that the GALDALOR plug-in reads; the real one is a service of the server, not in the first
+// commit). Mono's System.Data.Services cannot host a data service, so this answers the OData (Atom)
+// requests of the plug-in's client itself, on loopback, and each from the DataEngine's brokers over
+// .NET Remoting: SystemData, and the service operations AnnounceConnected, GenerateValrerenEvent,
+// GetGALDALORConfigurationString, GenerateAndRetrieveOldFormatLog, GetLastEventID, GetEventsSince and
+// GetLastImportedPlanningDataFile. Only the settings the server holds no value for (site ID, zip
+// password, sending-stopped alarm) come from its settings file.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.Services.Common;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
+using ALVITIA.Valreren6.Business.LoadData;
+using Castle.DynamicProxy;
 using GALDALOR.Interface.Valreren.Client.Valreren6Service;
+using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Framework.Business.Interfaces;
+using Valreren.Interceptors;
 
 namespace ValrerenDataService
 {
@@ -29,66 +40,32 @@ namespace ValrerenDataService
 
         readonly HttpListener m_listener = new HttpListener();
         readonly string m_root;
-        readonly string m_configuration;
-        readonly DateTime m_started = DateTime.UtcNow;
-        readonly object m_lock = new object();
-        readonly List<Event_E> m_events = new List<Event_E>();
-        readonly SystemData_E m_system;
-        readonly List<Container_E> m_containers;
-        readonly List<Alarm_E> m_alarms;
-        readonly List<RMMMaster_E> m_masters;
-        readonly List<RS2LAN_E> m_rs2lans;
-        readonly byte[] m_planningFile;
-
-        /// <summary>Plug-ins that announced themselves, with the time of their last announcement.</summary>
-        public Dictionary<string, DateTime> Connected { get; } = new Dictionary<string, DateTime>();
-
-        /// <summary>The logs generated, in order: (test log, file).</summary>
-        public List<Tuple<bool, byte[]>> GeneratedLogs { get; } = new List<Tuple<bool, byte[]>>();
+        readonly string m_server;
+        readonly string m_settings;
 
         /// <param name="port">Loopback port to listen on.</param>
-        /// <param name="configuration">The plug-in's settings as set in VALREREN's setup: "&lt;element&gt;Key=Value&lt;/element&gt;" lines.</param>
-        public ValrerenDataServiceStandIn(int port, string configuration)
+        /// <param name="server">The DataEngine's remoting address, e.g. "tcp://127.0.0.1:9500/".</param>
+        /// <param name="settings">The plug-in's settings that the server holds no value for: "&lt;element&gt;Key=Value&lt;/element&gt;" lines.</param>
+        public ValrerenDataServiceStandIn(int port, string server, string settings)
         {
             m_root = string.Format("http://127.0.0.1:{0}/ValrerenDataService/", port);
-            m_configuration = configuration;
-            m_system = new SystemData_E { ID = 1, InstallationName = "Stand-in terminal", ImoNo = "", IsTerminal = true, ValrerenVersion = "6.5.0.0",
-                ImportTime_UTC = m_started.AddHours(-2), ImportContsCreated = 3, ImportFileName = "baplie.edi", ImportCurrentStatus = "Idle", ImportJobStatus = "Done",
-                ImportStrictnessUsed = "Normal", ImportLocationRequirementsUsed = "None", ImportBadSetpointResultsUsed = "Reject", ImportFailureDescription = "" };
-            m_planningFile = Encoding.ASCII.GetBytes("UNB+UNOA:2+STANDIN'\r\nUNZ+1'\r\n");
-            m_masters = new List<RMMMaster_E> { new RMMMaster_E { Name = "RMM-1", NoOfContainers = 3, MasterGroup = 1, Model = "RMM", NetworkNo = 1, NodeNo = 1, Online = true, RunningMode = "Normal", UsersDescription = "Block A", EpromProgramDate = "2012-01-01", FlashProgramDate = "2012-01-01" } };
-            m_rs2lans = new List<RS2LAN_E> { new RS2LAN_E { Name = "RS2LAN-1", IP = "127.0.0.1", Port = 11000, NetworkNo = 1, NodeNo = 0, Online = true, NoOfMasters = 1 } };
-            m_containers = new List<Container_E>();
-            double[] setpoints = { -18.0, 4.0, 13.5 };
-            for (int i = 0; i < setpoints.Length; i++)
-                m_containers.Add(new Container_E { ContainerID = "VALU" + (1000001 + i), Location = "A0" + (i + 1), Setpoint = setpoints[i], Setpoint_Exp = setpoints[i], Online = true,
-                    ControllerID = new byte[] { 0x30, (byte)i }, ControllerSoftwareVersion = "1.0", LastMonitored_Source = "PLS", SlaveModem = "RMM slave", SlaveModemSerial = "S" + i,
-                    CurrentMasterNetNo = 1, CurrentMasterNodeNo = 1, FirstLoginUTC = m_started, LoginCount = 1 });
-            m_alarms = new List<Alarm_E>
-            {
-                new Alarm_E { ID = 1, AlarmOwner = "VALU1000002", AlarmGroup = 2, AlarmText = "Supply temperature out of range", AlarmTimeUTC = m_started, IsInAlarm = true, GALDALORAlarmNo = 101, MakersDisplayNo = "AL01" },
-                new Alarm_E { ID = 2, AlarmOwner = "System", AlarmGroup = 0, AlarmText = "Planning data import finished with warnings", AlarmTimeUTC = m_started, IsInAlarm = false, GALDALORAlarmNo = 1 },
-            };
-            AddEvent("VALREREN_Startup", "VALREREN started", "", "System");
+            m_server = server;
+            m_settings = settings;
+            if (ChannelServices.GetChannel("tcp") == null)
+                ChannelServices.RegisterChannel(new TcpClientChannel(), false);
+            // The server's objects arrive as Castle proxies: the client's interceptor, as BelnoRen's config sets it.
+            if (CastleInterceptorBase.Instance == null)
+                CastleInterceptorBase.Instance = (IInterceptor)Activator.CreateInstance(typeof(NotifyPropertyChangedInterceptor), true);
             m_listener.Prefixes.Add(m_root);
+            // The plug-in's default server address.
+            m_listener.Prefixes.Add(m_root.Replace("127.0.0.1", "localhost"));
             m_listener.Start();
             new Thread(Listen) { IsBackground = true, Name = "Valreren data service stand-in" }.Start();
         }
 
         public void Dispose() { m_listener.Close(); }
 
-        /// <summary>Raises an event in the event list, as VALREREN does.</summary>
-        public long AddEvent(string type, string description, string itemDescription, string trigger)
-        {
-            lock (m_lock)
-            {
-                long id = m_events.Count == 0 ? 1 : m_events[m_events.Count - 1].ID + 1;
-                m_events.Add(new Event_E { ID = id, TimeUTC = DateTime.UtcNow, Type = type, Description = description, ItemDescription = itemDescription, Trigger = trigger, TriggerID = "", Scope = "Site" });
-                return id;
-            }
-        }
-
-        public List<Event_E> Events { get { lock (m_lock) return m_events.ToList(); } }
+        T Broker<T>(string name) => (T)Activator.GetObject(typeof(T), m_server + name + ".rem");
 
         void Listen()
         {
@@ -109,7 +86,8 @@ namespace ValrerenDataService
                 string path = context.Request.Url.AbsolutePath.Substring(new Uri(m_root).AbsolutePath.Length).Trim('/');
                 int paren = path.IndexOf('(');
                 string resource = paren < 0 ? path : path.Substring(0, paren);
-                XElement body = Dispatch(resource, context.Request.QueryString);
+                Action handedOn = null;
+                XElement body = Dispatch(resource, context.Request.QueryString, ref handedOn);
                 if (body == null)
                 {
                     response.StatusCode = 404;
@@ -121,6 +99,7 @@ namespace ValrerenDataService
                     response.Headers["DataServiceVersion"] = "1.0;";
                     response.ContentLength64 = bytes.Length;
                     response.OutputStream.Write(bytes, 0, bytes.Length);
+                    handedOn?.Invoke();
                 }
             }
             catch (Exception e)
@@ -131,68 +110,76 @@ namespace ValrerenDataService
             response.Close();
         }
 
-        XElement Dispatch(string resource, System.Collections.Specialized.NameValueCollection query)
+        /// <summary>The answer to a request; <paramref name="handedOn"/> is what is done once it is sent.</summary>
+        XElement Dispatch(string resource, System.Collections.Specialized.NameValueCollection query, ref Action handedOn)
         {
-            lock (m_lock)
+            IRcEventLogBroker events = Broker<IRcEventLogBroker>("RcEventLogBroker");
+            switch (resource)
             {
-                switch (resource)
-                {
-                    case "SystemData":
-                        m_system.CurrentTime_UTC = DateTime.UtcNow;
-                        m_system.RunningHours = (long)(DateTime.UtcNow - m_started).TotalHours;
-                        m_system.NoOfContainers = m_containers.Count;
-                        return Feed(resource, new[] { m_system });
-                    case "Containers":
-                        UpdateTemperatures();
-                        return Feed(resource, m_containers);
-                    case "Alarms": return Feed(resource, m_alarms);
-                    case "RMMMasters": return Feed(resource, m_masters);
-                    case "RS2LANs": return Feed(resource, m_rs2lans);
-                    case "Events": return Feed(resource, m_events);
-                    case "GetEventsSince":
-                        long since = (long)Literal(query["lastEventId"]);
-                        return Feed(resource, m_events.Where(e => e.ID > since));
-                    case "GetLastEventID": return Primitive(resource, m_events.Last().ID);
-                    case "AnnounceConnected":
-                        Connected[(string)Literal(query["plugInName"])] = DateTime.UtcNow;
-                        return Primitive(resource, true);
-                    case "GenerateValrerenEvent":
-                        return Primitive(resource, AddEvent("GALDALOR", (string)Literal(query["description"]), (string)Literal(query["status"]), (string)Literal(query["plugInName"])));
-                    case "GetGALDALORConfigurationString": return Primitive(resource, m_configuration);
-                    case "GenerateAndRetrieveOldFormatLog":
-                        bool testing = (bool)Literal(query["testing"]);
-                        byte[] log = GenerateLog(testing);
-                        GeneratedLogs.Add(Tuple.Create(testing, log));
-                        return Primitive(resource, log);
-                    case "GetLastImportedPlanningDataFile": return Primitive(resource, m_planningFile);
-                    default: return null;
-                }
+                case "SystemData":
+                    IStatisticsBroker statistics = Broker<IStatisticsBroker>("StatisticsBroker");
+                    IStatistics stats = statistics.GetAll().First();
+                    LoadDataStatus import = stats.LoadDataStatus;
+                    return Feed(resource, new[] { new SystemData_E { ID = 1, CurrentTime_UTC = statistics.GetServerTime().UTC, InstallationName = stats.SystemName,
+                        ImoNo = stats.IMONumber, IsTerminal = stats.IsTerminal, ValrerenVersion = statistics.GetVersionString(), NoOfContainers = stats.NoOfContainers,
+                        RunningHours = (long)stats.RunningHours.TotalHours, DurationOfLastPollRound_Minutes = (long)stats.DurationOfLastPollRound.TotalMinutes,
+                        PollRoundsCompleted = stats.PollRoundsCompleted, ImportTime_UTC = stats.TimeOfLastImport.UTC, ImportContsCreated = import.Imported,
+                        ImportContsUpdated = import.Updated, ImportContsDeleted = import.Removed, ImportContsAvoided = import.NotImported, ImportContsRejected = import.Rejected,
+                        ImportStrictnessUsed = import.Strictness.ToString(), ImportLocationRequirementsUsed = import.LocationRequirement.ToString(),
+                        ImportBadSetpointResultsUsed = import.BadSetpointResult.ToString(), ImportCurrentStatus = import.CurrentStatus, ImportJobStatus = import.JobStatus.ToString(),
+                        ImportFailureDescription = import.Failure.ToString(), ImportFileName = import.FileName } });
+                case "GetEventsSince":
+                    long since = (long)Literal(query["lastEventId"]);
+                    // The log is read newest first, back to the given event (or all of it when that is gone).
+                    return Feed(resource, events.GetFullRcEventLog(false, 0, (int)since).Where(e => e.EventID > since).Reverse().Select(e => new Event_E
+                        { ID = e.EventID, TimeUTC = e.UTC, Type = e.RcEventType.ToString(), Description = e.RcEventDescription, ItemDescription = e.RcItemDescription,
+                          Trigger = e.RcEventTrigger.ToString(), TriggerID = e.TriggerID, Scope = e.RcEventScope.ToString() }));
+                case "GetLastEventID": return Primitive(resource, (long)(events.GetLatestEvent()?.EventID ?? RcEventLogStorage.DummyEventID));
+                case "AnnounceConnected": return Primitive(resource, true);
+                case "GenerateValrerenEvent":
+                    string plugIn = (string)Literal(query["plugInName"]);
+                    events.RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.Export, (string)Literal(query["description"]), (string)Literal(query["status"]), "", "",
+                        RcGeneralEvent.RcEventScopes.System, Guid.Empty, plugIn, "", RcGeneralEvent.RcEventTriggers.External, plugIn));
+                    // The log numbers the event when it writes it: the answer is the latest number it has.
+                    return Primitive(resource, (long)(events.GetLatestEvent()?.EventID ?? RcEventLogStorage.DummyEventID));
+                case "GetGALDALORConfigurationString": return Primitive(resource, Configuration());
+                case "GenerateAndRetrieveOldFormatLog":
+                    // The server has one GALDALOR file for the hourly and the provoked ("testing") log; it lets go of
+                    // the telegrams in it once the file is handed on.
+                    ISystemSettingsBroker settings = Broker<ISystemSettingsBroker>("SystemSettingsBroker");
+                    byte[] file = settings.GenerateAndRetrieveGALDALORFileNow() ?? throw new InvalidOperationException("The server made no GALDALOR file");
+                    handedOn = settings.RetrievedGALDALORFileHasBeenProcessedOK;
+                    return Primitive(resource, file);
+                case "GetLastImportedPlanningDataFile":
+                    // Where 017 ImportLog keeps the planning file last put into a GALDALOR file.
+                    IFileServerBroker files = Broker<IFileServerBroker>("FileServerBroker");
+                    string planningFile = Path.Combine("LoadDataImportLogs", "LatestBaplieFileSentToGALDALOR.edi");
+                    return Primitive(resource, files.FileExists(planningFile) ? files.ReadFile(planningFile) : null, typeof(byte[]));
+                default: return null;
             }
         }
 
-        /// <summary>Temperatures drift from the ambient 25 °C toward each set point.</summary>
-        void UpdateTemperatures()
+        /// <summary>The server's plug-in and mail server settings, then the stand-in's own.</summary>
+        string Configuration()
         {
-            double factor = Math.Exp(-(DateTime.UtcNow - m_started).TotalMinutes / 30);
-            foreach (Container_E c in m_containers)
+            ISystemSettings settings = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().First();
+            IGMSPlugInParams plugIn = settings.GALDALORPlugInParams;
+            IMailServerParams mail = settings.MailServerParams;
+            // The sender as VALREREN Setup shows it: the system name made an address name, at the sender domain.
+            string systemName = Broker<IStatisticsBroker>("StatisticsBroker").GetAll().First().SystemName;
+            string sender = Regex.Replace(systemName.Trim().ToLower().Replace(' ', '.').Trim('.'), @"[^\w.]", "") + "@" + mail.MailSenderDomain;
+            object[] values =
             {
-                c.Supply = Math.Round(c.Setpoint.Value + (25 - c.Setpoint.Value) * factor, 1);
-                c.Return = Math.Round(c.Supply.Value + 1.5, 1);
-                c.LastMonitored_Time_UTC = c.LastPollAnswerUTC = DateTime.UtcNow;
-            }
-        }
-
-        /// <summary>VALREREN's log: the system, then a line a container and a line an alarm.</summary>
-        byte[] GenerateLog(bool testing)
-        {
-            UpdateTemperatures();
-            StringBuilder log = new StringBuilder();
-            log.AppendFormat(CultureInfo.InvariantCulture, "VALREREN6 LOG;{0};{1};{2:yyyy-MM-dd HH:mm:ss};{3}\r\n", m_system.InstallationName, m_system.ValrerenVersion, DateTime.UtcNow, testing ? "TEST" : "HOURLY");
-            foreach (Container_E c in m_containers)
-                log.AppendFormat(CultureInfo.InvariantCulture, "CONTAINER;{0};{1};{2};{3};{4};{5}\r\n", c.ContainerID, c.Location, c.Setpoint, c.Supply, c.Return, c.Online == true ? "ONLINE" : "OFFLINE");
-            foreach (Alarm_E a in m_alarms)
-                log.AppendFormat(CultureInfo.InvariantCulture, "ALARM;{0};{1};{2};{3:yyyy-MM-dd HH:mm:ss};{4}\r\n", a.AlarmOwner, a.GALDALORAlarmNo, a.AlarmText, a.AlarmTimeUTC, a.IsInAlarm ? "ACTIVE" : "CLEARED");
-            return Encoding.UTF8.GetBytes(log.ToString());
+                "SendLogDataInterval_Minutes", plugIn.SendLogDataInterval_Minutes, "SendEventDataInterval_Minutes", plugIn.SendEventDataInterval_Minutes,
+                "VALRERENLogInterval_Minutes", plugIn.VALRERENLogInterval_Minutes, "LogToLocalFolder", plugIn.LogToLocalFolder, "SendLogsByEmail", plugIn.SendLogsByEmail,
+                "SendLogsByWebService", plugIn.SendLogsByWebService, "LocalFolderPath", plugIn.LocalFolderPath, "WebServiceAddress", plugIn.WebServiceAddress,
+                "MailReceiverAddress", plugIn.MailReceiverAddress, "MailServerName", mail.MailServerName, "MailServerPort", mail.MailServerPort,
+                "MailSenderAddress", sender, "MailServerUsername", mail.MailUsername, "MailServerPassword", mail.MailPassword, "MailServerDomain", mail.MailDomain,
+            };
+            StringBuilder lines = new StringBuilder();
+            for (int i = 0; i < values.Length; i += 2)
+                lines.AppendFormat(CultureInfo.InvariantCulture, "<element>{0}={1}</element>\r\n", values[i], values[i + 1]);
+            return lines.Append(m_settings).ToString();
         }
 
         /// <summary>A URI literal: 'text', 5L, true/false.</summary>
@@ -225,9 +212,9 @@ namespace ValrerenDataService
             return feed;
         }
 
-        static XElement Primitive(string name, object value)
+        static XElement Primitive(string name, object value, Type type = null)
         {
-            XElement e = Property(name, value.GetType(), value);
+            XElement e = Property(name, type ?? value.GetType(), value);
             e.Add(new XAttribute(XNamespace.Xmlns + "d", D), new XAttribute(XNamespace.Xmlns + "m", M));
             return e;
         }
@@ -250,14 +237,18 @@ namespace ValrerenDataService
 
     static class Program
     {
-        /// <summary>ValrerenDataService [port [settings file]]: serves until Enter is pressed or the process ends.</summary>
+        /// <summary>
+        /// ValrerenDataService [port [settings file]]: serves until Enter is pressed or the process ends; the DataEngine's
+        /// remoting address is the DataEngineAddress setting of its config file.
+        /// </summary>
         static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 6294;
             string settingsFile = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IF_Settings_with_Defaults.xml");
-            using (new ValrerenDataServiceStandIn(port, File.ReadAllText(settingsFile)))
+            string server = ConfigurationManager.AppSettings["DataEngineAddress"];
+            using (new ValrerenDataServiceStandIn(port, server, File.ReadAllText(settingsFile)))
             {
-                Console.WriteLine("VALREREN data service stand-in on http://127.0.0.1:{0}/ValrerenDataService", port);
+                Console.WriteLine("VALREREN data service stand-in on http://127.0.0.1:{0}/ValrerenDataService, DataEngine at {1}", port, server);
                 if (Console.In.ReadLine() == null) Thread.Sleep(Timeout.Infinite);
             }
         }

@@ -10,8 +10,12 @@ using GaldalorMail;
 using GALDALOR.Interface.Valreren.Client;
 using GALDALOR.Interface.Valreren.Client.Application;
 using GALDALOR.Interface.Valreren.Client.Application.UI;
+using BelnoRen.Views.Settings.Forms;
 using Ionic.Zip;
 using Microsoft.Win32;
+using Valreren.Domain.TechnicalServices.RcEventLog;
+using Valreren.Framework.Business.IBroker;
+using Valreren.Framework.Business.Interfaces;
 using ValrerenDataService;
 using Xunit;
 
@@ -19,13 +23,15 @@ namespace Valreren.Tests
 {
     /// <summary>
     /// The plug-in's controller, started once (the plug-in registers once a process) against the
-    /// data-service and file-service stand-ins on loopback. The machine-wide settings file is
-    /// restored afterwards.
+    /// started server (the server tests' fixture), through the data-service stand-in that answers
+    /// from it, and the file-service stand-in on loopback. The server holds the plug-in's delivery
+    /// settings as VALREREN Setup sets them. The machine-wide settings file is restored afterwards.
     /// </summary>
     public sealed class PluginFixture : IDisposable
     {
-        /// <summary>Ports from 19610, 19630, 19650 or 19670 (the first that is free): data service, file service, and +10 for the service test.</summary>
+        /// <summary>Ports from 19610, 19630, 19650 or 19670 (the first that is free): data service, file service, +2 for the mail and +10 for the service test.</summary>
         public readonly int DataServicePort, FileServicePort;
+        public readonly ServerFixture Server = new ServerFixture();
         public readonly string Folder = ProgramRunner.NewTempFolder();
         public ValrerenDataServiceStandIn DataService;
         public FileServiceStandIn FileService;
@@ -40,7 +46,7 @@ namespace Valreren.Tests
             {
                 try
                 {
-                    DataService = new ValrerenDataServiceStandIn(port, Configuration("PLUGIN-TEST", port + 1, Folder));
+                    DataService = new ValrerenDataServiceStandIn(port, ServerFixture.Url, StandInSettings("PLUGIN-TEST"));
                     FileService = new FileServiceStandIn(port + 1, Path.Combine(Folder, "received"));
                     DataServicePort = port;
                     FileServicePort = port + 1;
@@ -50,18 +56,18 @@ namespace Valreren.Tests
                     DataService?.Dispose();
                 }
             }
+            var settings = Server.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
+            settings.ConfigureGALDALORPlugInParams(true, false, true, Path.Combine(Folder, "logs"), "galdalor@localhost",
+                "http://127.0.0.1:" + FileServicePort + "/GALDALOR.Interface/WebServices");
+            settings.ConfigureMailServerParams("127.0.0.1", DataServicePort + 2, "localhost", "", "", "", false);
             Settings.Instance.ServerAdress = "127.0.0.1";
             Settings.Instance.ServerPort = DataServicePort;
             Controller.Start();
         }
 
-        /// <summary>The stand-in's settings file, with this machine's ports and folders.</summary>
-        public static string Configuration(string siteId, int fileServicePort, string folder)
-        {
-            string text = File.ReadAllText(Path.Combine(ProgramRunner.BinFolder("ValrerenDataService"), "IF_Settings_with_Defaults.xml"));
-            return text.Replace("SiteID=STANDIN-1", "SiteID=" + siteId).Replace(":6295/", ":" + fileServicePort + "/")
-                .Replace("LocalFolderPath=Valreren6Logs", "LocalFolderPath=" + Path.Combine(folder, "logs"));
-        }
+        /// <summary>The stand-in's settings file (what the server holds no value for), with another site ID.</summary>
+        public static string StandInSettings(string siteId) =>
+            File.ReadAllText(Path.Combine(ProgramRunner.BinFolder("ValrerenDataService"), "IF_Settings_with_Defaults.xml")).Replace("SiteID=STANDIN-1", "SiteID=" + siteId);
 
         public static void WaitFor(Func<bool> condition, int seconds)
         {
@@ -69,11 +75,16 @@ namespace Valreren.Tests
             while (!condition() && watch.Elapsed.TotalSeconds < seconds) Thread.Sleep(100);
         }
 
+        /// <summary>How often the plug-in has told the server's event log that it enqueued a log.</summary>
+        public int Enqueued() => Server.Broker<IRcEventLogBroker>("RcEventLogBroker").GetFullRcEventLog(false, 0, RcEventLogStorage.DummyEventID)
+            .Count(e => e.RcEventDescription == "Enqueuing GALDALOR data for processing..." && e.RcItemDescription == ValrerenInterface.PlugInName);
+
         public void Dispose()
         {
             Controller.Stop();
             FileService.Dispose();
             DataService.Dispose();
+            Server.Dispose();
             if (m_savedSettings != null) File.WriteAllBytes(m_settingsFile, m_savedSettings);
             else File.Delete(m_settingsFile);
         }
@@ -89,24 +100,28 @@ namespace Valreren.Tests
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
         [Fact]
-        public void StartRegistersAnnouncesAndReadsItsSettingsFromValreren()
+        public void StartRegistersAndReadsItsSettingsFromValreren()
         {
-            PluginFixture.WaitFor(() => m_plugin.DataService.Connected.ContainsKey(ValrerenInterface.PlugInName) && Settings.Instance.SiteId == "PLUGIN-TEST", 20);
+            PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
 
             Assert.Equal(ApplicationState.Started, m_plugin.Controller.State);
-            Assert.True(m_plugin.DataService.Connected.ContainsKey(ValrerenInterface.PlugInName));
             Assert.Equal("PLUGIN-TEST", Settings.Instance.SiteId);
             Assert.True(Settings.Instance.SendWeb);
+            Assert.Equal("http://127.0.0.1:" + m_plugin.FileServicePort + "/GALDALOR.Interface/WebServices", Settings.Instance.WebServiceAddress);
             using (var key = Registry.LocalMachine.OpenSubKey(@"Software\Valreren\Valreren PlugIns\" + ValrerenInterface.PlugInName))
                 Assert.Equal("0.9.2.0", key.GetValue("RunningVersion"));
         }
 
         [Fact]
-        public void LogNowDeliversTheLogZippedToTheFileServiceAndKeepsALocalCopy()
+        public void LogNowDeliversTheServersGALDALORFileZippedToTheFileServiceAndKeepsALocalCopy()
         {
+            var containers = m_plugin.Server.Broker<IReeferContainerBroker>("ReeferContainerBroker");
+            Assert.True(ServerFixture.WaitFor(() => containers.GetAll().Any(c => c.ContainerID == "SIMU0000018"
+                && c.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp) != null), 90), "The PLS reefer has no polled values");
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
             string received = m_plugin.FileService.Folder;
             int before = Directory.GetFiles(received).Length;
+            int enqueued = m_plugin.Enqueued();
 
             using (var form = new MainForm())
                 Field<ToolStripButton>(form, "btnLogNow").PerformClick();
@@ -117,11 +132,18 @@ namespace Valreren.Tests
             using (var content = new MemoryStream())
             {
                 zip.Entries.Single().ExtractWithPassword(content, "standin");
-                string log = System.Text.Encoding.UTF8.GetString(content.ToArray());
-                Assert.Contains("CONTAINER;VALU1000001;A01;-18;", log);
-                Assert.Contains("ALARM;VALU1000002;101;", log);
+                content.Position = 0;
+                // The server's GALDALOR file as its GlobalMonitoring\zip.exe zipped it.
+                using (var serverZip = ZipFile.Read(content))
+                using (var file = new MemoryStream())
+                {
+                    serverZip["VALREREN.001"].Extract(file);
+                    Assert.Matches("<Container ID=\"SIMU0000018\">\\s*<Measurements>\\s*<Float Name=\"Temp_Supply\">", System.Text.Encoding.UTF8.GetString(file.ToArray()));
+                }
             }
             Assert.NotEmpty(Directory.GetFiles(Path.Combine(m_plugin.Folder, "logs"), "VALREREN6_PLUGIN-TEST_*.log"));
+            // The plug-in's events stand in the server's event log.
+            Assert.True(ServerFixture.WaitFor(() => m_plugin.Enqueued() > enqueued, 10));
         }
 
         [Fact]
@@ -130,8 +152,6 @@ namespace Valreren.Tests
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
             using (var mail = new MailStandIn(m_plugin.DataServicePort + 2, Path.Combine(m_plugin.Folder, "mail")))
             {
-                Settings.Instance.MailServerAddress = "127.0.0.1";
-                Settings.Instance.MailServerPort = m_plugin.DataServicePort + 2;
                 Settings.Instance.SendMail = true;
                 try
                 {
@@ -155,12 +175,12 @@ namespace Valreren.Tests
         {
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
             string received = m_plugin.FileService.Folder;
-            int generated = m_plugin.DataService.GeneratedLogs.Count;
+            int enqueued = m_plugin.Enqueued();
             m_plugin.FileService.Dispose();
             try
             {
                 File.WriteAllText("LogNow.txt", "Log now");
-                PluginFixture.WaitFor(() => m_plugin.DataService.GeneratedLogs.Count > generated, 20);
+                PluginFixture.WaitFor(() => m_plugin.Enqueued() > enqueued, 20);
                 Thread.Sleep(1000);
             }
             finally
@@ -179,12 +199,15 @@ namespace Valreren.Tests
         public void ASendRequestFromValrerensSetupSendsATestLogAtOnce()
         {
             PluginFixture.WaitFor(() => Settings.Instance.SiteId == "PLUGIN-TEST", 20);
-            int generated = m_plugin.DataService.GeneratedLogs.Count;
+            int enqueued = m_plugin.Enqueued();
 
-            m_plugin.DataService.AddEvent("VALREREN_Setup", "Initiating sending VALREREN data to GALDALOR", "", "Setup");
-            PluginFixture.WaitFor(() => m_plugin.DataService.GeneratedLogs.Count > generated, 20);
+            // As VALREREN Setup's "Send test data to GALDALOR" asks for it.
+            m_plugin.Server.Broker<IRcEventLogBroker>("RcEventLogBroker").RcSubmitEvent(new RcGeneralEvent(RcGeneralEvent.RcEventTypes.VALREREN_Setup,
+                SendGALDALORTestData.c_SendRequestText, "", "", "", RcGeneralEvent.RcEventScopes.System, Guid.Empty, ValrerenInterface.PlugInName, "",
+                RcGeneralEvent.RcEventTriggers.User, "PluginTests"));
+            PluginFixture.WaitFor(() => m_plugin.Enqueued() > enqueued, 30);
 
-            Assert.True(m_plugin.DataService.GeneratedLogs.Skip(generated).First().Item1);
+            Assert.Equal(enqueued + 1, m_plugin.Enqueued());
         }
 
         [Fact]
@@ -228,6 +251,7 @@ namespace Valreren.Tests
             saved.ServerPort = port;
             saved.Save();
             string exe = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "GaldalorPlugin.exe");
+            string logNow = Path.Combine(ProgramRunner.BinFolder("GaldalorPlugin"), "LogNow.txt");
             var info = new ProcessStartInfo("mono-service", "--debug \"-l:" + Path.Combine(m_plugin.Folder, "service.lock") + "\" \"" + exe + "\" /service")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (var process = Process.Start(info))
@@ -238,14 +262,18 @@ namespace Valreren.Tests
                     Thread.Sleep(3000);
                     Assert.False(process.HasExited);
 
-                    using (var dataService = new ValrerenDataServiceStandIn(port, PluginFixture.Configuration("SERVICE-TEST", m_plugin.FileServicePort, m_plugin.Folder)))
+                    using (new ValrerenDataServiceStandIn(port, ServerFixture.Url, PluginFixture.StandInSettings("SERVICE-TEST")))
                     {
-                        PluginFixture.WaitFor(() => dataService.Connected.ContainsKey(ValrerenInterface.PlugInName), 30);
-                        Assert.True(dataService.Connected.ContainsKey(ValrerenInterface.PlugInName));
+                        // "Log Now!" of the service: LogNow.txt in its program folder.
+                        int enqueued = m_plugin.Enqueued();
+                        File.WriteAllText(logNow, "Log now");
+                        PluginFixture.WaitFor(() => m_plugin.Enqueued() > enqueued, 60);
+                        Assert.Equal(enqueued + 1, m_plugin.Enqueued());
                     }
                 }
                 finally
                 {
+                    File.Delete(logNow);
                     process.Kill();
                     process.WaitForExit(10000);
                 }
