@@ -9,10 +9,15 @@ using JALBERIO.ValreRen.Options;
 using Valreren.Business.Alarms;
 using Valreren.Business.Broker;
 using Valreren.Business.Interfaces;
+using Valreren.Business.Slaves;
+using Valreren.Business.Slaves.ControllerSpecific;
+using Valreren.Business.Telegrams;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
+using Valreren.Framework.TelraVik;
 using Valreren.Remoting.Configuration;
+using Valreren.Utilities;
 using Xunit;
 
 namespace Valreren.Tests
@@ -179,12 +184,12 @@ namespace Valreren.Tests
             return folder;
         }
 
-        /// <summary>Starts the brokers of the server folder in a new application domain.</summary>
-        public static (AppDomain Domain, BrokerHost Host) Start(string folder)
+        /// <summary>Starts the brokers of the server folder in a new application domain, with more remoting settings if given.</summary>
+        public static (AppDomain Domain, BrokerHost Host) Start(string folder, string remoting = "")
         {
             string configFile = Path.Combine(folder, "BrokerHost.config");
             File.WriteAllText(configFile, File.ReadAllText(Path.Combine(folder, "VALREREN6.DataEngine.exe.config"))
-                .Replace("\"9500\"", "\"" + nextPort_++ + "\"").Replace("\"19501\"", "\"" + nextPort_++ + "\""));
+                .Replace("\"9500\"", "\"" + nextPort_++ + "\"").Replace("\"19501\"", "\"" + nextPort_++ + "\"").Replace("<channels>", remoting + "<channels>"));
             AppDomain domain = AppDomain.CreateDomain("Brokers" + nextPort_, null,
                 new AppDomainSetup { ApplicationBase = folder + Path.DirectorySeparatorChar, ConfigurationFile = configFile });
             var host = (BrokerHost)domain.CreateInstanceAndUnwrap(typeof(BrokerHost).Assembly.FullName, typeof(BrokerHost).FullName);
@@ -272,6 +277,21 @@ namespace Valreren.Tests
             return Alarms.GetAll().Single(a => a.OwnerID == owner).Id;
         }
 
+        /// <summary>The operators' alarms, as container and text.</summary>
+        public string[] UserAlarms()
+        {
+            return Alarms.GetAll().Where(a => a.AlarmCreator == AlarmCreator.USER).Select(a => Containers.GetByID(a.OwnerID).ContainerID + ": " + a.AlarmText).ToArray();
+        }
+
+        /// <summary>Gives the alarm a temporary priority, then makes that its default; the alarm's priority after.</summary>
+        public AlarmPriorityEnum SetTemporaryThenDefaultPriority(Guid id, AlarmPriorityEnum priority)
+        {
+            IAlarm alarm = Alarms.GetByID(id);
+            Alarms.SetTemporaryPriority(alarm.OwnerID, alarm.Key, priority);
+            Alarms.ChangeDefaultPriority(alarm.Key, priority);
+            return Alarms.GetByID(id).Priority.EnumValue;
+        }
+
         public void Acknowledge(Guid alarm, string user) { Alarms.AcknowledgeAlarm(alarm, new Person(user)); }
 
         public void Deacknowledge(Guid alarm, string user) { Alarms.DeacknowledgeAlarm(alarm, new Person(user)); }
@@ -312,6 +332,29 @@ namespace Valreren.Tests
             return (accepted, io.GetAll().Single(c => c.ModuleID == module && c.ChannelNumber == channel).ChannelState);
         }
 
+        /// <summary>
+        /// The handler ControllerSequenceFactory gives for the command on the first container as a
+        /// controller of the type given, and the first telegram it sends.
+        /// </summary>
+        public (string Handler, TelegramCommandType XmitType, int ReplyLength, byte[] Payload) CommandTelegram(ContainerAction action, ReeferControllerType controller)
+        {
+            var container = (ReeferContainer)Containers.GetAll().First();
+            var command = new ContainerCommand(container, action, action.ToString(), "tests", false, Guid.NewGuid(), CommandRouting.VIA_RDC);
+            ControllerSequenceHandlerBase handler = ControllerSequenceFactory.CreateSequenceHandler(SequenceType.Command, controller, container, command);
+            handler.PrepareSequence();
+            bool send;
+            ContainerTelegramRequest telegram = handler.GetTelegramToSend(1, out send);
+            return (handler.GetType().Name, telegram.XmitType, telegram.ReplyLength, telegram.Payload);
+        }
+
+        /// <summary>Asks the statistics broker for the server time, as the monitor does, then for its statistics: their id.</summary>
+        public Guid Statistics()
+        {
+            var statistics = Broker<IStatisticsBroker>("StatisticsBroker");
+            statistics.GetServerTime();
+            return statistics.GetAll().Single().Id;
+        }
+
         /// <summary>A file of the server's Data folder.</summary>
         public string DataFile(string name)
         {
@@ -330,9 +373,9 @@ namespace Valreren.Tests
     /// </summary>
     public class BrokerTests
     {
-        private static void WithServer(string folder, Action<BrokerHost> job)
+        private static void WithServer(string folder, Action<BrokerHost> job, string remoting = "")
         {
-            var (domain, host) = BrokerHost.Start(folder);
+            var (domain, host) = BrokerHost.Start(folder, remoting);
             try
             {
                 job(host);
@@ -343,10 +386,10 @@ namespace Valreren.Tests
             }
         }
 
-        private static void WithNewServer(Action<BrokerHost> job)
+        private static void WithNewServer(Action<BrokerHost> job, string remoting = "")
         {
             string folder = BrokerHost.NewServerFolder();
-            WithServer(folder, job);
+            WithServer(folder, job, remoting);
             Directory.Delete(folder, true);
         }
 
@@ -415,6 +458,30 @@ namespace Valreren.Tests
             });
         }
 
+        /// <summary>The server raises the operator's alarm on a container again when it starts with its stored containers.</summary>
+        [Fact]
+        public void AUserAlarmOutlivesARestart()
+        {
+            string container = null;
+            OverARestart(host => host.RaiseUserAlarm(container = host.ContainerIDs().First(), "Door open"),
+                host => Assert.Equal(new[] { container + ": Door open" }, host.UserAlarms()));
+        }
+
+        /// <summary>A temporary priority equal to the alarm's new default priority gives way to it.</summary>
+        [Fact]
+        public void AnAlarmsDefaultPriorityChangesToItsTemporaryPriority()
+        {
+            WithNewServer(host =>
+            {
+                Guid alarm = host.RaiseUserAlarm(host.ContainerIDs().First(), "Door open");
+                Assert.Equal(AlarmPriorityEnum.Normal, host.SetTemporaryThenDefaultPriority(alarm, AlarmPriorityEnum.Normal));
+            });
+        }
+
+        /// <summary>
+        /// The container's event log tells of the alarm and of each change of its acknowledgement,
+        /// with who made it; an acknowledgement that changes nothing is not told.
+        /// </summary>
         [Fact]
         public void AnAlarmOnAContainerIsAcknowledgedAndDeacknowledged()
         {
@@ -426,27 +493,10 @@ namespace Valreren.Tests
 
                 host.Acknowledge(alarm, "operator");
                 Assert.Equal((true, "operator", 1, 0), host.AlarmState(alarm));
-
-                host.Deacknowledge(alarm, "operator");
-                Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
-            });
-        }
-
-        /// <summary>
-        /// The container's event log tells of the alarm and of each change of its acknowledgement,
-        /// with who made it; an acknowledgement that changes nothing is not told.
-        /// </summary>
-        [Fact]
-        public void AcknowledgementsThatChangeTheAlarmStandInTheContainersEventLog()
-        {
-            WithNewServer(host =>
-            {
-                string container = host.ContainerIDs().First();
-                Guid alarm = host.RaiseUserAlarm(container, "Door open");
-                host.Acknowledge(alarm, "operator");
                 host.Acknowledge(alarm, "supervisor");
-                host.Deacknowledge(alarm, "supervisor");
 
+                host.Deacknowledge(alarm, "supervisor");
+                Assert.Equal((false, null, 0, 1), host.AlarmState(alarm));
                 Assert.Equal(new[] { "DeAcknowledge supervisor: Door open", "Acknowledge operator: Door open", "Alarm operator: Door open" },
                     Eventually(() => host.EventLog(container), log => log.Length >= 3));   // newest first
             });
@@ -475,6 +525,41 @@ namespace Valreren.Tests
                 Assert.Equal((true, false), host.SetDigitalOutput(7, false));
                 Assert.Equal((false, false), host.SetDigitalOutput(4, true));
             });
+        }
+
+        /// <summary>
+        /// Gree's defrost, as ControllerSupport.xml names its handler: the header and the RCD
+        /// message type, then the controller's own frame, which the Gree handler's unpacking reads
+        /// back as the defrost command with its data.
+        /// </summary>
+        [Fact]
+        public void GreeStartDefrostResolvesToItsHandlerAndBuildsItsTelegram()
+        {
+            WithNewServer(host =>
+            {
+                var telegram = host.CommandTelegram(ContainerAction.StartDefrost, ReeferControllerType.Gree);
+                Assert.Equal("ControllerSequenceHandler_Gree_StartDefrost", telegram.Handler);
+                Assert.Equal((TelegramCommandType.Command, 22), (telegram.XmitType, telegram.ReplyLength));
+                Assert.Equal(new[] { (byte)ValrerenTelegramHeader.RCD_DST_OR, (byte)RCDCommand.ModbusOverTCP }, telegram.Payload.Take(2));
+                byte[] data = ControllerSequenceHandler_Gree.GetUnstuffedAndCRCCheckedDataPart(telegram.Payload.Skip(2).ToArray(), (byte)ControllerRequestType.StartDefrost);
+                Assert.Equal(40 + 2, data.Length);   // the data and the CRC
+                Assert.Equal((2, 2), (data[2], data[35]));
+            });
+        }
+
+        /// <summary>
+        /// The brokers outlive the remoting lease of an idle object (five minutes unless configured, here a second): the
+        /// statistics served after a longer pause are the server's own.
+        /// </summary>
+        [Fact]
+        public void TheStatisticsBrokerOutlivesTheRemotingLease()
+        {
+            WithNewServer(host =>
+            {
+                Guid statistics = host.Statistics();
+                Thread.Sleep(3000);
+                Assert.Equal(statistics, host.Statistics());
+            }, "<lifetime leaseTime=\"1S\" renewOnCallTime=\"1S\" leaseManagerPollTime=\"1S\" />");
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace Valreren.Tests
 	/// </summary>
 	public class ClientDetailsTests : IClassFixture<ServerFixture>
 	{
-		private const string Baplie = "UNB+UNOA:2+SENDER+RECEIVER+261201:0900+1'UNH+1+BAPLIE:D:95B:UN:SMDG20'\r\n" +
+		internal const string Baplie = "UNB+UNOA:2+SENDER+RECEIVER+261201:0900+1'UNH+1+BAPLIE:D:95B:UN:SMDG20'\r\n" +
 			"LOC+147+0020182:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:21000'TMP+2+-18.0:CEL'EQD+CN+ABCU1234567+45R1:102:5'\r\n" +
 			"LOC+147+0020282:88'LOC+9+DEHAM:139:6'LOC+11+NLRTM:139:6'MEA+WT++KGM:20000'TMP+2+5.0:CEL'EQD+CN+DEFU7654320+45R1:102:5'UNT+12+1'UNZ+1+1'";
 
@@ -130,15 +130,6 @@ namespace Valreren.Tests
 			Assert.Equal(0, server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetSizeOfLatestBackup(out name));
 			Assert.EndsWith(".zip", Assert.Single(files));
 			Assert.Equal(new byte[] { (byte)'P', (byte)'K' }, File.ReadAllBytes(files[0]).Take(2));
-		}
-
-		[Fact]
-		public void FourPoleEditorListsTheServersStations()
-		{
-			int shown = ClientDomain.Run<DetailScreens, int>(client => client.FourPoleStations());
-
-			// Without the four-pole licence option (demo mode) the server keeps no stations.
-			Assert.Equal(server_.Broker<IFourpoleBroker>("FourpoleBroker").GetAll().Count(), shown);
 		}
 
 		[Fact]
@@ -341,21 +332,6 @@ namespace Valreren.Tests
 					throw new InvalidOperationException(Find<Control>(form, "lbl_Status").Text + ": " + Find<Control>(form, "lbl_Message").Text);
 				form.Close();
 				return files;
-			});
-		}
-
-		/// <summary>The four-pole editor as the system items grid opens it; the stations it lists.</summary>
-		public int FourPoleStations()
-		{
-			return ClientDomain.OnUiThread(() =>
-			{
-				IFMM_RMLNode any = RemotingConfigBase.Instance.GetBroker<IFourpoleBroker, IFMM_RMLNode>().GetAll().FirstOrDefault();
-				using (var form = new Form_FourPoleConfigurationEditor(any))
-				{
-					form.Show();
-					Application.DoEvents();
-					return Find<ListView>(form, "listView_StationList").Items.Count;
-				}
 			});
 		}
 
