@@ -188,7 +188,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
 
                 // And the controller type...
 
-                IDataPoint dpct = rec.Cont.GetDataPoint(ContainerDataPoint.ReeferController);
+                IDataPoint dpct = rec.Cont.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
                 if (dpct != null)
                 {
                     // Assumes the controller point holds a framework ReeferControllerType value;

@@ -146,7 +146,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             {
                 // Containers whose reefer type is a modem without controller (a sensor) are never put into a data file, whatever
                 // the selection filters say.
-                IDataPoint value = container.GetDataPoint(ContainerDataPoint.SystemReeferType);
+                IDataPoint value = container.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
                 if (value != null && value.ObjectValue is ReeferControllerType && (ReeferControllerType)value.ObjectValue == ReeferControllerType.ModemWithoutController)
                 {
                     continue;
@@ -185,13 +185,13 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                             filtermatch = true;
                             break;
                         case RDCenums.RDCcontainerSelectionFilters.NoModemContainersOnly:
-                            dblPrt = container.GetDataPoint(ContainerDataPoint.SystemReeferType);
+                            dblPrt = container.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
                             // Matches when the reefer type is missing, reads "Unknown", or was
                             // last set by the system.
                             filtermatch = dblPrt == null || dblPrt.ValueNoUnitString.Equals("Unknown") || dblPrt.LastUpdateSource == UpdateSource.System;
                             break;
                         case RDCenums.RDCcontainerSelectionFilters.NoFreshDataContainersOnly:
-                            dblPrt = container.GetDataPoint(ContainerDataPoint.SystemReeferType);
+                            dblPrt = container.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
                             filtermatch = dblPrt == null || dblPrt.ValueNoUnitString.Equals("Unknown") || dblPrt.LastUpdateSource == UpdateSource.System;
                             if (!filtermatch)
                             {
