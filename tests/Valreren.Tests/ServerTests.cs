@@ -166,11 +166,17 @@ namespace Valreren.Tests
 		/// <summary>Sends the command as the client does and polls it until it is no longer running; returns its end state.</summary>
 		private CommandResult Perform(ContainerAction action, string description, ContainerCommandParams parameters)
 		{
-			CommandResult started = Containers.PerformCommand(new CommandRequest((int)action, description, parameters, "ServerTests", false));
+			return Perform(Containers, new CommandRequest((int)action, description, parameters, "ServerTests", false));
+		}
+
+		/// <summary>Sends the command to the broker and polls it until it is no longer running; returns its end state.</summary>
+		private static CommandResult Perform(ICommandable broker, CommandRequest request)
+		{
+			CommandResult started = broker.PerformCommand(request);
 			// A finished command is handed out once, so polling stops at the first state that is no longer running.
 			var running = new[] { CommandStatus.NotStarted, CommandStatus.InProgress, CommandStatus.Running, CommandStatus.Executing };
 			CommandResult state = started;
-			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = Containers.PollActionState(started.CommandID)).Status), 60), action + " command still running");
+			Assert.True(ServerFixture.WaitFor(() => !running.Contains((state = broker.PollActionState(started.CommandID)).Status), 60), request.Description + " command still running");
 			return state;
 		}
 
@@ -286,9 +292,7 @@ namespace Valreren.Tests
 		public void ABackupOfTheSettingsHoldsTheSettingsFiles()
 		{
 			var settings = server_.Broker<ISystemSettingsBroker>("SystemSettingsBroker");
-			CommandResult started = settings.PerformCommand(new CommandRequest(0, "Backup", new BackupCommandParams(new List<int> { (int)AllDefinedChunks.ValrerenSettings }), "ServerTests", false));
-			CommandResult state = started;
-			Assert.True(ServerFixture.WaitFor(() => (state = settings.PollActionState(started.CommandID)).Status != CommandStatus.Running, 60));
+			CommandResult state = Perform(settings, new CommandRequest(0, "Backup", new BackupCommandParams(new List<int> { (int)AllDefinedChunks.ValrerenSettings }), "ServerTests", false));
 			Assert.Equal(CommandStatus.Completed, state.Status);
 			using (ZipFile zip = ZipFile.Read(new MemoryStream(settings.GetLatestBackup(out _))))
 				Assert.Contains(zip.EntryFileNames, entry => entry.EndsWith("/Data/MasterGroups.txt"));

@@ -725,9 +725,10 @@ namespace Valreren.Business.Slaves
                 {
                     // A data-poll handler run for a command (quick poll, controller initialisation)
                     // reports no end of its own: the command ends with its poll.
+                    bool answered = reply.ReplyType == ReplyType.Container;
                     if (handler.Command != null && !(handler is ControllerCommandSequenceHandler))
-                        handler.Command.ReportFinished(reply.ReplyType == ReplyType.Container ? Valreren.Utilities.CommandStatus.FinishedOk : Valreren.Utilities.CommandStatus.FinishedWithErrors,
-                            reply.ReplyType == ReplyType.Container ? "" : "No answer from container");
+                        handler.Command.ReportFinished(answered ? Valreren.Utilities.CommandStatus.FinishedOk : Valreren.Utilities.CommandStatus.FinishedWithErrors,
+                            answered ? "" : "No answer from container");
                     m_Command = null;
                 }
             }
