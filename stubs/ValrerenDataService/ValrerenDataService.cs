@@ -104,6 +104,9 @@ namespace ValrerenDataService
             }
             catch (Exception e)
             {
+                // A request still in hand when the stand-in is disposed goes with its response.
+                if (!m_listener.IsListening)
+                    return;
                 Console.Error.WriteLine(e);
                 response.StatusCode = 500;
             }
