@@ -227,8 +227,6 @@ namespace Valreren.Framework.Business.Interfaces
 		YORK_MERIDIAN_FLEX_1STFGMIGENCELLMOLSP,
 		YORK_MERIDIAN_FLEX_GEN2FGM,
 		YORK_MERIDIAN_FLEX_GEN2_3FGM,
-		four_pole = Fourpole,
-		unknown = Unknown,
 		// Named so by the RDC and interface parts (004, 022, 024, 034).
 		AirSampler_Confidex_503 = 1114,
 		BulkMode_IC2501v2_2_201,

@@ -175,8 +175,8 @@ namespace Valreren.Domain.DataInterChange.RDCserver
                             continue;
                     }
                     // The port is read as a value here, not as a data point, so it is taken even
-                    // when neither flag required it.
-                    string activePort = container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location).ToString();
+                    // when neither flag required it; a container without one gets an empty port.
+                    string activePort = Convert.ToString(container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location));
 
                     bool filtermatch = false;
                     switch (containertype)

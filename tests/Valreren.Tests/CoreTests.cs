@@ -556,17 +556,4 @@ namespace Valreren.Tests
             Assert.Contains("today", current);
         }
     }
-    public class ControllerTypeTests
-    {
-        /// <summary>
-        /// The four-pole broker writes a four-pole unit's controller type under the business layer's name for it
-        /// (four_pole): the unit reads as a four-pole unit, its alarms in the four-pole group.
-        /// </summary>
-        [Fact]
-        public void TheFourPoleBrokersControllerTypeIsTheFourPoleType()
-        {
-            Assert.Equal("Fourpole", ReeferControllerTypeConverter.GetDetailedTypeString(ReeferControllerType.four_pole));
-            Assert.Equal((int)AlarmGroupEnum.Fourpole, ReeferControllerTypeConverter.GetAlarmGroupForType(ReeferControllerType.four_pole).Value);
-        }
-    }
 }

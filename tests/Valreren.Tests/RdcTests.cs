@@ -1,8 +1,12 @@
 using System.Collections.Generic;
 using ContainerPlanModel;
 using ContainerPlanModel.Generator;
+using Valreren.Business.Slaves;
+using Valreren.Domain.DataInterChange.RDCserver;
+using Valreren.Framework.Business.Interfaces;
 using Valreren.Domain.DataInterChange.RDCcommon;
 using Xunit;
+using FileFormatVersions = Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.FileFormatVersions;
 using WalkRouteTypes = Valreren.Domain.DataInterChange.RDCcommon.RDCwalkRoute.DefaultWalkRouteTypes;
 
 namespace Valreren.Tests
@@ -45,6 +49,20 @@ namespace Valreren.Tests
                 Assert.True(Build(ship, type, out RDCwalkRoute route));
                 Assert.Equal(4, route.SortedLocations.Count);
             }
+        }
+
+        /// <summary>The "no-modem containers" selection takes a container whose controller type is reported unknown.</summary>
+        [Fact]
+        public void NoModemSelectionTakesAContainerOfUnknownControllerType()
+        {
+            var container = new ReeferContainer("UNKN0000001");
+            container.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.Unknown, UpdateSource.Powerline);
+            var server = new RDCServer(() => new List<IReeferContainer> { container }, null, c => "", null, null, null, null, null, null);
+            RDCdataFileGeneric file;
+            Assert.Equal(RDCenums.RDCdataFilePreparationResult.FileOK, server.RequestPreparedRDCdataFile(RDCenums.RDCfileTypes.RDCmkI_II, FileFormatVersions.Undefined,
+                new RDCcontainerSelection(RDCenums.RDCcontainerSelectionFilters.NoModemContainersOnly, false, false), "RdcTests", null,
+                RDCenums.RDCwalkRouteTypes.AlphabeticalByID, out file, "", false));
+            Assert.Contains("UNKN0000001;;", file.GetRawFileContent());
         }
     }
 }

@@ -20,6 +20,7 @@ using ALVITIA.Valreren6.Business.LoadData;
 using Valreren.Domain.LoadData.GenericCsvReader;
 using Ionic.Zip;
 using Valreren.Domain.DataInterChange.RDCcommon;
+using FileFormatVersions = Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.FileFormatVersions;
 using Valreren.Domain.TechnicalServices.BackupRestore;
 using Xunit;
 
@@ -275,16 +276,52 @@ namespace Valreren.Tests
 			ServerFixture.WaitFor(() => statistics.GetAll().First().CurrentCommandStatus != CommandStatus.Executing.ToString(), 30);
 		}
 
-		/// <summary>The RDC data file prepared for a container with a location lists it at that location.</summary>
+		/// <summary>
+		/// The RDC data file prepared for a container with a location lists it at that location, and a PLS reefer without one
+		/// with an empty location.
+		/// </summary>
 		[Fact]
-		public void RdcFileOfAContainerWithALocationListsItThere()
+		public void RdcFileListsAContainerAtItsLocationAndOneWithoutItWithAnEmptyOne()
 		{
 			IReeferContainer container = Containers.GetAll().First(c => c.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location) != null);
+			IReeferContainer reefer = OnlineWithValues(SimulatedReefers[0]);
+			Assert.Null(reefer.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location));
+			string file = RdcFile(RDCenums.RDCfileTypes.RDCmkI_II, FileFormatVersions.Undefined, null, container.ContainerID, reefer.ContainerID);
+			Assert.Contains(container.ContainerID + ";" + container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location) + ";", file);
+			Assert.Contains(reefer.ContainerID + ";;", file);
+		}
+
+		/// <summary>
+		/// The RDC+ file of the PLS reefers, which have no location, on the server's default walk route, as the monitor asks
+		/// for it, names their polled controller type.
+		/// </summary>
+		[Fact]
+		public void RdcPlusFileOfThePlsReefersNamesTheirControllerType()
+		{
+			Assert.All(SimulatedReefers, id => Assert.NotNull(OnlineWithValues(id)));
+			// The monitor stores the plan's walk route when the server has none.
+			var rdc = server_.Broker<IRDCServer>("ReeferContainerBroker");
+			rdc.CreateAndStoreWalkRoute(server_.Broker<IContainerPlanBroker>("ContainerPlanBroker").GetContainerPlan(), RDCwalkRoute.DefaultWalkRouteTypes.Relative, null, RDCwalkRoute.DefaultWalkRouteFileName, false);
+			RDCwalkRoute route = rdc.GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
+			string file = RdcFile(RDCenums.RDCfileTypes.RDCplus, FileFormatVersions.v1_1, route, SimulatedReefers);
+			Assert.Contains(">" + ReeferControllerType.DPU + "<", file);
+		}
+
+		private string RdcFile(RDCenums.RDCfileTypes type, FileFormatVersions version, RDCwalkRoute route, params string[] containerIDs)
+		{
 			RDCdataFileGeneric file;
-			Assert.Equal(RDCenums.RDCdataFilePreparationResult.FileOK, Containers.RequestPreparedRDCdataFile(RDCenums.RDCfileTypes.RDCmkI_II,
-				Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.FileFormatVersions.Undefined, new RDCcontainerSelection(new List<string> { container.ContainerID }), "ServerTests", null,
-				RDCenums.RDCwalkRouteTypes.AlphabeticalByID, out file));
-			Assert.Contains(container.ContainerID + ";" + container.GetDataPointValue(ContainerDataPoint.Generic_LoadData_Location) + ";", file.GetRawFileContent());
+			Assert.Equal(RDCenums.RDCdataFilePreparationResult.FileOK, Containers.RequestPreparedRDCdataFile(type, version,
+				new RDCcontainerSelection(containerIDs.ToList()), "ServerTests", route, RDCenums.RDCwalkRouteTypes.AlphabeticalByID, out file));
+			return file.GetRawFileContent();
+		}
+
+		/// <summary>A PLS reefer goes to the planning system as an automatic unit: its attributes read its polled controller type.</summary>
+		[Fact]
+		public void PlanningAttributesOfAPlsReeferReadItAsAutomatic()
+		{
+			var attributes = new Valreren.Domain.TechnicalServices.DataInterchange.Messages.Fragments.Attributes(OnlineWithValues(SimulatedReefers[1]));
+			Assert.Equal("A", attributes.FacType);
+			Assert.Equal("N", attributes.ComMode);
 		}
 
 		/// <summary>A backup takes the settings files from the server's folder, which the registry names.</summary>

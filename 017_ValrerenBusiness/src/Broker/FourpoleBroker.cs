@@ -997,8 +997,8 @@ namespace Valreren.Business.Broker
                                 else
                                     m_FourpolePlugStates[plugConfig.Location].RealContainerID = fetchedAR.ContainerID;
                                 object controllertype = castedReefer.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);
-                                if (controllertype == null || (ReeferControllerType)controllertype == ReeferControllerType.unknown)
-                                    castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                                if (controllertype == null || (ReeferControllerType)controllertype == ReeferControllerType.Unknown)
+                                    castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.Fourpole, false, ErrorState.PossiblyModifiedDueToDataCollision);
                                 break;
                             }
                         }
@@ -1033,7 +1033,7 @@ namespace Valreren.Business.Broker
                         m_FourpolePlugStates[plugConfig.Location].DummyContainerID = reefer.ContainerID;
 
                         reefer.Is4poleDummy = true;
-                        castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.four_pole, false, ErrorState.PossiblyModifiedDueToDataCollision);
+                        castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, ReeferControllerType.Fourpole, false, ErrorState.PossiblyModifiedDueToDataCollision);
                         castedReefer.UpdateDatapointValue(ContainerDataPoint.Generic_LoadData_Location, plugConfig.Location, false, ErrorState.PossiblyModifiedDueToDataCollision);
                     }
 

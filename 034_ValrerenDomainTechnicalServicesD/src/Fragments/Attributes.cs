@@ -86,13 +86,13 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange.Messages.Fragments
             // minutes gives 1.
             DefrostInterval = new Interval();
             TimeSpan ts;
-            if (GetTimeSpan(reefer.GetDataPoint(ContainerDataPoint.DefrostCyclingInterval), out ts))
+            if (GetTimeSpan(reefer.GetDataPoint(ContainerDataPoint.Generic_General_DefrostInterval), out ts))
             {
                 DefrostInterval.Value = ts.Hours;
                 DefrostInterval.Unit = "H";
             }
-            // A missing device type counts as None, which yields manual mode.
-            IDataPoint dp = reefer.GetDataPoint(ContainerDataPoint.DeviceType);
+            // A missing controller type counts as None, which yields manual mode.
+            IDataPoint dp = reefer.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
             ReeferControllerType ControllerType = ReeferControllerType.None;
             if (dp != null)
                 ControllerType = (ReeferControllerType)dp.ObjectValue;
