@@ -63,7 +63,8 @@ namespace ValrerenDataService
             new Thread(Listen) { IsBackground = true, Name = "Valreren data service stand-in" }.Start();
         }
 
-        public void Dispose() { m_listener.Close(); }
+        // Stop first: Mono's Close alone leaves IsListening true.
+        public void Dispose() { m_listener.Stop(); m_listener.Close(); }
 
         T Broker<T>(string name) => (T)Activator.GetObject(typeof(T), m_server + name + ".rem");
 
