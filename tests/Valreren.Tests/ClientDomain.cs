@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Valreren.Remoting.Configuration;
 
 namespace Valreren.Tests
 {
@@ -35,7 +36,7 @@ namespace Valreren.Tests
 			finally
 			{
 				// The client's remoting and notification threads may keep the domain; it goes with the process then.
-				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } });
+				var unload = new Thread(() => { try { AppDomain.Unload(client); } catch (CannotUnloadAppDomainException) { } }) { IsBackground = true };
 				unload.Start();
 				unload.Join(20000);
 			}
@@ -50,6 +51,13 @@ namespace Valreren.Tests
 			{
 				try { result = screen(); }
 				catch (Exception e) { error = e.ToString(); }
+				// A screen left open would have the server's changes invoked onto this thread once it ended, where none is taken: the
+				// domain's notifications stop first, and those under way are taken.
+				if (Application.OpenForms.Count > 0)
+				{
+					EventManager.Instance.Disconnect();
+					PumpUntil(() => false, 1);
+				}
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Valreren.Foundation.LogHandling;
 using Valreren.Foundation.LogHandling.Sinks;
 using Valreren.Foundation.Persistation.CustomSerializing;
@@ -296,6 +298,41 @@ namespace Valreren.Tests
                 Assert.Single(received);
                 Assert.Equal(new object[] { -18.0, 5.5 }, batchReceived.EventArgs.Select(e => e.Args[0]).ToArray());
                 Assert.All(batchReceived.EventArgs, e => Assert.Equal(id, e.Id));
+            }
+        }
+
+        [Fact]
+        public void AClientThatTakesNoMessagesIsDroppedAndDoesNotHoldUpTheOthers()
+        {
+            using (var server = new TcpMessagingServer(19105))
+            using (var silent = new TcpClient { ReceiveBufferSize = 4096 })
+            using (var client = new TcpMessagingClient("127.0.0.1", 19105, true))
+            {
+                var serverSaw = new List<ConnectionStatusChangedEventArgs>();
+                server.ConnectionStatusChanged += (s, e) => { lock (serverSaw) serverSaw.Add(e); };
+                var received = new List<PropagateChangesEventArgs>();
+                client.AddHandler<PropagateChangesEventArgs>((s, e) => { lock (received) received.Add(e); });
+                silent.Connect("127.0.0.1", 19105);
+                client.Connect();
+                for (int i = 0; i < 100 && server.ConnectionCount < 2; i++)
+                    Thread.Sleep(20);
+
+                // Changes go out until the silent client's buffers are full and it is dropped, then one more.
+                var method = typeof(string).GetMethod("Trim", Type.EmptyTypes);
+                Guid last = Guid.NewGuid();
+                Task sending = Task.Run(() =>
+                {
+                    while (server.ConnectionCount == 2)
+                        server.Send(new PropagateChangesEventArgs("IReeferContainer", Guid.NewGuid(), method, new string('x', 100000)));
+                    server.Send(new PropagateChangesEventArgs("IReeferContainer", last, method, "last"));
+                });
+
+                Assert.True(sending.Wait(60000), "The sends wait on the client that takes no messages");
+                Assert.Equal(ConnectionStatus.Lost, serverSaw.Last().Status);
+                Func<bool> gotLast = () => { lock (received) return received.Any(e => e.Id == last); };
+                for (int i = 0; i < 200 && !gotLast(); i++)
+                    Thread.Sleep(50);
+                Assert.True(gotLast());
             }
         }
 

@@ -10,10 +10,13 @@ namespace Valreren.Utilities.Remoting.Messaging
 	/// <summary>
 	/// Listens for clients on the notification port and sends each message to every connected
 	/// client. A client that goes away is dropped and reported as Disconnected (it closed) or Lost
-	/// (a send to it failed).
+	/// (a send to it failed, or did not complete within SendTimeout, so a client that takes no
+	/// messages does not hold up the others).
 	/// </summary>
 	public class TcpMessagingServer : TcpMessagingManagerBase
 	{
+		private const int SendTimeout = 5000;
+
 		private readonly TcpListener listener_;
 		private readonly List<TcpClient> clients_ = new List<TcpClient>();
 
@@ -45,6 +48,7 @@ namespace Valreren.Utilities.Remoting.Messaging
 				{
 					return; // the listener was stopped
 				}
+				client.SendTimeout = SendTimeout;
 				int count;
 				lock (clients_)
 				{
