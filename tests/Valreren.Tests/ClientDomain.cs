@@ -49,15 +49,14 @@ namespace Valreren.Tests
 			string error = null;
 			var thread = new Thread(() =>
 			{
+				// The monitor's window is open while its screens are, so the server's changes come on this UI thread (the client's lists
+				// take them on the first open form's thread), not beside the screen on the notification thread.
+				new Form().Show();
 				try { result = screen(); }
 				catch (Exception e) { error = e.ToString(); }
-				// A screen left open would have the server's changes invoked onto this thread once it ended, where none is taken: the
-				// domain's notifications stop first, and those under way are taken.
-				if (Application.OpenForms.Count > 0)
-				{
-					EventManager.Instance.Disconnect();
-					PumpUntil(() => false, 1);
-				}
+				// Once this thread ended, none would take them: the domain's notifications stop first, and those under way are taken.
+				EventManager.Instance.Disconnect();
+				PumpUntil(() => false, 1);
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
