@@ -995,7 +995,9 @@ namespace Valreren.Framework.AsyncSockets
             }
             catch (Exception ex)
             {
-                WriteLog("Exception on Connect-callback(2):", ex, aSocket);
+                // A socket closed by Dispose under the connect has no remote end point to read.
+                try { WriteLog("Exception on Connect-callback(2):", ex, aSocket); }
+                catch (ObjectDisposedException) { WriteLog("Exception on Connect-callback(2):", ex); }
             }
             // Cleared on every path so the connect timer can run again.
             ConnectActive = false;

@@ -166,6 +166,35 @@ namespace Valreren.Tests
             }
         }
 
+        [Fact]
+        public void ClientDisposedWhileItsConnectIsUnderWayLeavesTheProcessRunning()
+        {
+            // Backlog 0 and one connection waiting in it: the accept queue is full, so the client's connect stays under way.
+            var listener = Listener(19207);
+            listener.Start(0);
+            var socket = new AsyncSocket("127.0.0.1", 19207, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.SendAndReceive, "test PLS client");
+            var connecting = new ManualResetEventSlim();
+            socket.OnConnectOngoingChanged += (s, e) => { if (e.IsOngoing) connecting.Set(); };
+            using (var queued = new TcpClient())
+            {
+                try
+                {
+                    queued.Connect(IPAddress.Loopback, 19207);
+                    socket.Start();
+                    Assert.True(connecting.Wait(5000));
+                    Thread.Sleep(500);
+                    // The connect callback then fails on the closed socket; an exception out of it ends the run.
+                    socket.Dispose();
+                    Thread.Sleep(2000);
+                }
+                finally
+                {
+                    socket.Dispose();
+                    listener.Stop();
+                }
+            }
+        }
+
         /// <summary>A loopback listener that may bind while an earlier run's connections wait out TIME_WAIT.</summary>
         private static TcpListener Listener(int port)
         {
