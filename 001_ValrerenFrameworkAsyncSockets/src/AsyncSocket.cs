@@ -371,9 +371,14 @@ namespace Valreren.Framework.AsyncSockets
             string sRemoteIPString = "";
             string sInnerEx = "";
 
-            if ((sock != null) && (sock.RemoteEndPoint != null) && (sock.RemoteEndPoint is System.Net.IPEndPoint))
+            // A socket closed by Dispose (under a connect or send, say) has no remote end point to
+            // read; the line goes without it.
+            EndPoint remoteEndPoint = null;
+            try { if (sock != null) remoteEndPoint = sock.RemoteEndPoint; }
+            catch (ObjectDisposedException) { }
+            if ((remoteEndPoint != null) && (remoteEndPoint is System.Net.IPEndPoint))
             {
-                IPEndPoint remoteIP = (sock.RemoteEndPoint as IPEndPoint);
+                IPEndPoint remoteIP = (remoteEndPoint as IPEndPoint);
                 if (remoteIP.Address != null)
                 {
                     sRemoteIPString = "(Remote IP: " + remoteIP.Address.ToString() + "): ";
@@ -995,9 +1000,7 @@ namespace Valreren.Framework.AsyncSockets
             }
             catch (Exception ex)
             {
-                // A socket closed by Dispose under the connect has no remote end point to read.
-                try { WriteLog("Exception on Connect-callback(2):", ex, aSocket); }
-                catch (ObjectDisposedException) { WriteLog("Exception on Connect-callback(2):", ex); }
+                WriteLog("Exception on Connect-callback(2):", ex, aSocket);
             }
             // Cleared on every path so the connect timer can run again.
             ConnectActive = false;
