@@ -182,13 +182,14 @@ namespace ContainerPlanModel
             {
                 if (_all_locations == null)
                 {
-                    _all_locations = new List <Location> ();
+                    List <Location> all = new List <Location> ();
                     foreach (Area a in Areas)
                     {
                         foreach (Slice s in a.Slices)
                             foreach (Location l in s.Locations)
-                                _all_locations.Add (l);
+                                all.Add (l);
                     }
+                    _all_locations = all;
                 }
                 return _all_locations;
             }
@@ -205,14 +206,15 @@ namespace ContainerPlanModel
                 {
                     if (null == _all_slices)
                     {
-                        _all_slices = new Dictionary <Slice, Area> ();
+                        Dictionary <Slice, Area> map = new Dictionary <Slice, Area> ();
                         foreach (Area a in Areas)
                         {
                             foreach (Slice s in a.Slices)
                             {
-                                _all_slices.Add (s, a);
+                                map.Add (s, a);
                             }
                         }
+                        _all_slices = map;
                     }
                 }
             }
@@ -232,28 +234,29 @@ namespace ContainerPlanModel
                 {
                     if (null == _slice2overViewItems)
                     {
-                        _slice2overViewItems = new Dictionary <Slice, OverviewItem []>();
+                        Dictionary <Slice, OverviewItem []> map = new Dictionary <Slice, OverviewItem []>();
                         foreach(Overview ov in Overviews)
                         {
                             foreach(OverviewItem i in ov.OverviewItems)
                             {
                                 items = null;
-                                if (_slice2overViewItems.ContainsKey (i.Slice))
+                                if (map.ContainsKey (i.Slice))
                                 {
-                                    items = _slice2overViewItems [i.Slice];
+                                    items = map [i.Slice];
                                     // Grows the array by one per item; fine for the small counts
                                     // per slice expected in an overview.
                                     Array.Resize <OverviewItem> (ref items, items.Length + 1);
                                     items [items.Length - 1] = i;
-                                    _slice2overViewItems [i.Slice] = items;
+                                    map [i.Slice] = items;
                                 }
                                 else
                                 {
                                     items = new OverviewItem [] { i };
-                                    _slice2overViewItems.Add (i.Slice, items);
+                                    map.Add (i.Slice, items);
                                 }
                             }
                         }
+                        _slice2overViewItems = map;
                     }
                 }
             }
@@ -396,6 +399,8 @@ namespace ContainerPlanModel
         }
         IReeferContainer [] GetFirstTwo ()
         {
+            lock (FirstTwo)
+            {
             // The buffer and counter are reset on each call; AddReefer keeps only the first two
             // reefers found, in middle, front, after, then other-socket order.
             ReeferIndex = 0;
@@ -411,7 +416,8 @@ namespace ContainerPlanModel
                 foreach (Socket s in OtherSockets)
                     if (s.Reefer != null)
                         AddReefer (s.Reefer);
-            return FirstTwo;
+            return (IReeferContainer []) FirstTwo.Clone ();
+            }
  
         }
         /// <summary>
