@@ -365,6 +365,7 @@ namespace ContainerPlanModel.Persistence
             if (0 == areaid2Area.Count)
             {
                 Area newArea = new Area() { AreaName = String.Empty };
+                newArea.PositionFormat = posFormat;
                 cp.Areas.Add(newArea);
                 areaid2Area.Add("-1", newArea);
             }
