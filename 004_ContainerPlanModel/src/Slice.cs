@@ -19,7 +19,7 @@ namespace ContainerPlanModel
         public String SlicePrefix = String.Empty;
         [XmlAttribute]
         public String SliceId = String.Empty;
-        public readonly Extents Extents = new Extents();
+        public Extents Extents = new Extents();
         public readonly HashSet<Location> Locations = new HashSet<Location>();
         #endregion members
 
