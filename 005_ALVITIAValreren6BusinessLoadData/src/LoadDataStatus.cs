@@ -264,6 +264,7 @@ namespace ALVITIA.Valreren6.Business.LoadData
             this.NoOfBadButUsefulRecords = source.NoOfBadButUsefulRecords;
             this.TopOfFile = source.TopOfFile;
             this.TopOfErrorLog = source.TopOfErrorLog;
+            this.Rating = source.Rating;
         }
     }
 
