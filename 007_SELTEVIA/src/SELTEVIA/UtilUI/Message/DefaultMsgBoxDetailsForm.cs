@@ -84,7 +84,7 @@ namespace SELTEVIA.UtilUI.Message {
                     try {
                         rtbDetails.AppendText(string.Format("\n{0}, Version={1}, File Version={2}, Public Key Token={3}, GAC={4}", assembly.ManifestModule.Name, assembly.GetName().Version, FileVersionInfo.GetVersionInfo(assembly.Location).FileVersion, HexEncoding.ToString(assembly.GetName().GetPublicKeyToken()).ToLower(), assembly.GlobalAssemblyCache));
                     } catch (Exception ex) {
-                        rtbDetails.AppendText(string.Format("\nERROR: {0} - {1}", assembly.CodeBase, ex.Message));
+                        rtbDetails.AppendText(string.Format("\nERROR: {0} - {1}", assembly.FullName, ex.Message));
                     }
                 }
             } catch (Exception ex) {
