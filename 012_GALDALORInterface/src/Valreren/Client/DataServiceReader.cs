@@ -341,7 +341,8 @@ namespace GALDALOR.Interface.Valreren.Client
             // While VALREREN is down the counter is held at -1, so the next pass resynchronizes.
             while (!m_ValrerenRunning)
             {
-              Thread.Sleep(1000);
+              if (m_stopEvent.WaitOne(1000))
+                return;
               errCounter = -1;
             }
 
@@ -608,7 +609,7 @@ namespace GALDALOR.Interface.Valreren.Client
           // version rather than the controller's.
           if (!(a.AlarmGroup > 1))
           {
-            deviceID = "000030";
+            deviceID = "00000300";
             programVersion = ValrerenInterface.SystemData.ValrerenVersion;
           }
 
