@@ -192,9 +192,9 @@ namespace GALDALOR.Interface.Valreren.Client
 				if (line.Trim().StartsWith("<element>"))
 				{
 					var settingsLine = line.Trim().Replace("<element>", "").Replace("</element>", "").Trim();
-					// A value that itself contains '=' splits into more than two parts and fails
-					// at the throw below.
-					var splitted = settingsLine.Split('=');
+					// Only the first '=' separates key and value, so a value may itself contain
+					// '='.
+					var splitted = settingsLine.Split(new[] { '=' }, 2);
 
 					if (splitted.Count() == 2)
 					{
