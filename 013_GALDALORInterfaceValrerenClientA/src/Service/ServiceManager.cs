@@ -49,6 +49,7 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing) m_timer.Dispose();
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -274,7 +275,7 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
                 ServiceControllerStatus scStatus;
                 do
                 {
-                    scStatus = m_sc.Status;
+                    lock (m_syncRoot) { m_sc.Refresh(); scStatus = m_sc.Status; }
                     switch (scStatus)
                     {
                         case ServiceControllerStatus.StartPending: waiting = true; break;
@@ -352,7 +353,7 @@ namespace GALDALOR.Interface.Valreren.Client.Application.Service
                 ServiceControllerStatus scStatus;
                 do
                 {
-                    scStatus = m_sc.Status;
+                    lock (m_syncRoot) { m_sc.Refresh(); scStatus = m_sc.Status; }
                     switch (scStatus)
                     {
                         // Running still counts as waiting because the stop request may not be
