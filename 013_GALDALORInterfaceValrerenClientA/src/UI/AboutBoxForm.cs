@@ -41,9 +41,8 @@ namespace GALDALOR.Interface.Valreren.Client.Application.UI
             // Set the title, description and version labels.
             this.lblAssemblyTitle.Text = "VALREREN GALDALOR Plugin";
             this.lblAssemblyDescription.Text = "Communicates with VALREREN and sends data to the GALDALOR Server";
-            // Reads the version of the process's entry executable, not of the assembly that
-            // contains this form.
-            this.lblAssemblyVersion.Text = string.Format("Version {0}", Assembly.GetEntryAssembly().GetName().Version);
+            // Reads the version of the assembly that contains this form.
+            this.lblAssemblyVersion.Text = string.Format("Version {0}", typeof(AboutBoxForm).Assembly.GetName().Version);
         }
 
         private void linkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
