@@ -91,7 +91,7 @@ namespace GALDALOR.Interface.Util.Crypt
 			//申请一个字节数组,用于存储从流中读取的数据
 			var buffer = new byte[3];
 			//将字符串转换为字节序列
-			byte[] bytes = Encoding.ASCII.GetBytes(source);
+			byte[] bytes = Encoding.UTF8.GetBytes(source);
 			//初始化并向内存流中写入原始数据
 			MemoryStream msSource = new MemoryStream();
 			msSource.Write(bytes, 0, bytes.Length);
@@ -161,7 +161,7 @@ namespace GALDALOR.Interface.Util.Crypt
 
 				//解密后的数据装载
 				byte[] decryptData = msTarget.ToArray();
-				ASCIIEncoding asen = new ASCIIEncoding();
+				UTF8Encoding asen = new UTF8Encoding();
 				return asen.GetString(decryptData);
 			}
 			catch (Exception)
