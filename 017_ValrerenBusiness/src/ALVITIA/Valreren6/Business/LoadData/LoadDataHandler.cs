@@ -430,10 +430,15 @@ namespace ALVITIA.Valreren6.Business.LoadData
 
     private void ProcessQueue()
     {
-      // Count and Dequeue run outside the wait lock while EnqueueLoadData may add concurrently.
-      while (loadDataQueue.Count != 0)
+      // Count and Dequeue run inside the wait lock, since EnqueueLoadData may add concurrently.
+      while (true)
       {
-        LoadDataJob job = loadDataQueue.Dequeue();
+        LoadDataJob job;
+        lock (wait)
+        {
+          if (loadDataQueue.Count == 0) break;
+          job = loadDataQueue.Dequeue();
+        }
         ProcessLoadData(job);
         job.Complete();
       }
