@@ -34,6 +34,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
         /// </summary>
         readonly object _signal = new object();
 
+        /// <summary>
+        /// Set under the lock on Completed once Complete has run.
+        /// </summary>
+        bool _isCompleted;
+
 
 
         /// <summary>
@@ -113,13 +118,13 @@ namespace ALVITIA.Valreren6.Business.LoadData
         /// </summary>
         public void Complete()
         {
-            // Pulse only releases a thread already waiting in Submitted(); if Complete runs before
-            // the waiter reaches Wait, the pulse is lost and that waiter blocks until another
-            // pulse arrives.
+            // Pulse only releases a thread already waiting in Submitted(); a waiter that arrives
+            // after Complete has run sees the completed flag and does not wait.
             if (blockingCall)
             {
                 lock (Completed)
                 {
+                    _isCompleted = true;
                     System.Threading.Monitor.Pulse(Completed);
                 }
             }
@@ -139,7 +144,10 @@ namespace ALVITIA.Valreren6.Business.LoadData
                 {
                     // Wait gives up the lock on Completed while blocked and takes it back before
                     // returning, which is why Complete can take the same lock to pulse.
-                    System.Threading.Monitor.Wait(Completed);
+                    while (!_isCompleted)
+                    {
+                        System.Threading.Monitor.Wait(Completed);
+                    }
                 }
             }
         }
