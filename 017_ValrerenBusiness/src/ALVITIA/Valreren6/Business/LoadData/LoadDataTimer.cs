@@ -95,9 +95,9 @@ namespace ALVITIA.Valreren6.Business.LoadData
         {
             if (ShouldRead())
             {
-                // The timer is switched off before reading and is not switched back on here, so
-                // after one read it stays stopped until StartStopTimeBasedRead is called with
-                // running set to true.
+                // The timer is switched off before reading and, unless the read fails, is not
+                // switched back on here, so after one read it stays stopped until
+                // StartStopTimeBasedRead is called with running set to true.
                 _mytimer.Enabled = false; //No more events while were reading and enqueing data - 
 
                 ReadData();
@@ -136,7 +136,16 @@ namespace ALVITIA.Valreren6.Business.LoadData
             _lastBadSetpointResult = _ldj.status.BadSetpointResult;
             _lastImportErrorAlarmSetting = _ldj.status.ImportErrorAlarmSetting;
 
-            ReadFile();
+            try
+            {
+                ReadFile();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(_ldj.RequestID + " Load data file read failed: " + ex.Message);
+                _mytimer.Enabled = true;
+                return;
+            }
             _ld.EnqueueLoadData(_ldj);
         }
         private bool ISDifferentFile()
@@ -160,12 +169,12 @@ namespace ALVITIA.Valreren6.Business.LoadData
                 if (System.IO.File.Exists(_filename))
                 {
                     // If reading throws, Data becomes null and _lastRead keeps its old value, so
-                    // the job is still enqueued with null data.
+                    // the job is not enqueued and the read is tried again on a later tick.
                     _ldj.Data = System.IO.File.ReadAllBytes(_filename);
                     _lastRead = System.IO.File.GetLastWriteTime(_filename);
                 }
             }
-            catch (Exception) { _ldj.Data = null; }
+            catch (Exception) { _ldj.Data = null; throw; }
         }
 
         private void KillInternalTimer()
