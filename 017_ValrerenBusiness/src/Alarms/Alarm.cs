@@ -203,6 +203,11 @@ namespace Valreren.Business.Alarms {
 			// Unsubscribe first so the next TimerStart does not subscribe the handler twice.
 			m_DelayTimer.Elapsed -= new ElapsedEventHandler( m_DelayTimer_Elapsed );
 			if ( m_AlarmCondition ) {
+				if ( !InAlarm ) {
+					IsAcked = false;
+					AckName = "";
+					AckTime = null;
+				}
 				InAlarm = true;
 				m_FilteredAlarmCondition = true;
 				AlarmTime = DoubleTime.Now;	// datetime when alarm happened
