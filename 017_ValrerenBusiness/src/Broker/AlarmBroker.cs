@@ -840,7 +840,14 @@ namespace Valreren.Business.Broker
 		/// <param name="id"></param>
 		public void DeleteAlarm(Guid id)
 		{
-			brokerObjects_.Remove(id);
+			using(SmartMonitor.Lock(brokerObjects_.GetLockObject()))
+			{
+				Alarm alarm = brokerObjects_.GetExisting<Alarm>(id);
+				if (alarm != null)
+					UnregisterAlarm(alarm);
+				else
+					brokerObjects_.Remove(id);
+			}
 		}
 
 		#endregion
