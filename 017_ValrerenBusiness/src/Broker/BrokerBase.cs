@@ -617,6 +617,10 @@ namespace Valreren.Business.Broker
 					PersistToDataContractFile(arr, GetPersistationTypesInvolved(), CalcPersistFileName());
 				}
 			}
+			else if (brokerObjects_ != null)
+			{
+				PersistToDataContractFile(new ArrayList(), GetPersistationTypesInvolved(), CalcPersistFileName());
+			}
 		}
 
 		public static object LoadFromDataContractFile(List<Type> persistationTypesInvolved, string fileName)
