@@ -574,6 +574,7 @@ namespace Valreren.Business.Broker
       // Set discovered masters to belong to correct master group
       foreach (IDanbussNode n in brokerObjects_)
       {
+        bool definedInFile = false;
         foreach (DanbussNode dn in nodesWithGroup)
         {
           if (n.Network == dn.Network && n.NodeNumber == dn.NodeNumber)
@@ -582,9 +583,13 @@ namespace Valreren.Business.Broker
             n2.MasterGroup = dn.MasterGroup;
             if (!string.IsNullOrWhiteSpace(dn.NodeDescription))
               n2.NodeDescription = dn.NodeDescription;
+            definedInFile = true;
             break;
           }
         }
+        // Masters not defined in the file are placed in the lowest defined master group.
+        if (!definedInFile && n.IsMaster && nodesWithGroup.Count > 0)
+          ((DanbussNode)n).MasterGroup = minGroup;
         // Every loaded node is subscribed here, since nodes restored from persistence did not pass
         // through GetNewOrExisting, which subscribes only the nodes it creates.
         n.OnlineChanged += new EventHandler<OnlineChangeEventArgs>(node_OnlineChanged);
