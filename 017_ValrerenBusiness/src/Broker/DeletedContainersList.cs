@@ -280,17 +280,22 @@ namespace Valreren.Business.Broker
                         DeletedContainer curContainer;
                         foreach (string curLine in lines)
                         {
-                            curContainer = new DeletedContainer();
-                            // Each line is ID,location,ticks. IDs or locations that contain a
-                            // comma do not survive the round trip through the file.
-                            elements = curLine.Split( new char[] { ',' } );
-                            curContainer.ContainerID = elements[0];
-                            curContainer.LastKnownLocation = elements[1];
-                            // the date is stored as UTC date, so specify this in the constructor
-                            curContainer.InsertionTime_UTC = new DateTime( long.Parse( elements[2] ), DateTimeKind.Utc );
-                            // Lines read before a bad line stay loaded, because the empty catch
-                            // stops the loop without undoing them.
-                            m_Containers[curContainer.ContainerID] = curContainer;
+                            try
+                            {
+                                curContainer = new DeletedContainer();
+                                // Each line is ID,location,ticks. IDs that contain a
+                                // comma do not survive the round trip through the file.
+                                elements = curLine.Split( new char[] { ',' } );
+                                curContainer.ContainerID = elements[0];
+                                curContainer.LastKnownLocation = String.Join( ",", elements, 1, elements.Length - 2 );
+                                // the date is stored as UTC date, so specify this in the constructor
+                                curContainer.InsertionTime_UTC = new DateTime( long.Parse( elements[elements.Length - 1] ), DateTimeKind.Utc );
+                                // A bad line is skipped, and the lines after it are still loaded.
+                                m_Containers[curContainer.ContainerID] = curContainer;
+                            }
+                            catch
+                            {
+                            }
                         }
                     }
                     catch
