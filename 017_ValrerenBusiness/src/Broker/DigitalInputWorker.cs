@@ -59,7 +59,11 @@ namespace Valreren.Business.Broker
                             }
                         }
                         else	// state changed, start debounce timer
+                        {
+                            if (m_Timer != null)
+                                m_Timer.Dispose();
                             m_Timer = new Timer(m_timerCallback, null, m_LowPassDelay, 0);
+                        }
                     }
                     break;
             }
