@@ -116,6 +116,9 @@ namespace Valreren.Business.Broker
             // channel number is passed on.
             if (m_MyBusinessObject.ChannelNumber != e.Channel) return;
             m_MyBusinessObject.SetOutput(e.State);
+            if (m_Timer == null && m_timerCallback != null && m_timerCallback.Equals(new System.Threading.TimerCallback(m_Timer_Elapsed_AutoSet))
+                && e.State == (m_OutputType == DigitalOutputTypes.DECAY))
+                m_Timer = new System.Threading.Timer(m_timerCallback, null, m_Parameters.Milliseconds1, Timeout.Infinite);
         }
         private void m_Timer_Elapsed_AutoSet(object stateInfo)
         {
@@ -196,11 +199,15 @@ namespace Valreren.Business.Broker
         }
         private void m_ExtChannel3_ChannelChanged(object sender, IOchannelChangedEventArgs e) // extChannel3 activating
         {
-            // OR mode copies each report directly, so the last channel that reported decides the
-            // output.
+            // OR mode keeps the output on while any channel in ExtChannel3 is on.
             if (m_OutputType == DigitalOutputTypes.LOGICOR_EXTS)
             {
-                m_DigitalIOdriver.SetOutputChannelState(m_Parameters.DriverChannelNumber, e.State);
+                bool anyOn = e.State;
+                foreach (IIOchannel extCH in m_Parameters.ExtChannel3)
+                {
+                    if (extCH.ChannelState) anyOn = true;
+                }
+                m_DigitalIOdriver.SetOutputChannelState(m_Parameters.DriverChannelNumber, anyOn);
             }
             else
             {
