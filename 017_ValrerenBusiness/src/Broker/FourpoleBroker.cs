@@ -95,6 +95,12 @@ namespace Valreren.Business.Broker
         /// </summary>
         private Dictionary<string, FourpolePlugStatusClass> m_FourpolePlugStates = new Dictionary<string, FourpolePlugStatusClass>();
 
+        private List<KeyValuePair<string, FourpolePlugStatusClass>> SnapshotPlugStates()
+        {
+            lock (m_FourpolePlugStates)
+                return m_FourpolePlugStates.ToList();
+        }
+
         /// <summary>
         /// The shared settings object, compared against the m_Old flags to detect changes to the
         /// alarm settings.
@@ -286,7 +292,7 @@ namespace Valreren.Business.Broker
             if (!m_FourpoleFunctionalityEnabled || string.IsNullOrWhiteSpace(id))
                 return;
 
-            foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in m_FourpolePlugStates)
+            foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in SnapshotPlugStates())
                 if (id.Equals(dummyState.Value.DummyContainerID) || id.Equals(dummyState.Value.RealContainerID))
                 {
                     dummyState.Value.Reset();
@@ -313,7 +319,7 @@ namespace Valreren.Business.Broker
             defrostOn = !m_OldDefrostingTooLongAlarmEnabled && m_Settings.FourPoleParams.DefrostingTooLongAlarmEnabled;
             if (cutOffOff || cutOffOn || defrostOff || defrostOn)
             {
-                foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in m_FourpolePlugStates)
+                foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in SnapshotPlugStates())
                 {
                     if (cutOffOff)
                         GiveOutOfRangeAlarmIfNotCutOff(dummyState.Value);
@@ -687,7 +693,7 @@ namespace Valreren.Business.Broker
             // Despite its name, this flag is set when some dummy still has no real container, and
             // it causes the timer to be rearmed.
             bool allpluggedIn = false;
-            foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in m_FourpolePlugStates)
+            foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in SnapshotPlugStates())
                 if (!string.IsNullOrWhiteSpace(dummyState.Value.DummyContainerID))
                 {
                     ReeferContainer newReefer = null;
@@ -809,7 +815,7 @@ namespace Valreren.Business.Broker
             IReeferContainer reefer;
             ReeferContainer castedReefer;
 
-            foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in m_FourpolePlugStates)
+            foreach (KeyValuePair<string, FourpolePlugStatusClass> dummyState in SnapshotPlugStates())
             {
                 // Only a positive counter is decremented. -1 means inactive, and a countdown that
                 // starts at 0 never completes.
@@ -951,8 +957,9 @@ namespace Valreren.Business.Broker
 
                 ReeferContainer castedReefer = null;
 
-                if (!m_FourpolePlugStates.ContainsKey(plugConfig.Location))
-                    m_FourpolePlugStates.Add(plugConfig.Location, new FourpolePlugStatusClass());
+                lock (m_FourpolePlugStates)
+                    if (!m_FourpolePlugStates.ContainsKey(plugConfig.Location))
+                        m_FourpolePlugStates.Add(plugConfig.Location, new FourpolePlugStatusClass());
 
                 string id = string.Empty;
                 if (!string.IsNullOrWhiteSpace(m_FourpolePlugStates[plugConfig.Location].RealContainerID))
