@@ -160,17 +160,14 @@ namespace Valreren.Business.Broker
             config += c_AlternativeName + this.AlternativeName + "\r\n";
             config += c_PlugListStart + "\r\n";
 
-            // Plugs are written by number from 1 upward and stop at the first gap, so a plug
-            // numbered past a gap is never saved.
-            int plugNo = 1;
-            while (true)
+            // Plugs are written in order of their numbers; every plug in the list is saved, so
+            // the written count matches PLUGINFONUMBER.
+            if (Plugs != null)
             {
-                FourpolePlugConfiguration plug = GetPlugConfig(plugNo);
-                if (plug == null)
-                    break;
-
-                config += plug.GetPersistationString() + "\r\n";
-                plugNo++;
+                List<FourpolePlugConfiguration> sortedPlugs = new List<FourpolePlugConfiguration>(Plugs);
+                sortedPlugs.Sort((a, b) => a.PlugNo.CompareTo(b.PlugNo));
+                foreach (FourpolePlugConfiguration plug in sortedPlugs)
+                    config += plug.GetPersistationString() + "\r\n";
             }
 
             return config;
@@ -178,6 +175,9 @@ namespace Valreren.Business.Broker
 
         private FourpolePlugConfiguration GetPlugConfig(int plugNo)
         {
+            if (Plugs == null)
+                return null;
+
             foreach (FourpolePlugConfiguration plug in Plugs)
                 if (plug.PlugNo == plugNo)
                     return plug;
@@ -280,9 +280,12 @@ namespace Valreren.Business.Broker
 
                     // Trims trailing characters until the last one is a digit, e.g. "12]" becomes
                     // "12". A header with no digit after the prefix runs the string empty and
-                    // throws.
+                    // returns null.
                     while (true)
                     {
+                        if (number.Length == 0)
+                            return null;
+
                         if (number[number.Length - 1] >= '0' &&
                             number[number.Length - 1] <= '9')
                         {
