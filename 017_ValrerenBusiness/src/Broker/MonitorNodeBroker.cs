@@ -147,10 +147,13 @@ namespace Valreren.Business.Broker
         /// <param name="state">Not used.</param>
         private void CheckAllNodesAliveState(object state)
         {
-            // This loop runs on a timer thread and walks brokerObjects_ without taking its lock.
-            // Remoting calls such as ImAlive, and the connection events, change node states at the
-            // same time.
-            foreach (IMonitorNode monitorNode in brokerObjects_)
+            // This loop runs on a timer thread and walks a copy of brokerObjects_ taken under its
+            // lock, so the alarm calls below run without holding it. Remoting calls such as
+            // ImAlive, and the connection events, change node states at the same time.
+            List<IMonitorNode> nodes;
+            lock (brokerObjects_.GetLockObject())
+                nodes = new List<IMonitorNode>(brokerObjects_);
+            foreach (IMonitorNode monitorNode in nodes)
             {
                 // Only nodes in the exact Online state are timed out. OnlineByChange,
                 // OfflineByChange and the offline states all go to the overdue-job branch below.
@@ -194,7 +197,7 @@ namespace Valreren.Business.Broker
                         m_NotTooOften = 0;
 
                         // check all overdue jobs
-                        foreach (AutoPrintExportJob job in monitorNode.AutoPrintExportJobs)
+                        foreach (AutoPrintExportJob job in monitorNode.AutoPrintExportJobs ?? new List<AutoPrintExportJob>())
                         {
                             // take care of LMT vs UTC: convert TimeOfLast to UTC everywhere
 
@@ -813,10 +816,10 @@ namespace Valreren.Business.Broker
                 
             foreach (IMonitorNode node in brokerObjects_)
             {
-                // Every node must have a non-null job list and every job a non-null
+                // A node without a job list is skipped. Every job must have a non-null
                 // ContainerListName, or this throws. The list names are compared with exact,
                 // case-sensitive equality.
-                foreach (AutoPrintExportJob job in node.AutoPrintExportJobs)
+                foreach (AutoPrintExportJob job in node.AutoPrintExportJobs ?? new List<AutoPrintExportJob>())
                 {
                     if (job.ContainerListName.Equals(whichList))
                     {
@@ -845,7 +848,7 @@ namespace Valreren.Business.Broker
                 // never changed while it is being enumerated.
                 jobsToDelete = new List<AutoPrintExportJob>();
                     
-                foreach (AutoPrintExportJob _job in node.AutoPrintExportJobs)
+                foreach (AutoPrintExportJob _job in node.AutoPrintExportJobs ?? new List<AutoPrintExportJob>())
                 {
                     job = _job;
                     if (job.ContainerListName.Equals(whichList))
