@@ -100,6 +100,8 @@ namespace Valreren.Business.Broker
             catch (Exception exc)
             {                
                 ExceptionHelper.HandleException(exc, ValreRenCategory.TempLog);
+                m_LoggingOngoing = false;
+                InitializeTemperatureLogging();
             }
         }
 
