@@ -236,6 +236,9 @@ namespace Valreren.Business.Broker
 
 		private void ContainerPlugStatusChanged(bool pluggedIn, string containerID)
 		{
+			// The plug timers are guarded by the broker's list lock, which the container lookups
+			// below take too and callers such as DeleteContainers already hold.
+			using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
 			if (pluggedIn)
 			{
 				m_ContainersOnlineCount++;
@@ -346,6 +349,7 @@ namespace Valreren.Business.Broker
 			if (m_PlugTimers.Count == 0)
 				return;
 
+			using (SmartMonitor.Lock(brokerObjects_.GetLockObject()))
 			foreach (PlugTimer plugTimer in m_PlugTimers)
 			{
 				// We stop if the max count has been reached because we want to keep the old plug timer, which
