@@ -58,6 +58,7 @@ namespace Valreren.Business.Broker
             if(ctrlGrp<0 || ctrlGrp>255)
             {
                 m_ChangeContainerIDfollowUpWorkerAlreadyRunning = false;
+                CommandCleanUp(command);
                 return;
             }
 
@@ -72,6 +73,7 @@ namespace Valreren.Business.Broker
             if(irbNo <0 || irbNo>255)
             {
                 m_ChangeContainerIDfollowUpWorkerAlreadyRunning = false;
+                CommandCleanUp(command);
                 return;                
             }
             else
@@ -276,6 +278,7 @@ namespace Valreren.Business.Broker
                 catch (Exception)
                 {
                     TextLog.WriteErrorLog("ChangeContainerIDfollowUpWorker catched exception");
+                    m_ChangeContainerIDfollowUpWorkerAlreadyRunning = false;
                     throw;
                 }
                 finally
@@ -563,9 +566,8 @@ namespace Valreren.Business.Broker
                     decisionChoice = 4;
                 }
                 // This applies only when no quick status was ever stored. The cutoff may be moved
-                // back to one second before the actual T17, so that telegram is never skipped. The
-                // telegram is read from ActualValues before the null check below.
-                if (usedSource == UpdateSource.RDCPlus)  //but overridden by the T17 time minus one second if that is earlier
+                // back to one second before the actual T17, so that telegram is never skipped.
+                if (usedSource == UpdateSource.RDCPlus && QuickStatusTelegramsToKeep != null && QuickStatusTelegramsToKeep.ActualValues != null)  //but overridden by the T17 time minus one second if that is earlier
                 {
                     Telegram_17 t17 = new Telegram_17(QuickStatusTelegramsToKeep.ActualValues);
                     DateTime t17time = t17.UTC_DateTime.AddSeconds(-1);
@@ -585,9 +587,11 @@ namespace Valreren.Business.Broker
 
                 if (QuickStatusTelegramsToKeep != null && QuickStatusTelegramsToKeep.HistoricValues != null)
                 {
-                    // Interception is suspended while the historic telegrams are applied. An
-                    // exception inside the loop leaves it suspended.
+                    // Interception is suspended while the historic telegrams are applied. It is
+                    // resumed even if an exception occurs inside the loop.
                     cont.SuspendInterception();  //Update it all in one rush
+                    try
+                    {
                     foreach (byte[] TelegramToKeep in QuickStatusTelegramsToKeep.HistoricValues)  //only those after last time the broker did get any telegram
                     {
                         activeT17 = new Telegram_17(TelegramToKeep);
@@ -606,7 +610,11 @@ namespace Valreren.Business.Broker
                         // whole bundle is acknowledged and is not sent again.
                         sequenceNoInBundle.Add(activeT17.SequenceNumber);
                     }
+                    }
+                    finally
+                    {
                     cont.ResumeInterception();
+                    }
                 }
                 if (QuickStatusTelegramsToKeep != null && QuickStatusTelegramsToKeep.ActualValues != null)
                 {
