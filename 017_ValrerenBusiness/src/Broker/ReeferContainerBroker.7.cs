@@ -463,7 +463,7 @@ namespace Valreren.Business.Broker
             {
                 // Null, blank, or names containing a directory separator are rejected, so the file
                 // cannot be placed in a subfolder through the name.
-                if ((fileName == null) || (fileName.Trim().Equals(String.Empty)) || (fileName.Contains(Path.DirectorySeparatorChar)))
+                if ((fileName == null) || (fileName.Trim().Equals(String.Empty)) || (fileName.Contains(Path.DirectorySeparatorChar)) || (fileName.Contains(Path.AltDirectorySeparatorChar)))
                     return false;
                 string xmlFileName = fileName;
                 
