@@ -200,7 +200,7 @@ LongName	Stukje
                         int key;
                         // A numeric first column sets the area key. A non-numeric one takes the
                         // previous key plus one, so keys keep increasing through unnumbered lines.
-                        if (int.TryParse(line.Substring(0, idx), out key))
+                        if (int.TryParse(idx < 0 ? line : line.Substring(0, idx), out key))
                             nextKey = key;
                         else
                             nextKey++;
@@ -502,11 +502,11 @@ LongName	Stukje
             // file server are read.
             if (fileName == null) return null;
             if (fileName.Trim().Equals(string.Empty)) return null;
-            if (fileName.Contains(Path.DirectorySeparatorChar)) return null;
+            if (fileName.Contains(Path.DirectorySeparatorChar) || fileName.Contains(Path.AltDirectorySeparatorChar)) return null;
 
             string real = fileName;
             // The name is trimmed and ".xml" is appended when the extension check does not match.
-            if (!Path.GetExtension(real).Equals("xml", StringComparison.OrdinalIgnoreCase))
+            if (!Path.GetExtension(real).Equals(".xml", StringComparison.OrdinalIgnoreCase))
                 real = real.Trim() + ".xml";
 
             if (FileServerBroker.ClientInstance.FileExists(real))
@@ -539,10 +539,10 @@ LongName	Stukje
             // the same file.
             if (fileName == null) return false;
             if (fileName.Trim().Equals(string.Empty)) return false;
-            if (fileName.Contains(Path.DirectorySeparatorChar)) return false;
+            if (fileName.Contains(Path.DirectorySeparatorChar) || fileName.Contains(Path.AltDirectorySeparatorChar)) return false;
 
             string real = fileName;
-            if (!Path.GetExtension(real).Equals("xml", StringComparison.OrdinalIgnoreCase))
+            if (!Path.GetExtension(real).Equals(".xml", StringComparison.OrdinalIgnoreCase))
                 real = real.Trim() + ".xml";
 
             return FileServerBroker.ClientInstance.FileExists(real);
