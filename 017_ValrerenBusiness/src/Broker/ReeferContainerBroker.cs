@@ -149,11 +149,11 @@ namespace Valreren.Business.Broker
                     System.Threading.Monitor.Enter(containerId2reefer, ref gotLock);
 
                     // Get old ContainerID
-                    string oldContainerID = guid2reefer[changedReefer.Id].ContainerID;
+                    string oldContainerID = containerId2reefer.FirstOrDefault(kv => ReferenceEquals(kv.Value, changedReefer)).Key;
 
                     // The two maps must always hold the same containers. A missing entry means
                     // they have drifted apart, so it is reported as an exception.
-                    if (!containerId2reefer.Remove(oldContainerID))
+                    if (oldContainerID == null || !containerId2reefer.Remove(oldContainerID))
                     {
                         // Should not be possible not to find it
                         throw new Exception("ReeferContainer not found as excepted: oldContainerId:" + oldContainerID + "   newContainerId:" + newContainerID);
@@ -478,7 +478,7 @@ namespace Valreren.Business.Broker
                                 containerIdsForDeletion.Add(rfr.ContainerID);
                         }
                     }
-                    else if (possibleTracking && dpTerminalConnectionLost != null)
+                    else if (deleteTracking && dpTerminalConnectionLost != null)
                     {
                         TimeSpan timePast = now - dpTerminalConnectionLost.LastUpdate.UTC;
                         if (timePast > ageLimitToUse)
