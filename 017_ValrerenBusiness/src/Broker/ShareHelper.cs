@@ -77,12 +77,12 @@ namespace Valreren.Business.Broker
                             DirectoryInfo dInfo = new DirectoryInfo(folderToShare);
                             DirectorySecurity dSecurity = dInfo.GetAccessControl();
                             // AddAccessRule merges into the folder's existing rules rather than
-                            // replacing them. NoPropagateInherit passes the grant to direct
-                            // children only, not to deeper levels.
+                            // replacing them. The grant is inherited by all child files and
+                            // folders at every level.
                             dSecurity.AddAccessRule(new FileSystemAccessRule(allowedUser,
                                                                              FileSystemRights.FullControl,
                                                                              InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit,
-                                                                             PropagationFlags.NoPropagateInherit,
+                                                                             PropagationFlags.None,
                                                                              AccessControlType.Allow));
                             dInfo.SetAccessControl(dSecurity);
 
