@@ -146,7 +146,15 @@ namespace Valreren.Business.Broker
                     
                 string drive = System.IO.Path.GetPathRoot(m_Settings.LoadDataParams.FilePath);   // For eg: @"E:\"
 
-                GetShareInfoForFolder(m_Settings.LoadDataParams.FilePath, ref shared, ref shareName, ref loginUser);
+                try
+                {
+                    GetShareInfoForFolder(m_Settings.LoadDataParams.FilePath, ref shared, ref shareName, ref loginUser);
+                }
+                catch (Exception exc)
+                {
+                    TextLog.WriteToCustomLog("HPLsLog", "Reading share info for folder " + m_Settings.LoadDataParams.FilePath + " resulted in error: " + exc.Message);
+                    return;
+                }
 
                 if (m_Settings.LoadDataParams.IsShared&& !shared)
                 {
@@ -168,7 +176,15 @@ namespace Valreren.Business.Broker
 
                 string drive = System.IO.Path.GetPathRoot(m_Settings.GALDALORExportParams.GALDALORExportFileFolder);   // For eg: @"E:\"
 
-                GetShareInfoForFolder(m_Settings.GALDALORExportParams.GALDALORExportFileFolder, ref shared, ref shareName, ref loginUser);
+                try
+                {
+                    GetShareInfoForFolder(m_Settings.GALDALORExportParams.GALDALORExportFileFolder, ref shared, ref shareName, ref loginUser);
+                }
+                catch (Exception exc)
+                {
+                    TextLog.WriteToCustomLog("HPLsLog", "Reading share info for folder " + m_Settings.GALDALORExportParams.GALDALORExportFileFolder + " resulted in error: " + exc.Message);
+                    return;
+                }
 
                 if (m_Settings.GALDALORExportParams.IsShared && !shared)
                 {
