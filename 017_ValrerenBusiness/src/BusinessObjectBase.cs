@@ -88,7 +88,7 @@ namespace Valreren.Business
             string typeAssemblyName = reader.ReadString();
             // Type.GetType returns null when the assembly-qualified name cannot be resolved,
             // leaving primaryInterfaceType_ null.
-            primaryInterfaceType_ = Type.GetType( typeAssemblyName );
+            primaryInterfaceType_ = typeAssemblyName.Length > 0 ? Type.GetType( typeAssemblyName ) : null;
             int listLength = reader.ReadInt32();
             // The alarm list arrives as a count followed by that many Guid strings.
             for ( int i = 0; i < listLength; i++ )
@@ -105,11 +105,11 @@ namespace Valreren.Business
         {
             base.GetObjectData( info, context, writer );
             writer.Write( this.description_ );
-            writer.Write( this.idAsString_ );
+            writer.Write( this.idAsString_ ?? this.id_.ToString() );
             writer.Write( this.TransactionNo_ );
             writer.Write( this.name_ );
-            // Requires primaryInterfaceType_ to be set, as it is when the name constructor ran.
-            writer.Write( this.primaryInterfaceType_.AssemblyQualifiedName );
+            // An empty string stands for an unset primaryInterfaceType_.
+            writer.Write( this.primaryInterfaceType_ != null ? this.primaryInterfaceType_.AssemblyQualifiedName : string.Empty );
             writer.Write( m_AlarmList.Count );
             foreach ( Guid alarmID in m_AlarmList )
             {
@@ -204,7 +204,7 @@ namespace Valreren.Business
 		{
 			get
 			{
-                if ( ( id_ == Guid.Empty && idAsString_ != null ) || id_.ToString() != idAsString_ )
+                if ( idAsString_ != null && ( id_ == Guid.Empty || id_.ToString() != idAsString_ ) )
                 {
                     id_ = new Guid( idAsString_ );
                 }
@@ -373,8 +373,8 @@ namespace Valreren.Business
 
         public override int GetHashCode()
         {
-            // Throws NullReferenceException while either idAsString_ or description_ is null.
-            return this.idAsString_.GetHashCode() ^ this.description_.GetHashCode();
+            // A null idAsString_ or description_ contributes zero.
+            return ( this.idAsString_ == null ? 0 : this.idAsString_.GetHashCode() ) ^ ( this.description_ == null ? 0 : this.description_.GetHashCode() );
         }
         #endregion
     }
