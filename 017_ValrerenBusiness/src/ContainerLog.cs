@@ -74,7 +74,7 @@ namespace Valreren.Business
                             string duplicationDirActive = Path.Combine(newActiveDir, "DuplicateFiles");
                             // move all active container log files before change directory
 
-                            string[] allLogFiles = Directory.GetFiles(oldActiveDir, "???????????" + LogFileSuffix);
+                            string[] allLogFiles = Directory.Exists(oldActiveDir) ? Directory.GetFiles(oldActiveDir, "???????????" + LogFileSuffix) : new string[0];
                             foreach (string logpath in allLogFiles) {
                                 string name = Path.GetFileName(logpath);
                                 string newLogfilename = Path.Combine(newActiveDir, name);
@@ -89,7 +89,7 @@ namespace Valreren.Business
 
                             string duplicationDirBase = Path.Combine(newBaseDir, "DuplicateFiles");
                             // move all container xml-files before change directory
-                            string[] archivedFiles = Directory.GetFiles(oldBaseDir, "*.xml");
+                            string[] archivedFiles = Directory.Exists(oldBaseDir) ? Directory.GetFiles(oldBaseDir, "*.xml") : new string[0];
                             foreach (string logpath in archivedFiles) {
                                 string name = Path.GetFileName(logpath);
                                 string newLogfilename = Path.Combine(newBaseDir, name);
@@ -509,13 +509,17 @@ namespace Valreren.Business
                         }
                     }
                 } catch (Exception) {
-                    // On any failure the file is renamed to "<name>.Error" in the same folder, so
-                    // the next update starts a fresh file instead of failing on the same content
-                    // again. The exception is then rethrown.
+                    // On any failure the file is renamed to "<name>.Error" in the same folder (to
+                    // "<name>.<ticks>.Error" when an earlier error file holds that name), so the next
+                    // update starts a fresh file instead of failing on the same content again. The
+                    // exception is then rethrown.
                     string blockFile = Path.GetFileNameWithoutExtension(fullFilename) + ".Error";
                     string blockPath = Path.Combine(Path.GetDirectoryName(fullFilename), blockFile);
                     
-                    File.Move(fullFilename, blockPath);
+                    if (File.Exists(fullFilename)) {
+                        if (File.Exists(blockPath)) blockPath = Path.ChangeExtension(blockPath, DateTime.UtcNow.Ticks + ".Error");
+                        File.Move(fullFilename, blockPath);
+                    }
                     throw;
                 } finally {
                     // This runs on success and on failure alike, so a snapshot is never written
