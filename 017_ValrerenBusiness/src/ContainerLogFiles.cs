@@ -161,7 +161,11 @@ namespace Valreren.Business
                     prevDone = doneFiles;
                     // Idle is set only when the queue is empty, then the thread polls again after
                     // 500 ms.
-                    m_Idle = true;
+                    lock (m_LogQueue)
+                    {
+                        if (m_LogQueue.Count == 0)
+                            m_Idle = true;
+                    }
                     Thread.Sleep(500);
                 }
             }
