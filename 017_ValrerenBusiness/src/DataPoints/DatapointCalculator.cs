@@ -50,16 +50,16 @@ namespace Valreren.Business.DataPoints
                 m_Operand2.DataPointObsoleted += OperandObsoleted;
             }
 
-            // At most one registered calculator per result datapoint. An older one for the same
-            // result is dropped from the list but is not disposed, so its operand subscriptions
-            // stay live.
+            // At most one registered calculator per container and result datapoint. An older one
+            // for the same result is dropped from the list and disposed, so its operand
+            // subscriptions end.
             using (SmartMonitor.Lock(m_AllDatapointCalculators))
             {
                 // remove old stale calculator instances that match us
                 DatapointCalculator matchingCalculator = null;
                 foreach (DatapointCalculator dpc in m_AllDatapointCalculators)
                 {
-                    if (m_ResultDP == dpc.m_ResultDP)
+                    if (m_ResultDP == dpc.m_ResultDP && m_Container == dpc.m_Container)
                     {
                         // match found
                         matchingCalculator = dpc;
@@ -68,7 +68,10 @@ namespace Valreren.Business.DataPoints
                 }
 
                 if (matchingCalculator != null)
+                {
                     m_AllDatapointCalculators.Remove(matchingCalculator);
+                    matchingCalculator.Dispose();
+                }
 
                 // add to list of all operational DPcalculators
                 m_AllDatapointCalculators.Add(this);
