@@ -34,7 +34,7 @@ namespace Valreren.Business.DigitalAndAnalogIO
         /// Not a data member, so the state is not carried across serialization.
         /// </summary>
         public virtual bool ChannelState { get; protected set; }
-        [NonSerialized]
+        [OptionalField]
         [DataMember]
         private string m_ChannelName;
         public virtual string ChannelName
