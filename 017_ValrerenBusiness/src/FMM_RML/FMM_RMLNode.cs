@@ -235,9 +235,9 @@ namespace Valreren.Business.FMM_RML
         /// <param name="fn"></param>
         public FMM_RMLNode(object fn) : base(fn)
         {
-            // Only the container, description, station number and container ID are copied. Status
-            // counters, the online state, the version and the plugs keep their field defaults in
-            // the clone.
+            // The status counters, the online state and the version are copied too. The plugs are
+            // not: they stay null, so FourpoleBroker.AfterLoad fills them from the loaded
+            // configuration.
             FMM_RMLNode obj = fn as FMM_RMLNode;
             if (obj == null)
             {
@@ -251,6 +251,16 @@ namespace Valreren.Business.FMM_RML
                 m_NodeDescription = obj.m_NodeDescription;
                 m_StationNo = obj.m_StationNo;
                 m_MyPseudoContainersID = obj.m_MyPseudoContainersID;
+                m_IsOnline = obj.m_IsOnline;
+                m_SoftwareVersion = obj.m_SoftwareVersion;
+                m_ConnectedCount = obj.m_ConnectedCount;
+                m_MasterNet = obj.m_MasterNet;
+                m_MasterNode = obj.m_MasterNode;
+                m_MsgCount = obj.m_MsgCount;
+                m_Invalids = obj.m_Invalids;
+                m_NoRespons = obj.m_NoRespons;
+                m_Logins = obj.m_Logins;
+                m_LastPollAnswerUTC = obj.m_LastPollAnswerUTC;
             }
 
         }
