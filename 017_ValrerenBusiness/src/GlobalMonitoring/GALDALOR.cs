@@ -272,10 +272,9 @@ namespace GlobalMonitoring
             {
                 if (null != LastBaplieFileInfo)
                 {
-                    // The file is sent again only when both the name and the content differ from
-                    // the last one sent. A renamed file with the same bytes is not sent.
-                    if (!LastBaplieFileInfo.FileName.Equals(CandidateBaplieFile.FileName, StringComparison.InvariantCulture) &&
-                        !ArrayComparer.EqualValues(LastBaplieFileInfo.Content, CandidateBaplieFile.Content))
+                    // The file is sent again only when the content differs from the last one
+                    // sent. A renamed file with the same bytes is not sent.
+                    if (!ArrayComparer.EqualValues(LastBaplieFileInfo.Content, CandidateBaplieFile.Content))
                     {
                         // The stored info and the shared copy in ImportLog are updated only when
                         // the file is included.
@@ -337,6 +336,7 @@ namespace GlobalMonitoring
             writerSettings.OmitXmlDeclaration = false;
             
             XmlWriter writer = XmlWriter.Create(TempFile, writerSettings);
+            try
             {
                 const string MainNode = "GALDALOR_Export_Data";
                 writer.WriteStartElement(MainNode);
@@ -378,12 +378,15 @@ namespace GlobalMonitoring
                 }
                 writer.WriteEndElement();
             }
-            // The writer must be closed before GenerateGALDALORFile zips the file, so all content is
-            // flushed.
-            writer.Close();
+            finally
+            {
+                // The writer must be closed before GenerateGALDALORFile zips the file, so all content is
+                // flushed.
+                writer.Close();
 
-            System.Threading.Thread.CurrentThread.CurrentCulture = savedCulture;
-            System.Threading.Thread.CurrentThread.CurrentUICulture = savedUICulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = savedCulture;
+                System.Threading.Thread.CurrentThread.CurrentUICulture = savedUICulture;
+            }
         }
 
         private static void WriteBaplieFileSection(XmlWriter writer)
@@ -722,7 +725,7 @@ namespace GlobalMonitoring
 
         private static void WriteDPModemType(XmlWriter writer, string name, IDataPoint iDataPoint)
         {
-            if (DataPointValid(iDataPoint))
+            if (DataPointValid(iDataPoint) && iDataPoint.ObjectValue is ISlaveModem)
             {
                 ISlaveModem slaveModem = iDataPoint.ObjectValue as ISlaveModem;
                 // Version and subversion as two hex digits each. Example: version 1 and subversion
@@ -903,11 +906,11 @@ namespace GlobalMonitoring
             if (iDataPoint != null)
             {
                 ISlaveModem slaveModem = iDataPoint.ObjectValue as ISlaveModem;
-                string serialStr = slaveModem.SerialAsString;
+                string serialStr = slaveModem != null ? slaveModem.SerialAsString : null;
 
                 // Only a nine-character serial with a dash at index 4 is written. Example:
                 // "1234-5678" is written; "12345678" is skipped.
-                if (serialStr.Length == 9 && serialStr[4] == '-')
+                if (serialStr != null && serialStr.Length == 9 && serialStr[4] == '-')
                 { // The serial string has to be in proper locations, otherwise some bug or something else influences the serial!
                     writer.WriteStartElement("Text");
                     writer.WriteAttributeString("Name", name);
