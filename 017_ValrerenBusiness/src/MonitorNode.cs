@@ -116,9 +116,10 @@ namespace Valreren.Business
 
         public override void OnPropertyChanged(string propertyName)
         {
-            // Every change notification, whatever the property, sets the has-been-connected flag
+            // A change notification sets the has-been-connected flag only while connected,
             // before the base handles it.
-            m_RDChasBeenConnected = true;
+            if (m_RDCisConnected)
+                m_RDChasBeenConnected = true;
 
             base.OnPropertyChanged(propertyName);
         }
