@@ -65,8 +65,8 @@ namespace Valreren.Business.PLS
 
 		/// <summary>
 		/// The handlers are attached before Start so that a connect or data event raised right
-		/// after Start is not missed. m_instance is set only after this constructor returns, so
-		/// SendOrderToPLS does nothing until then.
+		/// after Start is not missed. m_instance is set before Start, so a connect raised during
+		/// Start can already send through it.
 		/// </summary>
 		private PLSInterface()
 		{
@@ -74,6 +74,7 @@ namespace Valreren.Business.PLS
 			m_socket.OnConnect += new EventHandler(m_socket_OnConnect);
 			m_socket.OnDisconnect += new OnDisconnectEventHandler(m_socket_OnDisconnect);
 
+			m_instance = this;
 			m_socket.Start();
 
 			containerBroker = RemotingConfigBase.Instance.GetBroker<IReeferContainerBrokerBusiness, IReeferContainer>();
@@ -478,7 +479,7 @@ namespace Valreren.Business.PLS
 			m_socket.OnDisconnect -= new OnDisconnectEventHandler(m_socket_OnDisconnect);
 
 			// Tell PLS.dll to exit
-			SendOrderToPLS(new ValrerenOrderTelegram_Exit());
+			try{SendOrderToPLS(new ValrerenOrderTelegram_Exit());}catch{}
 
 			// Allow PLS.dll a chance to exit
 			Thread.Sleep(500);
