@@ -999,6 +999,10 @@ namespace Valreren.Business.Slaves
 
 					const int MP3000_TYPE2 = 66;
 
+					if (data.Length <= MP3000_TYPE2)
+
+						break;
+
 
 
 					// Indexes 65 and 66 require at least 67 bytes. A non-digit at 65 means
