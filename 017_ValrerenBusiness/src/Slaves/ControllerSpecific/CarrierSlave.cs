@@ -131,7 +131,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             byte[] data = reply.GetSlaveDataStartingFrom(3, TelUtils.TelTypeCodeString(TelType.CarrierTel_C0));
             if (reply.ReplyType == ReplyType.CorrectTelegram
                 && data != null
-                && data.Length >= 25)
+                && data.Length >= 38)
             {
                 // Single | makes both CheckMonitoredBytesChanged calls run on every reply, so the
                 // bytes at 34 are checked even when the temperature bytes at 25 have already
@@ -236,7 +236,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             byte[] data = reply.GetSlaveDataStartingFrom(3, TelUtils.TelTypeCodeString(TelType.CarrierTel_C0));
             if (reply.ReplyType == ReplyType.CorrectTelegram
                 && data != null
-                && data.Length >= 25)
+                && data.Length >= 38)
             {
                 // Both checks always run because of the single |. A change in either range
                 // triggers a new request before anything is applied.
