@@ -107,7 +107,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
         /// <summary>
         /// The handler type comes from configuration per controller type. Without configuration,
-        /// the ISO handler is used, and it is given no command.
+        /// the ISO handler is used, and it is given the command.
         /// </summary>
         static ControllerSequenceHandlerBase CreateStandardSequenceHandler(IControllerSequenceHandlerOwner owner,
                                                                            ReeferControllerType controllerType,
@@ -123,7 +123,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             }
 
             if(csh == null)
-                csh = new ControllerSequenceHandler_ISO(owner, null);
+                csh = new ControllerSequenceHandler_ISO(owner, cc);
             return csh;
         }
     }
