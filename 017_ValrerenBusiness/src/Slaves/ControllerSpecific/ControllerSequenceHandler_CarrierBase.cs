@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using Valreren.Framework.Business.Interfaces;
 using Valreren.Business.Slaves;
 using Valreren.Business.Telegrams;
@@ -957,8 +958,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 var temp = Owner.GetDataPoint(ContainerDataPoint.Generic_General_ControllerSoftwareVersion);
                 if (temp != null && temp.State == ErrorState.HasData)
                 {
-                    double dVersion = (double)temp.ObjectValue;
-                    if (dVersion > 0 && dVersion < 100)
+                    double dVersion;
+                    if (double.TryParse(Convert.ToString(temp.ObjectValue, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out dVersion)
+                        && dVersion > 0 && dVersion < 100)
                         controller_value = 30.0;
                 }
                 else
