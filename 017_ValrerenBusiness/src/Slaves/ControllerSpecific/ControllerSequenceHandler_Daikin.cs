@@ -416,7 +416,8 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 					alertNumbers.Add(buffer[x]);
 
 			// Every one of the 112 alarm datapoints that has condition variants is updated on each
-			// reply. An alarm no longer reported is passed as false.
+			// reply. An alarm no longer reported is passed as false. Alarm code 1 is ReeferAlarm1,
+			// code 2 the next datapoint, and so on.
 			for (int alarmNum = (int)ContainerDataPoint.ReeferAlarm1; alarmNum < (int)ContainerDataPoint.ReeferAlarm1 + 112; alarmNum++)
 			{
 				Dictionary<string, int> conditions = AlarmParamsFactory.GetConditionVariants(alarmNum - (int)ContainerDataPoint.ReeferAlarm1, 4);
@@ -426,7 +427,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 					continue; // nothing defined on this datapoint number
 				}
 
-				DoUpdateAlarm(AlarmGroupEnum.DaikinIVAP, alarmNum, alertNumbers.Contains(alarmNum), AlarmPriorityEnum.Low);
+				DoUpdateAlarm(AlarmGroupEnum.DaikinIVAP, alarmNum, alertNumbers.Contains(alarmNum - (int)ContainerDataPoint.ReeferAlarm1 + 1), AlarmPriorityEnum.Low);
 
 			}
 
