@@ -520,7 +520,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				int indexEsc4 = FindEsc4(replyBytes, indexEsc2 + 2);
 
 				////Not necessary to include STX and ETX:-)
-				byte[] copyBytes = replyBytes.Skip(2).Take(indexEsc4 - indexEsc2 - 1).ToArray();
+				byte[] copyBytes = replyBytes.Skip(indexEsc2 + 1).Take(indexEsc4 - indexEsc2 - 1).ToArray();
 
 				////Unstuff FB once
 				byte[] unstuffedBytes = Unstuff_FB(copyBytes);
