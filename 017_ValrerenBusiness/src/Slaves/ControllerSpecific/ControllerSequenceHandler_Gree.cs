@@ -358,10 +358,10 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				// after an earlier ESC-04 are included.
 				int esc4Pos = FindEsc4(replyBytes, esc2Pos + 2);
 
-				// With the frame at index 0, esc2Pos is 1, and the count esc4Pos-2 takes every
-				// byte between the start code and the end code. For example, if the ESC of the end
-				// code is at 10, this takes bytes 2..9.
-				var stuffedBytes = replyBytes.Skip(2).Take(esc4Pos - esc2Pos - 1).ToArray();
+				// Takes every byte between the start code and the end code, wherever the frame
+				// starts. For example, with the frame at index 0 and the ESC of the end code at 10,
+				// this takes bytes 2..9.
+				var stuffedBytes = replyBytes.Skip(esc2Pos + 1).Take(esc4Pos - esc2Pos - 1).ToArray();
 				var fbFilteredBytes = Unstuff_FB(stuffedBytes);                 // Apply FB filter to byte array
 				var escFilteredBytes = Unstuff_ESC(fbFilteredBytes);            // Apply ESC filter to byte array
 
