@@ -334,7 +334,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         protected virtual SequenceStatus HandleTel_SoftwareRead(ContainerTelegramReply reply)
         {
             byte[] infobytes = reply.SlaveData;
-            if (reply.ReplyType != ReplyType.ReadSlaveData_Type || infobytes == null || infobytes.Length < 69)
+            if (reply.ReplyType != ReplyType.ReadSlaveData_Type || infobytes == null || infobytes.Length < 72)
                 return SequenceStatus.TranssmisionFailureOrReplyOk;
 
             string ver = "";
