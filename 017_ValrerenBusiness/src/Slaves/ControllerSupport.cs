@@ -123,6 +123,8 @@ namespace Valreren.Business.Slaves
 					}
 					navi.MoveToParent();
 				}
+				else
+					navi.MoveToParent();
 
 				Dictionary<string, ActivationParams> supportPairs = new Dictionary<string, ActivationParams>();
 				m_Commands[controllerType] = supportPairs;
@@ -220,10 +222,11 @@ namespace Valreren.Business.Slaves
 			{
 				if (m_Instance == null)
 				{
-					m_Instance=new ControllerSupport();
+					ControllerSupport instance = new ControllerSupport();
 					string fname = AppDomain.CurrentDomain.BaseDirectory + @"\Slaves\ControllerSpecific\ControllerSupport.xml";
 
-					m_Instance.Initialize(fname);
+					instance.Initialize(fname);
+					m_Instance = instance;
 				}
 				return m_Instance;
 			}
