@@ -354,6 +354,8 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                             optionalTempSP = double.NaN;
                         }
                     }
+                    else
+                        optionalTempSP = double.NaN;
                 }
                 if (double.IsNaN(optionalTempSP))
                 {
