@@ -59,6 +59,7 @@ namespace Valreren.Business
             m_NextVersion = copyFrom.m_NextVersion;
             m_UninstallsWithValreren = copyFrom.m_UninstallsWithValreren;
             m_InstalledLocally = copyFrom.m_InstalledLocally;
+            m_Disregarded = copyFrom.m_Disregarded;
         }
 
         public WebServiceClient() : base("")
