@@ -41,8 +41,8 @@ namespace Valreren.Framework.Business.Interfaces
             return clone;
         }
         /// <summary>
-        /// Compares by group value and alarm number. GetHashCode is not overridden, so equal keys
-        /// may not match as dictionary or hash-set keys.
+        /// Compares by group value and alarm number. GetHashCode uses the same fields, so equal keys
+        /// match as dictionary or hash-set keys.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -55,6 +55,14 @@ namespace Valreren.Framework.Business.Interfaces
             }
 
             return theReturn;
+        }
+
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                return (m_Group.Value.GetHashCode() * 397) ^ m_AlarmNumber;
+            }
         }
     }
 }
