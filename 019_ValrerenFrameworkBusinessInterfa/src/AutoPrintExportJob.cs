@@ -149,6 +149,10 @@ namespace Valreren.Framework.Business.Interfaces
             if (m_UseLmt)
                 now = ValrerenTimeHandling.ValrerenTime.Now;
 
+            // Without a positive interval no later run can be reached.
+            if (m_Interval <= TimeSpan.Zero)
+                return false;
+
             DateTime time = m_TimeOfFirst;
             // Steps from TimeOfFirst in whole intervals to the first time strictly after now. For
             // example, first 08:00, interval 6 h and now 15:00 give 20:00.
