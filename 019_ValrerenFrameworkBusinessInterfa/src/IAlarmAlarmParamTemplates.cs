@@ -88,6 +88,7 @@ namespace Valreren.Framework.Business.Interfaces
         public static void SetName(int whichElement, string newName)
         {
             // Only renames values that already exist; an unknown value is not added.
+            Initialize();
             if (m_All.ContainsKey(whichElement))
                 m_All[whichElement] = newName;
         }
@@ -100,6 +101,7 @@ namespace Valreren.Framework.Business.Interfaces
         {
             // Read only: an unknown value is not added, and its text differs from the placeholder
             // EnsureName stores.
+            Initialize();
             if (m_All.ContainsKey(value))
                 return m_All[value];
             else
@@ -121,6 +123,7 @@ namespace Valreren.Framework.Business.Interfaces
             get { return m_Value; }
             set {
                 // The name is registered first, so StringValue never misses the key.
+                Initialize();
                 EnsureName(value);
                 m_Value = value; 
             }
@@ -129,6 +132,8 @@ namespace Valreren.Framework.Business.Interfaces
         {
             get
             {
+                Initialize();
+                EnsureName(m_Value);
                 return m_All[m_Value];
             }
         }
