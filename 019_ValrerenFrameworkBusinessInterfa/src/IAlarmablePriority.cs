@@ -93,9 +93,9 @@ namespace Valreren.Framework.Business.Interfaces
         /// </summary>
         public static AlarmPriority TopPriority { get { return new AlarmPriority(m_TopPriority); } }
         /// <summary>
-        /// Reads the static fields directly; before any adjustment has run these are zero.
+        /// Computes the bounds first if needed, then reads the static field.
         /// </summary>
-        public static AlarmPriority BottomPriority { get { return new AlarmPriority(m_BottomPriority); } }
+        public static AlarmPriority BottomPriority { get { CalcTopAndBottom(); return new AlarmPriority(m_BottomPriority); } }
 
         /// <summary>
         /// To change the value of an enum, or 'Enums', two versions are provided - one for enum types and one
