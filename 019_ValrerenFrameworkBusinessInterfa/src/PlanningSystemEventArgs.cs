@@ -69,8 +69,8 @@ namespace Valreren.Framework.Business.Interfaces
 					break;
 			}
 
-			// ContID, ContID2 and Location must not be null. ContID and ContID2 are compared with
-			// "", and Location.Length would throw.
+			// ContID and ContID2 must not be null. They are compared with "". A null Location
+			// adds no suffix.
 			string conts;
 			// An empty ContID becomes 11 spaces so the text after it stays aligned.
 			if (this.ContID=="") conts = "           "; else conts = this.ContID;
@@ -78,7 +78,7 @@ namespace Valreren.Framework.Business.Interfaces
 			if (this.ContID2 != "") conts = conts + " -> " + this.ContID2;
 
 			string suffix;
-			if (this.Location.Length>0) suffix=" "+Location; else suffix="";
+			if (this.Location != null && this.Location.Length>0) suffix=" "+Location; else suffix="";
 			
 			return Polarity + time + " " + MessageType + " " + conts + suffix;
 		}
