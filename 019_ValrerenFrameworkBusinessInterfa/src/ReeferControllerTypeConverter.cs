@@ -130,8 +130,8 @@ namespace Valreren.Framework.Business.Interfaces
                 case ReeferControllerType.DaikinDecosIIId:
                     retVal = "Daikin DECOS IIId";
                     break;
-                // DaikinDecosIIId1 has a name here but no case in GetAlarmGroupForType, so it gets
-                // the Bogus alarm group even though the other DECOS types are Daikin.
+                // DaikinDecosIIId1 has a name here and, like the other DECOS types, gets the
+                // Daikin alarm group in GetAlarmGroupForType.
                 case ReeferControllerType.DaikinDecosIIId1:
                     retVal = "Daikin DECOS IIId-1";
                     break;
@@ -282,6 +282,7 @@ namespace Valreren.Framework.Business.Interfaces
                 case ReeferControllerType.DaikinDecosIIIb:
                 case ReeferControllerType.DaikinDecosIIIc:
                 case ReeferControllerType.DaikinDecosIIId:
+                case ReeferControllerType.DaikinDecosIIId1:
                 case ReeferControllerType.DaikinDecosIIIe:
                 case ReeferControllerType.DaikinDecosIIIf:
                 case ReeferControllerType.DaikinDecosIIIg:
