@@ -130,21 +130,29 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 
             else
             {
-                // This return skips the change check below, so a drop from connected to
-                // disconnected caused by a missing folder or state file raises no event.
+                // A missing folder or state file counts as disconnected and still reaches the
+                // change check below.
                 if (!Directory.Exists(m_RDCfolder) || !File.Exists(m_DemoStateFile))
                 {
                    UnitConnected = false;
-                    return;
                 }
-
-                UnitConnected = true;
-
-                // Reading only happens while the unit is connected; the stored content is kept
-                // from the last successful read otherwise.
-                using (TextReader reader = new StreamReader(m_DemoStateFile))
+                else
                 {
-                    m_ActualDemoStateContent = reader.ReadToEnd();
+                    UnitConnected = true;
+
+                    // Reading only happens while the unit is connected; the stored content is kept
+                    // from the last successful read otherwise.
+                    try
+                    {
+                        using (TextReader reader = new StreamReader(m_DemoStateFile))
+                        {
+                            m_ActualDemoStateContent = reader.ReadToEnd();
+                        }
+                    }
+                    catch (IOException)
+                    {
+                        // The file may be locked or gone; keep the last content read.
+                    }
                 }
             }
 
@@ -303,14 +311,15 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 
             foreach (string file in files)
             {
-                // FileInfo.Length throws for a directory entry, so a matching subfolder makes this
-                // method throw.
-                FileData tmp = new FileData((File.GetAttributes(file) & FileAttributes.Directory) == FileAttributes.Directory,
+                // FileInfo.Length throws for a directory entry, so a matching subfolder reports
+                // a length of zero.
+                bool isDirectory = (File.GetAttributes(file) & FileAttributes.Directory) == FileAttributes.Directory;
+                FileData tmp = new FileData(isDirectory,
                                              (File.GetAttributes(file) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly,
                                               File.GetCreationTime(file),
                                               File.GetLastAccessTime(file),
                                               File.GetLastWriteTime(file),
-                                              new FileInfo(file).Length,
+                                              isDirectory ? 0 : new FileInfo(file).Length,
                                               Path.GetFileName(file)
                                              );
 
