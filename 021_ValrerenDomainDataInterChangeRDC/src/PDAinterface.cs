@@ -263,7 +263,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 			// child. For example, ["MyData", "Rdc 5.4"] creates Personal\MyData and then
 			// Personal\MyData\Rdc 5.4. A failed create, such as for an existing folder, is ignored
 			// and the copy still goes ahead.
-			if (deviceSubFolders.Count > 0)
+			if (deviceSubFolders != null && deviceSubFolders.Count > 0)
 				{
 				for (int idx = 0; idx < deviceSubFolders.Count; ++idx)
 					{
