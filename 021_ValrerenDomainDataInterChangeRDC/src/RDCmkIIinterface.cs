@@ -247,10 +247,10 @@ namespace Valreren.Domain.DataInterChange.RDCclient
                             // list is being compared or rebuilt.
                             lock (m_LastReadImportFiles)
                             {
-                                // On the first pass the listing itself becomes the known-file
+                                // On the first pass the listing's entries fill the known-file
                                 // list, and every file in it is read below.
                                 if (m_LastReadImportFiles.Count == 0)
-                                    m_LastReadImportFiles = dataFiles;
+                                    m_LastReadImportFiles.AddRange(dataFiles);
                                 else
                                 {
                                     // Any entry in the known list counts as files found, even when
