@@ -475,7 +475,8 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                                     {
                                         int intCounter = 0;
                                         string curNode = string.Empty;
-                                        while (reader.Read())
+                                        bool isEmptyRoute = reader.IsEmptyElement;
+                                        while (!isEmptyRoute && reader.Read())
                                         {
                                             if (reader.NodeType == XmlNodeType.Element)
                                             {
@@ -505,7 +506,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                                                     intCounter++;
                                                     curNode = reader.Name;
 
-                                                    if (reader.ReadToFollowing("d3p1:KeyValueOfstringint"))
+                                                    if (reader.ReadToDescendant("d3p1:KeyValueOfstringint"))
                                                     {
                                                         do
                                                         {
@@ -609,7 +610,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                                                     // Each ID is a d3p1:string element. An empty
                                                     // collection leaves newListOfIDs empty, and the
                                                     // parse still succeeds.
-                                                    if (reader.ReadToFollowing("d3p1:string"))
+                                                    if (reader.ReadToDescendant("d3p1:string"))
                                                     {
                                                         do
                                                         {
