@@ -48,10 +48,12 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			m_SelectedFilter = selections.SelectionFilter;
 			m_ExcludeIfNoLocationInLoadData = selections.ExcludeIfNoLocationInLoadData;
 			m_ExcludeIfGhost = selections.ExcludeIfGhost;
-			// An empty ID list leaves m_IncludedContIDs null, so a record of type ListOfIDs or
-			// BothListAndFilter with no IDs makes GetSelectionResult throw.
+			// An empty ID list gives an empty m_IncludedContIDs, so a record of type ListOfIDs or
+			// BothListAndFilter with no IDs makes GetSelectionResult return false.
 			if (selections.ListOfIDs.ListOfIDs.Count > 0)
 				m_IncludedContIDs = selections.ListOfIDs.ListOfIDs;
+			else
+				m_IncludedContIDs = new List<string>();
 		}
 		/// <summary>
 		/// Parameterless constructor kept private so only serializers can create an empty instance.
