@@ -561,7 +561,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 
         private void TryInsertLocation(Socket soc)
         {
-            if (soc == null) return;
+            if (soc == null || soc.FullName == null) return;
             if (!m_SortedLocations.ContainsKey(soc.FullName))
                 m_SortedLocations.Add(soc.FullName, new LocationData(m_NotFoundIndex++, DetermineAreaForLocation(soc.FullName)));
         }
