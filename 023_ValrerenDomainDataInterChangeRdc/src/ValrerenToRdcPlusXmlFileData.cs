@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -169,8 +170,8 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
 				{
 					// Both times get a literal trailing Z whatever their Kind, so the local time
 					// is also marked as UTC in the file.
-					writer.WriteElementString("DateTimeLmt", CreatedDateTime.DateTimeLmt.ToString("yyyy-MM-ddTHH:mm:ssZ"));
-					writer.WriteElementString("DateTimeUtc", CreatedDateTime.DateTimeUtc.ToString("yyyy-MM-ddTHH:mm:ssZ"));
+					writer.WriteElementString("DateTimeLmt", CreatedDateTime.DateTimeLmt.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
+					writer.WriteElementString("DateTimeUtc", CreatedDateTime.DateTimeUtc.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
 					// Lower-cased because xsd:boolean accepts "true"/"false" but not
 					// "True"/"False".
 					writer.WriteElementString("IsUsed", CreatedDateTime.IsUsed.ToString().ToLower());
@@ -334,7 +335,7 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
 							// entirely.
 							if (FileFormatVersion == FileFormatVersions.v1_1)
 							{
-								writer.WriteElementString("IsScroll", container.IsScroll.ToString());
+								writer.WriteElementString("IsScroll", container.IsScroll.ToString().ToLower());
 							}
 						}
 						writer.WriteEndElement();
