@@ -47,8 +47,8 @@ namespace Valreren.Domain.DataInterChange.RDCserver
 
             string strLine;
             // Two header lines, UTC first and local time second, are each read back by ReadTopLine
-            // on import; "hh" is the 12-hour clock, so 17:04 is written as 05:04.
-            string rdcFileContent = "#" + ValrerenTime.UtcNow.ToString("yyMMdd hh:mm") +"\r\n"+ "#" + ValrerenTime.Now.ToString("yyMMdd hh:mm");
+            // on import; "HH" is the 24-hour clock, so 17:04 is written as 17:04.
+            string rdcFileContent = "#" + ValrerenTime.UtcNow.ToString("yyMMdd HH:mm") +"\r\n"+ "#" + ValrerenTime.Now.ToString("yyMMdd HH:mm");
             List<RDCcontRecord> sortedList = contList.GetSortedPreparedList();
 
             foreach (RDCcontRecord rec in sortedList)
