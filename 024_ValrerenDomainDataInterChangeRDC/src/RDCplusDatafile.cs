@@ -32,6 +32,10 @@ namespace Valreren.Domain.DataInterChange.RDCserver
         {
             int locBay, locRow, locTier;
 
+            m_BayIndex = 0;
+            m_RowIndex = 2;
+            m_TierIndex = 4;
+
             // Carrier-level yards use another location layout.
             if (walkRoute.SortedLocations.Keys.Count > 0)
             {
