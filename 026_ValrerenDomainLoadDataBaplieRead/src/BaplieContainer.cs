@@ -96,10 +96,10 @@ namespace Valreren.Domain.LoadData.BaplieReader
                         string[] vesselDischargePortComposite = discharge_port.Split(BaplieMessage.CompositDelimiter);
                         if (vesselDischargePortComposite.Length > 2 && vesselDischargePortComposite[2].Length > 1)//index 0: "LOC", index 1: qualifier, index 2: "Port name"
                         {
-                            // This compares the raw composite, still carrying ":139:6", with the
-                            // stripped LoadPort, so the match only happens when the port arrives
-                            // with no suffix.
-                            if (vesselDischargePortComposite[2].Equals(LoadPort))
+                            // This compares the composite, with ":139:6" removed, against the
+                            // stripped LoadPort, so the match happens whether or not the port
+                            // arrives with the suffix.
+                            if (vesselDischargePortComposite[2].Replace(":139:6", "").Equals(LoadPort))
                             {
                                 AddLogMsg("DischargePort cannot equal LoadPort. Skipping segment: " + discharge_port);
                             }
