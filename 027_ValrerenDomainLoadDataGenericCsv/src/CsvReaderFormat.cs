@@ -470,6 +470,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                 this.NumberOfHeaderLines = 0;
                 int footerLines = this.NumberOfFooterLines;
                 this.NumberOfFooterLines = 0;
+                string delimiter = this.Delimiter;
                 //Backup selectable containerDataPoints
                 Dictionary<string, string> containerDataPointString2PersistentStringValue = new Dictionary<string, string>(ColumnNumber2DataPoint.SupportedContainerDataPointString2PersistentStringValue);
                 // This dictionary is static and process-wide. It holds only the column-number
@@ -481,6 +482,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                     if (string.IsNullOrEmpty(this.Delimiter))
                     {
                         delimiters = new string[] { GuessFormat(fileName).Delimiter };
+                        this.Delimiter = delimiters[0];
                     }
                     string[] fileLines = File.ReadAllLines(fileName);
                     // The column count comes from the middle line, at index Math.Round(Length /
@@ -505,6 +507,7 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                     this.ColumnNumber2DataPointMapping = mapping;
                     this.NumberOfHeaderLines = headerLines;
                     this.NumberOfFooterLines = footerLines;
+                    this.Delimiter = delimiter;
                     ColumnNumber2DataPoint.SupportedContainerDataPointString2PersistentStringValue.Clear();
                     foreach (KeyValuePair<string, string> item in containerDataPointString2PersistentStringValue)
                         ColumnNumber2DataPoint.SupportedContainerDataPointString2PersistentStringValue.Add(item.Key, item.Value);
