@@ -40,8 +40,8 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
             set
             {
                 ASCIIEncoding enc = new ASCIIEncoding();
-                byte[] bb = enc.GetBytes(value);
-                // Copies exactly 5 bytes, so the value must encode to at least 5.
+                byte[] bb = enc.GetBytes(value.PadRight(5));
+                // Pads to 5 characters, then copies exactly 5 bytes.
                 Buffer.BlockCopy(bb, 0, RawData, 0, 5);
             }
         }
@@ -64,10 +64,11 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
             set
             {
                 ASCIIEncoding enc = new ASCIIEncoding();
-                var bb = enc.GetBytes(value);
+                int len = RawData.Length - 5;
+                var bb = enc.GetBytes(value.PadRight(len));
 
-                // Writes only 5 of the 9 number bytes, and the value must encode to at least 5.
-                Buffer.BlockCopy(bb, 0, RawData, 5, 5);
+                // Pads and writes every byte after offset 5, matching the getter.
+                Buffer.BlockCopy(bb, 0, RawData, 5, len);
             }
         }
 
