@@ -51,8 +51,8 @@ namespace Valreren.Domain.TechnicalServices.ActionsGeneral
 						typeCorrect = (target is Boolean);
 						break;
 					case OperandTypeEnum.Numeric:
-						// Any of these boxed kinds is accepted, but NumValue unboxes only int and
-						// NumValue_Double only double, so the other kinds fit neither getter.
+						// Any of these boxed kinds is accepted, and NumValue and NumValue_Double
+						// convert from each of them.
 						typeCorrect = ((target is int) || (target is double) ||
 									   (target is float) || (target is short) ||
                                        (target is byte) || (target is long));
@@ -100,7 +100,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsGeneral
 		{
 			get
 			{
-				return (int)m_Value;
+				return Convert.ToInt32(m_Value);
 			}
 		}
 
@@ -108,7 +108,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsGeneral
 		{
 			get
 			{
-				return (double)m_Value;
+				return Convert.ToDouble(m_Value);
 			}
 		}
 
