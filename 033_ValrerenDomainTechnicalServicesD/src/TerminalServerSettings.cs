@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Xml;
 using System.Xml.Serialization;
 using Valreren.Business.Interfaces;
 using Valreren.Domain.Protocol.Comspec;
@@ -67,10 +68,18 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange.Configuration
         private TimeSpan _fixedTimeOfTransmission;
 
         [DataMember]
+        [XmlIgnore]
         public TimeSpan FixedTimeOfTransmission
         {
             get { return _fixedTimeOfTransmission; }
             set { _fixedTimeOfTransmission = value; }
+        }
+
+        [XmlElement("FixedTimeOfTransmission")]
+        public string FixedTimeOfTransmissionXml
+        {
+            get { return XmlConvert.ToString(_fixedTimeOfTransmission); }
+            set { _fixedTimeOfTransmission = string.IsNullOrEmpty(value) ? TimeSpan.Zero : XmlConvert.ToTimeSpan(value); }
         }
 
         private int _transmissionsPerDay;
