@@ -82,19 +82,20 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange.Messages.Fragments
                 Humidity.Value = hmy;
                 Humidity.Unit = "%";
             }
-            // Only the Hours component is sent, so an interval of 1 day 6 hours gives 6, and 90
+            // Whole hours are sent, so an interval of 1 day 6 hours gives 30, and 90
             // minutes gives 1.
             DefrostInterval = new Interval();
             TimeSpan ts;
             if (GetTimeSpan(reefer.GetDataPoint(ContainerDataPoint.Generic_General_DefrostInterval), out ts))
             {
-                DefrostInterval.Value = ts.Hours;
+                DefrostInterval.Value = (int)ts.TotalHours;
                 DefrostInterval.Unit = "H";
             }
-            // A missing controller type counts as None, which yields manual mode.
+            // A missing controller type, or one holding no controller type value, counts as None,
+            // which yields manual mode.
             IDataPoint dp = reefer.GetDataPoint(ContainerDataPoint.Generic_General_ControllerType);
             ReeferControllerType ControllerType = ReeferControllerType.None;
-            if (dp != null)
+            if (dp != null && dp.ObjectValue is ReeferControllerType)
                 ControllerType = (ReeferControllerType)dp.ObjectValue;
             if (ControllerType == ReeferControllerType.None || ControllerType == ReeferControllerType.FridgescanDataLogger)
                 FacType = "M"; //Manual
