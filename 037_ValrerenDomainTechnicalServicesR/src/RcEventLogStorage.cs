@@ -720,7 +720,15 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
                     }
                     catch
                     {
-                        File.Delete(currentPath);
+                        try
+                        {
+                            File.Delete(currentPath);
+                        }
+                        catch (System.Exception e)
+                        {
+                            _log.Log(" RcSubmitEventsBuffered could not delete file - Reason was " + e.Message);
+                            return;
+                        }
                     }
 
                 } while (!fileLoaded);
@@ -1175,7 +1183,14 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
                 TimeSpan age = ValrerenTime.UtcNow.Subtract(File.GetLastWriteTimeUtc(file));
                 if (age.TotalDays > keepDays)
                 {
-                    File.Delete(file);
+                    try
+                    {
+                        File.Delete(file);
+                    }
+                    catch (System.Exception e)
+                    {
+                        _log.Log(" CheckTimedArchiving deleting file failed - Reason was " + e.Message);
+                    }
                 }
             }
 
