@@ -168,6 +168,7 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
                     return;
                 }
                 m_DigOutputsEngine.Config();
+                ReadOutputs();
             }
             // Reached only when every task needed for the driver type was created.
             success = true;
@@ -611,11 +612,11 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
                     m_SimulatedOutputs[i] = false;
                 }
             }
+            success = true;
         }
 
         /// <summary>
-        /// This constructor always builds a Both driver. It never assigns success, so the caller's
-        /// value is left as passed in.
+        /// This constructor always builds a Both driver and sets success to true.
         /// </summary>
         public DigitalIOdemoAndTestDriver(byte firstInChannel, byte noOfInChannels, byte firstOutChannel, byte noOfOutChannels, ref Boolean success)
         {
@@ -632,6 +633,7 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
             {
                 m_SimulatedOutputs[i] = false;
             }
+            success = true;
         }
         #endregion
         #region Public functions
