@@ -75,7 +75,7 @@ namespace  Valreren.Foundation.LogHandling.Sinks
             // Purging runs only while today's file does not exist yet, so it runs once per new
             // daily file.
             if (!File.Exists(fileName))
-                PurgeLogs(fileName.Substring(0, pathSplit));
+                PurgeLogs(pathSplit < 0 ? "." : fileName.Substring(0, pathSplit));
             return new FileStream( fileName, FileMode.Append );
 		}
 
