@@ -68,7 +68,7 @@ namespace Valreren.Foundation.UserAuthenticationCommon
                 des.Key = keyHash;
                 des.Mode = CipherMode.ECB;
 
-                buff = System.Text.Encoding.ASCII.GetBytes(strToEncrypt);
+                buff = System.Text.Encoding.UTF8.GetBytes(strToEncrypt);
 
                 return Convert.ToBase64String(des.CreateEncryptor().
                     TransformFinalBlock(buff, 0, buff.Length));
@@ -99,7 +99,7 @@ namespace Valreren.Foundation.UserAuthenticationCommon
                 des.Key = keyHash;
                 des.Mode = CipherMode.ECB;
                 buff = Convert.FromBase64String(strEncrypted);
-                string strDecrypted = System.Text.Encoding.ASCII.GetString
+                string strDecrypted = System.Text.Encoding.UTF8.GetString
                         (des.CreateDecryptor().TransformFinalBlock(
                          buff, 0, buff.Length));
                 des = null;
