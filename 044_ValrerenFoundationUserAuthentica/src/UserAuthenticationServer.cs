@@ -36,6 +36,8 @@ namespace Valreren.Foundation.UserAuthenticationServer
         public UserAuthenticationServer(IFileServerBroker fsb, IRcEventLogBroker rcEventLogBroker, bool createDemoUser)
         {
             bool anyChange;
+            // A roles or accounts file that exists but cannot be read is not stored over at start.
+            bool fileUnreadable = false;
 
             if (m_BeenInited)
             {
@@ -86,10 +88,14 @@ namespace Valreren.Foundation.UserAuthenticationServer
                             catch (Exception)
                             {
                                 m_CustomRoles = null;
+                                fileUnreadable = true;
                             }
                         }
                         else
+                        {
                             m_CustomRoles = null;
+                            fileUnreadable = true;
+                        }
                     }
                 }
             }
@@ -103,7 +109,8 @@ namespace Valreren.Foundation.UserAuthenticationServer
             else
             {
                 BuiltCustomRoles();
-                fsb.StoreFile(c_PersistFileNameRoles, m_CustomRoles.Save());
+                if (!fileUnreadable)
+                    fsb.StoreFile(c_PersistFileNameRoles, m_CustomRoles.Save());
             }
             #endregion
             #region User accounts
@@ -116,13 +123,14 @@ namespace Valreren.Foundation.UserAuthenticationServer
                 catch
                 {
                     m_CustomUsers = null;
+                    fileUnreadable = true;
                 }
             }
 
             if (m_CustomUsers != null)
             {
                 VerifyCustomUsers(out anyChange);
-                if (anyChange)
+                if (anyChange && !fileUnreadable)
                     fsb.StoreFile(c_PersistFileNameUsers, m_CustomUsers.Save());
             }
             else
@@ -130,7 +138,8 @@ namespace Valreren.Foundation.UserAuthenticationServer
                 if (createDemoUser)
                 {
                     BuiltCustomDemoUsers();
-                    fsb.StoreFile(c_PersistFileNameUsers, m_CustomUsers.Save());
+                    if (!fileUnreadable)
+                        fsb.StoreFile(c_PersistFileNameUsers, m_CustomUsers.Save());
                 }
                 else
                     m_CustomUsers = new UserAccountList();
@@ -234,8 +243,8 @@ namespace Valreren.Foundation.UserAuthenticationServer
             perms.CheckNodeAndSubNodes("ContainerCargoRoutineWork");
             perms.CheckNodeAndSubNodes("OffContainerWorkRoutine");
             perms.CheckNodeAndSubNodes("Work_action");
-            perms.CheckNodeAndSubNodes("EditLoadData");
-            perms.CheckNodeAndSubNodes("ContainerSummarySetup");
+            perms.CheckNodeAndSubNodes("EditPlanningData");
+            perms.CheckNodeAndSubNodes("ContainerListSetup");
             perms.CheckNodeAndSubNodes("RefreshContainerData");
             m_CustomRoles.AddRole(c_ReeferTechnicianDaily, "A user having this role can do the daily work of a reefer technician.", perms, false);
 
