@@ -116,9 +116,14 @@ namespace Valreren.Framework.Utilities
                 disposed = true;
                 if ( disposing)
                 {
-                    // Threads finishing during disposal change m_Threads while this loop runs
-                    // without the lock, which can make the enumeration throw.
-                    foreach (ThreadElement threadElement in m_Threads.Values)
+                    // Threads finishing during disposal change m_Threads, so this loop runs
+                    // over a copy of the entries taken under the lock.
+                    List<ThreadElement> threadElements;
+                    using (SmartMonitor.Lock( m_Threads))
+                    {
+                        threadElements = new List<ThreadElement>(m_Threads.Values);
+                    }
+                    foreach (ThreadElement threadElement in threadElements)
                     {
                         threadElement.Dispose();
                     }
