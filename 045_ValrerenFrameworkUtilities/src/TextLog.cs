@@ -195,10 +195,15 @@ namespace Valreren.Framework.Utilities
             if (m_customLogs != null)
             {
                 // A log is created on first use of a name and kept for later calls; the dictionary
-                // is not locked.
-                if (!m_customLogs.ContainsKey(logName))
-                    m_customLogs.Add(logName, new TextLog(logName));
-                m_customLogs[logName].WriteToLog(errorText, true, LogLevel.Normal);
+                // is locked while the log is looked up or created.
+                TextLog log;
+                lock (m_customLogs)
+                {
+                    if (!m_customLogs.ContainsKey(logName))
+                        m_customLogs.Add(logName, new TextLog(logName));
+                    log = m_customLogs[logName];
+                }
+                log.WriteToLog(errorText, true, LogLevel.Normal);
             }
         }
 
