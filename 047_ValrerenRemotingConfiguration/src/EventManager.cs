@@ -27,8 +27,9 @@ namespace Valreren.Remoting.Configuration
 		protected static TcpMessagingClient tcpMessagingClient_;
 		private Timer connectTimer_ = null;
 		/// <summary>
-		/// Starts signalled; the retry timer and RaiseInternalEvent each wait on it and set it
-		/// again, so a connect attempt and an internal event dispatch take turns.
+		/// The retry timer holds the monitor lock on it while it connects, so its connect attempts
+		/// never overlap. Internal event dispatch takes no lock: its handlers may marshal to the UI
+		/// thread, which may itself be waiting to connect or raise an event.
 		/// </summary>
 		private ManualResetEvent blockTimerEvent_ = new ManualResetEvent(true);
 		private Dictionary<object, List<EventFilter>> internalEventFilters_ = new Dictionary<object, List<EventFilter>>();
@@ -47,9 +48,10 @@ namespace Valreren.Remoting.Configuration
 			connectTimer_ = new Timer(
 				(state) =>
 				{
-					blockTimerEvent_.WaitOne();
-					this.Connect();
-					blockTimerEvent_.Set();
+					lock (blockTimerEvent_)
+					{
+						this.Connect();
+					}
 				}, null, -1, 1000);
 			if (!tcpMessagingClient_.ServerResolved)
 				connectTimer_.Change(1000, 1000);
@@ -67,6 +69,13 @@ namespace Valreren.Remoting.Configuration
 			if (tcpMessagingClient_ != null)
 			{
 				this.RemoveHandler<BusinessObjectUpdatedEventArgs>(this);
+				this.RemoveHandler<PropagateChangesEventArgs>(this);
+				this.RemoveHandler<PropagateCachedChangesEventArgs>(this);
+				this.RemoveHandler<ItemAddedEventArgs>(this);
+				this.RemoveHandler<ItemRemovedEventArgs>(this);
+				tcpMessagingClient_.ConnectionStatusChanged -= new EventHandler<ConnectionStatusChangedEventArgs>(tcpMessagingClient_ConnectionStatusChanged);
+				if (tcpMessagingClient_.IsConnected)
+					tcpMessagingClient_.Disconnect();
 				tcpMessagingClient_ = null;
 			}
 			tcpMessagingClient_ = new TcpMessagingClient(
@@ -130,32 +139,22 @@ namespace Valreren.Remoting.Configuration
 		public void RaiseInternalEvent<T>(object sender, T eventArgs)
 			where T : EventArgs
 		{
-			// Waits for any connect attempt in progress to finish. The finally block signals again
-			// even if a handler throws.
-			blockTimerEvent_.WaitOne();
-			try
+			// Take all the internal event sinks that have an EventFilter that is applicable for this event
+			// and invoke them
+
+			List<EventHandler<T>> deletedSinks = new List<EventHandler<T>>();
+
+			foreach (EventFilter filter in EventFilter.GetFilterByPublisher<T>(sender, internalEventFilters_.Values))
 			{
-				// Take all the internal event sinks that have an EventFilter that is applicable for this event
-				// and invoke them
-
-				List<EventHandler<T>> deletedSinks = new List<EventHandler<T>>();
-
-				foreach (EventFilter filter in EventFilter.GetFilterByPublisher<T>(sender, internalEventFilters_.Values))
-				{
-					if (filter.EventHandler.Target is ISynchronizeInvoke && (filter.EventHandler.Target as ISynchronizeInvoke).InvokeRequired)
-						(filter.EventHandler.Target as ISynchronizeInvoke).Invoke(filter.EventHandler, new object[] { sender, eventArgs });
-					else
-						filter.EventHandler.DynamicInvoke(sender, eventArgs);
-				}
-
-				foreach (EventHandler<T> deletedSink in deletedSinks)
-				{
-					this.RemoveInternalEventHandler<T>(deletedSink);
-				}
+				if (filter.EventHandler.Target is ISynchronizeInvoke && (filter.EventHandler.Target as ISynchronizeInvoke).InvokeRequired)
+					(filter.EventHandler.Target as ISynchronizeInvoke).Invoke(filter.EventHandler, new object[] { sender, eventArgs });
+				else
+					filter.EventHandler.DynamicInvoke(sender, eventArgs);
 			}
-			finally
+
+			foreach (EventHandler<T> deletedSink in deletedSinks)
 			{
-				blockTimerEvent_.Set();
+				this.RemoveInternalEventHandler<T>(deletedSink);
 			}
 		}
 
@@ -243,18 +242,19 @@ namespace Valreren.Remoting.Configuration
 		{
 			HandleBusinessEvent(sender, e, (sink) =>
 			{
-				// When a sink is in scope, the first matching change is stored on the sink for
+				// When a sink is in scope, every change of the batch is stored on the sink for
 				// later and the event is not delivered now. If any change names a type the sink
 				// does not handle, the whole batch is rejected.
 				foreach (PropagateChangesEventArgs prop in e.EventArgs)
 				{
 					if (!this.SinkCanHandleBusinessType(sink, prop.PrimaryClientInterfaceName))
 						return false;
-					if (sink.IsInScope)
-					{
+				}
+				if (sink.IsInScope)
+				{
+					foreach (PropagateChangesEventArgs prop in e.EventArgs)
 						sink.CachedPropagateChangesEventArgs.Add(prop);
-						return false;
-					}
+					return false;
 				}
 				return true;
 			});
