@@ -203,7 +203,7 @@ namespace Valreren.Remoting.Configuration
 		protected string GetRemotingName(TypeEntry entry)
 		{
 			string url = GetBrokerUrl(entry);
-			url = Regex.Match(url, @"(?<=.*\:\d{4}/).*(?=\.)", RegexOptions.IgnoreCase).Value;
+			url = Regex.Match(url, @"(?<=.*\:\d+/).*(?=\.)", RegexOptions.IgnoreCase).Value;
 			return url;
 		}
 
