@@ -76,15 +76,18 @@ namespace Valreren.Framework.Business.Interfaces
         { 
             get 
             {
-                if (!guids_.ContainsKey(idAsString_))
+                lock (guids_)
                 {
-                    id_ = new Guid(idAsString_);
-                    guids_.Add(idAsString_, id_);
-                }
+                    if (!guids_.ContainsKey(idAsString_))
+                    {
+                        id_ = new Guid(idAsString_);
+                        guids_.Add(idAsString_, id_);
+                    }
 
-                if (id_ == System.Guid.Empty)
-                {
-                    id_ = guids_[idAsString_];
+                    if (id_ == System.Guid.Empty)
+                    {
+                        id_ = guids_[idAsString_];
+                    }
                 }
                 
                 return id_; 
