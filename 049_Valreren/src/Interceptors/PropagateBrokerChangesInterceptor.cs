@@ -150,7 +150,7 @@ namespace Valreren.Interceptors
 			if (doIt)
 			{
 				// check lock
-				while (m_BlockCount > 0)
+				while (Thread.VolatileRead(ref m_BlockCount) > 0)
 					Thread.Sleep(10);
 
 				IBusinessObject ibo = invocation.InvocationTarget as IBusinessObject;
