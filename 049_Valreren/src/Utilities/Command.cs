@@ -513,7 +513,7 @@ namespace Valreren.Utilities
         {
             if (!m_Synchronous)
             {
-                m_TargetBroker.CancelCommand(m_CommandID);
+                m_TargetBroker.CancelCommand(m_RemoteCommandID);
             }
         }
 
@@ -528,11 +528,19 @@ namespace Valreren.Utilities
         /// <exception cref="System.Net.Sockets.SocketException">can be thrown, requires special handling</exception>
         private void m_PollTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            CommandResult r = m_TargetBroker.PollActionState(m_RemoteCommandID);
-            SetStatus(r.Status);
-            m_FailureReason = r.FailureReason;
-            m_PercentCompleted = r.PercentCompleted;
-            m_Message = r.Message;
+            try
+            {
+                CommandResult r = m_TargetBroker.PollActionState(m_RemoteCommandID);
+                SetStatus(r.Status);
+                m_FailureReason = r.FailureReason;
+                m_PercentCompleted = r.PercentCompleted;
+                m_Message = r.Message;
+            }
+            catch (Exception ex)
+            {
+                SetStatus(CommandStatus.Failed);
+                m_FailureReason = ex.Message;
+            }
             OnProgress();
 
             if (State == CommandStatus.InProgress)
