@@ -195,7 +195,8 @@ namespace Valreren.Utilities.DataBinding
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Serialize(ms, this);
                 ms.Seek(0, SeekOrigin.Begin);
-                object clone = bf.Deserialize(ms);
+                DataBoundObject clone = (DataBoundObject)bf.Deserialize(ms);
+                clone.PropertyChanged += new PropertyChangedEventHandler(clone.DataBoundObject_PropertyChanged);
 
                 return clone;
             }
