@@ -43,6 +43,8 @@ namespace Valreren.Utilities {
             string short_as_hex = "";
             val = 0;
             for (int i = pos; i < pos + 4; i++) {
+                if (i >= bytes.Length)
+                    return false;
                 char c = (char)bytes[i];
                 if (ValidAsciiHexChar(c))
                     short_as_hex += (char)bytes[i];
@@ -83,6 +85,8 @@ namespace Valreren.Utilities {
         public static bool TryGetStringFromAsciiHex(byte[] bytes, int pos, int length, out string val) {
             val = string.Empty;
             for (int i = pos; i < pos + length; i++) {
+                if (i >= bytes.Length)
+                    return false;
                 char c = (char)bytes[i];
                 if (ValidAsciiHexChar(c))
                     val += (char)bytes[i];
