@@ -120,8 +120,8 @@ namespace Valreren.Utilities.Reflection
         }
 
         /// <summary>
-        /// Tries, in order: the InterfaceType of a T attribute, the type itself if its name starts
-        /// with "I", then an implemented interface whose name matches the type's name. Throws
+        /// Tries, in order: the InterfaceType of a T attribute, the type itself if it is an interface
+        /// whose name starts with "I", then an implemented interface whose name matches the type's name. Throws
         /// ReflectionException when none applies.
         /// </summary>
         public static System.Type GetPrimaryInterface<T>(System.Type type)
@@ -134,9 +134,9 @@ namespace Valreren.Utilities.Reflection
             }
             //Try the "I" Rule
             string name = type.Name;
-            // Case-insensitive, so any type whose name starts with "I" or "i" is returned as-is,
-            // class or not.
-            if(name.StartsWith("I", StringComparison.OrdinalIgnoreCase))
+            // Case-insensitive, so any interface whose name starts with "I" or "i" is returned
+            // as-is.
+            if(type.IsInterface && name.StartsWith("I", StringComparison.OrdinalIgnoreCase))
             {
                 return type;
             }
@@ -276,6 +276,8 @@ namespace Valreren.Utilities.Reflection
             // Value types (structs, enums) throw rather than returning false.
             if (type.IsClass || type.IsInterface)
             {
+                using(SmartMonitor.Lock(typeAttributes_))
+                {
                 Dictionary<Type, Attribute> attributes = null;
                 if (!typeAttributes_.ContainsKey(type))
                 {
@@ -297,6 +299,7 @@ namespace Valreren.Utilities.Reflection
                     result = AddTypeAttribute<T>(type, ref attribute, attributes);
                 }
                 return result;
+                }
             }
             throw new ReflectionException("Type must be a class or interface");
         }
