@@ -461,7 +461,7 @@ namespace MelvoTix
             // Resets AllowUpdate to 0 so that permission granted in an earlier run does not
             // trigger an immediate install.
             AddWordToRegistry(AllowUpdate, 0);
-            AddStringToRegistry(HelpFile, helpFilePDF);
+            AddStringToRegistry(HelpFile, helpFilePDF ?? "");
             AddWordToRegistry(IgnoreUpdate, 0);
             AddStringToRegistry(InstallationFolder, installationFolder);
             AddStringToRegistry(LogFilesLocation, logFilesFolder);
