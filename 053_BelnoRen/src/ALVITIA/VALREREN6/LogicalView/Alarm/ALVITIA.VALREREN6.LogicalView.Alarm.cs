@@ -239,7 +239,8 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
 
         private void m_alarmList_ItemRemoved(object sender, ItemRemovedEventArgs e)
         {
-
+            using (SmartMonitor.Lock(this))
+            {
             DataRow rowRemoved = null;
             rowRemoved = m_logicalView.Tables["tbAlarms"].Rows.Find(e.Id);
 
@@ -253,6 +254,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
                 m_logicalView.Tables["tbAlarms"].Rows.Remove(rowRemoved);
 
                 UpdateAlarmSummaryRow(ownerId);
+            }
             }
         }
 
