@@ -60,12 +60,15 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
         }
 
         /// <summary>
-        /// Unlike construction, this refill is not done under the lock.
+        /// Like construction, this refill is done under the lock.
         /// </summary>
         public void ChangeOwner(Guid ownerID)
         {
-            m_ownerID = ownerID;
-            InitLogicalView();
+            using (SmartMonitor.Lock(this))
+            {
+                m_ownerID = ownerID;
+                InitLogicalView();
+            }
         }
 
 
@@ -137,14 +140,17 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
         }
 
         /// <summary>
-        /// Runs without taking the lock. A missing row is normal when the removed alarm belonged to
-        /// another owner.
+        /// Runs under the lock, like the change handler. A missing row is normal when the removed
+        /// alarm belonged to another owner.
         /// </summary>
         private void m_alarmList_ItemRemoved(object sender, ItemRemovedEventArgs e)
         {
-            DataRow removedAlarmRow = m_logicalView.Tables["tbAlarms"].Rows.Find(e.Id);
-            if (null != removedAlarmRow)
-                m_logicalView.Tables["tbAlarms"].Rows.Remove(removedAlarmRow);
+            using (SmartMonitor.Lock(this))
+            {
+                DataRow removedAlarmRow = m_logicalView.Tables["tbAlarms"].Rows.Find(e.Id);
+                if (null != removedAlarmRow)
+                    m_logicalView.Tables["tbAlarms"].Rows.Remove(removedAlarmRow);
+            }
         }
 
         private DataRow GetOrCreateAlarmRow(Guid alarmID)
