@@ -84,8 +84,8 @@ namespace BelnoRen.Help
             int entry = (int)bookmark.HelpEntry;
 
             // The map id is the numeric value of the HelpEntry enum. For example, entry 42 and
-            // file "Main" give "-mapid 42 <folder>\Main.chm".
-            fileName = "-mapid " + entry.ToString() + " " + fileName;
+            // file "Main" give -mapid 42 "<folder>\Main.chm", with the path in quotes.
+            fileName = "-mapid " + entry.ToString() + " \"" + fileName + "\"";
 
             string parameters = fileName;
 
