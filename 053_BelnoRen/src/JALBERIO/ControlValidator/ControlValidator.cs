@@ -494,7 +494,7 @@ namespace JALBERIO.ControlValidator
         else
         {
           string stRR = Translator.Translate("Valid range is: ");
-          return stRR + m_MinValue.ToString() + " - " + m_MaxValue.ToString();
+          return stRR + Convert.ToString(m_MinValue) + " - " + Convert.ToString(m_MaxValue);
         }
       }
 
