@@ -99,12 +99,16 @@ namespace BelnoRen
                     }
                     else
                     {
-                        // Reached when the monitor may not start or the user declined the version
-                        // conflict.
+                        // Reached when the monitor may not start, the user declined the version
+                        // conflict or the version check failed.
                         Close();
                     }
                 }
+                else
+                    m_CancelTheStart = true;
             }
+            else
+                m_CancelTheStart = true;
 
             StartUpLogger.LogStartStep("Wating for UI to show");
         }
@@ -160,8 +164,8 @@ namespace BelnoRen
         }
 
         /// <summary>
-        /// Returns false when the monitor may not start or when the user declines to continue after
-        /// a version mismatch. Otherwise it returns true.
+        /// Returns false when the monitor may not start, when the user declines to continue after
+        /// a version mismatch, or when any step of the check throws. Otherwise it returns true.
         /// </summary>
         private bool CheckVersion()
         {
@@ -252,6 +256,7 @@ namespace BelnoRen
             catch (Exception exc)
             {
                 string errorText = exc.Message;
+                result = false;
             }
             return result;
         }
@@ -576,7 +581,7 @@ namespace BelnoRen
 
         protected override void Disconnected()
         {
-            MessageBox.Show("MainForm.Disconnected");
+            Debug.WriteLine("MainForm.Disconnected");
             base.Disconnected();
         }
 
