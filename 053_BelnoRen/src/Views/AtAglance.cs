@@ -245,6 +245,8 @@ namespace BelnoRen.Views
         private void AtAglance_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.lblInspectedID.DataBindings.Clear();
+            if (this.Statistics_ != null)
+                this.Statistics_.PropertyChanged -= new PropertyChangedEventHandler(this.Statistics__PropertyChanged);
         }
 
         private void picHeader_MouseDown(object sender, MouseEventArgs e)
