@@ -283,6 +283,14 @@ namespace BelnoRen.Views
             base.Dispose(disposing);
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // ShowDialog does not dispose the form, so the handler is removed when it closes.
+            if (m_ThisNode != null)
+                ((INotifyPropertyChanged)m_ThisNode).PropertyChanged -= m_ThisNode_PropertyChanged;
+            base.OnFormClosed(e);
+        }
+
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(AutoPrintAdministrator));
