@@ -262,6 +262,7 @@ namespace BelnoRen.Views
 					// Edit version
 					Text = Translator.Translate("Edit print/export job");
 					butTest.Enabled = true;
+					butBrowse.Enabled = true;
 				}
 			}
 			else
@@ -716,11 +717,13 @@ namespace BelnoRen.Views
 
 			bool selected = false;
 
-			// The dialog reopens until a non-blank folder is chosen. Cancel only shows a warning
-			// and loops again; it never leaves the method.
+			// The dialog reopens until a non-blank folder is chosen. Cancel leaves the method
+			// without changing the folder.
 			do
 			{
-				if (folderBrowserDialog1.ShowDialog(this) == DialogResult.OK && !folderBrowserDialog1.SelectedPath.Trim().Equals(string.Empty))
+				if (folderBrowserDialog1.ShowDialog(this) != DialogResult.OK)
+					return;
+				if (!folderBrowserDialog1.SelectedPath.Trim().Equals(string.Empty))
 				{
 					// The box is briefly enabled to set its text, then disabled again so the
 					// folder can only come from the dialog.
@@ -763,7 +766,7 @@ namespace BelnoRen.Views
 			// Hours and minutes are never both zero. Setting hours to 0 while minutes are 0 turns
 			// minutes to 1, so the interval becomes 0h01m.
 			if ((int)(decimal)spinEditIntervalMinutes.EditValue == 0 && (int)(decimal)spinEditIntervalHours.EditValue == 0)
-				spinEditIntervalMinutes.EditValue = 1;
+				spinEditIntervalMinutes.EditValue = 1m;
 		}
 
 		/// <summary>
@@ -781,7 +784,7 @@ namespace BelnoRen.Views
 			// Setting minutes to 0 while hours are 0 turns hours to 1, so the interval becomes
 			// 1h00m.
 			if ((int)(decimal)spinEditIntervalMinutes.EditValue == 0 && (int)(decimal)spinEditIntervalHours.EditValue == 0)
-				spinEditIntervalHours.EditValue = 1;
+				spinEditIntervalHours.EditValue = 1m;
 		}
 
 		/// <summary>
@@ -810,7 +813,7 @@ namespace BelnoRen.Views
 				DecideExtensionLabel();
 			}
 			
-			// Browse stays disabled until a target is first chosen.
+			// For a new job, Browse stays disabled until a target is first chosen.
 			butBrowse.Enabled = true;
 		}
 
