@@ -449,7 +449,7 @@ namespace BelnoRen.Views
             if (!string.IsNullOrWhiteSpace(e.TheString))
             {
                 // Set before the list is created so that ListCreated skips the tailoring message
-                // for prepared lists. It is cleared again if the user lacks permission.
+                // for prepared lists. ListCreated clears it again, as does a missing permission.
                 m_PrepreparedListActivated = true;
                 DoCreateNewContainerList(e.TheString);
             }
@@ -569,7 +569,7 @@ namespace BelnoRen.Views
 
         void LayoutSetting_ListDeleted(object sender, ListCreatedEventArgs e)
         {
-            sidePanelControl1.RemoveSidePanelItem(e.ListName);
+            sidePanelControl1.RemoveSidePanelItem(RemoveInvalidCharacters(e.ListName));
             UpdateFilterStrings();
         }
 
@@ -598,6 +598,7 @@ namespace BelnoRen.Views
                         "The changes you make will automatically be saved once the view is closed.", "Your new container view has been created", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     (GetAlreadyOpen(e.ListName) as ContainerSummaryViewUC).MarkAsNew();
                 }
+                m_PrepreparedListActivated = false;
             }
             UpdateFilterStrings();
         }
