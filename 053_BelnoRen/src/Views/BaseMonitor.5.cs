@@ -126,6 +126,8 @@ namespace BelnoRen.Views
                 but_AcknowledgeContainerAlarms.Enabled = (cont.UnackedAlarms > 0);
                 but_Refresh.Visibility = BarItemVisibility.Always;
                 but_ShowHistoricDataGraph.Enabled = true;
+                but_ChangeSetpoint.Enabled = true;
+                butStartDefrost.Enabled = true;
                 but_Refresh.Enabled = true;
                 
             }
@@ -419,7 +421,7 @@ namespace BelnoRen.Views
                 string mBoxString = Translator.Translate("Unacked alarms on ") +
                                     cont.ContainerID + ":\n\n";
 
-                using (IDisposable actAlarm = SmartMonitor.Lock(alarmIds))
+                using (IDisposable actAlarm = SmartMonitor.Lock(aList))
                 {
 
                     foreach (IAlarm alarm in aList)
