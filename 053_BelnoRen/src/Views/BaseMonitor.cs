@@ -380,7 +380,7 @@ namespace BelnoRen.Views
 
         /// <summary>
         /// Binds the window to the statistics, settings and container brokers once the controller
-        /// is ready; any exception aborts the remaining steps silently, leaving later fields null.
+        /// is ready; any exception aborts the remaining steps and is written to the error log.
         /// </summary>
         public override void Initialized(object sender, EventArgs e)
         {
@@ -418,8 +418,11 @@ namespace BelnoRen.Views
                 // Runs last so the indicator reflects the state once all brokers are bound.
                 UpdateLGPRSindicator();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // Logged rather than rethrown, which would end the monitor's start; Load skips its
+                // set-up when the statistics are missing.
+                Valreren.Utilities.Exceptions.ExceptionHelper.HandleException(ex);
             }
         }
     }
