@@ -188,6 +188,7 @@ namespace BelnoRen.Views
         private void ValrerenTime_SyncPartners(object sender, EventArgs e)
         { // Change incoming from ValrerenTimeHandling.dll must be accepted and shown
           // Authentication may not have been concluded positively...
+            bool userHasChanges = m_Validator.AnyControlChanged();
             ShowCurrentTime();
 
             m_BeingSWupdated = true;
@@ -199,7 +200,11 @@ namespace BelnoRen.Views
 
                 // Refresh LMT controls unless user is focusing on something in this form
                 if (!m_Validator.IsControlChanged(spinLMToffset, out iLastEditType, out aPreviousValue) && !spinLMToffset.ContainsFocus)
+                {
+                    m_Validator.BeginSWupdate(spinLMToffset);
                     spinLMToffset.Value = (decimal)(int)(ValrerenTime.LMTOffset).TotalMinutes;
+                    m_Validator.EndSWupdate(spinLMToffset);
+                }
 
                 // Refresh time zone controls unless user is focusing on something in this form
                 if (!m_Validator.IsControlChanged(cmbTimeZones, out iLastEditType, out aPreviousValue) && !cmbTimeZones.ContainsFocus)
@@ -235,9 +240,10 @@ namespace BelnoRen.Views
                 }
             }
             m_BeingSWupdated = false;
-            // Clears every changed flag after the refresh. This also drops changes the user made
-            // to editors other than the ones checked above.
-            m_Validator.Reset();
+            // Clears every changed flag after the refresh, but only when the user had no pending
+            // changes, so that those changes are kept for Apply.
+            if (!userHasChanges)
+                m_Validator.Reset();
         }
 
         /// <summary>
