@@ -127,9 +127,12 @@ namespace BelnoRen.Views.ContainerDetails2
 
         void m_MyDataObject_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only these properties change the bracket width or the value style, so only they need
-            // a new layout.
+            // Only these properties change the bracket or unit width or the value style, so only
+            // they need a new layout.
             if (e.PropertyName == "BracketVisible"
+                || e.PropertyName == "BracketContents"
+                || e.PropertyName == "UnitVisible"
+                || e.PropertyName == "UnitOfMeasure"
                 || e.PropertyName == "ValueEditable")
                 PositionControls(m_MyDataObject.ValueEditable);
             // These are all the properties GetToolTipText reads, plus ValueColor, which drives the
@@ -221,9 +224,8 @@ namespace BelnoRen.Views.ContainerDetails2
 
         private void ComplexTextualFieldControl_SizeChanged(object sender, EventArgs e)
         {
-            // This always passes false, so any resize clears the bold and background until
-            // ValueEditable or BracketVisible changes again.
-            PositionControls(false);
+            // This keeps the bold and background of an editable bound value across a resize.
+            PositionControls(m_MyDataObject != null && m_MyDataObject.ValueEditable);
         }
 
         private void lblValue_Click(object sender, EventArgs e)
