@@ -375,12 +375,9 @@ namespace BelnoRen.Views.ContainerDetails2
             m_Statistics.ContainersLogged += m_Container_ContainerLogged;
 
             int nAlarmTimeoutInSeconds = Int32.Parse(ConfigurationManager.AppSettings["NewlyUpdatedTimeout"]);
-            // TimeSpan(long) takes 100-nanosecond ticks, so seconds * 1000 * 10 is not a full
-            // seconds-to-ticks conversion (that would need 10,000,000 per second). For example, a
-            // setting of 30 gives 300,000 ticks, which is 0.03 seconds. The product is computed in
-            // int, so it overflows for settings above about 214,748. A missing or non-numeric
-            // setting makes Int32.Parse throw inside the Load handler.
-            m_NewlyUpdatedTimeout = new TimeSpan(nAlarmTimeoutInSeconds * 1000 * 10);
+            // The setting is in seconds and is converted to a TimeSpan of that many seconds.
+            // A missing or non-numeric setting makes Int32.Parse throw inside the Load handler.
+            m_NewlyUpdatedTimeout = TimeSpan.FromSeconds(nAlarmTimeoutInSeconds);
 
             //start a timer to refresh relative time str
             m_RefreshTimer = new Timer();
