@@ -668,19 +668,19 @@ namespace BelnoRen.Views.ContainerDetails2
             if (row != null)
             {
                 // LoadData
-                if (m_dsLoadData.Tables[0].Rows.Contains(row))
+                if (row.Table == m_dsLoadData.Tables[0])
                     m_dsLoadData.Tables[0].Rows.Remove(row);
 
                 // Measured Data
-                if (m_dsMeasuredData.Tables[0].Rows.Contains(row))
+                if (row.Table == m_dsMeasuredData.Tables[0])
                     m_dsMeasuredData.Tables[0].Rows.Remove(row);
 
                 // Other Data
-                if (m_dsOtherData.Tables[0].Rows.Contains(row))
+                if (row.Table == m_dsOtherData.Tables[0])
                     m_dsOtherData.Tables[0].Rows.Remove(row);
 
                 // Communication Data
-                if (m_dsCommunicationData.Tables[0].Rows.Contains(row))
+                if (row.Table == m_dsCommunicationData.Tables[0])
                     m_dsCommunicationData.Tables[0].Rows.Remove(row);
             }
         }
