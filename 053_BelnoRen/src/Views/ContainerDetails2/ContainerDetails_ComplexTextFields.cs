@@ -580,9 +580,9 @@ namespace BelnoRen.Views.ContainerDetails2
          // whole setpoint layout.
          if(!ItIsVent)
          {
-            // The actual setpoint is preferred whenever its state is not ErrorState.OK; only
+            // The actual setpoint is preferred whenever its state is ErrorState.OK; only
             // otherwise does the expected (E) value stand in, marked by the bracket.
-            if(MyDataPointObj != null && MyDataPointObj.State != ErrorState.OK)
+            if(MyDataPointObj != null && MyDataPointObj.State == ErrorState.OK)
             {
                BracketVisible = false ;
                ValueReading =  MyDataPointObj.ValueNoUnitString ;
@@ -666,10 +666,10 @@ namespace BelnoRen.Views.ContainerDetails2
                AdditionalTooltip +=  Translator.Translate("Actual setpoint : ") +
                   MyDataPointObj.ValueString + "\n     " + Translator.Translate("Expected setpoint : ");
 
-               // The comparison runs only when both actual and expected points exist and are not
-               // in ErrorState.OK; when the expected point is missing, the color and its reason
-               // keep whatever an earlier update set.
-               if(MyDataPointObjE != null && MyDataPointObjE.State != ErrorState.OK)
+               // The comparison runs only when the expected point also exists and is in
+               // ErrorState.OK; otherwise the color and its reason keep whatever an earlier update
+               // set.
+               if(MyDataPointObjE != null && MyDataPointObjE.State == ErrorState.OK)
                {
                   AdditionalTooltip += MyDataPointObjE.ValueString ;
 
@@ -695,7 +695,7 @@ namespace BelnoRen.Views.ContainerDetails2
                   AdditionalTooltip += Translator.Translate("<unknown>") ;
             }
             // Actual TSP not found, use E
-            else if(MyDataPointObjE != null && MyDataPointObjE.State != ErrorState.OK)
+            else if(MyDataPointObjE != null && MyDataPointObjE.State == ErrorState.OK)
             {
                AdditionalTooltip =  AdditionalTooltip + 
                   Translator.Translate("Actual setpoint : ") + Translator.Translate("<unknown>") +
