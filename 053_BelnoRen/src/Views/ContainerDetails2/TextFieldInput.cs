@@ -70,11 +70,12 @@ namespace BelnoRen.Views.ContainerDetails2
 
             // A lone minus sign is let through so a negative number can be started, even though it
             // does not pass validation on its own.
-            if (this.txtEditField.Text.Equals("-")) return;
+            string newText = Convert.ToString(e.NewValue);
+            if (newText.Equals("-")) return;
 
             // Validates the text before the edit takes effect; cancelling the change keeps the
             // last valid value in the box.
-            bool flag = !this.m_DataObject.IsValid(this.txtEditField.Text);
+            bool flag = !this.m_DataObject.IsValid(newText);
             if (flag)
             {
                 this.ErrorFlash();
