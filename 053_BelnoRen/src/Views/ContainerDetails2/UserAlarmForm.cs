@@ -76,10 +76,13 @@ namespace BelnoRen.Views.ContainerDetails2 {
         private bool Apply() {
 
             // The delay only counts with "Auto-remove after delay" (index 1). If the text does not
-            // parse as an int, which may happen with the hh:mm:ss mask, it falls back to 0.
+            // parse as an int, as with the hh:mm:ss mask, it is read as a time in seconds, else 0.
             int delayVal = 0;
             if (this.optGroupRemoval.SelectedIndex == 1) {
-                if (!int.TryParse(this.txtDelay.Text, out delayVal)) delayVal = 0;
+                if (!int.TryParse(this.txtDelay.Text, out delayVal)) {
+                    DateTime delayTime;
+                    delayVal = DateTime.TryParse(this.txtDelay.Text, out delayTime) ? (int)delayTime.TimeOfDay.TotalSeconds : 0;
+                }
             }
 
             IReeferContainerBroker broker = controller_.GetBroker<IReeferContainerBroker, IReeferContainer>();
