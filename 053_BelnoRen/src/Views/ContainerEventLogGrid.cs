@@ -295,9 +295,8 @@ namespace BelnoRen.Views
             {
                 // The first unfrozen call after any frozen call drops a pending click suspension,
                 // even one under a minute old, so the newest entry is selected again.
-                // m_FrozenBefore is never reset here, so every later unfrozen call also ignores
-                // clicks.
-                if (m_FrozenBefore) m_SuspendedDueToUserClick = false;
+                // m_FrozenBefore is reset here, so later unfrozen calls honour clicks again.
+                if (m_FrozenBefore) { m_SuspendedDueToUserClick = false; m_FrozenBefore = false; }
 
                 if (m_SuspendedDueToUserClick)
                 {
