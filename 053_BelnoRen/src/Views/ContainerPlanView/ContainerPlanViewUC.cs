@@ -185,6 +185,7 @@ namespace BelnoRen.Views.ContainerPlanView
                 // Moving the shared host into this view removes it from whichever view held it
                 // before, because a control has only one parent.
                 m_WpfContainerPlanHost = m_TheHostingComponent;
+                m_WpfContainerPlan = (ContainerPlanUserControl)m_WpfContainerPlanHost.Child;
                 Controls.Add(m_WpfContainerPlanHost);
             }
 
@@ -317,7 +318,7 @@ namespace BelnoRen.Views.ContainerPlanView
                     // the file is stored.
                     rdmServer.CreateAndStoreWalkRoute(m_ContainerPlan, RDCwalkRoute.DefaultWalkRouteTypes.automationWalkroute, lo, RDCwalkRoute.DefaultWalkRouteFileName, true);
                 }
-                else
+                else if (m_OriginalOpenLocations != null)
                 {
                     // On "No" the plan returns to the sorted snapshot, so the order of the
                     // locations may differ from the original file.
