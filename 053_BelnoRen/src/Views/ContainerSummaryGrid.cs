@@ -2000,8 +2000,8 @@ namespace BelnoRen.Views
             // see a half-filled dictionary. Alarms without an owner name are left out.
             Dictionary<string, List<IAlarm>> alarms = new Dictionary<string, List<IAlarm>>();
             int count = m_alarmBindingSource.Count;
-            // When the alarm list is empty, the existing map is left as it is.
-            if (count == 0) return;
+            // When the alarm list is empty, the map is replaced by an empty one.
+            if (count == 0) { m_alarmsForOwner = alarms; return; }
             for (int i = 0; i < count; i++)
             {
                 IAlarm o = m_alarmBindingSource[i] as IAlarm;
