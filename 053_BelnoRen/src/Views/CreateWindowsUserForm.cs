@@ -318,6 +318,7 @@ namespace BelnoRen.Views
             this.tb_PasswordRepeated.Size = new System.Drawing.Size(128, 20);
             this.tb_PasswordRepeated.TabIndex = 16;
             this.tb_PasswordRepeated.TextChanged += new System.EventHandler(this.tb_PasswordRepeated_TextChanged);
+            this.tb_PasswordRepeated.Enter += new System.EventHandler(this.tb_Password_Enter);
             // 
             // lbl_Intro
             // 
