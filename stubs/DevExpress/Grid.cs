@@ -304,7 +304,7 @@ namespace DevExpress.XtraGrid.Columns
         readonly ColumnView view;
         internal GridColumnCollection(ColumnView view) { this.view = view; }
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
-        internal GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
+        public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         internal GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
         // A column made for a field is named "col" and the field's name.
         public GridColumn AddField(string fieldName) { var c = view.CreateColumn(); c.FieldName = fieldName; c.Name = "col" + fieldName; Add(c); return c; }

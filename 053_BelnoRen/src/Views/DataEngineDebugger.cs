@@ -88,7 +88,9 @@ namespace BelnoRen.Views
             foreach (Object o in e.Sorting)
             {
                 GridColumnSortInfo info = (GridColumnSortInfo)o;
-                (iReeferContainerGridControl.MainView as ColumnView).SortInfo.Add(info);
+                GridColumn column = (iReeferContainerGridControl.MainView as ColumnView).Columns.ColumnByFieldName(info.Column.FieldName);
+                if (column != null)
+                    (iReeferContainerGridControl.MainView as ColumnView).SortInfo.Add(new GridColumnSortInfo(column, info.SortOrder));
             }
         }
 
@@ -128,9 +130,14 @@ namespace BelnoRen.Views
         private void butApply_Click(object sender, EventArgs e)
         {
             ISystemSettingsBroker broker = controller_.GetBroker<ISystemSettingsBroker, ISystemSettings>();
-            // TimeSpan.Parse and int.Parse throw on text they cannot read, and nothing here
-            // catches the exception. The last two spans are fixed at 1 h 30 min each.
-            broker.ConfigureDataObsoletion(true, TimeSpan.Parse(obsoletionTime_PWRTextBox.Text), int.Parse(obsoletionTime_RDCTextBox.Text), new TimeSpan(1, 30, 0), new TimeSpan(1, 30, 0));
+            // Text that cannot be read is refused with a message. The last two spans are fixed at
+            // 1 h 30 min each.
+            TimeSpan pwrTime;
+            int rdcValue;
+            if (TimeSpan.TryParse(obsoletionTime_PWRTextBox.Text, out pwrTime) && int.TryParse(obsoletionTime_RDCTextBox.Text, out rdcValue))
+                broker.ConfigureDataObsoletion(true, pwrTime, rdcValue, new TimeSpan(1, 30, 0), new TimeSpan(1, 30, 0));
+            else
+                MessageBox.Show("Please enter valid obsoletion values");
         }
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
