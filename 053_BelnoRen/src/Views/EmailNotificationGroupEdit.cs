@@ -136,7 +136,8 @@ namespace BelnoRen.Views
                     cmbTemplateName.Properties.Items.Add(displayedName);
 
                     // Check if this is the current one
-                    if (selTemplate[colTemplateName].ToString().Equals(row[colTemplateName].ToString()) &&
+                    if (selTemplate != null &&
+                        selTemplate[colTemplateName].ToString().Equals(row[colTemplateName].ToString()) &&
                         selTemplate[colLanguage].ToString().Equals(row[colLanguage].ToString()))
                     {
                         templateTextValue = displayedName;
