@@ -649,6 +649,11 @@ namespace BelnoRen.Views
                         string desc;
                         string permGroup;
 
+                        string oldFolder = m_SelectedFolder;
+                        string oldFile = m_SelectedFile;
+                        string oldShareName = m_ShareName;
+                        string oldWindowsUser = m_WindowsUser;
+
                         // Every changed value is sent to the event log first, then the stored
                         // value is replaced, and finally Setter is called once with all of them.
                         // This way each log entry holds both the new and the previous value.
@@ -747,10 +752,15 @@ namespace BelnoRen.Views
                         {
                             string failReason = string.Empty;
                             // The share is requested exactly when the share name is not empty. If
-                            // the call fails, the dialog stays open, but the stored values above
-                            // have already been updated and the log entries already sent.
+                            // the call fails, the dialog stays open and the stored values above
+                            // are restored, but the log entries have already been sent.
                             if (!m_Parms.Setter(m_SelectedFolder, m_SelectedFile, doMoveFiles, !string.IsNullOrEmpty(m_ShareName), m_ShareName, m_WindowsUser, ref failReason))
                             {
+                                m_SelectedFolder = oldFolder;
+                                m_SelectedFile = oldFile;
+                                m_ShareName = oldShareName;
+                                m_WindowsUser = oldWindowsUser;
+
                                 WaitForm.Close();
 
                                 MessageBox.Show(Translator.Translate("The following error occurred when applying your changes:") + "\n" + failReason,
