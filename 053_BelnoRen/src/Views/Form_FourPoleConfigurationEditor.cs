@@ -19,7 +19,8 @@ namespace BelnoRen.Views
 {
 	public class Form_FourPoleConfigurationEditor : MVCViewBase
 	{
-		private static bool m_ListInitialized = false;
+		private bool m_ListInitialized = false;
+		private IBusinessObjectList m_AllFMMsList = null;
 				
 		private List<StationViewItem> m_StationViewList = new List<StationViewItem>();
 		private List<PlugViewItem> m_PlugViewList = new List<PlugViewItem>();
@@ -107,10 +108,12 @@ namespace BelnoRen.Views
 			int unconfiguredDevicesInList = 0;
 
 			IBusinessObjectList allFMMsList = controller_.GetBrokerObjects<IFourpoleBroker, IFMM_RMLNode> ();
-			// The flag is static, so the ListChanged handler is attached only by the first editor
-			// built in the process. Later instances of this form never subscribe to list changes.
+			// The flag is per instance, so each editor attaches the ListChanged handler once.
 			if (!m_ListInitialized)
+			{
 				((System.ComponentModel.IBindingList)allFMMsList).ListChanged += new System.ComponentModel.ListChangedEventHandler(allFMMs_ListChanged);
+				m_AllFMMsList = allFMMsList;
+			}
 
 			// Unsubscribes every node from the previous build before the lists are cleared.
 			// Without this, each refresh would stack another PropertyChanged handler on the same
@@ -513,6 +516,7 @@ namespace BelnoRen.Views
 			switch (e.PropertyName)
 			{
 				case "IsOnline":
+				case "StationNo":
 				case "NodeDescription":
 				case "Plugs":
 					z_RefreshAll();
@@ -545,6 +549,13 @@ namespace BelnoRen.Views
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				foreach (var v in m_StationViewList)
+					((System.ComponentModel.INotifyPropertyChanged)v.FmmNode).PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(Fmm_PropertyChanged);
+				if (m_AllFMMsList != null)
+					((System.ComponentModel.IBindingList)m_AllFMMsList).ListChanged -= new System.ComponentModel.ListChangedEventHandler(allFMMs_ListChanged);
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();

@@ -710,7 +710,7 @@ namespace BelnoRen.Views
             }
             if (fourpole != null)
             {
-                Form_FourPoleConfigurationEditor form = new Form_FourPoleConfigurationEditor(fourpole);
+                using (Form_FourPoleConfigurationEditor form = new Form_FourPoleConfigurationEditor(fourpole))
                     form.ShowDialog();
             }
             else
