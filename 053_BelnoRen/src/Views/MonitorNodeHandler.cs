@@ -447,8 +447,8 @@ namespace BelnoRen.Views
         {
             IMonitorNode localNode = GetLocalNode();
 
-            // Throws when no local node is found, since localNode is used without a null check.
-            if (localNode.AutoPrintExportJobs != null)
+            // Returns null when no local node is found.
+            if (localNode != null && localNode.AutoPrintExportJobs != null)
             {
                 foreach (AutoPrintExportJob job in localNode.AutoPrintExportJobs)
                     if (job.Id.Equals(jobId)) return job;
@@ -547,13 +547,17 @@ namespace BelnoRen.Views
             m_PEjobInProgress = 1;  // First, and only chance to flag re-entance
 
             // Walk through AutoPrintExport jobs
-            foreach (AutoPrintExportJob item in localNode.AutoPrintExportJobs)
-                CheckPrintJob(item); // Well this can open up for re-entance...
-
-            // Setting 2 instead of 0 makes the next call reset and skip; the call after that does
-            // the work. If CheckPrintJob throws, the flag stays at 1 and later calls return at
-            // once.
-            m_PEjobInProgress = 2;
+            try
+            {
+                foreach (AutoPrintExportJob item in localNode.AutoPrintExportJobs)
+                    CheckPrintJob(item); // Well this can open up for re-entance...
+            }
+            finally
+            {
+                // Setting 2 instead of 0 makes the next call reset and skip; the call after that does
+                // the work. The flag is set to 2 also when CheckPrintJob throws.
+                m_PEjobInProgress = 2;
+            }
         }
 
         /// <summary>
