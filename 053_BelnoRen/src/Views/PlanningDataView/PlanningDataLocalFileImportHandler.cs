@@ -46,6 +46,7 @@ namespace BelnoRen.Views.PlanningDataView
             // A relative path has no root, so it counts as inaccessible.
             string rootPath = Path.GetPathRoot(fullPath);
             if (String.IsNullOrWhiteSpace(rootPath)) return false;
+            if (rootPath.StartsWith(@"\\")) return Directory.Exists(rootPath);
             var driveInfo = new DriveInfo(rootPath);
             return driveInfo.IsReady;
         }
@@ -55,7 +56,7 @@ namespace BelnoRen.Views.PlanningDataView
             // Only files that exist are remembered.
             if (!File.Exists(lastReadFile)) return;
             // Skips the disk write when neither value changed.
-            if (m_Instance.m_LastReadFileLocally.Equals(lastReadFile) && m_Instance.m_LastUsedIndex == lastUsedIndex)
+            if (String.Equals(m_Instance.m_LastReadFileLocally, lastReadFile) && m_Instance.m_LastUsedIndex == lastUsedIndex)
                 return;
             m_Instance.m_LastReadFileLocally = lastReadFile;
             m_Instance.m_LastUsedIndex = lastUsedIndex;
