@@ -335,8 +335,8 @@ namespace BelnoRen.Views
                 string userLogin = UserAuthenticationMonitor.GetCurrentUserAsString();
 
                 // Built from m_RDCselectorRecordLastPrepare, the selection actually sent. That
-                // record is set at startup when a saved selector record loads, and on every return
-                // from the selector form.
+                // record is set at startup when a saved selector record loads, on every quick
+                // preparation and on every return from the selector form.
                 m_lastPrepareStatus = new RDClastPrepareStatus( irs, 
                                                                 statusMainText, 
                                                                 m_RDCunitHandler.RDCdataFileTransferedRecCount,
@@ -967,6 +967,7 @@ namespace BelnoRen.Views
                     }
                 }
                     
+                m_RDCselectorRecordLastPrepare = new RDCselectorRecord(m_RDCselectorRecord);
                 // A copy is passed because PrepareInspection turns a ContainerSummary selection
                 // into a ListOfIDs selection in place. Without the copy, the stored quick record
                 // would lose its ContainerSummary type.
