@@ -79,9 +79,9 @@ namespace BelnoRen.Views
             else if (this.optListOnly.Checked) m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.ListOfIDs;
             else m_RDCselectorRecord.SelectionType = RDCcontainerSelectionTypes.ContSummDecides;
 
-            // The selected item is read without a null check, so this line needs a selected item.
+            // A missing selected item is read as an empty string, so the fallback below is used.
             // The fallback below also needs the combo to hold at least one item.
-            string selContSumm = cmbSelectContSumm.SelectedItem.ToString();
+            string selContSumm = Convert.ToString(cmbSelectContSumm.SelectedItem);
             if (selContSumm == null || selContSumm.Trim().Equals(string.Empty))  // this can happen if the combo is empty and user just clicks the checkbox
                 selContSumm = cmbSelectContSumm.Properties.Items[0].ToString();
             m_RDCselectorRecord.SelectedContSumm = selContSumm;
@@ -677,12 +677,15 @@ namespace BelnoRen.Views
                     }
                     bool complete = false;
                     // The walk route is stored in the record before the completeness check and the
-                    // validation prompts. If the user answers No later on, the new route stays in
-                    // the record, but the option buttons are not switched over to it.
+                    // validation prompts. If the route is incomplete or the user answers No later on,
+                    // the previous route and route type are put back in the record.
+                    var previousRoute = m_RDCselectorRecord.LastSelectedWalkRoute;
+                    var previousType = m_RDCselectorRecord.WalkRouteType;
                     m_RDCselectorRecord.LastSelectedWalkRoute = new RDCwalkRoute(null, rarasd, null, locationsInWalkRoute, isItShip, ref complete);
                     if (!complete)
                     {
                         MessageBox.Show(Translator.Translate(@"Walk route could not be created") + @"." + "\n" + Translator.Translate(@"The specific reason can not be specified"), Translator.Translate(@"Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        m_RDCselectorRecord.LastSelectedWalkRoute = previousRoute;
                         return false;
                     }
                     m_RDCselectorRecord.WalkRouteType = RDCwalkRouteTypes.DefinedByFile;
@@ -707,7 +710,12 @@ namespace BelnoRen.Views
                                 if (i < max - 1) sLine += "\t";
                             }
                             sLine += "\n\n" + Translator.Translate(@"Do you want to use the imported walk route anyway?");
-                            if (MessageBox.Show(sLine, Translator.Translate(@"Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) return false;
+                            if (MessageBox.Show(sLine, Translator.Translate(@"Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                            {
+                                m_RDCselectorRecord.LastSelectedWalkRoute = previousRoute;
+                                m_RDCselectorRecord.WalkRouteType = previousType;
+                                return false;
+                            }
                         }
                     }
                     else  // locations are not identical
@@ -727,7 +735,12 @@ namespace BelnoRen.Views
                                 if (i < max - 1) sLine += "\t";
                             }
                             sLine += "\n\n" + Translator.Translate(@"Do you want to use the imported walk route anyway?");
-                            if (MessageBox.Show(sLine, Translator.Translate(@"Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) return false;
+                            if (MessageBox.Show(sLine, Translator.Translate(@"Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                            {
+                                m_RDCselectorRecord.LastSelectedWalkRoute = previousRoute;
+                                m_RDCselectorRecord.WalkRouteType = previousType;
+                                return false;
+                            }
                         }
                     }
                     optWalkrouteLoadedFromFile.Enabled = true;
