@@ -300,6 +300,7 @@ namespace BelnoRen.Views
                         // Marks the selection as user-held so ManipulateRowSelection leaves it in
                         // place for up to a minute.
                         m_SuspendedDueToUserClick = true;
+                        m_LastUserClick = ValrerenTime.Now;
                         m_ReactOnFocusChange = true;
                         return;
                     }
@@ -503,7 +504,7 @@ namespace BelnoRen.Views
                 return;
             }
 
-            if (m_FrozenBefore) m_SuspendedDueToUserClick = false; 
+            if (m_FrozenBefore) { m_SuspendedDueToUserClick = false; m_FrozenBefore = false; }
 
             // check for 1 minute
             if (m_SuspendedDueToUserClick)
