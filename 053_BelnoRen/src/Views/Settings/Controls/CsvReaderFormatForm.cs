@@ -449,7 +449,7 @@ namespace BelnoRen.Views.Settings.Controls
 				// Numbers already used by a mapping row are left out so one source column is not
 				// offered twice; this includes 0 once any row is unmapped.
 				if (dataPoint2columnDT != null && dataPoint2columnDT.Any(
-					(z) => z.Source_column.Equals(i)))
+					(z) => z.Source_column == i))
 				{
 					// ok, we have already selected this column
 					continue;
