@@ -542,7 +542,8 @@ namespace BelnoRen.Views
             // The row's Guid decides which broker owns the device. The brokers are tried in order:
             // DB node, monitor node, web service client, Fourpole. The first match wins. With
             // Guid.Empty, no lookup runs, so all three commands are removed.
-            Guid guid = (Guid)this.ActiveGridView.GetRowCellValue(rowHandle, "Guid");
+            object guidValue = this.ActiveGridView.GetRowCellValue(rowHandle, "Guid");
+            Guid guid = guidValue is Guid ? (Guid)guidValue : Guid.Empty;
             if (!(guid.Equals(Guid.Empty)))
             {
                 IDanbussNode node = this.controller_.GetBrokerObjects<IDanbussNodeBroker, IDanbussNode>().Find(guid) as IDanbussNode;
