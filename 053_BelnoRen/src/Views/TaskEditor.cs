@@ -481,7 +481,8 @@ namespace BelnoRen.Views
             m_BeingInited = true;
 
             // First time we select something we can remove the initial "Select ..."
-            cmbTaskType.Properties.Items.RemoveAt(0);
+            if (!m_TaskActionTypes.ContainsValue(cmbTaskType.Properties.Items[0].ToString()))
+                cmbTaskType.Properties.Items.RemoveAt(0);
 
             // For certain values the task parameter is always appended
             bool useParam = false;
@@ -536,6 +537,7 @@ namespace BelnoRen.Views
             // The flag is cleared before PrepareForm. That is fine because PrepareForm only
             // changes Visible and raises no edit events that set m_Changed.
             m_BeingInited = false;
+            m_Changed = true;
             // The form now counts as started, so all groups and the timing and priority controls
             // become visible. Recurrence stays hidden until a recurrent timing is chosen.
             PrepareForm(true, useParam, false, true);
@@ -619,9 +621,12 @@ namespace BelnoRen.Views
         /// </summary>
         private void cmbTaskType_Leave(object sender, EventArgs e)
         {
-            // Once the user tabs or clicks away after the initial setup, the task type is locked
-            // and cannot be changed.
+            // Once the user tabs or clicks away after choosing a task type, the task type is
+            // locked and cannot be changed.
             if (m_BeingInited) return;
+            bool foundOne;
+            GetSelectedTaskActionType(out foundOne);
+            if (!foundOne) return;
             cmbTaskType.Enabled = false;
         }
 
