@@ -337,11 +337,11 @@ namespace BelnoRen.Views.Trend
          }
          else
          {
-            timeForChartAxis = maxTimeInLogTime;
+            timeForChartAxis = maxTimeInLogTime + new TimeSpan(1, 0, 0);
          }
          // The axis window is exactly one day ending at the start of the hour of timeForChartAxis;
-         // e.g. 14:37 gives 13:00 yesterday to 14:00 today, so a point later than 14:00 falls past
-         // the right edge unless m_ShowUntilNow adds the hour first.
+         // e.g. 14:37 gives 14:00 yesterday to 14:00 today, so both branches add the hour first to
+         // keep later points inside the right edge.
          DateTime maxTime = new DateTime(timeForChartAxis.Year, timeForChartAxis.Month, timeForChartAxis.Day, timeForChartAxis.Hour, 0, 0);
          DateTime minTime = new DateTime(timeForChartAxis.Year, timeForChartAxis.Month, timeForChartAxis.Day, timeForChartAxis.Hour, 0, 0);
          minTime = minTime - new TimeSpan(1, 0, 0, 0, 0);
@@ -373,9 +373,8 @@ namespace BelnoRen.Views.Trend
             curve.CurveColor = GetColor(ContainerDataPoint.NUM_CONTAINER_DATA_POINTS);
          curve.Visible = visible;
          ContainerDataPoint cdp;
-         // The lookup is by log name, but DisplayName is the translated short name, so the saved
-         // selection changes only when those two strings match.
-         if(GetDataPointEnumFromName(curve.DisplayName, out cdp))
+         // The lookup is by log name, so the curve's XmlName (the series log name) is used.
+         if(GetDataPointEnumFromName(curve.XmlName, out cdp))
          {
             if(visible)
             { 
