@@ -160,8 +160,12 @@ namespace BelnoRen.Views.UpdateCheck
       f.FormClosed -=new FormClosedEventHandler(f_FormClosed);
       foreach (PlugInInfo plugInInfoEntry in m_MyData.PlugIns.Values)
       {
-        // Records each plug-in's NextVersion, even for plug-ins with no update. The other option
-        // changes nothing here; only the one-day interval delays the next showing.
+        if (plugInInfoEntry.NextVersion == null)
+          continue;
+
+        // Records each plug-in's NextVersion when it reports one, even for plug-ins with no
+        // update. The other option changes nothing here; only the one-day interval delays the
+        // next showing.
         if (f.DontShowAgain)
           plugInInfoEntry.DontShowAgain = plugInInfoEntry.NextVersion;
 
@@ -344,7 +348,7 @@ namespace BelnoRen.Views.UpdateCheck
     {
       get
       {
-        return this.CurrentVersion.ToString();
+        return this.CurrentVersion == null ? null : this.CurrentVersion.ToString();
       }
       set
       {
@@ -370,7 +374,7 @@ namespace BelnoRen.Views.UpdateCheck
     {
       get
       {
-        return this.LastVersionShown.ToString();
+        return this.LastVersionShown == null ? null : this.LastVersionShown.ToString();
       }
       set
       {
@@ -396,7 +400,7 @@ namespace BelnoRen.Views.UpdateCheck
     {
       get
       {
-        return this.NextVersion.ToString();
+        return this.NextVersion == null ? null : this.NextVersion.ToString();
       }
       set
       {
@@ -435,7 +439,7 @@ namespace BelnoRen.Views.UpdateCheck
     {
       get
       {
-        return this.DontShowAgain.ToString();
+        return this.DontShowAgain == null ? null : this.DontShowAgain.ToString();
       }
       set
       {
