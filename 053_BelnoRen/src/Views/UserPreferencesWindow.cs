@@ -584,7 +584,7 @@ namespace BelnoRen.Views
 			chkKeepContDetailsOpen.Checked = this.Configuration.ToolBarSetting.KeepContDetailsOpen;
 			// This runs after SetEnabled, so it decides the keep-open box's enabled state. Keeping
 			// the details window open only applies when it opens at start.
-			if (chkOpenContDetailsAtStart.Checked)
+			if (chkOpenContDetailsAtStart.Checked && chkOpenContDetailsAtStart.Enabled)
 				chkKeepContDetailsOpen.Enabled = true;
 			else
 				chkKeepContDetailsOpen.Enabled = false;
