@@ -344,7 +344,7 @@ namespace BelnoRen.Views
                 return;
 
             bool first = true;
-            bool finalState = false;
+            CheckState finalState = CheckState.Unchecked;
             bool nextCheckNeeded = true;
 
             foreach (DevExpress.XtraTreeList.Nodes.TreeListNode item in tln.ParentNode.Nodes)
@@ -352,11 +352,11 @@ namespace BelnoRen.Views
                 if (first)
                 {
                     first = false;
-                    finalState = item.Checked;
+                    finalState = item.CheckState;
                 }
                 else
                 {
-                    if (finalState != item.Checked)
+                    if (finalState != item.CheckState)
                     {
                         nextCheckNeeded = false;
                         break;
@@ -364,8 +364,8 @@ namespace BelnoRen.Views
                 }
             }
 
-            // Children compared by Checked only, so an Indeterminate sibling counts as unchecked
-            // here; when they agree the parent copies this node's CheckState.
+            // Children compared by CheckState, so an Indeterminate sibling differs from checked or
+            // unchecked ones; when they agree the parent copies this node's CheckState.
             if (nextCheckNeeded)
                 tln.ParentNode.CheckState = tln.CheckState;
             else
