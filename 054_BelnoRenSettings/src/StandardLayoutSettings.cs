@@ -59,12 +59,13 @@ namespace BelnoRen.Settings
         }
 
         /// <summary>
-        /// Only LayoutName is copied here; ListType is not set by this copy or by Clone.
+        /// LayoutName and ListType are copied here, and by Clone through this copy.
         /// </summary>
         public StandardLayoutSettings CopyTo(StandardLayoutSettings conf)
         {
             conf = base.CopyTo(conf) as StandardLayoutSettings;
             if (conf != null) conf.LayoutName = LayoutName;
+            if (conf != null) conf.ListType = ListType;
             return conf;
         }
 
