@@ -109,7 +109,7 @@ namespace BelnoRen.Settings
 
     private static void DiscardUser(string NameToDiscard)
     {
-      if (m_ListUserPreferences.ContainsKey(NameToDiscard))
+      if (m_ListUserPreferences != null && m_ListUserPreferences.ContainsKey(NameToDiscard))
         m_ListUserPreferences.Remove(NameToDiscard);
     }
 
@@ -128,7 +128,7 @@ namespace BelnoRen.Settings
         try
         {
           UserPreferences tmp = LoadAppSettings(file);
-          if (tmp != null)
+          if (tmp != null && !ret.ContainsKey(tmp.Name))
             ret.Add(tmp.Name, tmp);
         }
         catch (InvalidOperationException)
