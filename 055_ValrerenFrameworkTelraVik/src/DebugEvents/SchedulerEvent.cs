@@ -265,7 +265,7 @@ namespace Valreren.Framework.TelraVik.DebugEvents
                     // exactly, with no culture-dependent date text.
                     if ( property.PropertyType == typeof( System.TimeSpan ) ) strPropValue = ( ( TimeSpan )property.GetValue( this, null ) ).Ticks.ToString();
                     else if ( property.PropertyType == typeof( System.DateTime ) ) strPropValue = ( ( DateTime )property.GetValue( this, null ) ).Ticks.ToString();
-                    else strPropValue = property.GetValue( this, null ).ToString();
+                    else strPropValue = Convert.ToString( property.GetValue( this, null ) );
 
                     // The attribute name equals the property name, which is how Deserialize finds
                     // it again.
