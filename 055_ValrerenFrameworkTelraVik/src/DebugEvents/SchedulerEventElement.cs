@@ -50,8 +50,8 @@ namespace Valreren.Framework.TelraVik.DebugEvents
 		
 		public override string ToString()
 		{
-			// A null Value makes ToString throw.
-			return string.Format("{0}={1}",Name,Value.ToString());
+			// A null Value is shown as empty.
+			return string.Format("{0}={1}",Name,Value);
 		}
 		
 	}
