@@ -252,14 +252,15 @@ namespace Valreren.Framework.TelraVik.DebugEvents.Statistics {
         }
         
         /// <summary>
-        /// Resets the communication counters. m_SlaveMaybeOK and m_SlaveRecovering are not reset
-        /// here, so repeated calculation keeps adding to them.
+        /// Resets the communication counters.
         /// </summary>
         private void InitCommStat() {
             m_CommDeserialized = false;
             
             m_TotalSlaves = 0;
             m_SlaveOK = 0;
+            m_SlaveMaybeOK = 0;
+            m_SlaveRecovering = 0;
             m_SlaveSuspended = 0;
             m_Out = 0;
         }
