@@ -134,8 +134,10 @@ namespace Valreren.Framework.TelraVik.Events
 			bytes.Add((byte) (m_TlgsOther/256));
 			bytes.Add((byte) (m_TlgsOther%256));
 
-			// The length byte wraps above 255 while every data byte is still appended, so such a
-			// telegram cannot be read back.
+			// The length is a single byte, so data longer than 255 bytes cannot be written.
+			if (m_SlaveData.Length > 255)
+				throw new InvalidOperationException("ValrerenEventTelegram_FromSlave: slave data longer than 255 bytes: " +
+													m_SlaveData.Length);
 			bytes.Add((byte) m_SlaveData.Length);
 			bytes.AddRange(m_SlaveData);
 
