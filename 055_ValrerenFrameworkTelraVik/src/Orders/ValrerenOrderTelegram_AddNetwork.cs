@@ -92,15 +92,15 @@ namespace Valreren.Framework.TelraVik.Orders
             ret[3] = (byte)m_netType;
             Array.Copy(m_ip, 0, ret, 4, 4);
             // 16-bit fields go out big-endian, so port 502 becomes 0x01 0xF6.
-            ret[8] = (byte)(m_port / 256);
-            ret[9] = (byte)(m_port % 256);
+            ret[8] = (byte)((UInt16)m_port >> 8);
+            ret[9] = (byte)((UInt16)m_port & 0xFF);
             ret[10] = m_OwnNodeNo;
             ret[11] = (byte)(m_Uart_BaseAddress / 256);
             ret[12] = (byte)(m_Uart_BaseAddress % 256);
             ret[13] = (byte)(m_Uart_Irq / 256);
             ret[14] = (byte)(m_Uart_Irq % 256);
-            ret[15] = (byte)(m_BaudRate / 256);
-            ret[16] = (byte)(m_BaudRate % 256);
+            ret[15] = (byte)((UInt16)m_BaudRate >> 8);
+            ret[16] = (byte)((UInt16)m_BaudRate & 0xFF);
             // A null table leaves offsets 17..144 zero; a table longer than 128 bytes makes
             // Array.Copy throw.
             if (m_SlavesToPoll != null)
