@@ -57,11 +57,12 @@ namespace Valreren.Framework.TelraVik.Orders
         {
             List<byte> ret = new List<byte>();
             ret.AddRange(TypeAsBytes);
-            // A short ID is not padded, so the flag byte lands before offset 13 and a receiver
-            // reads it as an ID character.
+            // A short ID is padded with '0', so the flag byte always sits at offset 13.
             for (int i = 0; i < 11; i++)
                 if (m_ContID.Length >= i + 1)
                     ret.Add((Byte)m_ContID[i]);
+                else
+                    ret.Add((Byte)'0');
             if (m_DeleteFromMasterToo)
                 ret.Add((Byte)1);
             else
