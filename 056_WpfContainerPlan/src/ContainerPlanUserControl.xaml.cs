@@ -418,8 +418,8 @@ namespace WpfContainerPlan
 			string alarmText = string.Empty;
 			string licenseText = string.Empty;
 			
-			// Each instance visited runs the count over this instance's rectangles, so with two
-			// live instances every count is doubled.
+			// Each instance visited runs the count over its own rectangles, so the statistics
+			// cover all live instances.
 			foreach ( ContainerPlanUserControl uc in m_AllInstances )
 			{
 				if (uc.m_All_LocationRectangles.Count > 0)
@@ -428,7 +428,7 @@ namespace WpfContainerPlan
 					// list is reset per instance.
 					List<LocationRectangleBase> alreadyCountedLocations = new List<LocationRectangleBase>();
 					
-					foreach( LocationRectangleBase locationRectangle in this.m_All_LocationRectangles )
+					foreach( LocationRectangleBase locationRectangle in uc.m_All_LocationRectangles )
 					{
 						string[] currentIDs = locationRectangle.MyLocationIDs;
 						bool currentIdsAlreadyListed = false;
