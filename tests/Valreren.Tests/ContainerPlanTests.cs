@@ -111,5 +111,17 @@ namespace Valreren.Tests
             Assert.Equal("A02", area.GetFullSliceName(plan.Overviews[0].OverviewItems[1].Slice));
             Assert.Equal(90, plan.Overviews[0].OverviewItems[1].Angle);
         }
+
+        [Fact]
+        public void ImportsATerminalWithoutAreasIntoOneUnnamedArea()
+        {
+            string file = Path.Combine(ProgramRunner.NewTempFolder(), "ReferenceConfiguration.xml");
+            File.WriteAllText(file, ReferenceConfiguration.Replace("<areas><area areaid='1' areaname='A' /></areas>", "<areas />").Replace("areaid='1'", "areaid='-1'"));
+
+            ContainerPlan plan = new ImportRefConfigXml().Convert(file);
+
+            Area area = plan.Areas.Single();
+            Assert.Equal(new[] { "01-011", "01-012", "01-021", "01-022" }, area.Slices[0].Locations.Select(l => l.MiddelSocket.FullName));
+        }
     }
 }
