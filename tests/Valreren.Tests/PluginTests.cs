@@ -243,6 +243,17 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void ASettingFromValrerenMayContainAnEqualsSign()
+        {
+            var settings = (Settings)Activator.CreateInstance(typeof(Settings), true);
+            settings.SetSettingsFromValreren("<element>EncryptionPW=a=b</element>\r\n<element>WebServiceAddress=http://127.0.0.1/ws?site=1</element>\r\n<element>SiteID=EQUALS</element>\r\n");
+
+            Assert.Equal("a=b", settings.ZipPassword);
+            Assert.Equal("http://127.0.0.1/ws?site=1", settings.WebServiceAddress);
+            Assert.Equal("EQUALS", settings.SiteId);
+        }
+
+        [Fact]
         public void ServicePathRunsTheSameControllerUnderMonoServiceAndWaitsForValreren()
         {
             int port = m_plugin.DataServicePort + 10;
