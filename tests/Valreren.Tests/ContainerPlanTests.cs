@@ -43,6 +43,9 @@ namespace Valreren.Tests
             Assert.Equal(PositionFormat.BBBRRTT, loaded.Areas[0].PositionFormat);
             Assert.Same(loaded.Areas[0].Slices[1], loaded.Overviews[0].OverviewItems[1].Slice);
             Assert.Equal(plan.AllLocations_40feet.Keys, loaded.AllLocations_40feet.Keys);
+            Extents extents = loaded.Areas[0].Slices[0].Extents;
+            Assert.Equal(new[] { "001", "002", "003" }, new[] { extents.FrontSocketSliceId, extents.MiddelSocketSliceId, extents.AfterSocketSliceId });
+            Assert.Equal(joined.Extents.RowNames, extents.RowNames);
             Assert.Throws<IOException>(() => PersistenceManager.Save(plan, file));
         }
 
