@@ -71,6 +71,21 @@ namespace Valreren.Tests
 
             Assert.Equal("040506", list.CurrentInList().Single().LastKnownLocation);
         }
+
+        [Fact]
+        public void ALocationWithACommaComesBackWholeAfterARestartAndSoDoTheEntriesAfterIt()
+        {
+            string file = Path.Combine(ProgramRunner.NewTempFolder(), "RecentlyDeletedContainers.dat");
+            var list = new DeletedContainersList(TimeSpan.FromDays(7), Hour, file);
+            list.AddContainer("MSKU1234565", "Bay 01, Row 02");
+            list.AddContainer("TGHU7654321", "040506");
+            list.TimeToKeep = TimeSpan.FromDays(7);
+
+            var afterRestart = new DeletedContainersList(TimeSpan.FromDays(7), Hour, file);
+
+            Assert.Equal("Bay 01, Row 02", afterRestart.GetLastKnownLocationForContainer("MSKU1234565", false));
+            Assert.Equal("040506", afterRestart.GetLastKnownLocationForContainer("TGHU7654321", false));
+        }
     }
 
     /// <summary>
