@@ -169,6 +169,28 @@ namespace Valreren.Tests
             Assert.Equal((0, 0), (owner.AckedAlarms, owner.UnackedAlarms));
             Assert.Empty(owner.Alarms);
         }
+
+        /// <summary>An alarm that comes again after it was acknowledged and withdrawn is a new, unacknowledged one.</summary>
+        [Fact]
+        public void AnAlarmThatComesAgainAfterItWasWithdrawnIsUnacknowledged()
+        {
+            var owner = new AlarmOwner("System");
+            var parameters = new AlarmParams(new AlarmKey(AlarmGroupEnum.System, 1), new AlarmPriority(AlarmPriorityEnum.Important),
+                null, "Device Went Offline", new AlarmActionCategory(1), 0, "");
+            var alarm = new Alarm(parameters, owner, TimeSpan.FromMilliseconds(10), TimeSpan.FromMilliseconds(10), AlarmCreator.VALREREN, "test");
+            alarm.SetAlarmCondition();
+            WaitFor(() => alarm.InAlarm);
+            Assert.True(alarm.Acknowledge(new Person("operator")));
+            alarm.ClearAlarmCondition();
+            WaitFor(() => !alarm.InAlarm);
+
+            alarm.SetAlarmCondition();
+            WaitFor(() => alarm.InAlarm);
+
+            Assert.Equal((false, "", 0, 1), (alarm.IsAcked, alarm.AckName, owner.AckedAlarms, owner.UnackedAlarms));
+            Assert.True(alarm.Acknowledge(new Person("supervisor")));
+            Assert.Equal(("supervisor", 1, 0), (alarm.AckName, owner.AckedAlarms, owner.UnackedAlarms));
+        }
     }
 
     /// <summary>
