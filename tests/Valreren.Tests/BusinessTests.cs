@@ -398,6 +398,21 @@ namespace Valreren.Tests
             return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name));
         }
 
+        /// <summary>
+        /// Gives the container a value its LGPRS modem sent, obsolete since, and a terminal connection lost an hour ago,
+        /// then runs the auto-deletion once with a delay of a minute: the containers left.
+        /// </summary>
+        public string[] AutoDeleteAfterLgprsDataWentObsolete(string containerID)
+        {
+            var container = (ReeferContainer)ReeferContainerBroker.Instance.GetContainerFromContainerId(containerID);
+            var hourAgo = new DoubleTime(DateTime.UtcNow.AddHours(-1), DateTime.Now.AddHours(-1));
+            container.UpdateDatapointValue(ContainerDataPoint.Generic_General_IMEI, "356938035643809", UpdateSource.CMN, true, ErrorState.ValueObsolete, hourAgo);
+            container.UpdateDatapointValue(ContainerDataPoint.TerminalConnectionLost, true, UpdateSource.System, false, ErrorState.OK, hourAgo);
+            ConfigureAutoDelete(true, TimeSpan.FromMinutes(1), true);
+            ReeferContainerBroker.Instance.AutodeleteContainers();
+            return ContainerIDs();
+        }
+
         public (bool Enabled, TimeSpan Delay, bool DisregardUnackedAlarms) AutoDelete()
         {
             ICleaningUpParams cleaning = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().Single().CleaningUpParams;
@@ -597,6 +612,20 @@ namespace Valreren.Tests
                 Thread.Sleep(3000);
                 Assert.Equal(statistics, host.Statistics());
             }, "<lifetime leaseTime=\"1S\" renewOnCallTime=\"1S\" leaseManagerPollTime=\"1S\" />");
+        }
+
+        /// <summary>
+        /// A container at a location is not one the auto-deletion takes for a tracked LGPRS unit, however long ago its
+        /// terminal connection was lost.
+        /// </summary>
+        [Fact]
+        public void AutoDeletionKeepsAContainerAtALocationWhoseLgprsDataWentObsolete()
+        {
+            WithNewServer(host =>
+            {
+                string container = host.ContainerIDs().First();
+                Assert.Contains(container, host.AutoDeleteAfterLgprsDataWentObsolete(container));
+            });
         }
 
         [Fact]
