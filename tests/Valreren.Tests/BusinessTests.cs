@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using ALVITIA.VALREREN6.Install;
 using JALBERIO.ValreRen.Options;
@@ -12,6 +13,7 @@ using Valreren.Business.Interfaces;
 using Valreren.Business.Slaves;
 using Valreren.Business.Slaves.ControllerSpecific;
 using Valreren.Business.Telegrams;
+using Valreren.Domain.DataInterChange.RDCcommon;
 using Valreren.Domain.TechnicalServices.RcEventLog;
 using Valreren.Framework.Business.IBroker;
 using Valreren.Framework.Business.Interfaces;
@@ -413,6 +415,23 @@ namespace Valreren.Tests
             return ContainerIDs();
         }
 
+        /// <summary>
+        /// Puts a predefined walk route over the plan's first three sockets, all in area 1, and the areas file given on the
+        /// file server, then has the broker build and store its walk route: the stored route's areas and locations (null
+        /// without a stored route).
+        /// </summary>
+        public (int[] Areas, string[] Locations, string[] Sockets) PredefinedWalkRoute(params string[] areasLines)
+        {
+            ContainerPlanModel.ContainerPlan plan = ContainerPlanBroker.Instance.GetContainerPlan();
+            string[] sockets = plan.AllLocations.SelectMany(l => l.GetAllSockets()).Select(socket => socket.FullName)
+                .Where(name => !string.IsNullOrEmpty(name)).Take(3).ToArray();
+            FileServerBroker.ClientInstance.StoreFile("PredefinedWalkroute.txt", Encoding.ASCII.GetBytes(string.Join("\r\n", sockets.Select(socket => socket + "\t1"))));
+            FileServerBroker.ClientInstance.StoreFile("PredefinedAreas.txt", Encoding.ASCII.GetBytes(string.Join("\r\n", areasLines)));
+            ReeferContainerBroker.Instance.CreateAndStoreWalkRoute(plan, RDCwalkRoute.DefaultWalkRouteTypes.Default, null, RDCwalkRoute.DefaultWalkRouteFileName, true);
+            RDCwalkRoute route = ReeferContainerBroker.Instance.GetWalkRoute(RDCwalkRoute.DefaultWalkRouteFileName);
+            return (route?.AreasData.Areas.Select(area => area.ID).ToArray(), route?.SortedLocations.Keys.ToArray(), sockets);
+        }
+
         public (bool Enabled, TimeSpan Delay, bool DisregardUnackedAlarms) AutoDelete()
         {
             ICleaningUpParams cleaning = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().Single().CleaningUpParams;
@@ -625,6 +644,21 @@ namespace Valreren.Tests
             {
                 string container = host.ContainerIDs().First();
                 Assert.Contains(container, host.AutoDeleteAfterLgprsDataWentObsolete(container));
+            });
+        }
+
+        /// <summary>
+        /// A predefined walk route is built from the file server's files, also where a line of the areas file holds only the
+        /// area's number.
+        /// </summary>
+        [Fact]
+        public void AWalkRouteIsBuiltFromThePredefinedFilesWithAnAreaGivenByItsNumberOnly()
+        {
+            WithNewServer(host =>
+            {
+                var route = host.PredefinedWalkRoute("1", "2\t002\t");
+                Assert.Equal(new[] { 1, 2 }, route.Areas);
+                Assert.Equal(route.Sockets.OrderBy(s => s), route.Locations.OrderBy(s => s));
             });
         }
 
