@@ -386,6 +386,27 @@ namespace Valreren.Tests
             return (handler.GetType().Name, telegram.XmitType, telegram.ReplyLength, telegram.Payload);
         }
 
+        /// <summary>
+        /// Runs the command on the first container as a controller of the type given, as the PLS runs
+        /// a command sequence: every telegram answered with the reply type given. The command's state after.
+        /// </summary>
+        public CommandStatus RunCommand(ContainerAction action, ReeferControllerType controller, ReplyType answer)
+        {
+            var container = (ReeferContainer)Containers.GetAll().First();
+            container.UpdateDatapointValue(ContainerDataPoint.Generic_General_ControllerType, controller);
+            var command = new ContainerCommand(container, action, action.ToString(), "tests", false, Guid.NewGuid(), CommandRouting.VIA_RDC);
+            container.CurrentCommand = command;
+            int count = container.PrepareNewSequence(SequenceType.Command);
+            SequenceStatus status = SequenceStatus.Executing;
+            for (int i = 1; i <= count && status != SequenceStatus.Completed; i++)
+            {
+                bool send;
+                container.GetTelegramToSend(SequenceType.Command, i, out send);
+                status = container.ResponseForTelegram(SequenceType.Command, new ContainerTelegramReply(container.ContainerID, answer, new byte[0], 0, 0));
+            }
+            return command.State;
+        }
+
         /// <summary>Asks the statistics broker for the server time, as the monitor does, then for its statistics: their id.</summary>
         public Guid Statistics()
         {
@@ -616,6 +637,17 @@ namespace Valreren.Tests
                 Assert.Equal(40 + 2, data.Length);   // the data and the CRC
                 Assert.Equal((2, 2), (data[2], data[35]));
             });
+        }
+
+        /// <summary>
+        /// A controller initialisation runs the controller's data poll; a controller type that
+        /// ControllerSupport.xml gives no data-poll handler is polled as ISO, and the command ends with that poll.
+        /// </summary>
+        [Fact]
+        public void InitialisingAControllerWithoutItsOwnDataPollEndsWithTheIsoPoll()
+        {
+            WithNewServer(host =>
+                Assert.Equal(CommandStatus.FinishedOk, host.RunCommand(ContainerAction.InitialiseController, ReeferControllerType.Mitsubishi, ReplyType.Container)));
         }
 
         /// <summary>
