@@ -651,6 +651,20 @@ namespace Valreren.Tests
         }
 
         /// <summary>
+        /// A Gree or Denso reply whose frame does not start at its first byte is read from where
+        /// the frame starts: its data come back as a reply of the frame alone gives them.
+        /// </summary>
+        [Fact]
+        public void GreeAndDensoRepliesAreReadFromWhereTheirFrameStarts()
+        {
+            byte[] data = { 0x00, 0x05, 0x2A };
+            byte[] gree = new byte[] { 0x00 }.Concat(ControllerSequenceHandler_Gree.PackGreeTelegram(data, 150, 0)).ToArray();
+            byte[] denso = new byte[] { 0x00 }.Concat(ControllerSequenceHandler_Denso.PackDensoTelegram(data, 150, 0)).ToArray();
+            Assert.Equal(data, ControllerSequenceHandler_Gree.GetUnstuffedAndCRCCheckedDataPart(gree, 150)?.Take(data.Length));
+            Assert.Equal(data, ControllerSequenceHandler_Denso.GetUnstuffedAndCRCCheckedDataPart(denso, 150)?.Take(data.Length));
+        }
+
+        /// <summary>
         /// The brokers outlive the remoting lease of an idle object (five minutes unless configured, here a second): the
         /// statistics served after a longer pause are the server's own.
         /// </summary>
