@@ -327,5 +327,19 @@ namespace Valreren.Tests
             Assert.False(server.DeleteRole(roleId, out bool notFound, out bool roleInUse));
             Assert.True(roleInUse);
         }
+
+        /// <summary>
+        /// A password with Danish letters is stored in the accounts file and read back as it was
+        /// set, so the user logs on with the password they chose.
+        /// </summary>
+        [Fact]
+        public void PasswordWithLettersBeyondAsciiIsStoredAsSet()
+        {
+            const string password = "k\u00f8lerum-\u00e6\u00e5";
+            var accounts = new UserAccountList();
+            Assert.True(accounts.AddUserAccount("soren", password, "S\u00f8ren", "", 1, "Night shift"));
+
+            Assert.Equal(password, UserAccountList.Load(accounts.Save()).GetUserAccount("soren").Password);
+        }
     }
 }
