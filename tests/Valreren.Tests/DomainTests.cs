@@ -210,6 +210,26 @@ namespace Valreren.Tests
             Assert.True(rows.Rows[1].HasErrors);
             Assert.Contains("Error parsing 'warm'", rows.Rows[1].RowError);
         }
+
+        /// <summary>
+        /// The format editor's preview of a file for a format whose delimiter is left empty splits
+        /// the lines at the delimiter guessed from the file, and the format keeps its empty one.
+        /// </summary>
+        [Fact]
+        public void PreviewWithoutDelimiterSplitsAtTheGuessedOne()
+        {
+            string file = Path.Combine(ProgramRunner.NewTempFolder(), "plan.csv");
+            File.WriteAllLines(file, new[] { "id;setpoint;position" }.Concat(Enumerable.Range(1, 20).Select(i => "ABCU" + (1234500 + i) + ";-18.5;0102" + i.ToString("00"))));
+            var format = new CsvReaderFormat { Delimiter = "" };
+
+            DataTable rows = format.ParseAllColumnsWithoutMapping(file);
+
+            Assert.Equal(21, rows.Rows.Count);
+            Assert.Equal("ABCU1234501", rows.Rows[1]["1"]);
+            Assert.Equal("-18.5", rows.Rows[1]["2"]);
+            Assert.Equal("010220", rows.Rows[20]["3"]);
+            Assert.Equal("", format.Delimiter);
+        }
     }
 
     public class AlarmActionTests
