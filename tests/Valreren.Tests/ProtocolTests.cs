@@ -72,6 +72,16 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void SlaveDeleteOfAShortContainerIDKeepsItsDeleteFromMasterFlag()
+        {
+            // As ReeferContainerBroker.RemoveItem sends it for a container whose ID is shorter than eleven characters.
+            var delete = (ValrerenOrderTelegram_SlaveDelete)ValrerenOrderTelegram.FromBytes(
+                new ValrerenOrderTelegram_SlaveDelete("ABCU123", true).Bytes());
+            Assert.True(delete.DeleteFromMasterToo);
+            Assert.Equal("ABCU1230000", delete.ContID);
+        }
+
+        [Fact]
         public void EventsDecodeUnderTheTypesPlsInterfaceSwitchesOn()
         {
             var hello = ValrerenEventTelegram.FromBytes(new ValrerenEventTelegram_Ready(true).Bytes());
