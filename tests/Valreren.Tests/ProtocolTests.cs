@@ -82,6 +82,15 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void AddNetworkOrderCarriesAPortAbove32767()
+        {
+            // The order keeps its port in an Int16, so port 40000 is held as -25536.
+            var network = (ValrerenOrderTelegram_AddNetwork)ValrerenOrderTelegram.FromBytes(
+                new ValrerenOrderTelegram_AddNetwork(NetworkTransmissionType.TCP_IP, 21, new byte[] { 127, 0, 0, 1 }, unchecked((short)40000), 125, 1016, 4, 19200, new byte[128]).Bytes());
+            Assert.Equal(40000, (ushort)network.Port);
+        }
+
+        [Fact]
         public void EventsDecodeUnderTheTypesPlsInterfaceSwitchesOn()
         {
             var hello = ValrerenEventTelegram.FromBytes(new ValrerenEventTelegram_Ready(true).Bytes());
