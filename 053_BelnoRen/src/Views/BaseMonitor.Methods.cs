@@ -487,7 +487,7 @@ namespace BelnoRen.Views
                         // one. The loop body runs at most once, and when there are no layouts the
                         // side panel item is left in place.
                         OpenSubWindow("", layoutSetting.Name);
-                        sidePanelControl1.RemoveSidePanelItem(name);
+                        sidePanelControl1.RemoveSidePanelItem(RemoveInvalidCharacters(name));
                         if (m_FilterStrings.ContainsKey(name))
                             m_FilterStrings.Remove(name);
                         break;
@@ -508,7 +508,7 @@ namespace BelnoRen.Views
                         if (pic2.MyUniqueName.Equals(name2remove))
                             sidePanelControl1.RemoveSplit(pic1.MyUniqueName);
                 }
-                sidePanelControl1.RemoveSidePanelItem(name);
+                sidePanelControl1.RemoveSidePanelItem(name2remove);
             }
         }
 
