@@ -67,6 +67,18 @@ namespace Valreren.Tests
 			Assert.Contains(server_.Broker<IAlarmBroker>("AlarmBroker").GetAll(), a => a.AlarmCreator == AlarmCreator.USER && a.AlarmText == "Door open at gate 4");
 		}
 
+		[Fact]
+		public void UserAlarmFormSendsTheAutoRemoveDelayItsTimeEditorHolds()
+		{
+			IReeferContainer reefer = null;
+			Assert.True(ServerFixture.WaitFor(() => (reefer = Containers.GetAll().FirstOrDefault(c => c.ContainerID.StartsWith("DEMO"))) != null, 90));
+
+			// "Auto-remove after delay" with 0 h 5 min in the hours:min:sec editor.
+			Assert.True(ClientDomain.Run<DetailScreens, bool>(client => client.UserAlarm(reefer.Id, "Door open at gate 6", "00:05:00")), "The dialog did not close");
+
+			Assert.Equal(300, Containers.GetAll().Single(c => c.Id == reefer.Id).UserAlarm.AutoDisappearDelay);
+		}
+
 		/// <summary>
 		/// The container details decide "Start defrost" and "Change ID" by the reefer's controller type (the details
 		/// themselves hold WPF pictures, which Mono cannot load): the type the server polled from the PLS reefer (its
@@ -235,8 +247,11 @@ namespace Valreren.Tests
 			return timer;
 		}
 
-		/// <summary>Types an alarm text into the container's user alarm dialog and presses "Generate alarm".</summary>
-		public bool UserAlarm(Guid container, string text)
+		/// <summary>
+		/// Types an alarm text into the container's user alarm dialog, with a delay its auto-removal after that delay, and
+		/// presses "Generate alarm".
+		/// </summary>
+		public bool UserAlarm(Guid container, string text, string delay = null)
 		{
 			return ClientDomain.OnUiThread(() =>
 			{
@@ -244,6 +259,11 @@ namespace Valreren.Tests
 				var form = new UserAlarmForm(reefer);
 				form.Show();
 				Find<Control>(form, "txtAlarmText").Text = text;
+				if (delay != null)
+				{
+					Find<DevExpress.XtraEditors.RadioGroup>(form, "optGroupRemoval").SelectedIndex = 1;
+					Find<Control>(form, "txtDelay").Text = delay;
+				}
 				Find<Button>(form, "butOK").PerformClick();
 				return ClientDomain.PumpUntil(() => form.IsDisposed, 10);
 			});
