@@ -129,6 +129,10 @@ namespace Valreren.Tests
 
             Assert.Equal("Check the drain", task[0]);
             Assert.NotEqual("", task[1]);
+
+            // Only the task type chosen, the defaults kept: the task still holds the container.
+            string[] plain = ClientDomain.Run((SettingsScreens client) => client.CreateTask(null));
+            Assert.Equal(task[1], plain[1]);
         }
 
         [Fact]
@@ -467,7 +471,7 @@ namespace Valreren.Tests
 
         /// <summary>
         /// A container's "Create task": the task editor for the first container of the server, a task type chosen, the
-        /// description typed, OK. Answers the description and the containers of the task the monitor's task server holds.
+        /// description typed (unless null), OK. Answers the description and the containers of the task the monitor's task server holds.
         /// </summary>
         public string[] CreateTask(string description)
         {
@@ -482,7 +486,8 @@ namespace Valreren.Tests
                 Open(new TaskEditor(id, target, tasks), "xxx", "999", form =>
                 {
                     Field<ComboBoxEdit>(form, "cmbTaskType").SelectedIndex = 1;
-                    Field<MemoEdit>(form, "memTaskDescription").Text = description;
+                    if (description != null)
+                        Field<MemoEdit>(form, "memTaskDescription").Text = description;
                     Field<Button>(form, "butOK").PerformClick();
                 });
                 UserTask task = tasks.GetUserTasks(false).Single(t => t.TaskID == id);
