@@ -186,6 +186,11 @@ namespace Valreren.Tests
 
 			Assert.NotEmpty(shown);
 			Assert.Equal(route.SortedLocations.OrderBy(l => l.Value.WalkRouteIndex).Select(l => l.Key), shown.Select(line => line.Split(' ')[1]));
+
+			// A walk route file with a location the default route lacks, imported and not used ("No"): the default route stays.
+			string file = Path.Combine(ProgramRunner.NewTempFolder(), "route.txt");
+			File.WriteAllLines(file, new[] { "0060182", "0020182", "0990182" });
+			Assert.Equal(shown, ClientDomain.Run<DetailScreens, string[]>(client => client.RdcDefaultWalkRoute(file)));
 		}
 
 		[Fact]
@@ -357,9 +362,9 @@ namespace Valreren.Tests
 
 		/// <summary>
 		/// "Prepare inspection (select)" as RDCmainClass opens it, with the server's default walk route; the lines that
-		/// "Show walk route" lists.
+		/// "Show walk route" lists; with a walk route file, after that file's import was answered "No".
 		/// </summary>
-		public string[] RdcDefaultWalkRoute()
+		public string[] RdcDefaultWalkRoute(string rejectedRoute = null)
 		{
 			return ClientDomain.OnUiThread(() =>
 			{
@@ -373,6 +378,9 @@ namespace Valreren.Tests
 				{
 					form.Show();
 					Application.DoEvents();
+					if (rejectedRoute != null)
+						using (Answer(form, "No"))
+							typeof(RDCselector).GetMethod("ImportWalkRoute", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { rejectedRoute });
 					string[] shown = null;
 					var timer = new Timer { Interval = 200 };
 					timer.Tick += (sender, e) =>
