@@ -1,5 +1,5 @@
 // The business layer imports these namespaces of the telegram library (PLSInterface:
-// Commands; ReeferContainerBroker.2: PlsContCommand, PLSDebugInfo, Setpoints) but uses no
+// Commands; ReeferContainerBroker.TemperatureLogAndLifecycle: PlsContCommand, PLSDebugInfo, Setpoints) but uses no
 // type from them: the orders it sends are in .Orders, the events it handles in .Events.
 namespace Valreren.Framework.TelraVik.Commands { }
 namespace Valreren.Framework.TelraVik.PlsContCommand { }

@@ -31,7 +31,7 @@ namespace Valreren.Tests
         [Fact]
         public void OrdersBuiltUnderTheBusinessNamesDecodeToTheSameFields()
         {
-            // As ReeferContainerBroker.3 answers QuerySlaveTelegram with the sequence handlers' C0 request.
+            // As ReeferContainerBroker.PlugStatusAndPlsEvents answers QuerySlaveTelegram with the sequence handlers' C0 request.
             var request = new ContainerTelegramRequest(TelegramCommandType.Get_Data, new TimeSpan(0, 0, 2), 59, RCDCommand.RCD_NONSTD_REMOTE, "?C0");
             var slaveTelegram = new ValrerenOrderTelegram_SlaveTelegram("ABCU1234567", true, SequenceType.Polling,
                 request.XmitType, request.InteractDelay, request.ReplyLength, request.Payload);
