@@ -21,7 +21,7 @@ using Xunit;
 namespace Valreren.Tests
 {
 	/// <summary>
-	/// The BelnoRen client's grids on the DevExpress stand-in (issue 8), against the DataEngine of the server tests. The client
+	/// The BelnoRen client's grids on the DevExpress stand-in, against the DataEngine of the server tests. The client
 	/// runs in its own application domain, configured by BelnoRen's app.config, as the program is.
 	/// </summary>
 	public class ClientGridTests : IClassFixture<ServerFixture>
