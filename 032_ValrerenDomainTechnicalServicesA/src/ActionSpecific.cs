@@ -150,7 +150,6 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
         {
             try
             {
-                bool bStartNew = false;
                 // The path is resolved once per process. The size check therefore runs only on the
                 // first call, and the file can grow past the limit afterwards.
                 if (string.IsNullOrEmpty(m_LogFilePath))

@@ -581,7 +581,6 @@ new StreamWriter(localPath))
 
             AlarmActionCategoryFromR5x valrerenCategoryFinder = new AlarmActionCategoryFromR5x();
             AlarmGroupDictionary<AlarmParamsTemplate> result = new AlarmGroupDictionary<AlarmParamsTemplate>();
-            bool success = true;
             XmlReader xmlReader = null;
 
             try

@@ -763,13 +763,11 @@ namespace Valreren.Business.Broker
             // If there is no configuration, add the FMM anyway as is, but not configured
 
             string tempAltName = "Not configured";
-            bool foundStationNo = false;
             int stationNo = -1;
             foreach (FourpoleStationConfiguration stationConfigs in m_FourpoleConfiguration.Stations)
             {
                 if (stationConfigs.SlaveName.Equals(fmm.ContainerID))
                 {
-                    foundStationNo = true;
                     stationNo = stationConfigs.StationNo;
                     tempAltName = stationConfigs.AlternativeName;
                     break;

@@ -113,7 +113,6 @@ namespace Valreren.Business.Broker
 
                     for (int i = 0; i < containersInBay; i++) // level loop
                     {
-                        bool plugged = true;
                         loc = a[i];
 
                         IReeferContainer reefercont = (CreateDemoContainer(loc));
@@ -184,13 +183,11 @@ namespace Valreren.Business.Broker
             }
 
             double setp;
-            bool changed = true;
             // With alarm simulation on, about 1 in 2000 updates moves the set point 5 degrees
             // above the expected one, e.g. expected -18 gives -13.
             if (m_AlarmSimulationEnabled && rnd.Next(2000) == 13)
             {
                 setp = expSP + 5.0;
-                changed = false;
             }
             else
                 setp = expSP;
@@ -209,7 +206,6 @@ namespace Valreren.Business.Broker
                     exphum = expHum + 5.0;
                 else
                     exphum = expHum - 5.0;
-                changed = false;
             }
             else
                 exphum = expHum;
@@ -228,7 +224,6 @@ namespace Valreren.Business.Broker
                     o2le = o2lev + 5.0;
                 else
                     o2le = o2lev - 5.0;
-                changed = false;
             }
             else
                 o2le = o2lev;

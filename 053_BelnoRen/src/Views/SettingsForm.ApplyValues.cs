@@ -349,8 +349,6 @@ namespace BelnoRen.Views
                 // One flag covers the whole planning-file import section. The import checkbox, the
                 // four option groups and the stop alarm all lead to a single broker call.
                 validateValueWasChanged = false;
-                // Set when the file name check fails.
-                bool dataInterchangeViolationOccured = false;
                 IComparable oldFirstOption, oldSecondOption, oldThirdOption, oldFourthOption;
 
                 // data interchange load data
@@ -361,7 +359,6 @@ namespace BelnoRen.Views
                     // The wait form is closed so the warning box below can be seen and answered.
                     // It is reopened after the box closes.
                     WaitForm.Close();
-                    dataInterchangeViolationOccured = true;
                     // Unchecked before the validator is asked. The change is then measured against
                     // this new unchecked state, and an invalid name is never saved as enabled.
                     _loadDataCheckBox.Checked = false;

@@ -268,7 +268,6 @@ namespace GALDALOR.Interface.Valreren.Client
 
               if(ShouldLogNow())
               {
-                bool logDataForExtraction = false;
 
                 ValrerenInterface.GenerateValrerenEvent("Extracting GALDALOR data from VALREREN...", "");
 

@@ -64,7 +64,6 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                 if (HexUtils.TryGetByteFromAsciiHex(data, 13, out retByte))
                 {
                     string statusText;
-                    int semicolonPos;
                     bool defrosting = false;
                     // Bits 0x30 select the mode: 0x10 gives Cooling and 0x20 gives Heating. Both
                     // clear or both set give Normal, so 0x30 ends as "Normal (ML1)".

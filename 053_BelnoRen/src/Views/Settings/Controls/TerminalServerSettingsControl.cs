@@ -383,7 +383,6 @@ namespace BelnoRen.Views.Settings.Controls
             string folderWindows = "C:\\WINDOWS";
             string folderWinNT = "C:\\WINNT";
             string folderDocumentsAndSettings = "C:\\DOCUMENTS AND SETTINGS";
-            string folderValreren6 = "C:\\VALREREN6";
             string chosenFolderName_Uppercase = chosenFolderName.ToUpper();
             bool check9418 = false;
 
