@@ -226,7 +226,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res = (Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.ReeferControllerType)Enum.Parse(typeof(Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.ReeferControllerType), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -239,7 +239,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res2 = (Valreren.Framework.Business.Interfaces.ReeferControllerType)Enum.Parse(typeof(Valreren.Framework.Business.Interfaces.ReeferControllerType), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -271,7 +271,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res = (Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.ContainerDataPoint)Enum.Parse(typeof(Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.ContainerDataPoint), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -282,7 +282,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res2 = (Valreren.Framework.Business.Interfaces.ContainerDataPoint)Enum.Parse(typeof(Valreren.Framework.Business.Interfaces.ContainerDataPoint), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -314,7 +314,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res = (Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.Unit)Enum.Parse(typeof(Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.Unit), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -325,7 +325,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res2 = (Valreren.Framework.Business.Interfaces.Unit)Enum.Parse(typeof(Valreren.Framework.Business.Interfaces.Unit), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -356,7 +356,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res = (Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.Kind)Enum.Parse(typeof(Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary.Kind), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
@@ -367,7 +367,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
                 try
                 {
                     res2 = (Valreren.Framework.Business.Interfaces.Kind)Enum.Parse(typeof(Valreren.Framework.Business.Interfaces.Kind), name);
-                } catch (Exception ex)
+                } catch (Exception)
                 {
                     return false;
                 }
