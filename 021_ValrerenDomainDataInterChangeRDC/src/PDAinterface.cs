@@ -548,9 +548,8 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 				_myrapi.CreateDeviceDirectory(newFolder);
 				return true;
 				}
-			catch (RAPIException ex)
+			catch (RAPIException)
 				{
-				string s = ex.Message;
 				}
 			catch (Exception)
 				{ }

@@ -253,9 +253,8 @@ namespace BelnoRen
                     WaitForm.Show(Translator.Translate("Initializing..."), true);
                 
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                string errorText = exc.Message;
                 result = false;
             }
             return result;

@@ -89,9 +89,8 @@ namespace BelnoRen.Views.PlanningDataView
                 var contents = new []{m_LastReadFileLocally, m_LastUsedIndex.ToString()};
                 File.WriteAllLines(m_LastImportParametersFile, contents);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string exceptionMessage = e.Message;
                 //Could not write file
             }
         }
