@@ -1167,7 +1167,7 @@ namespace Valreren.Framework.AsyncSockets
                     }
                 }   // while(!Disposed)
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
 #pragma warning restore CS0168
