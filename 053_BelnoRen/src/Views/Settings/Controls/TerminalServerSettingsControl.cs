@@ -384,7 +384,7 @@ namespace BelnoRen.Views.Settings.Controls
             string folderWinNT = "C:\\WINNT";
             string folderDocumentsAndSettings = "C:\\DOCUMENTS AND SETTINGS";
             string chosenFolderName_Uppercase = chosenFolderName.ToUpper();
-            bool check9418 = false;
+            bool folderAccepted = false;
 
             // Adding the trailing backslash keeps a folder whose name only starts with WINDOWS,
             // such as C:\WINDOWSX, from counting as inside C:\WINDOWS.
@@ -404,10 +404,10 @@ namespace BelnoRen.Views.Settings.Controls
             }
             else
             {
-                check9418 = true;
+                folderAccepted = true;
             }
 
-            return check9418;
+            return folderAccepted;
         }
 
         private void simpleButton1_Click(object sender, EventArgs e)
