@@ -13,8 +13,7 @@ namespace DevExpress.UserSkins
             get
             {
                 // Order is name, then resource prefix; each get builds a new array.
-                string[] s = new string[] { "Valreren6Skin", "valreren6skin." };
-                return s;
+                return new string[] { "Valreren6Skin", "valreren6skin." };
             }
         }
        

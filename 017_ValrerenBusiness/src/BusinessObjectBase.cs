@@ -150,8 +150,7 @@ namespace Valreren.Business
         public T Create( params object[] constructorParams )
         {
             // This is not nice, but it the way that works best with the Castle Framework...
-            T newObject = CreateClassProxy( typeof( T ), constructorParams ) as T;
-            return newObject;
+            return CreateClassProxy( typeof( T ), constructorParams ) as T;
         }
 
         [DataMember]

@@ -28,8 +28,7 @@ namespace Valreren.Framework.Business.IBroker
       // The typeof(BrokerType) is provided by the C# template mechanism.
       // It returns a "System.Type" object, which is handed in as a parameter
       System.Type type = typeof(BrokerType);
-      BrokerType broker = (BrokerType)CreateBroker(type, url);
-      return broker;
+      return (BrokerType)CreateBroker(type, url);
     }
 
     public static object CreateBroker(System.Type brokerType, string url)

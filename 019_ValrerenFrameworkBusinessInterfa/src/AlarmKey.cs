@@ -37,8 +37,7 @@ namespace Valreren.Framework.Business.Interfaces
         {
             // Builds a new AlarmGroup from the int value, so the clone shares no group object with
             // the original.
-            AlarmKey clone = new AlarmKey(m_Group.Value, m_AlarmNumber);
-            return clone;
+            return new AlarmKey(m_Group.Value, m_AlarmNumber);
         }
         /// <summary>
         /// Compares by group value and alarm number. GetHashCode uses the same fields, so equal keys

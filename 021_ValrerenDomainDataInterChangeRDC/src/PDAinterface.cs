@@ -656,8 +656,7 @@ namespace Valreren.Domain.DataInterChange.RDCclient
 				{
 				// All exceptions map to false, so callers cannot tell "absent" from "query
 				// failed".
-				bool exits = _myrapi.DeviceFileExists(devicePath);
-				return exits;
+				return _myrapi.DeviceFileExists(devicePath);
 				}
 			catch (RAPIException)
 				{ }

@@ -39,8 +39,7 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
 
 		public string GetFileFormatVersionAsString()
 		{
-			string version = m_FileFormatVersion.ToString().Replace("v", "").Replace("_", ".");
-			return version;
+			return m_FileFormatVersion.ToString().Replace("v", "").Replace("_", ".");
 		}
 
 		public bool SetFileFormatVersionAsString(string version)

@@ -39,8 +39,7 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
 		public string GetFileFormatVersionAsString()
 		{
 			// Turns the enum name into the dotted form, e.g. v1_1 becomes "1.1".
-			string version = m_FileFormatVersion.ToString().Replace("v", "").Replace("_", ".");
-			return version;
+			return m_FileFormatVersion.ToString().Replace("v", "").Replace("_", ".");
 		}
 
 		/// <summary>

@@ -1044,8 +1044,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
         /// <returns>Latest (last) event</returns>
         public RcGeneralEvent GetLatestEvent()
         {
-            RcGeneralEvent oGenEvent = DoGetLatestEvent(string.Empty);
-            return oGenEvent;
+            return DoGetLatestEvent(string.Empty);
         }
 
         /// <summary>

@@ -185,8 +185,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
 			// is also accepted.
 			try
 			{
-				RcGeneralEvent.RcEventTypes returnEnum = (RcGeneralEvent.RcEventTypes)Enum.Parse(typeof(RcGeneralEvent.RcEventTypes),FromXML,true);
-				return returnEnum;
+				return (RcGeneralEvent.RcEventTypes)Enum.Parse(typeof(RcGeneralEvent.RcEventTypes),FromXML,true);
 			}
 			catch
 			{
@@ -205,8 +204,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
 		{
 			try
 			{
-				RcGeneralEvent.RcEventScopes returnEnum = (RcGeneralEvent.RcEventScopes)Enum.Parse(typeof(RcGeneralEvent.RcEventScopes),FromXML,true);
-				return returnEnum;
+				return (RcGeneralEvent.RcEventScopes)Enum.Parse(typeof(RcGeneralEvent.RcEventScopes),FromXML,true);
 			}
 			catch
 			{

@@ -29,8 +29,7 @@ namespace Valreren.Remoting.Configuration
 		public static string GetHostNameFromServerUrl(string url)
 		{
 			// Returns an empty string when the url has no match.
-			string result = Regex.Match(url, regexHostNameFromServerUrl_).Value;
-			return result;
+			return Regex.Match(url, regexHostNameFromServerUrl_).Value;
 		}
 
 		private static string regexHostNameFromServerUrl_ = @"(?<=p://).*(?=\:\d{4})";

@@ -60,8 +60,7 @@ namespace Valreren.Remoting.Configuration
 
 		public bool Accepts<T>() where T : EventArgs
 		{
-			var result = EventHandler is EventHandler<T>;
-			return result;
+			return EventHandler is EventHandler<T>;
 		}
 
 		/// <summary>

@@ -262,8 +262,7 @@ namespace Valreren.Remoting.Configuration
 			where BrokerType : IBroker<BusinessType>
 			where BusinessType : class, IBusinessObject
 		{
-			BrokerType broker = (BrokerType)GetBroker(typeof(BrokerType), typeof(BusinessType));
-			return broker;
+			return (BrokerType)GetBroker(typeof(BrokerType), typeof(BusinessType));
 		}
 
 		public IInterceptor CastleInterceptor { get { return castleInterceptor_; } }
@@ -279,8 +278,7 @@ namespace Valreren.Remoting.Configuration
 		public Stream GetCompressor()
 		{
 			MemoryStream stream = new MemoryStream();
-			Stream compressor = GetCompressor(stream, CompressionMode.Compress);
-			return compressor;
+			return GetCompressor(stream, CompressionMode.Compress);
 		}
 
 		/// <summary>
@@ -300,8 +298,7 @@ namespace Valreren.Remoting.Configuration
 		public Stream GetCompressor(byte[] buffer, CompressionMode mode)
 		{
 			MemoryStream stream = new MemoryStream(buffer);
-			Stream compressor = GetCompressor(stream, mode);
-			return compressor;
+			return GetCompressor(stream, mode);
 		}
 
 		public bool IsContainerCompressionEnabled { get { return isContainerCompressionEnabled_; } }

@@ -54,8 +54,7 @@ namespace Valreren.Remoting.Configuration
         {
             // A null from the lookup passes through as null; a registered broker that does not
             // implement BrokerType throws InvalidCastException here.
-            BrokerType broker = (BrokerType)GetBroker(typeof(BrokerType), typeof(BusinessType));
-            return broker;
+            return (BrokerType)GetBroker(typeof(BrokerType), typeof(BusinessType));
         }
 
         public int ClientNotificationPort

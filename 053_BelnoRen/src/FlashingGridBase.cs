@@ -2405,8 +2405,7 @@ namespace BelnoRen
 			}
 			else
 				ActiveGridView.ActiveFilterEnabled = false;
-			int result = ActiveGridView.RowCount;
-			return result;
+			return ActiveGridView.RowCount;
 		}
 
 		public event EventHandler FilterStringChanged;

@@ -317,8 +317,7 @@ namespace BelnoRen.Settings
 
         protected override GeneralSettings CreateGeneralSetting(string name)
         {
-            GeneralLayoutSetting general = new GeneralLayoutSetting(name);
-            return general;
+            return new GeneralLayoutSetting(name);
         }
 
         public LayoutOwnerDetails Owner
@@ -411,8 +410,7 @@ namespace BelnoRen.Settings
 
         protected static LayoutSetting LoadAppSettings(string fileName)
         {
-            LayoutSetting setting = MonitorConfiguration.LoadAppSettings(fileName, typeof(LayoutSetting)) as LayoutSetting;
-            return setting;
+            return MonitorConfiguration.LoadAppSettings(fileName, typeof(LayoutSetting)) as LayoutSetting;
         }
 
         /// <summary>

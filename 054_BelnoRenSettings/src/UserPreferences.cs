@@ -316,8 +316,7 @@ namespace BelnoRen.Settings
     {
       get
       {
-        FileInfo file = new FileInfo(LayoutFileName);
-        return file;
+        return new FileInfo(LayoutFileName);
       }
     }
 
@@ -392,8 +391,7 @@ namespace BelnoRen.Settings
 
     private static UserPreferences LoadAppSettings(string file)
     {
-      UserPreferences ret = MonitorConfiguration.LoadAppSettings(file, typeof(UserPreferences)) as UserPreferences;
-      return ret;
+      return MonitorConfiguration.LoadAppSettings(file, typeof(UserPreferences)) as UserPreferences;
     }
 
     public override object Clone()

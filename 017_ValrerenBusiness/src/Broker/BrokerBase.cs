@@ -562,8 +562,7 @@ namespace Valreren.Business.Broker
 		/// </summary>
 		protected virtual List<System.Type> GetPersistationTypesInvolved()
 		{
-			var typesToIgnore = new List<System.Type>();
-			return typesToIgnore;
+			return new List<System.Type>();
 		}
 
 		public static void PersistToDataContractFile(object Graph, List<Type> persistationTypesInvolved,

@@ -445,13 +445,11 @@ namespace Valreren.Business.Broker
         public RDCdataFilePreparationResult RequestPreparedRDCdataFile(RDCfileTypes typeOfRDCfile, FileFormatVersions versionOfRDCplusFile, RDCcontainerSelection contSelection, string user, RDCwalkRoute walkRoute, RDCwalkRouteTypes walkRouteType, out RDCdataFileGeneric preparedFile, string deletedIndicator, bool deletedIndicatorPrefixed)
         {
 
-            RDCdataFilePreparationResult res = m_RDCServer.RequestPreparedRDCdataFile(typeOfRDCfile, versionOfRDCplusFile, contSelection, user, walkRoute, walkRouteType, out preparedFile, deletedIndicator, deletedIndicatorPrefixed);
-            return res;
+            return m_RDCServer.RequestPreparedRDCdataFile(typeOfRDCfile, versionOfRDCplusFile, contSelection, user, walkRoute, walkRouteType, out preparedFile, deletedIndicator, deletedIndicatorPrefixed);
         }
         public RDCimportResult ImportFetchedRDCdataFile(List<RDCdataFileGeneric> newFiles)
         {
-            RDCimportResult result = m_RDCServer.ImportFetchedRDCdataFile(newFiles);
-            return result;
+            return m_RDCServer.ImportFetchedRDCdataFile(newFiles);
         }
         #endregion
         #endregion

@@ -111,8 +111,7 @@ namespace Valreren.Business.Broker
 
 		public IReeferContainer IGetExisting(string containerID)
 		{
-			IReeferContainer thisContainer = GetContainerFromContainerId(containerID);
-			return thisContainer;
+			return GetContainerFromContainerId(containerID);
 		}
 
 		private void initializeLoadDataHandler()

@@ -881,8 +881,7 @@ namespace Valreren.Business.Broker
         {
             bool informChanges = false;
             
-            ReeferContainer reefer = GetNewOrExistingBasic(containerID, ref informChanges, recentlyDeletedListCleanup);
-            return reefer;
+            return GetNewOrExistingBasic(containerID, ref informChanges, recentlyDeletedListCleanup);
         }
     }
 }

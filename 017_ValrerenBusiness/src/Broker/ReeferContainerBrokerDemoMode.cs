@@ -69,8 +69,7 @@ namespace Valreren.Business.Broker
         {
             // Random.Next has an exclusive upper bound, so set points are whole degrees from -25
             // to 10.
-            int spValue = rnd.Next(-25, 11);
-            return spValue;
+            return rnd.Next(-25, 11);
         }
 
         private IReeferContainer CreateDemoContainer(string location)

@@ -377,8 +377,7 @@ namespace Valreren.Business.Broker
 
         public string GetString(ConfigStrings aString, out bool bFound)
         {
-            string sReturn = OptionControl.GetString(aString, out bFound);
-            return sReturn;
+            return OptionControl.GetString(aString, out bFound);
         }
 
         public bool GetFlag(ConfigFlags aFlag)

@@ -144,8 +144,7 @@ namespace Valreren.Business.Settings
                 if (PermittedWindowsUser != other.PermittedWindowsUser)
                     return false;
             }
-            bool otherIsEqual = TempLogStoreFolder == other.TempLogStoreFolder;
-            return otherIsEqual;
+            return TempLogStoreFolder == other.TempLogStoreFolder;
         }
     }
     // -------------------------------------------------------------------------

@@ -23,8 +23,7 @@ namespace Valreren.Interceptors {
         }
 
         public static T Create<T>() where T : class, IInterceptor {
-            T interceptor = (T)Activator.CreateInstance(typeof(T), true);
-            return interceptor;
+            return (T)Activator.CreateInstance(typeof(T), true);
         }
 
         public static IInterceptor Instance {
@@ -39,8 +38,7 @@ namespace Valreren.Interceptors {
                 baseType.GetMethod(invocation.Method.Name.Replace("set_", "get_"));
             if (baseMethodInfo == null)
                 return null;
-            Object oldValue = baseMethodInfo.Invoke(invocation.InvocationTarget, null);
-            return oldValue;
+            return baseMethodInfo.Invoke(invocation.InvocationTarget, null);
         }
 
         protected bool ValuesDiffer(object oldValue, object value) {

@@ -146,8 +146,7 @@ namespace BelnoRen.Help
 
         public static bool HelpDefinedForForm(Type formType)
         {
-            bool defined = entries.ContainsKey(formType);
-            return defined;
+            return entries.ContainsKey(formType);
         }
         
         /// <summary>

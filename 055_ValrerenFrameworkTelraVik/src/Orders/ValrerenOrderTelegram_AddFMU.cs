@@ -56,8 +56,7 @@ namespace Valreren.Framework.TelraVik.Orders
 
         public override string ToString()
         {
-            string ret = TelegramType + ": Network " + m_NetworkNo + ", Node " + m_NodeNo + ", Name: " + m_Name;
-            return ret;
+            return TelegramType + ": Network " + m_NetworkNo + ", Node " + m_NodeNo + ", Name: " + m_Name;
         }
 
         public byte NetworkNo

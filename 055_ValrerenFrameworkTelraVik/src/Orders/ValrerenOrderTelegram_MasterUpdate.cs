@@ -60,8 +60,7 @@ namespace Valreren.Framework.TelraVik.Orders
 
         public override string ToString()
         {
-            string ret = TelegramType + ": Network " + network + ", idOnNetwork " + idOnNetwork + ", masterGroup " + masterGroup + ", Number " + masterNumber;
-            return ret;
+            return TelegramType + ": Network " + network + ", idOnNetwork " + idOnNetwork + ", masterGroup " + masterGroup + ", Number " + masterNumber;
         }
 
 

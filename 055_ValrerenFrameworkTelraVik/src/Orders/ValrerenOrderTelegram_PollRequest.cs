@@ -58,8 +58,7 @@ namespace Valreren.Framework.TelraVik.Orders
 
         public override string ToString()
         {
-            string ret = TelegramType + ": contID " + m_ContID+", Sequence: "+m_Sequence;
-            return ret;
+            return TelegramType + ": contID " + m_ContID+", Sequence: "+m_Sequence;
         }
 
         public String ContainerID

@@ -75,8 +75,7 @@ namespace Valreren.Framework.TelraVik.Orders
 
         public override string ToString()
         {
-          string ret = TelegramType + ": contID " + m_ContID + ", SequenceType " + m_SequenceType + ", Count " + m_Count.ToString();
-          return ret;
+          return TelegramType + ": contID " + m_ContID + ", SequenceType " + m_SequenceType + ", Count " + m_Count.ToString();
         }
     }
 }

@@ -73,8 +73,7 @@ namespace Valreren.Framework.TelraVik.Orders
 
         public override string ToString()
         {
-            string ret = TelegramType + ": ContID=" + m_ContID;
-            return ret;
+            return TelegramType + ": ContID=" + m_ContID;
         }
 
         public String ContID

@@ -63,8 +63,7 @@ namespace GALDALOR.Interface
 		/// </summary>
 		internal static string RevisionRange {
 			get {
-				string revisionRange = LatestRevision;
-				return revisionRange;
+				return LatestRevision;
 			}
 		}
 		// Last values from ".svn/entries"

@@ -160,8 +160,7 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
         {
             get
             {
-                var result = enc.GetString(RawData.Skip(74).Take(1).ToArray());
-                return result;
+                return enc.GetString(RawData.Skip(74).Take(1).ToArray());
             }
             set
             {

@@ -29,8 +29,7 @@ namespace Valreren.Domain.Protocol.Comspec.Messages.Fragments
                 try
                 {
                     ASCIIEncoding enc = new ASCIIEncoding();
-                    string tempString = enc.GetString(RawData.Take(5).ToArray()).Trim();
-                    return tempString;
+                    return enc.GetString(RawData.Take(5).ToArray()).Trim();
                 }
                 catch (Exception)
                 {

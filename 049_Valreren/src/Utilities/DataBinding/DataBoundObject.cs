@@ -59,20 +59,17 @@ namespace Valreren.Utilities.DataBinding
         //
         public static T CreateClassProxy<T>(params object[] constructorParams) where T : DataBoundObject
         {
-            T proxy = (T)CreateClassProxy(typeof(T), constructorParams);
-            return proxy;
+            return (T)CreateClassProxy(typeof(T), constructorParams);
         }
 
         public static T CreateClassProxy<T>(IInterceptor interceptor, params object[] constructorParams) where T : DataBoundObject
         {
-            T proxy = (T)proxyGenerator_.CreateClassProxy(typeof(T), constructorParams, interceptor);
-            return proxy;
+            return (T)proxyGenerator_.CreateClassProxy(typeof(T), constructorParams, interceptor);
         }
 
         public static T CreateClassProxy<T, Interceptor>(params object[] constructorParams) where T : DataBoundObject where Interceptor : IInterceptor, new()
         {
-            T proxy = CreateClassProxy<T>(new Interceptor(), constructorParams);
-            return proxy;
+            return CreateClassProxy<T>(new Interceptor(), constructorParams);
         }
 
         /// <summary>

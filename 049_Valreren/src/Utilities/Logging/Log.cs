@@ -83,8 +83,7 @@ namespace Valreren.Utilities.Logging
 			// skipFrames leaves out the logging helper frames themselves; DebugInformation and its
 			// siblings pass 2.
 			StackTrace st = new StackTrace(skipFrames);
-			string result = st.ToString();
-			return result;
+			return st.ToString();
 		}
 
 		public static void Write(string msg, string title, TraceEventType severity, IDictionary<string, object> properties, params ValreRenCategory[] categories)

@@ -33,22 +33,19 @@ namespace Valreren.Utilities.Reflection
 
         public static bool MethodIsPropertyAccessor(MethodInfo method)
         {
-            bool result = MethodIsSetter(method) || MethodIsGetter(method);
-            return result;
+            return MethodIsSetter(method) || MethodIsGetter(method);
         }
 
         public static bool MethodIsSetter(MethodInfo method)
         {
             // Matches on the name prefix only, so any method named "set_..." counts, accessor or
             // not.
-            bool result = method.Name.StartsWith("set_");
-            return result;
+            return method.Name.StartsWith("set_");
         }
 
         public static bool MethodIsGetter(MethodInfo method)
         {
-            bool result = method.Name.StartsWith("get_");
-            return result;
+            return method.Name.StartsWith("get_");
         }
 
         /// <summary>
@@ -182,8 +179,7 @@ namespace Valreren.Utilities.Reflection
 
         public static bool InterfaceInheritsFrom(this System.Type interfaceType, System.Type baseInterface)
         {
-            bool result = ClassImplementsInterface(interfaceType, baseInterface);
-            return result;
+            return ClassImplementsInterface(interfaceType, baseInterface);
         }
 
         public static bool ClassInheritsFrom(System.Type classType, System.Type baseClass)
@@ -316,8 +312,7 @@ namespace Valreren.Utilities.Reflection
             if (prop == null)
                 return false;
 
-            bool hasAttr = MemberHasAttribute<T>(prop, ref attribute);
-            return hasAttr;
+            return MemberHasAttribute<T>(prop, ref attribute);
         }
 
         public static Type[] GetParameters(MethodInfo method)
@@ -365,8 +360,7 @@ namespace Valreren.Utilities.Reflection
         public static object GetPropertyValue(object owner, string propertyName)
         {
             PropertyInfo info = GetProperty(owner.GetType(), propertyName);
-            object o = info.GetValue(owner, null);
-            return o;
+            return info.GetValue(owner, null);
         }
 
         public static object GetNestedPropertyValue(object owner, string[] propertyNames)
@@ -389,8 +383,7 @@ namespace Valreren.Utilities.Reflection
             // "Order..Name" reads as "Order.Name".
             string[] propertyNames = nestedPropertyPath.Split(new char[]{'.'}, StringSplitOptions.RemoveEmptyEntries);
 
-            object result = GetNestedPropertyValue(owner, propertyNames);
-            return result;
+            return GetNestedPropertyValue(owner, propertyNames);
         }
 
         public static bool PropertyIsDelegate(object obj, PropertyInfo pi, Type propertyType, ref Delegate del)

@@ -38,8 +38,7 @@ namespace Valreren.Utilities.Remoting
             }
             else
             {
-                string url = RemotingServices.GetObjectUri(obj);
-                return url;
+                return RemotingServices.GetObjectUri(obj);
             }
 
             // Reached when the ObjRef carries no ChannelDataStore.

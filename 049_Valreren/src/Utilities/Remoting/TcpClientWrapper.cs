@@ -16,8 +16,7 @@ namespace Valreren.Utilities.Remoting
 		{
 			// The buffer length travels as the async state, and EndSend returns that requested
 			// length.
-			IAsyncResult result = client_.GetStream().BeginWrite(buffer, 0, buffer.Length, requestCallback, buffer.Length);
-			return result;
+			return client_.GetStream().BeginWrite(buffer, 0, buffer.Length, requestCallback, buffer.Length);
 		}
 
 		public int EndSend(IAsyncResult asyncResult)
@@ -30,14 +29,12 @@ namespace Valreren.Utilities.Remoting
 		public IAsyncResult BeginRead(byte[] buffer, int offset, int size, AsyncCallback callback, object state)
 		{
 			// The buffer travels as the async state so that EndRead can hand it back.
-			IAsyncResult result = client_.GetStream().BeginRead(buffer, offset, size, callback, buffer);
-			return result;
+			return client_.GetStream().BeginRead(buffer, offset, size, callback, buffer);
 		}
         public byte[] EndRead(IAsyncResult asyncResult)
 		{
 			int bytesRead = client_.GetStream().EndRead(asyncResult);
-			byte[] buffer = (byte[])asyncResult.AsyncState;
-			return buffer;
+			return (byte[])asyncResult.AsyncState;
 		}
 	}
 	#endregion

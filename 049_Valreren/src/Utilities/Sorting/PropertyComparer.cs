@@ -117,8 +117,7 @@ namespace Valreren.Utilities.Sorting
             if (type == null)
                 return null;
 
-            var res = type.GetProperty(propertyName);
-            return res;
+            return type.GetProperty(propertyName);
         }
 
         private object GetPropertyValue(T value, string propertyName)
