@@ -79,7 +79,7 @@ namespace Valreren.Framework.Business.Interfaces
                 // Values equal to or above the bottom fall through to m_BottomPriority, which
                 // gives the bottom itself.
                 if (Enum.IsDefined(typeof(AlarmPriorityEnum), startPriority))
-                    return (int) startPriority;
+                    return startPriority;
                 else
                     return m_TopPriority;
             }

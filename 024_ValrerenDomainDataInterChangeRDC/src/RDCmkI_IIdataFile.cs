@@ -24,7 +24,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             DataWasUpdatedButSourceConflict = 7
         }
 
-        static char sep = (char)(';');
+        static char sep = ';';
 
         #region Methods
         /// <summary>
@@ -138,7 +138,7 @@ namespace Valreren.Domain.DataInterChange.RDCserver
             // exact count is checked after the split.
             if (GetNoOfSeparators(fileLine, separator[0]) < 10)//only 10 separators for records with power 1 and ambient
             {
-                separator[0] = (char)',';
+                separator[0] = ',';
                 if (GetNoOfSeparators(fileLine, separator[0]) < 10)//but RDC Mk I server uses ',' a separator
                 {
                     ignoredRec = new RDCignoredContainerRecord("", RDCdataFileRecordIgnoreReason.fileParsingProblem, fileLine, "");

@@ -29,7 +29,7 @@ namespace Valreren.Domain.TechnicalServices.DataInterchange
 		/// </remarks>
 		public ServerController()
 		{
-			server=new Server(( ProtocolVersion )ProtocolVersion.V1_4, System.Net.IPAddress.Any);
+			server=new Server(ProtocolVersion.V1_4, System.Net.IPAddress.Any);
 			server.connections.OnClear += new Domain.Protocol.Comspec.Queues.EventDictionary<Guid, ConnectionState>.OnClearHandler(connections_OnClear);
 			server.connections.OnRemove += new Domain.Protocol.Comspec.Queues.EventDictionary<Guid, ConnectionState>.OnRemoveHandler(connections_OnRemove);
 			server.connections.OnAdd += new Domain.Protocol.Comspec.Queues.EventDictionary<Guid, ConnectionState>.OnAddHandler(connections_OnAdd);

@@ -35,7 +35,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                 // Subcondition references are row indexes into the same Conditions table, not key
                 // values, so reordering or deleting rows changes which row is used. A reference
                 // that points back up the chain recurses without end.
-                ConditionsDataSet.ConditionsRow subcondition1 = m_ConditionsRow.Table.Rows[(int)m_ConditionsRow.Subcondition1Ref] as ConditionsDataSet.ConditionsRow;
+                ConditionsDataSet.ConditionsRow subcondition1 = m_ConditionsRow.Table.Rows[m_ConditionsRow.Subcondition1Ref] as ConditionsDataSet.ConditionsRow;
                 ActionCondition actonCondition = new ActionCondition(subcondition1);
                 // The nested condition forwards its requests through this instance so that one
                 // outer subscriber answers operands for the whole tree.
@@ -50,7 +50,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
             // If subcondition 2 is set and evaluates false, then there is no need to continue
             if (!m_ConditionsRow.IsSubcondition2RefNull())
             {
-                ConditionsDataSet.ConditionsRow subcondition2 = m_ConditionsRow.Table.Rows[(int)m_ConditionsRow.Subcondition2Ref] as ConditionsDataSet.ConditionsRow;
+                ConditionsDataSet.ConditionsRow subcondition2 = m_ConditionsRow.Table.Rows[m_ConditionsRow.Subcondition2Ref] as ConditionsDataSet.ConditionsRow;
                 ActionCondition actonCondition = new ActionCondition(subcondition2);
                 actonCondition.OperandNeeded += OnOperandNeeded;
                 Result = actonCondition.Evaluate();

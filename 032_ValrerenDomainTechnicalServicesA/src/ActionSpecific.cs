@@ -78,7 +78,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                 // ParametersRef is a row index. The same field indexes the e-mail parameter table
                 // for e-mail actions and the IO parameter table for output actions. An index out
                 // of range throws rather than giving null.
-                emailNotificationParms = m_ActionConfig.EmailNotificationParms.SendEmailNotificationParameters.Rows[(int)m_ActionSpec.ParametersRef] as EmailNotificationDataSet.SendEmailNotificationParametersRow;
+                emailNotificationParms = m_ActionConfig.EmailNotificationParms.SendEmailNotificationParameters.Rows[m_ActionSpec.ParametersRef] as EmailNotificationDataSet.SendEmailNotificationParametersRow;
                 if (emailNotificationParms==null || !emailNotificationParms.EmailCommonParametersRow.EmailNotificationEnabled)
                 {
                     if (emailNotificationParms == null)
@@ -95,7 +95,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
             if (!m_ActionSpec.ActionEnabled) return ActionSpecificReturnCodes.ActionNotEnabled;
 
             // ConditionRef is also a row index, here into the Conditions table.
-            ConditionsDataSet.ConditionsRow conditionsRow = m_ActionConfig.Conditions.Conditions.Rows[(int)m_ActionSpec.ConditionRef] as ConditionsDataSet.ConditionsRow;
+            ConditionsDataSet.ConditionsRow conditionsRow = m_ActionConfig.Conditions.Conditions.Rows[m_ActionSpec.ConditionRef] as ConditionsDataSet.ConditionsRow;
             ActionCondition condition = new ActionCondition(conditionsRow);
             condition.OperandNeeded += OnOperandNeeded;
             bool conditionTrue = condition.Evaluate();
@@ -115,7 +115,7 @@ namespace Valreren.Domain.TechnicalServices.ActionsServer
                 }
                 else 
                 {
-                    IOparametersDataSet.IOparametersRow iOParms = m_ActionConfig.VariousParameters.IOparameters.Rows[(int)m_ActionSpec.ParametersRef] as IOparametersDataSet.IOparametersRow;
+                    IOparametersDataSet.IOparametersRow iOParms = m_ActionConfig.VariousParameters.IOparameters.Rows[m_ActionSpec.ParametersRef] as IOparametersDataSet.IOparametersRow;
                     if (iOParms == null) return ActionSpecificReturnCodes.Error;
 
                     if (m_ActionSpec.ActionTypeRow.UniqueName.Equals(ActionTypeTags.DigitalOutputAlarmSet.ToString()))

@@ -724,7 +724,7 @@ namespace Valreren.Framework.TelraVik
 					 // Tick cancels and counts the rest.
 					 foreach (TelegramQueueElement tel in OutstandingTelegramElements)
 					 {
-						element = (TelegramQueueElement)tel;
+						element = tel;
 						element.CanceledByUser = true;
 						if (!waitForTimeout)
 						{
@@ -736,7 +736,7 @@ namespace Valreren.Framework.TelraVik
 				// The CancelTelegram events are raised only after the lock scope has ended.
 				foreach (TelegramQueueElement tel in replay)
 				{
-					element = (TelegramQueueElement)tel;
+					element = tel;
 					Cancel(element, CancelReason.CancelledByUser);
 				}
 			}

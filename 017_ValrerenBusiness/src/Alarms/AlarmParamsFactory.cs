@@ -77,7 +77,7 @@ namespace Valreren.Business.Alarms
                         xmlwriter.WriteStartElement(c_Alarm);
                         xmlwriter.WriteAttributeString(c_AlarmNo, alarm.Key.ToString());
                         if (alarm.Value.Priority == null) defaultPriority = -1;
-                        else defaultPriority = (int)alarm.Value.Priority.Value;
+                        else defaultPriority = alarm.Value.Priority.Value;
                         xmlwriter.WriteAttributeString(c_DefaultPriority, defaultPriority.ToString());
 
                         if (alarm.Value.ActionCategory == null) actionCategory = -1;

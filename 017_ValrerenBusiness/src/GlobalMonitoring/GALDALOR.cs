@@ -409,7 +409,7 @@ namespace GlobalMonitoring
             {
                 // COM-port and RS2LAN nodes are left out. The cast assumes every node is a
                 // DanbussNode.
-                if (!((bool)((node as DanbussNode).IsComPort || (node as DanbussNode).IsRS2LAN)))
+                if (!((node as DanbussNode).IsComPort || (node as DanbussNode).IsRS2LAN))
                     WriteDanbussNodeSection(writer, node);
             }
 
@@ -763,7 +763,7 @@ namespace GlobalMonitoring
                 writer.WriteStartElement("Number");
                 writer.WriteAttributeString("Name", name);
                 // Uses ToString, so the output follows the en-US culture set in WriteXMLFile.
-                writer.WriteString(((object)iDataPoint.ObjectValue).ToString());
+                writer.WriteString(iDataPoint.ObjectValue.ToString());
                 writer.WriteEndElement();
             }
         }

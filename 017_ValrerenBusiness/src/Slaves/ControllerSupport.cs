@@ -84,7 +84,7 @@ namespace Valreren.Business.Slaves
 						activationParams.ClassName = className;
 						// ReadController creates this inner map before reading any Operation, so
 						// the lookup finds it.
-						Dictionary<string, ActivationParams> pairs =(Dictionary<string, ActivationParams>)m_Commands[controllerName];
+						Dictionary<string, ActivationParams> pairs =m_Commands[controllerName];
 						pairs[op] = activationParams;
 					}
 				}

@@ -111,7 +111,7 @@ namespace BelnoRen.Views
 
             if (targetContainers.Count == 1)
             {
-                cont = (IReeferContainer)targetContainers[0];
+                cont = targetContainers[0];
 
                 ReeferControllerType crt = ReeferControllerType.Unknown;
                 object data = cont.GetDataPointValue(ContainerDataPoint.Generic_General_ControllerType);

@@ -273,8 +273,8 @@ namespace BelnoRen.Views
             PictureCheckEdit.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Style16;
             // The image list keys index 0 as Online16.bmp and index 1 as Offline16.bmp, so
             // reordering the list swaps the checked and unchecked pictures of the Online column.
-            PictureCheckEdit.PictureChecked = (Image)imageList1.Images[0];     // Green ball 
-            PictureCheckEdit.PictureUnchecked = (Image)imageList1.Images[1];   // Magenta ball
+            PictureCheckEdit.PictureChecked = imageList1.Images[0];     // Green ball 
+            PictureCheckEdit.PictureUnchecked = imageList1.Images[1];   // Magenta ball
 
             this.m_gridControl.RepositoryItems.Add(PictureCheckEdit);
 

@@ -38,7 +38,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 
             // Two-second timeout; Int16.MaxValue is passed as the same argument in both requests
             // here.
-            return new ContainerTelegramRequest(TelegramCommandType.StandardCommand, TimeSpan.FromSeconds(2), (short)Int16.MaxValue, RCDCommand.NEW_CONTAINER_ID, m_NewContainerID);
+            return new ContainerTelegramRequest(TelegramCommandType.StandardCommand, TimeSpan.FromSeconds(2), Int16.MaxValue, RCDCommand.NEW_CONTAINER_ID, m_NewContainerID);
         }
 
         protected virtual SequenceStatus HandleTel_ChangeContainerID(ContainerTelegramReply reply)
@@ -175,7 +175,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
             replyhandler = this.HandleTel_ChangeSetpoint;
             ReportProgress("Transmitting \"Change Setpoint\" message");
 
-            return new ContainerTelegramRequest(TelegramCommandType.StandardCommand, TimeSpan.FromSeconds(2), (short)Int16.MaxValue, RCDCommand.NEW_CONTROL_SETPT, DoubleToHex(m_NewSetpoint));
+            return new ContainerTelegramRequest(TelegramCommandType.StandardCommand, TimeSpan.FromSeconds(2), Int16.MaxValue, RCDCommand.NEW_CONTROL_SETPT, DoubleToHex(m_NewSetpoint));
         }
 
         protected virtual SequenceStatus HandleTel_ChangeSetpoint(ContainerTelegramReply reply)

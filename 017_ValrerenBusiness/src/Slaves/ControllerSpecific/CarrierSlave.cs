@@ -379,7 +379,7 @@ namespace Valreren.Business.Slaves.ControllerSpecific
                     if (HexUtils.TryGetShortFromAsciiHex(data, 3, out rtspVal, 0.01, -100.0, 100.0))
                         Owner.UpdateDatapointValue(ContainerDataPoint.MeasuredTemperatureRTSP, rtspVal, true, ErrorState.OK);
                     else
-                        Owner.UpdateDatapointValue(ContainerDataPoint.MeasuredTemperatureRTSP, (int)0, true, ErrorState.NotAvailable);
+                        Owner.UpdateDatapointValue(ContainerDataPoint.MeasuredTemperatureRTSP, 0, true, ErrorState.NotAvailable);
 
                 }
                 // The status and defrost handling of the base runs only after the RTSP step.

@@ -130,16 +130,16 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       {
         // Example: raw 2600 gives (26.0 - 25.0) * 5.0 = 5.0, raw 2500 gives 0.0, and raw 2480
         // gives -1.0. A raw 0 leaves the datapoint untouched.
-        Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.SuppressTemperature, (suppressFlowInt / 100.0 - 25.0) * 5.0, true, ErrorState.Valid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.SuppressTemperature, (suppressFlowInt / 100.0 - 25.0) * 5.0, true, ErrorState.Valid);
       }
 
       if (returnFlowInt != 0)
       {
         // 4095 writes 0 with ErrorState.None rather than a converted temperature.
         if (returnFlowInt == 4095)
-          Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_Measurement_ReturnTemp, (object)0, true, ErrorState.None);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, (object)0, true, ErrorState.None);
         else
-          Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_Measurement_ReturnTemp, (returnFlowInt / 100.0 - 25.0) * 5.0, true, ErrorState.Valid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, (returnFlowInt / 100.0 - 25.0) * 5.0, true, ErrorState.Valid);
       }
 
       if (supplyFlowInt != 0)
@@ -147,9 +147,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         // Same rules as return: 0 leaves the value untouched, and 4095 writes 0 with
         // ErrorState.None.
         if (supplyFlowInt == 4095)
-          Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_Measurement_SupplyTemp, (object)0, true, ErrorState.None);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, (object)0, true, ErrorState.None);
         else
-          Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_Measurement_SupplyTemp, (supplyFlowInt / 100.0 - 25.0) * 5.0, true, ErrorState.Valid);
+          Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, (supplyFlowInt / 100.0 - 25.0) * 5.0, true, ErrorState.Valid);
       }
 
       //Combined bitfield
@@ -222,13 +222,13 @@ namespace Valreren.Business.Slaves.ControllerSpecific
       }
 
       if (containerMessage.Length > 0)        
-        Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.CM_ControllerMessage, containerMessage, true, ErrorState.Valid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.CM_ControllerMessage, containerMessage, true, ErrorState.Valid);
       else        
-        Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.CM_ControllerMessage, "", true, ErrorState.None);
+        Owner.UpdateDatapointValue(ContainerDataPoint.CM_ControllerMessage, "", true, ErrorState.None);
 
       // The defrost flag is written on every decoded reply, so it resets to false once bit 0
       // clears.
-      Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_General_Defrosting, (object)defrost, true, ErrorState.None);
+      Owner.UpdateDatapointValue(ContainerDataPoint.Generic_General_Defrosting, (object)defrost, true, ErrorState.None);
       
       return SequenceStatus.Idle; // no telegrams on auto requests
     }
@@ -270,9 +270,9 @@ namespace Valreren.Business.Slaves.ControllerSpecific
         suppressFlowDouble = (suppressFlowDouble - 3200.0) * 5.0 / 9.0;
         returnFlowDouble = (returnFlowDouble - 3200.0) * 5.0 / 9.0;
         supplyFlowDouble = (supplyFlowDouble - 3200.0) * 5.0 / 9.0;
-        Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.SuppressTemperature, suppressFlowDouble, true, ErrorState.Valid);
-        Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_Measurement_ReturnTemp, returnFlowDouble, true, ErrorState.Valid);
-        Owner.UpdateDatapointValue((ContainerDataPoint)ContainerDataPoint.Generic_Measurement_SupplyTemp, supplyFlowDouble, true, ErrorState.Valid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.SuppressTemperature, suppressFlowDouble, true, ErrorState.Valid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_ReturnTemp, returnFlowDouble, true, ErrorState.Valid);
+        Owner.UpdateDatapointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp, supplyFlowDouble, true, ErrorState.Valid);
       }
       return SequenceStatus.Idle; // no telegrams on auto requests
     }

@@ -153,7 +153,7 @@ namespace Valreren.Utilities.Collections
           {
             // Assigning by id updates only the dictionary; the bound list underneath does not gain
             // or replace an item.
-            objects_[id] = (T)value;
+            objects_[id] = value;
             Renumerate();
           }
         }
@@ -191,7 +191,7 @@ namespace Valreren.Utilities.Collections
 
       // The replaced item's dictionary slot is reused under its old id, so the new item is
       // reachable by the old id and not by its own.
-      T oldObject = this[index] as T;
+      T oldObject = this[index];
       objects_[oldObject.Id] = item;
 
       base.SetItem(index, item);
@@ -204,7 +204,7 @@ namespace Valreren.Utilities.Collections
     /// <param name="index">The zero-based index at which newItem should be inserted.</param>
     protected override void RemoveItem(int index)
     {
-      T item = this[index] as T;
+      T item = this[index];
       // The dictionary entry goes first so that ItemRemoved handlers, raised last, no longer find
       // the item by id.
       objects_.Remove(item.Id);

@@ -636,22 +636,22 @@ namespace BelnoRen.Views.ContainerDetails2
 
             foreach (DataRow item in m_dsLoadData.Tables[0].Rows)
             {
-                dr = (DataRow)item;
+                dr = item;
                 lDT.Add(dr);
             }
             foreach (DataRow item in m_dsMeasuredData.Tables[0].Rows)
             {
-                dr = (DataRow)item;
+                dr = item;
                 lDT.Add(dr);
             }
             foreach (DataRow item in m_dsOtherData.Tables[0].Rows)
             {
-                dr = (DataRow)item;
+                dr = item;
                 lDT.Add(dr);
             }
             foreach (DataRow item in m_dsCommunicationData.Tables[0].Rows)
             {
-                dr = (DataRow)item;
+                dr = item;
                 lDT.Add(dr);
             }
 

@@ -51,7 +51,7 @@ namespace ALVITIA.VALREREN6.LogicalView.Alarm
             using (SmartMonitor.Lock(this))
             {
                 m_alarmList.ListChanged += new ListChangedEventHandler(m_alarmList_ListChanged);
-                (((IBusinessObjectList<IAlarm>)m_alarmList) as BusinessObjectList<IAlarm>).ItemRemoved += new EventHandler<ItemRemovedEventArgs>(m_alarmList_ItemRemoved);
+                (m_alarmList as BusinessObjectList<IAlarm>).ItemRemoved += new EventHandler<ItemRemovedEventArgs>(m_alarmList_ItemRemoved);
                 // With system alarms only, container changes are not followed, so Location and
                 // UsersNote are not refreshed from container events.
                 if (!m_SystemAlarmsOnly)
