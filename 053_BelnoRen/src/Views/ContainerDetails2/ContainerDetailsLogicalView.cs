@@ -693,20 +693,20 @@ namespace BelnoRen.Views.ContainerDetails2
             switch (idp.Key)
             {
                 // Other Values
-                case (ContainerDataPoint)0:
-                case (ContainerDataPoint)4:
-                case (ContainerDataPoint)5:
-                case (ContainerDataPoint)6:
-                case (ContainerDataPoint)7:
-                case (ContainerDataPoint)20:
-                case (ContainerDataPoint)100001:
-                case (ContainerDataPoint)100002:
-                case (ContainerDataPoint)100003:
-                case (ContainerDataPoint)100004:
-                case (ContainerDataPoint)100005:
-                case (ContainerDataPoint)110000:
+                case ContainerDataPoint.Generic_General_ControllerType:
+                case ContainerDataPoint.Generic_General_ControllerManufacturer:
+                case ContainerDataPoint.Generic_General_ControllerSoftwareVersion:
+                case ContainerDataPoint.Generic_General_ControllerTime:
+                case ContainerDataPoint.Generic_General_ControllerSerial:
+                case ContainerDataPoint.Generic_General_ControllerHardwareVersion:
+                case ContainerDataPoint.ThermoKing_General_Last_Power_Off:
+                case ContainerDataPoint.ThermoKing_General_Power_On:
+                case ContainerDataPoint.ThermoKing_General_Unit_Id:
+                case ContainerDataPoint.ThermoKing_General_ControllerId:
+                case ContainerDataPoint.ThermoKing_General_UnitReengageTime:
+                case ContainerDataPoint.Carrier_General_HasExternalDatacorder:
                 case ContainerDataPoint.RDC_General_NoteText:
-                case (ContainerDataPoint)120001:
+                case ContainerDataPoint.RDC_General_LastUpdated:
                     decidedTable = 2;
                     break;
                 // LoadData
@@ -716,95 +716,95 @@ namespace BelnoRen.Views.ContainerDetails2
                 case ContainerDataPoint.Generic_LoadData_DischargePort:
                 case ContainerDataPoint.Generic_LoadData_FreeText:
                 case ContainerDataPoint.Generic_LoadData_NatureOfCargo:
-                case (ContainerDataPoint)5006:
+                case ContainerDataPoint.Generic_LoadData_Size:
                 case ContainerDataPoint.Generic_LoadData_Humidity:
                 case ContainerDataPoint.Generic_LoadData_CO2:
                 case ContainerDataPoint.Generic_LoadData_O2:
-                case (ContainerDataPoint)5010:
+                case ContainerDataPoint.Generic_LoadData_FreshAirExchangeRelative:
                 case ContainerDataPoint.Generic_LoadData_FreshAirExchangeAbsolute:
-                case (ContainerDataPoint)5012:
-                case (ContainerDataPoint)5013:
-                case (ContainerDataPoint)5014:
-                case (ContainerDataPoint)5015:
-                case (ContainerDataPoint)5016:
-                case (ContainerDataPoint)5017:
+                case ContainerDataPoint.Generic_LoadData_ClientCode:
+                case ContainerDataPoint.Generic_LoadData_FanSetting:
+                case ContainerDataPoint.Generic_LoadData_Drain:
+                case ContainerDataPoint.Generic_LoadData_BulpMode:
+                case ContainerDataPoint.Generic_LoadData_DefrostTemperature:
+                case ContainerDataPoint.Generic_LoadData_DefrostInterval:
                     decidedTable = 0;
                     break;
                 // Communication Data
-                case (ContainerDataPoint)3:
-                case (ContainerDataPoint)30:
-                case (ContainerDataPoint)32:
-                case (ContainerDataPoint)33:
-                case (ContainerDataPoint)101:
-                case (ContainerDataPoint)102:
-                case (ContainerDataPoint)103:
-                case (ContainerDataPoint)104:
-                case (ContainerDataPoint)106:
-                case (ContainerDataPoint)107:
-                case (ContainerDataPoint)108:
-                case (ContainerDataPoint)109:
-                case (ContainerDataPoint)112:
-                case (ContainerDataPoint)113:
-                case (ContainerDataPoint)20000:
-                case (ContainerDataPoint)20001:
-                case (ContainerDataPoint)20002:
+                case ContainerDataPoint.Generic_General_Online:
+                case ContainerDataPoint.Generic_General_IMEI:
+                case ContainerDataPoint.Generic_General_ControllerConnected:
+                case ContainerDataPoint.Generic_General_OnPCT:
+                case ContainerDataPoint.Generic_Diagnostic_MessageCount:
+                case ContainerDataPoint.Generic_Diagnostic_InvalidCount:
+                case ContainerDataPoint.Generic_Diagnostic_NoResponseCount:
+                case ContainerDataPoint.Generic_Diagnostic_LoginCount:
+                case ContainerDataPoint.Generic_Diagnostic_FirstLoginUTC:
+                case ContainerDataPoint.Generic_Diagnostic_LastLoginUTC:
+                case ContainerDataPoint.Generic_Diagnostic_LastPollTryUTC:
+                case ContainerDataPoint.Generic_Diagnostic_LastPollAnswerUTC:
+                case ContainerDataPoint.Generic_Diagnostic_CurrentMasterNodeNo:
+                case ContainerDataPoint.Generic_Diagnostic_CurrentMasterNetNo:
+                case ContainerDataPoint.Generic_Modem_SlaveModem:
+                case ContainerDataPoint.Generic_Modem_Routing:
+                case ContainerDataPoint.Generic_Modem_BluetoothAddress:
                     decidedTable = 3;
                     break;
                 // Measured Data
                 case ContainerDataPoint.Generic_General_RunningMode:
-                case (ContainerDataPoint)9:
-                case (ContainerDataPoint)10:
-                case (ContainerDataPoint)11:
-                case (ContainerDataPoint)12:
-                case (ContainerDataPoint)13:
-                case (ContainerDataPoint)15:
-                case (ContainerDataPoint)16:
-                case (ContainerDataPoint)17:
-                case (ContainerDataPoint)18:
-                case (ContainerDataPoint)21:
-                case (ContainerDataPoint)22:
+                case ContainerDataPoint.Generic_General_TimeForNextDefrost:
+                case ContainerDataPoint.Generic_General_DefrostInterval:
+                case ContainerDataPoint.Generic_General_LogInterval:
+                case ContainerDataPoint.Generic_General_TripStart:
+                case ContainerDataPoint.Generic_General_Defrosting:
+                case ContainerDataPoint.Generic_General_TimeForLastDefrost:
+                case ContainerDataPoint.Generic_General_TimeForLastPassedPTI:
+                case ContainerDataPoint.Generic_General_TimeForLastPassedBriefPTI:
+                case ContainerDataPoint.Generic_General_RunningState:
+                case ContainerDataPoint.Generic_General_EfficiencyMode:
+                case ContainerDataPoint.Generic_General_HumidityControlMode:
                 case ContainerDataPoint.Generic_Measurement_SupplyTemp:
                 case ContainerDataPoint.Generic_Measurement_ReturnTemp:
-                case (ContainerDataPoint)10003:
-                case (ContainerDataPoint)10004:
-                case (ContainerDataPoint)10005:
-                case (ContainerDataPoint)10006:
-                case (ContainerDataPoint)10007:
-                case (ContainerDataPoint)10008:
-                case (ContainerDataPoint)10009:
-                case (ContainerDataPoint)10010:
-                case (ContainerDataPoint)10011:
-                case (ContainerDataPoint)10012:
-                case (ContainerDataPoint)10013:
-                case (ContainerDataPoint)10014:
-                case (ContainerDataPoint)10015:
-                case (ContainerDataPoint)10016:
-                case (ContainerDataPoint)10019:
-                case (ContainerDataPoint)10020:
-                case (ContainerDataPoint)10021:
-                case (ContainerDataPoint)10022:
-                case (ContainerDataPoint)10023:
-                case (ContainerDataPoint)10024:
-                case (ContainerDataPoint)10025:
-                case (ContainerDataPoint)10026:
-                case (ContainerDataPoint)10027:
-                case (ContainerDataPoint)10028:
-                case (ContainerDataPoint)10029:
-                case (ContainerDataPoint)10051:
-                case (ContainerDataPoint)10052:
-                case (ContainerDataPoint)10053:
-                case (ContainerDataPoint)10054:
-                case (ContainerDataPoint)10055:
-                case (ContainerDataPoint)10056:
-                case (ContainerDataPoint)10057:
+                case ContainerDataPoint.Generic_Measurement_EvaporatorTemp:
+                case ContainerDataPoint.Generic_Measurement_BatteryTemp:
+                case ContainerDataPoint.Generic_Measurement_BatteryVoltage:
+                case ContainerDataPoint.Generic_Measurement_USDA1Temp:
+                case ContainerDataPoint.Generic_Measurement_USDA2Temp:
+                case ContainerDataPoint.Generic_Measurement_USDA3Temp:
+                case ContainerDataPoint.Generic_Measurement_USDA4Temp:
+                case ContainerDataPoint.Generic_Measurement_AmbientTemp:
+                case ContainerDataPoint.Generic_Measurement_CO2:
+                case ContainerDataPoint.Generic_Measurement_O2:
+                case ContainerDataPoint.Generic_Measurement_Humidity:
+                case ContainerDataPoint.Generic_Measurement_SuctionPressure:
+                case ContainerDataPoint.Generic_Measurement_DischargePressure:
+                case ContainerDataPoint.Generic_Measurement_N2:
+                case ContainerDataPoint.Generic_Measurement_Supply1Sensor:
+                case ContainerDataPoint.Generic_Measurement_Supply2Sensor:
+                case ContainerDataPoint.Generic_Measurement_FreshAirExchangeRelative:
+                case ContainerDataPoint.Generic_Measurement_FreshAirExchangeAbsolute:
+                case ContainerDataPoint.Generic_Measurement_CurrentDraw:
+                case ContainerDataPoint.Generic_Measurement_Return2Sensor:
+                case ContainerDataPoint.Generic_Measurement_CondenserTemp:
+                case ContainerDataPoint.Generic_Measurement_CompressorTemp:
+                case ContainerDataPoint.Generic_Measurement_Compressor2Temp:
+                case ContainerDataPoint.Generic_Measurement_FreshAirExchangeDelay:
+                case ContainerDataPoint.Generic_Measurement_Return1Sensor:
+                case ContainerDataPoint.Generic_Measurement_CurrentPhaseA:
+                case ContainerDataPoint.Generic_Measurement_CurrentPhaseB:
+                case ContainerDataPoint.Generic_Measurement_CurrentPhaseC:
+                case ContainerDataPoint.Generic_Measurement_SuctionTemperature:
+                case ContainerDataPoint.Generic_Measurement_DischargeTemperature:
+                case ContainerDataPoint.Generic_Measurement_Voltage:
+                case ContainerDataPoint.Generic_Measurement_Frequency:
                 case ContainerDataPoint.Generic_Setpoint_Temperature:
                 case ContainerDataPoint.Generic_Setpoint_Humidity:
                 case ContainerDataPoint.Generic_Setpoint_CO2:
                 case ContainerDataPoint.Generic_Setpoint_O2:
-                case (ContainerDataPoint)15004:
+                case ContainerDataPoint.Generic_Setpoint_FreshAirExchangeRelative:
                 case ContainerDataPoint.Generic_Setpoint_FreshAirExchangeAbsolute:
-                case (ContainerDataPoint)15006:
-                case (ContainerDataPoint)100000:
+                case ContainerDataPoint.Generic_Setpoint_DefrostTermination:
+                case ContainerDataPoint.ThermoKing_General_EvaporatorSpeed:
                     decidedTable = 1;
                     break;
                 default:
