@@ -732,7 +732,7 @@ namespace Valreren.Business.Broker
                                 }
                             }
                             newReefer.Is4poleMonitored = dummyReferContainer.Is4poleMonitored;
-                            newReefer.UpdateMonitoredAndDataOK(null, null, null, null);     // Updates DataIsOK if necessary Siar #881
+                            newReefer.UpdateMonitoredAndDataOK(null, null, null, null);     // Updates DataIsOK if necessary
 
                             dummyState.Value.DummyContainerID = string.Empty;
                             dummyState.Value.RealContainerID = newReefer.ContainerID;
@@ -831,7 +831,7 @@ namespace Valreren.Business.Broker
                             {
                                 castedReefer = reefer as ReeferContainer;
                                 castedReefer.Is4poleMonitored = false;
-                                castedReefer.UpdateMonitoredAndDataOK(null, null, null, null);     // Updates DataIsOK if necessary Siar #881
+                                castedReefer.UpdateMonitoredAndDataOK(null, null, null, null);     // Updates DataIsOK if necessary
                                 RcGeneralEvent evt = new RcGeneralEvent(RcGeneralEvent.RcEventTypes.VoyageUpdated, "Four-pole cable unplugged", "", "", "",
                                                             RcGeneralEvent.RcEventScopes.Reefer, castedReefer.Id, castedReefer.Name, "",
                                                             RcGeneralEvent.RcEventTriggers.System, "FourpoleBroker");
@@ -1097,7 +1097,7 @@ namespace Valreren.Business.Broker
                 if (updateColdOK)
                 {
                     castedReefer.Is4poleMonitored = true;
-                    castedReefer.UpdateMonitoredAndDataOK(null, null, null, null);     // Updates DataIsOK if necessary Siar #881
+                    castedReefer.UpdateMonitoredAndDataOK(null, null, null, null);     // Updates DataIsOK if necessary
                 }
 
                 // Changes in container status?
