@@ -420,9 +420,8 @@ namespace Valreren.Business
                 // characters count, and only their first 11 characters are kept.
                 List<string> files = new List<string>(Directory.GetFiles(ContainerLog.BaseDir, contIDMask + "*.xml"));
                 List<string> namesWithDuplicates = new List<string>(files.Count);
-                foreach (string file in files)
+                foreach (string fullFileName in files)
                 {
-                    string fullFileName = file;
                     string fileNameWoPath = Path.GetFileName(fullFileName);
                     if (fileNameWoPath.Length >= 11)
                         nameOfContainersHavingLogFiles.Add(fileNameWoPath.Substring(0, 11));
@@ -439,9 +438,8 @@ namespace Valreren.Business
                 List<string> uniqueNamesSorted = nameOfContainersHavingLogFiles;
                 nameOfContainersHavingLogFiles = new List<string>();
                 string prevName = "";
-                foreach (string name in uniqueNamesSorted)
+                foreach (string fullFileName in uniqueNamesSorted)
                 {
-                    string fullFileName = name;
                     if (fullFileName != prevName)
                     {
                         nameOfContainersHavingLogFiles.Add(fullFileName);

@@ -1211,9 +1211,8 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
                 return;
 
             files = Directory.GetFiles(currentPathName, "*.xml", SearchOption.TopDirectoryOnly);
-            foreach (string _file in files)
+            foreach (string file in files)
             {
-                string file = _file;
                 string fileName = Path.GetFileNameWithoutExtension(file);
 
                 // If this is the general files - skip this check

@@ -215,15 +215,13 @@ namespace Valreren.Business.Alarms
             using (SmartMonitor.Lock(m_AllSetpointSupervisors))
             {
                 copy = new List<SetpointSupervisor>();
-                foreach (SetpointSupervisor ss in m_AllSetpointSupervisors)
+                foreach (SetpointSupervisor ssc in m_AllSetpointSupervisors)
                 {
-                    SetpointSupervisor ssc = ss;
                     if (ssc.m_Owner == owner) copy.Add(ssc);
                 }     
 
-                foreach (SetpointSupervisor ss in copy)
+                foreach (SetpointSupervisor ssc in copy)
                 {
-                    SetpointSupervisor ssc = ss;
                     m_AllSetpointSupervisors.Remove(ssc);
                     // Dispose only detaches the handlers and clears references. An alarm raised
                     // for this owner is not cleared here.

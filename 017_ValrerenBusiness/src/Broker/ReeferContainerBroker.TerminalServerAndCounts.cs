@@ -192,9 +192,8 @@ namespace Valreren.Business.Broker
                 }
             }
 
-            foreach (ReeferMonitorMessage msg in allReeferDataMessages)
+            foreach (ReeferMonitorMessage outMessage in allReeferDataMessages)
             {
-                ReeferMonitorMessage outMessage = msg;
 
                 // The gap between messages is never less than 10 ms, even when the setting is 0 or
                 // negative.

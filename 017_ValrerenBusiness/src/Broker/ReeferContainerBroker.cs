@@ -324,9 +324,8 @@ namespace Valreren.Business.Broker
                             rfrs.Add(rfr);
 
                     // Delete the ones with no alarms, unmonitored and deleted
-                    foreach (ReeferContainer rfr in rfrs)
+                    foreach (ReeferContainer reeferContainer in rfrs)
                     {
-                        ReeferContainer reeferContainer = rfr;
 
                         IDataPoint positionDp = reeferContainer.GetDataPoint(ContainerDataPoint.PresentContainerID);
                         string position = RcEventLogBroker.GetInstance().GetLocationForEvent(reeferContainer);

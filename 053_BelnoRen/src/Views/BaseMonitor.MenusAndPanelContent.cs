@@ -410,9 +410,8 @@ namespace BelnoRen.Views
                         if (mygroups != null)
                         {
                             gr = "";
-                            foreach (Principal p in mygroups)
+                            foreach (Principal x in mygroups)
                             {
-                                Principal x = p;
                                 gr += x.Name + "; ";
                             }
                         }
@@ -426,9 +425,8 @@ namespace BelnoRen.Views
                         if (mygroups != null)
                         {
                             gr = "";
-                            foreach (Principal p in mygroups)
+                            foreach (Principal x in mygroups)
                             {
-                                Principal x = p;
                                 gr += x.Name + "; ";
                             }
                         }

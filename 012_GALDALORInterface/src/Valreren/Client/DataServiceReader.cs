@@ -596,9 +596,8 @@ namespace GALDALOR.Interface.Valreren.Client
       List<Alarm_Data> ret = new List<Alarm_Data>();
       List<Alarm_E> usedAlarms = new List<Alarm_E>();
 
-      foreach (Alarm_E am in Alarms)
+      foreach (Alarm_E a in Alarms)
       {
-        Alarm_E a = am;
         if (a.AlarmOwner == cont.ContainerID)
         {
           usedAlarms.Add(a);
@@ -618,9 +617,8 @@ namespace GALDALOR.Interface.Valreren.Client
       
       // Eliminate the alarms so that we do not include
       // them on the other units...
-      foreach (Alarm_E al in usedAlarms)
+      foreach (Alarm_E a in usedAlarms)
       {
-        Alarm_E a = al;
         // Removing claimed alarms here shrinks the caller's list, so the next container only sees
         // alarms left unclaimed.
         Alarms.Remove(a);
@@ -741,9 +739,8 @@ namespace GALDALOR.Interface.Valreren.Client
 
         List<Alarm_E> usedAlarms = new List<Alarm_E>();
 
-        foreach (Alarm_E a in alarms)
+        foreach (Alarm_E alarm in alarms)
         {
-          Alarm_E alarm = a;
           if (alarm.AlarmOwner == r.Name)
           {
             l.m_Alarms.Add(GetAlarmData(alarm, "00000300" ,null));
@@ -751,9 +748,8 @@ namespace GALDALOR.Interface.Valreren.Client
           }
         }
 
-        foreach (Alarm_E a in usedAlarms)
+        foreach (Alarm_E alarm in usedAlarms)
         {
-          Alarm_E alarm = a;
           alarms.Remove(alarm);
         }
 
@@ -807,9 +803,8 @@ namespace GALDALOR.Interface.Valreren.Client
 
         List<Alarm_E> usedAlarms = new List<Alarm_E>();
 
-        foreach (Alarm_E alar in alarms)
+        foreach (Alarm_E a in alarms)
         {
-          Alarm_E a = alar;
           if (a.AlarmOwner == m.Name)
           {
             m.AddAlarm(GetAlarmData(a, "00000300", ValrerenInterface.SystemData.ValrerenVersion));
@@ -817,9 +812,8 @@ namespace GALDALOR.Interface.Valreren.Client
           }
         }
 
-        foreach (Alarm_E a in usedAlarms)
+        foreach (Alarm_E alarm in usedAlarms)
         {
-          Alarm_E alarm = a;
           alarms.Remove(alarm);
         }
 
@@ -853,9 +847,8 @@ namespace GALDALOR.Interface.Valreren.Client
       Alarms_Data tmp = new Alarms_Data();
       List<Alarm_E> usedAlarms = new List<Alarm_E>();
 
-      foreach (Alarm_E al in Alarms)
+      foreach (Alarm_E a in Alarms)
       {
-        Alarm_E a = al;
         if (a.AlarmGroup == 0) 
         {
           tmp.AddAlarm(GetAlarmData(a,"00000300", ValrerenInterface.SystemData.ValrerenVersion));
@@ -863,9 +856,8 @@ namespace GALDALOR.Interface.Valreren.Client
         }
       }
 
-      foreach (Alarm_E a in usedAlarms)
+      foreach (Alarm_E alarm in usedAlarms)
       {
-        Alarm_E alarm = a;
         Alarms.Remove(alarm);
       }
 

@@ -447,9 +447,8 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				int pos = 0;
 
 				stuffed = new byte[bytesToStuff.Length + count];
-				foreach (byte b in bytesToStuff)
+				foreach (byte val in bytesToStuff)
 				{
-					byte val = b;
 
 					stuffed[pos++] = val;
 
@@ -482,9 +481,8 @@ namespace Valreren.Business.Slaves.ControllerSpecific
 				int pos = 0;
 
 				stuffed = new byte[bytesToStuff.Length + count];
-				foreach (byte b in bytesToStuff)
+				foreach (byte val in bytesToStuff)
 				{
-					byte val = b;
 
 					stuffed[pos++] = val;
 
