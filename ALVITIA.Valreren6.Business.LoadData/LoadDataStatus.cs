@@ -274,11 +274,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
         RejectIfAnyError,
         RejectRecordsWithError,
         ReadAllMeaningful,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         Lenient = 3,
         NominalPosition,
         strict,
-        // Named so by the client (053).
+        // Named so by the client (BelnoRen).
         RequireErrorFree = RejectIfAnyError,
         RequireErrorFreeImportFile = RejectIfAnyError,
         IsErrorFreeFile = RejectIfAnyError,
@@ -297,10 +297,10 @@ namespace ALVITIA.Valreren6.Business.LoadData
         MustBeInContainerPlan,
         MustBeNotEmpty,
         AcceptAny,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         AfterSetEqualsTrue = 3,
         voyageExport,
-        // Named so by the client (053): the location must be in the bay-row-tier form BBBRRTT.
+        // Named so by the client (BelnoRen): the location must be in the bay-row-tier form BBBRRTT.
         LocationFormat_BBBRRTT,
         InContainerPlan = MustBeInContainerPlan,
         RequireLocationInCPplan = MustBeInContainerPlan,
@@ -319,14 +319,14 @@ namespace ALVITIA.Valreren6.Business.LoadData
         BadRecord,
         IgnoredRecord,
         ReeferWithUnknownExpSp,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         DontProcess = 4,
         ImportWithError,
         ReplaceWithCZero,
         accept,
         reject,
         skipDRYreefers,
-        // Named so by the client (053): a bad set point is replaced by the default set point.
+        // Named so by the client (BelnoRen): a bad set point is replaced by the default set point.
         ChangeToDefaultSetpoint,
         FlagMySelf = DryReefer,
         DryExpectedSPisDryReefer = DryReefer,
@@ -347,11 +347,11 @@ namespace ALVITIA.Valreren6.Business.LoadData
         AlarmIfFileRejected,
         AlarmIfRecordRejected,
         NoAlarm,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         AddAlarm = 3,
         WarnAndDontYardUpdate,
         WarnAndYardUpdated,
-        // Named so by the client (053): an alarm is raised on any import error.
+        // Named so by the client (BelnoRen): an alarm is raised on any import error.
         OnError,
         AlarmOnFileReject = AlarmIfFileRejected,
         AlarmOnFileRejected = AlarmIfFileRejected,
@@ -372,10 +372,10 @@ namespace ALVITIA.Valreren6.Business.LoadData
         FileNotFound,
         NoFailure,
         UnknownFormat,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         CouldNotIdentiyImportHandler = 4,
         FileRejected,
-        // Named so by the client (053): done, but the time/date key of the file name is not
+        // Named so by the client (BelnoRen): done, but the time/date key of the file name is not
         // processed yet.
         FilenameTimeDateKeyIsUnprocessed,
         None = NoFailure,
@@ -392,13 +392,13 @@ namespace ALVITIA.Valreren6.Business.LoadData
         Done,
         Inprogress,
         Failure,
-        // Named so by the business layer (017): a job being validated, read or executed is in
+        // Named so by the business layer (Valreren.Business): a job being validated, read or executed is in
         // progress, an imported one is done.
         Executing = Inprogress,
         Imported = Done,
         Read = Inprogress,
         Validating = Inprogress,
-        // Named so by the client (053).
+        // Named so by the client (BelnoRen).
         Fail = Failure,
         IsDone = Done,
         InProgress = Inprogress,

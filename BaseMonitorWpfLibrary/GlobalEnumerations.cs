@@ -98,7 +98,7 @@ namespace BaseMonitorWpfLibrary
         SendAllOnline,
         Info,
         Setup,
-        // Named so by the client (053).
+        // Named so by the client (BelnoRen).
         ImportLocalFile = ReadFile,
         ReadPlanFile = ReadFile,
         RequestPlanningData = ReadAllOnline,

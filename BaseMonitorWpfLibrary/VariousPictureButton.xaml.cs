@@ -244,11 +244,11 @@ public enum VariousPictureButtonTypes
     Info,
     Reset,
     Ministatus,
-    // Buttons the client (053) names but this control draws no symbol for.
+    // Buttons the client (BelnoRen) names but this control draws no symbol for.
     Unknown,
     MINIMIZE,
     restore,
-    // Named so by the client (053).
+    // Named so by the client (BelnoRen).
     CLOSE = ClosePicture,
     Close = ClosePicture,
     PRINT = PrintPicture,

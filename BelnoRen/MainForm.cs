@@ -84,7 +84,7 @@ namespace BelnoRen
                     if (CheckVersion())
                     {
                         Controller.SyncWithServer();
-                        // The monitor's saved lists, layouts and preferences (054) go through the server's file server.
+                        // The monitor's saved lists, layouts and preferences (BelnoRen.Settings) go through the server's file server.
                         BelnoRen.Settings.MonitorConfiguration.Init(controller_.GetBroker<IFileServerBroker, Valreren.Business.Interfaces.IFileServerStatus>(),
                             (Valreren.Business.Interfaces.IFileServerStatus)controller_.GetBrokerObjects<IFileServerBroker, Valreren.Business.Interfaces.IFileServerStatus>()[0]);
 

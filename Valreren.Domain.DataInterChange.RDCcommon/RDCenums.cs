@@ -25,7 +25,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
             NoFreshDataContainersOnly = 2,
             ContainersWithAlarmsOnly = 3,
             SpecialReefersOnly = 4,
-            // Named so by the business layer (017).
+            // Named so by the business layer (Valreren.Business).
             All = 5,
             ContainersWithRealControllers,
             ContainersWithoutRealControllers,
@@ -214,7 +214,7 @@ namespace Valreren.Domain.DataInterChange.RDCcommon
 			AlphabeticalByID,
 			DefinedByFile,
 			DefaultWalkRoute,
-			// Named so by the business layer (017).
+			// Named so by the business layer (Valreren.Business).
 			ContainerWalkRoute = 3,
 		}
 

@@ -84,7 +84,7 @@ namespace Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary
         Denso = 900,
         Fourpole = 990,
         FMM = 991,
-        // The names the business interface's ReeferControllerType (019) adds, with its numbers: RdcEnumConverter
+        // The names the business interface's ReeferControllerType (Valreren.Framework.Business.Interfaces) adds, with its numbers: RdcEnumConverter
         // converts between the two by name.
         AtmosphereController = 992,
         AtmosphereControllerSoftware,

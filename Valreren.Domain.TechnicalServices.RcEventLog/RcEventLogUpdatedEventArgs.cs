@@ -9,7 +9,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
     public class RcEventLogUpdatedEventArgs : EventArgs
     {
         public enum RcEventLogUpdateKind { RcEL_Inserted, RcEL_Removed, RcEL_InsertedAndRemoved,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		Updated = 3,
 };
 

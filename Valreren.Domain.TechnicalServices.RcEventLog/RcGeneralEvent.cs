@@ -518,7 +518,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
             Planning_system = 5,
             Other = 6,
             Undetermined = 7,
-            // Named so by the business layer (017).
+            // Named so by the business layer (Valreren.Business).
             FromServer = 8,
             NetworkUnit,
             Reefer,
@@ -538,7 +538,7 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
             External = 4,
             System = 5,
             RDC = 6,
-            // Named so by the business layer (017).
+            // Named so by the business layer (Valreren.Business).
             Application = 7,
             Controller,
             DataProcessing,

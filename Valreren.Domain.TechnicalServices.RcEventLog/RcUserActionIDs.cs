@@ -453,14 +453,14 @@ namespace Valreren.Domain.TechnicalServices.RcEventLog
 		/// catalogue, or the user-action constructor throws.
 		/// </summary>
 		SwapFourpolePlugLocation = 168,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         AUA_PartnerDataConfiguration = 169,
         ChangeId,
         ChangeSetpoint,
         None,
         Poll,
         StartPTI,
-        // Named so by the client (053).
+        // Named so by the client (BelnoRen).
         SwitchHarbourSeaMode,
         TS_RicStringChanged,
         LogWhenPushButtonLogOff,

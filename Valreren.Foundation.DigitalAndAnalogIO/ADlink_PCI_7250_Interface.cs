@@ -17,7 +17,7 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
         DigitalInput,       // Designator used to differentiate these drivers in the event handlers
         DigitalOutput,              //       --   ditto for these drivers
         Both,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         PCI_7250 = 3,
     };
 
@@ -26,7 +26,7 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
         DI_Standard,
         DI_Pushbutton,
         DI_LowPassFiltered,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         Filtered = 3,
         Normal,
         Standard,
@@ -46,7 +46,7 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
         DO_DOsetDIreset,
         DO_DOsetDIorDOreset,
         DO_DOmirror,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         DECAY = 11,
         FLASHING,
         FLIPFLOP_EXT1_EXT2,
@@ -66,7 +66,7 @@ namespace Valreren.Foundation.DigitalAndAnalogIO
     {
         DigitalInput,
         DigitalOutput,
-        // The business layer's names of the same two (017 configures them, its channels read these).
+        // The business layer's names of the same two (Valreren.Business configures them, its channels read these).
         InputChannel = DigitalInput,
         OutputChannel = DigitalOutput,
     };

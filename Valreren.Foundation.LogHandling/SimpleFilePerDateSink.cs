@@ -1,7 +1,7 @@
 namespace Valreren.Foundation.LogHandling.Sinks
 {
 	/// <summary>
-	/// The name the planning-system server (025) uses for FilePerDateSink: a file per day.
+	/// The name the planning-system server (Valreren.Domain.TechnicalServices.DataInterchange) uses for FilePerDateSink: a file per day.
 	/// </summary>
 	public class SimpleFilePerDateSink : FilePerDateSink
 	{

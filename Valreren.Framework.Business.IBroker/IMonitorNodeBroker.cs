@@ -18,7 +18,7 @@ namespace Valreren.Framework.Business.IBroker
     HasDuplicate,
     InternalError,
     HasNoBuildingOrSite,
-    // Named so by the business layer (017).
+    // Named so by the business layer (Valreren.Business).
     Error = 4,
     NameCollision,
     NameWasOK,
@@ -39,7 +39,7 @@ namespace Valreren.Framework.Business.IBroker
   {
     Update,
     Delete,
-    // A new job is the third change. The business layer (017) and the client name the changes
+    // A new job is the third change. The business layer (Valreren.Business) and the client name the changes
     // so; a new job sent without a time window is printed or exported at once (MonitorNodeHandler).
     New,
     Modified = Update, Edit = Update, UpdatePrintExportJob = Update,

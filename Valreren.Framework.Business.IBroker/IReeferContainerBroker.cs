@@ -28,7 +28,7 @@ namespace Valreren.Framework.Business.IBroker
     QuickPoll                       = 11,
     ChangeContainerID               = 12,
     QuickLogin                      = 13,
-    // Named so by the business layer (017).
+    // Named so by the business layer (Valreren.Business).
     InitialiseController            = 14,
     QuickLogout                     = 15
   }
@@ -165,7 +165,7 @@ namespace Valreren.Framework.Business.IBroker
       StillCommunicating    = 1,
       HasUnackedAlarms      = 2,
       DidNotExist           = 4,
-      // Named so by the business layer (017).
+      // Named so by the business layer (Valreren.Business).
       ContainerIsCommunicating = StillCommunicating,
       PluggedIn             = StillCommunicating,
       UnackedAlarmsExists   = HasUnackedAlarms,

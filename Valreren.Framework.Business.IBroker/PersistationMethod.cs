@@ -9,7 +9,7 @@ namespace Valreren.Framework.Business.IBroker
         Xaml,
         CustomXml,
         DataContracts,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         DataContract = DataContracts,
         // The container broker's: its binary file (it names no types for a data contract).
         Default = Binary,

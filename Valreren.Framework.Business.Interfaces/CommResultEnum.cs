@@ -16,7 +16,7 @@ namespace Valreren.Framework.Business.Interfaces
 		GenNoResponse = 2,
 		MasterOffline = 3,
 		Undefined = 4,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		Busy = 5,
 		GeneralError = GenInvalid,
 		NotInUse = MasterOffline,

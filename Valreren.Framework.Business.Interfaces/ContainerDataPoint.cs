@@ -46,7 +46,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Generic_General_PTIstatus                = 43,    // dynamic
 		Generic_General_CondenserMotorStatus     = 44,    // dynamic
 		Generic_General_EvaporatorMotorStatus    = 45,    // dynamic
-		// Named so by the client (053).
+		// Named so by the client (BelnoRen).
 		Generic_General_ControllerGroup          = 46,
 		CDA_GeoHasBeenAtSea                      = 47,    // dynamic: the container has been at sea
 		CM_ControllerMessage                     = 48,    // dynamic: the controller's message
@@ -60,7 +60,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Generic_Internal_LGPRSmonitored          = 75,    // dynamic
 		Generic_Internal_LGPRSmisc               = 76,    // dynamic LGPRS increments counter at each successfull and verified message.
 		Generic_Internal_Source                  = 77,    // definition of source of the container information (controller/modem/rdc)
-		COND_TrackingDevice                      = 78,    // named so by the client (053): its update source tells what tracks the container (RDC/external)
+		COND_TrackingDevice                      = 78,    // named so by the client (BelnoRen): its update source tells what tracks the container (RDC/external)
 		
 		// Calculated: should not not be transmitted
 		Generic_Internal_TemperatureSetpointIsOK         = 91, // dynamic
@@ -84,7 +84,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Generic_Diagnostic_LoadData_CouldNotBeDeleted = 116, // dynamic
 		Generic_Diagnostic_LastUpdated_Externally   = 117, // dynamic
 		Generic_Diagnostic_LastUpdated_LGPRS        = 118, // dynamic
-		// Named so by the client (053).
+		// Named so by the client (BelnoRen).
 		Generic_Diagnostic_CurrentSlaveNodeNo       = 119,
 		Generic_Diagnostic_CurrentSlaveNetNo        = 120,
 
@@ -166,7 +166,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Generic_Setpoint_FreshAirExchangeRelative = 15004, // dynamic
 		Generic_Setpoint_FreshAirExchangeAbsolute = 15005, // dynamic
 		Generic_Setpoint_DefrostTermination      = 15006, // dynamic
-		// Named so by the client (053).
+		// Named so by the client (BelnoRen).
 		DeepFrozenTemp                           = 15007, // dynamic
 		ROTempSP                                 = 15008, // dynamic: temperature set point by remote operation
 
@@ -174,7 +174,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Generic_Modem_SlaveModem                 = 20000, // Are you a slave?
 		Generic_Modem_Routing                    = 20001, // How was a slave (last) reached?
 		Generic_Modem_BluetoothAddress           = 20002, // What is your Bluetooth adress.
-		// Named so by the client (053).
+		// Named so by the client (BelnoRen).
 		Generic_Modem_LGPRSavailable             = 20003,
 		CDA_ModemAvailable                       = 20004, // Is a modem available?
 		Ctrl00CommballOk                         = 20005, // Is the modem's communication OK?
@@ -196,7 +196,7 @@ namespace Valreren.Framework.Business.Interfaces
 		ThermoKing_General_LimitedCapacity       = 100006, // dynamic
 		ThermoKing_General_RunningSubMode        = 100007, // dynamic
     ThermoKing_General_ControllerCaptionText = 100008, 
-		ThermoKing_General_ControllerModel       = 100009, // named so by the client (053)
+		ThermoKing_General_ControllerModel       = 100009, // named so by the client (BelnoRen)
 
 		/// <summary>
 		/// ThermoKing configuration codes are marked static.
@@ -237,10 +237,10 @@ namespace Valreren.Framework.Business.Interfaces
 		Fourpole_General_CompressorRunning       = 122003, // dynamic
 		Fourpole_General_Defrosting              = 122004, // dynamic
 		Fourpole_General_InRange                 = 122005, // dynamic
-		// Named so by the client (053); 122006 on is taken by the names below.
+		// Named so by the client (BelnoRen); 122006 on is taken by the names below.
 		Fourpole_General_PlugStatus              = 123000,
 		Fourpole_General_LastUpdated             = 123001,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		AlarmDateTime = 122006,
 		BookingIsSoonToBeExported,
 		CDP_AmbientPTItemp,
@@ -411,10 +411,10 @@ namespace Valreren.Framework.Business.Interfaces
 		rdcms_container_fmm_config_net,
 		rdcms_container_fmm_config_station,
 		rdcms_container_rmlserver_version,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		AnotherSetting = 122411,
 		CargoProbe1SetpointIdle,
-		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		// Named so by the RDC and interface parts (ContainerPlanModel, Valreren.Domain.DataInterChange.RDCcommon, Valreren.Domain.DataInterChange.RDCserver, Valreren.Domain.TechnicalServices.DataInterchange.Messages).
 		Archive_UpdatedRdpLmt = 122413,
 		BmuData_CarrierIsDeleted,
 		Connection,

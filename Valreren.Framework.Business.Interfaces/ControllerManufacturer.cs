@@ -15,7 +15,7 @@ namespace Valreren.Framework.Business.Interfaces
 		MCILodam=6,
 		Gree=7,
 		Denso=8,
-    // Named so by the business layer (017).
+    // Named so by the business layer (Valreren.Business).
     Hanazono = 9,
     Hyundai,
     LangStelman,

@@ -9,7 +9,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Measurement,
 		Other,
 		Unknown,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		Configuration = 4,
 	}
 }

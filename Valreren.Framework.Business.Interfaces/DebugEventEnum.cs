@@ -12,7 +12,7 @@ namespace Valreren.Framework.Business.Interfaces
 		/// Numbers are explicit, so they must stay stable if stored or sent.
 		/// </summary>
 		EnteredDebugMode=0, ExitedDebugMode=1, PollResult=2, DeletedSlaveFromMaster=3, NoChange=4,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		EnteringManuel = EnteredDebugMode,
 		Ready = ExitedDebugMode,
 	}

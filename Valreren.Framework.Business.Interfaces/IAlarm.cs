@@ -6,7 +6,7 @@ namespace Valreren.Framework.Business.Interfaces
   /// Records where an alarm came from.
   /// </summary>
   public enum AlarmCreator { Controller, Modem, VALREREN, User, RDC, External,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		AlarmCreator_System = 6,
 		AlarmOriginator_System_Internal,
 		Client,
@@ -44,7 +44,7 @@ namespace Valreren.Framework.Business.Interfaces
     /// Bogus is used to test whether an alarm is present, not as a real group.
     /// </summary>
     Bogus        =4445, // just a strange number to test presence of alarm
-    // Named so by the business layer (017); each stands for the group of the alarm definitions it
+    // Named so by the business layer (Valreren.Business); each stands for the group of the alarm definitions it
     // belongs to. ValrerenHwAlarmStart is where the hardware alarm numbers start, not a group.
     ALM_GROUP_CONTAINER                    = Valreren,
     AlarmGroup_Container                   = Valreren,
@@ -80,7 +80,7 @@ namespace Valreren.Framework.Business.Interfaces
     ValrerenHwAlarmStart                   = 4446,
   };
   public enum AlarmPriorityEnum { Important, NotInUse, Normal, DefaultPriority,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		A = 4,
 		Critical,
 		HighAlarm,

@@ -31,7 +31,7 @@ namespace Valreren.Framework.Business.Interfaces
 
 
 	public enum ErrorState { ValueUnknown, ValueObsolete, OK,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		DATA_CURRENT = OK,
 		DataPointValid = OK,
 		Default = OK,
@@ -58,12 +58,12 @@ namespace Valreren.Framework.Business.Interfaces
 		Valid = OK,
 		ValidChanged = OK,
 		ValidFormatButFalseValue = ValueUnknown,
-		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		// Named so by the RDC and interface parts (ContainerPlanModel, Valreren.Domain.DataInterChange.RDCcommon, Valreren.Domain.DataInterChange.RDCserver, Valreren.Domain.TechnicalServices.DataInterchange.Messages).
 		DataOk = OK,
 		NoCommunication = ValueUnknown,
 		NoteState = OK,
 		Unknown = ValueUnknown,
-		// Named so by the client (053).
+		// Named so by the client (BelnoRen).
 		Suspect = 3,
 		AccurateData = OK,
 		ConsiderableAccurateData = OK,

@@ -54,10 +54,10 @@ namespace Valreren.Framework.Business.Interfaces
 		/// New kinds belong after this member to keep existing numbers stable.
 		/// </summary>
 		AirExchange,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		Flow = 11,
 		Timespan = TimeSpan,
-		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		// Named so by the RDC and interface parts (ContainerPlanModel, Valreren.Domain.DataInterChange.RDCcommon, Valreren.Domain.DataInterChange.RDCserver, Valreren.Domain.TechnicalServices.DataInterchange.Messages).
 		Double = 13,
 	}
 

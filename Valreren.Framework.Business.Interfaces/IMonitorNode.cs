@@ -32,7 +32,7 @@ namespace Valreren.Framework.Business.Interfaces
 		/// Monitor node is currently signing off
 		/// </summary>
 		SingingOff,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		Offline = 5,
 		OfflineByChange,
 		OfflineLostContact,

@@ -107,7 +107,7 @@ namespace Valreren.Framework.Business.Interfaces
 		/// </summary>
 		Fourpole = 990,
 		FMM = 991,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		AtmosphereController = 992,
 		AtmosphereControllerSoftware,
 		AtmosphereControllerUnknown,
@@ -227,7 +227,7 @@ namespace Valreren.Framework.Business.Interfaces
 		YORK_MERIDIAN_FLEX_1STFGMIGENCELLMOLSP,
 		YORK_MERIDIAN_FLEX_GEN2FGM,
 		YORK_MERIDIAN_FLEX_GEN2_3FGM,
-		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		// Named so by the RDC and interface parts (ContainerPlanModel, Valreren.Domain.DataInterChange.RDCcommon, Valreren.Domain.DataInterChange.RDCserver, Valreren.Domain.TechnicalServices.DataInterchange.Messages).
 		AirSampler_Confidex_503 = 1114,
 		BulkMode_IC2501v2_2_201,
 		BulkMode_IC2501v2_Monitoring_200,
@@ -279,7 +279,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Star_StarB_207,
 		VoltageLevelController_VoltageInjector_701,
 		VoltageLevelController_XVoltageLevel_700,
-		// Named so by the client (053): the controller families its details view shows a picture
+		// Named so by the client (BelnoRen): the controller families its details view shows a picture
 		// for, and the Qube3 default of its set point fields.
 		RT_Backlit = 2000,
 		RT_Carrier,

@@ -13,7 +13,7 @@ namespace Valreren.Framework.Business.Interfaces
 		Inactive = 2,
 		CMNinError = 3,
 		LGMSinError = 4,
-		// Named so by the business layer (017).
+		// Named so by the business layer (Valreren.Business).
 		online = 5,
 	}
 }

@@ -17,7 +17,7 @@ namespace Valreren.Framework.Business.Interfaces
 		LoadData = 6,
 		ExternalSystem = 7,
 		Fourpole = 8,
-		// Named so by the business layer (017); a name of a meaning above is that member, and the
+		// Named so by the business layer (Valreren.Business); a name of a meaning above is that member, and the
 		// member after it keeps its number.
 		Bluetooth = 9,
 		ClientTransaction,
@@ -56,13 +56,13 @@ namespace Valreren.Framework.Business.Interfaces
 		SQL = 43,
 		Steel3OptionConfiguration,
 		SystemLoad,
-		// Named so by the RDC and interface parts (004, 022, 024, 034).
+		// Named so by the RDC and interface parts (ContainerPlanModel, Valreren.Domain.DataInterChange.RDCcommon, Valreren.Domain.DataInterChange.RDCserver, Valreren.Domain.TechnicalServices.DataInterchange.Messages).
 		LiveXmlFileFromMaster = 46,
 		Manual,
 		PCT,
 		RDCserver,
 		U,
-		// Named so by the client (053): a set point written by the monitor's remote operation, or by
+		// Named so by the client (BelnoRen): a set point written by the monitor's remote operation, or by
 		// its demo form.
 		RemoteOperation,
 		DemoRO,

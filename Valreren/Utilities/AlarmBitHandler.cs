@@ -8,7 +8,7 @@ namespace Valreren.Utilities {
             LsbMsbRightLeft,
             MsbLsbLeftRight,
             MsbLsbRightLeft,
-            // Named so by the business layer (017).
+            // Named so by the business layer (Valreren.Business).
             FourBytesPerAlarm = 4,
             LSB_First = LsbMsbRightLeft,
             LittleEndian = LsbMsbRightLeft,

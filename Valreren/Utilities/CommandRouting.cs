@@ -24,7 +24,7 @@ namespace Valreren.Utilities
         /// Issue command to Griffin.
         /// </summary>
         LGPRS,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         Manual = 3,
         VIA_LGRPS,
         VIA_RDC,

@@ -93,14 +93,14 @@ namespace Valreren.Utilities
         /// Placeholder option that keeps the indexes stable when a new option is added.
         /// </summary>
         UnusedOption,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         Enable_Four_pole = 19,
         FourPoleMonitoring,
         OptionDemo,
         PLCcontrolledLocalAlarmPanel,
         PlanningInterface,
         PlanningInterfaceServer,
-        // Named so by the client (053).
+        // Named so by the client (BelnoRen).
         PowerLineCommunication,
         MakeAlarmActionsClassified,
         AnyTemperatureRecorders,
@@ -122,7 +122,7 @@ namespace Valreren.Utilities
         DanbussOnCOM1,          // Danbuss on serial port COM1
         configFlagPremiumSW,
         OffGateSlaverHeatExist,
-        IAmInSeaMode,           // named so by the client (053): the installation is in sea mode
+        IAmInSeaMode,           // named so by the client (BelnoRen): the installation is in sea mode
         UnusedFlag
     }
     /// <summary>
@@ -199,7 +199,7 @@ namespace Valreren.Utilities
         /// string is added.
         /// </summary>
         UnusedString,
-        // Named so by the business layer (017).
+        // Named so by the business layer (Valreren.Business).
         FileCapacity = 11,
         GMSunitName,
         HospitalName,

@@ -1,5 +1,5 @@
 // Stand-in for the ADLINK DAQPilot engine (adlink.daqpilot.engine.v1), the vendor library of the
-// PCI-7250 digital I/O card, which no registry serves. Only the members that 038
+// PCI-7250 digital I/O card, which no registry serves. Only the members that Valreren.Foundation.DigitalAndAnalogIO
 // ADlink_PCI_7250_Interface calls. No card is present here: CreateTask fails, so the driver reports
 // failure and the code's own DigitalIOdemoAndTestDriver is the working I/O path.
 using System;

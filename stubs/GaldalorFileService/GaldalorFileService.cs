@@ -1,5 +1,5 @@
 // Stand-in for the GALDALOR file web service ("{WebServicesBaseAddress}/Valreren/FileService.svc",
-// contract 015 IFileService), the far end that receives the plug-in's logs; the GALDALOR server is
+// contract GALDALOR.Interface.WebServiceClients IFileService), the far end that receives the plug-in's logs; the GALDALOR server is
 // not in the first commit. A SOAP (BasicHttp) endpoint on loopback that keeps each uploaded file
 // in a folder.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for OpenNETCF.Desktop.Communication (RAPI over ActiveSync to a Windows CE handheld), which
-// no registry serves. Only the members that 021 PDAinterface calls. No handheld is ever present here:
+// no registry serves. Only the members that Valreren.Domain.DataInterChange.RDCclient PDAinterface calls. No handheld is ever present here:
 // DevicePresent and Connected stay false, and every device call throws RAPIException.
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stand-in for the ProcessLogicServer (PLS), the separate program that commands the Danbuss/RS2LAN
 // masters and the reefers' power-line modems; it is not part of this product. It listens on port
-// 11000 with the 001 chunk framing (AsyncSocket), answers the DataEngine's reset and setup orders,
+// 11000 with the Valreren.Framework.AsyncSockets chunk framing (AsyncSocket), answers the DataEngine's reset and setup orders,
 // reports a few simulated reefers online on network 21 and runs the polling sequences
 // (QuerySequenceCount, QuerySlaveTelegram, FromSlave, SequenceResult) for them. Each reefer answers
 // as an ISO controller behind an RCD modem: its supply and return temperatures drift toward its set

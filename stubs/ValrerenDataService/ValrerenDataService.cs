@@ -155,7 +155,7 @@ namespace ValrerenDataService
                     handedOn = settings.RetrievedGALDALORFileHasBeenProcessedOK;
                     return Primitive(resource, file);
                 case "GetLastImportedPlanningDataFile":
-                    // Where 017 ImportLog keeps the planning file last put into a GALDALOR file.
+                    // Where Valreren.Business ImportLog keeps the planning file last put into a GALDALOR file.
                     IFileServerBroker files = Broker<IFileServerBroker>("FileServerBroker");
                     string planningFile = Path.Combine("LoadDataImportLogs", "LatestBaplieFileSentToGALDALOR.edi");
                     return Primitive(resource, files.FileExists(planningFile) ? files.ReadFile(planningFile) : null, typeof(byte[]));

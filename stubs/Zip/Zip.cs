@@ -1,4 +1,4 @@
-// Stand-in for the Info-ZIP command line "zip.exe" that 017 FileZipper runs as
+// Stand-in for the Info-ZIP command line "zip.exe" that Valreren.Business FileZipper runs as
 // "GlobalMonitoring\zip.exe -q -9 -j <zip file> <file>" beside the DataEngine (Info-ZIP is not
 // shipped). It adds the files to the zip file (made when missing) with DotNetZip: -j stores them
 // without their folders, -0 to -9 sets the compression, -q is quiet (it prints nothing anyway).

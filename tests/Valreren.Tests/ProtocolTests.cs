@@ -25,7 +25,7 @@ using Xunit;
 
 namespace Valreren.Tests
 {
-    /// <summary>PLS telegrams (055) as the business layer builds and reads them.</summary>
+    /// <summary>PLS telegrams (Valreren.Framework.TelraVik) as the business layer builds and reads them.</summary>
     public class TelegramTests
     {
         [Fact]
@@ -116,7 +116,7 @@ namespace Valreren.Tests
         }
     }
 
-    /// <summary>The chunk-framed socket (001) the PLS interface connects with.</summary>
+    /// <summary>The chunk-framed socket (Valreren.Framework.AsyncSockets) the PLS interface connects with.</summary>
     public class AsyncSocketTests
     {
         [Fact]
@@ -256,7 +256,7 @@ namespace Valreren.Tests
         }
     }
 
-    /// <summary>The planning system interface: Comspec packages (030) over the server (025).</summary>
+    /// <summary>The planning system interface: Comspec packages (Valreren.Domain.Protocol.Comspec) over the server (Valreren.Domain.TechnicalServices.DataInterchange).</summary>
     public class ComspecServerTests
     {
         private static ServerController StartController(int port, int maxConnections)
@@ -277,7 +277,7 @@ namespace Valreren.Tests
             return controller;
         }
 
-        /// <summary>A ReeferData package as the planning system sends it, built with 030's fragments.</summary>
+        /// <summary>A ReeferData package as the planning system sends it, built with Valreren.Domain.Protocol.Comspec's fragments.</summary>
         private static byte[] ReeferDataPackage(string prefix, string number, double setpoint)
         {
             var attributes = new Attributes(null);

@@ -169,7 +169,7 @@ namespace Valreren.Business.IBroker
     /// The existing user already matched the request.
     /// </summary>
     NoChange,
-    // Named so by the business layer (017).
+    // Named so by the business layer (Valreren.Business).
     AlreadyPresent = 6,
     ChangedOK,
     CreateOK,

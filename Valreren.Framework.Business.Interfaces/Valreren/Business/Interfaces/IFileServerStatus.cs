@@ -8,9 +8,9 @@ namespace Valreren.Business.Interfaces
 		Created,
 		Changed,
 		Deleted,
-		// Named so by the business layer (017): an existing file written again.
+		// Named so by the business layer (Valreren.Business): an existing file written again.
 		Modified = Changed,
-		// Named so by the client (053, 054).
+		// Named so by the client (BelnoRen, BelnoRen.Settings).
 		Change = Changed,
 		Touched = Changed,
 		Create = Created,
