@@ -173,18 +173,6 @@ namespace Valreren.Business.Broker
             return config;
         }
 
-        private FourpolePlugConfiguration GetPlugConfig(int plugNo)
-        {
-            if (Plugs == null)
-                return null;
-
-            foreach (FourpolePlugConfiguration plug in Plugs)
-                if (plug.PlugNo == plugNo)
-                    return plug;
-
-            return null;
-	    
-        }
         #endregion
 
         #region Unserialization
