@@ -1,4 +1,4 @@
-// Stand-in for ProductCodeFinder.exe, the helper program that MelvoTix MelvoTix unpacks from its
+// Stand-in for ProductCodeFinder.exe, the helper program that MelvoTix unpacks from its
 // resources and runs on 64-bit systems to find a product's installer code (not in the first
 // commit). Usage: ProductCodeFinder "<product display name>" "<output file>". It searches the
 // installer's product data under HKLM for the product's DisplayName and writes the code between

@@ -1,5 +1,5 @@
 // Stand-in for the wyDay.Controls AutomaticUpdaterBackend (the wyUpdate updater, a product with no
-// served package). Only the members that MelvoTix MelvoTix calls. It drives no wyUpdate.exe: a check
+// served package). Only the members that MelvoTix calls. It drives no wyUpdate.exe: a check
 // raises BeforeChecking and then CheckingFailed, so the caller's own "check failed" path runs.
 using System;
 
