@@ -669,8 +669,12 @@ namespace Valreren.Framework.AsyncSockets
                         }
                         catch (SocketException aSocEx)
                         {
-                            // Clearing ConnectActive lets later ticks run again.
+                            // Clearing ConnectActive and ConnectOngoing lets later ticks run and
+                            // connect again.
                             ConnectActive = false;
+                            ConnectOngoing = false;
+                            if (OnConnectOngoingChanged != null)
+                                OnConnectOngoingChanged(this, new ConnectOngoingChangedEventArgs(ConnectOngoing));
                             int anHErrorCode = aSocEx.ErrorCode;
                             WriteLog("Exception TimerElapsed (BeginConnect):", aSocEx, mSocket);
                             TextLog.WriteErrorLog("Socket error on BeginConnect: " + aSocEx.ErrorCode);
@@ -811,25 +815,33 @@ namespace Valreren.Framework.AsyncSockets
             if (Inside)
                 return;
             Inside = true;
-            // One KeepOn per tick, i.e. every second.
-            SendKeepOn();
-            // Events fire only when the state differs from the one last reported. This is the only
-            // place OnDisconnect is raised.
-            if (Connected != LastConnected)
+            // Inside is cleared however the tick ends, so a send that throws on a socket closed
+            // meanwhile does not stop the monitor.
+            try
             {
-                if (Connected)
+                // One KeepOn per tick, i.e. every second.
+                SendKeepOn();
+                // Events fire only when the state differs from the one last reported. This is the only
+                // place OnDisconnect is raised.
+                if (Connected != LastConnected)
                 {
-                    if (OnConnect != null)
-                        OnConnect(this, new EventArgs());
-                }
-                else
-                {
-                    WriteLog("Device Reported Offline (Remote IP: " + m_LastIPConnected + ")", null, null);
-                    m_LastIPConnected = "<none>";
-                    if (OnDisconnect != null) OnDisconnect(this, new DisconnectEventArgs(ReasonType.SystemHungUp));
+                    if (Connected)
+                    {
+                        if (OnConnect != null)
+                            OnConnect(this, new EventArgs());
+                    }
+                    else
+                    {
+                        WriteLog("Device Reported Offline (Remote IP: " + m_LastIPConnected + ")", null, null);
+                        m_LastIPConnected = "<none>";
+                        if (OnDisconnect != null) OnDisconnect(this, new DisconnectEventArgs(ReasonType.SystemHungUp));
+                    }
                 }
             }
-            Inside = false;
+            finally
+            {
+                Inside = false;
+            }
         }
 
 
