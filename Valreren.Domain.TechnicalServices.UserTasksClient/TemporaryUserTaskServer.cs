@@ -38,8 +38,8 @@ namespace Valreren.Domain.TechnicalServices.UserTasksClient
             foreach (UserTask task in m_UserTaskList.UserTasks)
             {
                 if (!((futureOnly) &&
-                    (task.TaskState != TaskEnums.TaskStates.Passed) &&
-                    (task.TaskState != TaskEnums.TaskStates.PassedRecurrence)))
+                    ((task.TaskState == TaskEnums.TaskStates.Passed) ||
+                    (task.TaskState == TaskEnums.TaskStates.PassedRecurrence))))
                 {
                     lLocalList.Add(task);
                 }

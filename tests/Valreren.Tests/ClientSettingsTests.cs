@@ -190,6 +190,15 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void TheTaskServersFutureTasksLeaveOutThePassedOnes()
+        {
+            var tasks = new TemporaryUserTaskServer();
+
+            Assert.Contains(tasks.GetUserTasks(false), t => t.TaskState == TaskEnums.TaskStates.Passed);
+            Assert.Equal(tasks.GetUserTasks(false).Where(t => t.TaskState != TaskEnums.TaskStates.Passed), tasks.GetUserTasks(true));
+        }
+
+        [Fact]
         public void LicenceViewShowsTheServersDemoMode()
         {
             bool[] shown = ClientDomain.Run((SettingsScreens client) => client.LicenceView());
