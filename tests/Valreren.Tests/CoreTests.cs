@@ -530,6 +530,20 @@ namespace Valreren.Tests
         }
     }
 
+    public class BusinessObjectListTests
+    {
+        [Fact]
+        public void AddNewTakesTheObjectAHandlerSupplies()
+        {
+            var list = new BusinessObjectList<IReeferContainer>();
+            var container = new Valreren.Business.Slaves.ReeferContainer("UNKN0000002");
+            list.AddingNew += (s, e) => e.NewObject = container;
+
+            Assert.Same(container, list.AddNew());
+            Assert.True(list.Contains(container.Id));
+        }
+    }
+
     public class OptionControlTests
     {
         [Fact]

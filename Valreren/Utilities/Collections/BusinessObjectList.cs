@@ -228,11 +228,9 @@ namespace Valreren.Utilities.Collections
     /// <param name="e">A value of type System.ComponentModel.AddingNewEventArgs that contains the event data.</param>
     protected override void OnAddingNew(AddingNewEventArgs e)
     {
-      // The base call lets handlers supply NewObject; if none is supplied the cast gives null and
-      // reading Id throws.
+      // The base call lets handlers supply NewObject; the list then adds it through InsertItem,
+      // which also enters it in the dictionary.
       base.OnAddingNew(e);
-      T newItem = e.NewObject as T;
-      objects_.Add(newItem.Id, newItem);
       Renumerate();
     }
 
