@@ -77,14 +77,14 @@ namespace Valreren.Framework.TelraVik.DebugEvents
             m_ActiveSchedulerEvent.Push(newEvent);
         }
 
-      }
-      // A statistics event is followed by its contained events and then its own end marker, each
-      // taken as a separate entry.
-      if (newEvent is SchedulerStatistics)
-      {
-        foreach (SchedulerEvent se in (newEvent as SchedulerStatistics).SchedulerEvents)
-          AddEntry(se);
-        AddEntry(new SchedulerEventEnd(newEvent));
+        // A statistics event is followed by its contained events and then its own end marker, each
+        // taken as a separate entry under the same lock, so no other thread's event comes between.
+        if (newEvent is SchedulerStatistics)
+        {
+          foreach (SchedulerEvent se in (newEvent as SchedulerStatistics).SchedulerEvents)
+            AddEntry(se);
+          AddEntry(new SchedulerEventEnd(newEvent));
+        }
       }
     }
 
