@@ -732,12 +732,13 @@ namespace Valreren.Framework.TelraVik
 							replay.Add(element);
 						}
 					 }
-				}
-				// The CancelTelegram events are raised only after the lock scope has ended.
-				foreach (TelegramQueueElement tel in replay)
-				{
-					element = tel;
-					Cancel(element, CancelReason.CancelledByUser);
+					// The telegrams are cancelled under the lock, as Tick cancels them, so a Tick
+					// cannot change the tables meanwhile or cancel the same telegrams again.
+					foreach (TelegramQueueElement tel in replay)
+					{
+						element = tel;
+						Cancel(element, CancelReason.CancelledByUser);
+					}
 				}
 			}
 
