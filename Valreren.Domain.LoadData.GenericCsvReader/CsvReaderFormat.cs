@@ -220,10 +220,9 @@ namespace Valreren.Domain.LoadData.GenericCsvReader
                         {//Column token missing !
                             newRowFromCsvLine.RowError += "Not enough line tokens to support maximum mapping index: " + maxMappingIndex + Environment.NewLine;
                         }
-                        // The token count must equal the number of mapped columns exactly. A line
-                        // with extra unmapped columns is also flagged, but its row is still
-                        // filled.
-                        if (csvLineTokens.Length != columnCount)
+                        // A line with fewer tokens than mapped columns is flagged; extra unmapped
+                        // columns are allowed.
+                        if (csvLineTokens.Length < columnCount)
                         {//line token count differs from mapped columns !
                             newRowFromCsvLine.RowError += String.Format("Expected {0} line tokens - only {1} found", columnCount, csvLineTokens.Length) + Environment.NewLine;
                         }

@@ -211,6 +211,19 @@ namespace Valreren.Tests
             Assert.Contains("Error parsing 'warm'", rows.Rows[1].RowError);
         }
 
+        [Fact]
+        public void CsvFormatMappingSomeColumnsReadsTheLinesWithoutErrors()
+        {
+            var format = new CsvReaderFormat { Delimiter = ";" };
+            format.ColumnNumber2DataPointMapping[1] = new ColumnNumber2DataPoint(CsvReaderFormat.ContainerID_string, typeof(string));
+            format.ColumnNumber2DataPointMapping[3] = new ColumnNumber2DataPoint("Generic_LoadData_Location", typeof(string));
+
+            DataTable rows = format.ParseFile(Encoding.ASCII.GetBytes("ABCU1234567;-18,5;010203;banana\r\n"));
+
+            Assert.False(rows.HasErrors);
+            Assert.Equal("010203", rows.Rows[0]["Generic_LoadData_Location"]);
+        }
+
         /// <summary>
         /// The format editor's preview of a file for a format whose delimiter is left empty splits
         /// the lines at the delimiter guessed from the file, and the format keeps its empty one.
