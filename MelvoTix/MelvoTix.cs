@@ -557,9 +557,6 @@ namespace MelvoTix
                 ServiceName = serviceName
             };
 
-
-            m_auBackEnd.wyUpdateCommandline = "-proxy:\"127.0.0.1:8080\"";
-
             m_auBackEnd.ReadyToBeInstalled += m_auBackEnd_ReadyToBeInstalled;
             m_auBackEnd.UpdateFailed += m_auBackEnd_UpdateFailed;
             m_auBackEnd.UpdateSuccessful += m_auBackEnd_UpdateSuccessful;
