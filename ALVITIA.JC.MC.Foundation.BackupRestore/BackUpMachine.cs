@@ -577,6 +577,7 @@ namespace ALVITIA.JC.MC.Foundation.BackupRestore
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+                bf.Binder = new BackUpMachineBinder();
                 bum = bf.Deserialize(fs) as BackUpMachine;
                 fs.Flush();
             }
