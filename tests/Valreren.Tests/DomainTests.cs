@@ -1,14 +1,18 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Data;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading;
 using ALVITIA.JC.MC.Foundation.BackupRestore;
 using ALVITIA.Valreren.Utils.Domain.LoadData.Navis;
 using ALVITIA.Valreren6.Business.LoadData;
 using Castle.DynamicProxy;
+using Ionic.Zip;
 using Valreren.Domain.DataInterChange.RdcPlusValrerenXmlFileLibrary;
 using Valreren.Domain.LoadData.BaplieReader;
 using Valreren.Domain.LoadData.GenericCsvReader;
@@ -57,6 +61,20 @@ namespace Valreren.Tests
         {
             var restore = new JalvaNor(false);
             Assert.Throws<BackupException>(() => restore.MountBackupFile(Path.Combine(ProgramRunner.NewTempFolder(), "none.zip")));
+        }
+
+        [Fact]
+        public void AnArchiveWhoseMachineFileHoldsAnotherTypeIsRefused()
+        {
+            var bin = new MemoryStream();
+            new BinaryFormatter().Serialize(bin, new Hashtable { { "m_Chunks", "no backup" } });
+            string zip = Path.Combine(ProgramRunner.NewTempFolder(), "foreign.zip");
+            using (var archive = new ZipFile())
+            {
+                archive.AddEntry("BackUpInfo/BackUpMachine.bin", bin.ToArray());
+                archive.Save(zip);
+            }
+            Assert.Throws<SerializationException>(() => BackUpMachine.ReadBackup(zip));
         }
     }
 
