@@ -487,7 +487,7 @@ LongName	Stukje
             RDCwalkRoute rdcWalkRoute = new RDCwalkRoute(walkRoute);
 
             //store it as an xml file
-            StoreWalkRoute(rdcWalkRoute, RDCwalkRoute.DefaultWalkRouteFileName, true);
+            StoreWalkRoute(rdcWalkRoute, fileName, overWrite);
             return false;
         }
 

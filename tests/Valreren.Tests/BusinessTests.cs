@@ -453,6 +453,13 @@ namespace Valreren.Tests
             return (route?.AreasData.Areas.Select(area => area.ID).ToArray(), route?.SortedLocations.Keys.ToArray(), sockets);
         }
 
+        /// <summary>Has the broker build the plan's walk route and store it under the name given: whether a route of that name is on the file server.</summary>
+        public bool WalkRouteStoredAs(string fileName)
+        {
+            ReeferContainerBroker.Instance.CreateAndStoreWalkRoute(ContainerPlanBroker.Instance.GetContainerPlan(), RDCwalkRoute.DefaultWalkRouteTypes.Relative, null, fileName, true);
+            return ReeferContainerBroker.Instance.GetWalkRoute(fileName) != null;
+        }
+
         public (bool Enabled, TimeSpan Delay, bool DisregardUnackedAlarms) AutoDelete()
         {
             ICleaningUpParams cleaning = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().Single().CleaningUpParams;
@@ -706,6 +713,13 @@ namespace Valreren.Tests
                 Assert.Equal(new[] { 1, 2 }, route.Areas);
                 Assert.Equal(route.Sockets.OrderBy(s => s), route.Locations.OrderBy(s => s));
             });
+        }
+
+        /// <summary>A walk route is stored under the name it is created with, not as the default walk route.</summary>
+        [Fact]
+        public void AWalkRouteIsStoredUnderTheNameGiven()
+        {
+            WithNewServer(host => Assert.True(host.WalkRouteStoredAs("QuayWalkRoute")));
         }
 
         [Fact]
