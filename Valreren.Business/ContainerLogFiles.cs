@@ -198,7 +198,14 @@ namespace Valreren.Business
             lock (m_LockObj)
             {
                 if (contName != m_CurContName)
+                {
+                    // Drops the open snapshot and releases the Begin hold before throwing, because
+                    // the extra Monitor.Exit after the block is not reached.
+                    m_CurContName = "";
+                    m_CurContainer = null;
+                    Monitor.Exit(m_LockObj);
                     throw new ArgumentException("contName does not match the corresponding BeginNewContainer(...) call");
+                }
                 m_CurContName = "";
                 // The logging-started event fires only when the writer was idle, that is, at the
                 // start of a new burst.

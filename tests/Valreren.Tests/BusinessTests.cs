@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using ALVITIA.VALREREN6.Install;
 using JALBERIO.ValreRen.Options;
+using Valreren.Business;
 using Valreren.Business.Alarms;
 using Valreren.Business.Broker;
 using Valreren.Business.Interfaces;
@@ -460,6 +461,24 @@ namespace Valreren.Tests
             return ReeferContainerBroker.Instance.GetWalkRoute(fileName) != null;
         }
 
+        /// <summary>
+        /// Begins the container's log snapshot and ends it under another name: the exception that End threw, and whether a
+        /// whole snapshot from another thread got through within five seconds after.
+        /// </summary>
+        public (string Thrown, bool OtherThreadLogged) EndContainerLogUnderAnotherName(string containerID)
+        {
+            string thrown = null;
+            ContainerLogFiles.BeginNewContainer(containerID, "");
+            try { ContainerLogFiles.EndNewContainer(containerID + "X", false); }
+            catch (Exception e) { thrown = e.GetType().Name; }
+            var other = System.Threading.Tasks.Task.Run(() =>
+            {
+                ContainerLogFiles.BeginNewContainer(containerID, "");
+                ContainerLogFiles.EndNewContainer(containerID, false);
+            });
+            return (thrown, other.Wait(5000));
+        }
+
         public (bool Enabled, TimeSpan Delay, bool DisregardUnackedAlarms) AutoDelete()
         {
             ICleaningUpParams cleaning = Broker<ISystemSettingsBroker>("SystemSettingsBroker").GetAll().Single().CleaningUpParams;
@@ -599,6 +618,16 @@ namespace Valreren.Tests
                 Assert.Equal(new[] { "DeAcknowledge supervisor: Door open", "Acknowledge operator: Door open", "Alarm operator: Door open" },
                     Eventually(() => host.EventLog(container), log => log.Length >= 3));   // newest first
             });
+        }
+
+        /// <summary>
+        /// A container log ended under another name than it was begun with is refused, and the next container is logged
+        /// all the same.
+        /// </summary>
+        [Fact]
+        public void AContainerLogEndedUnderAnotherNameIsRefusedAndTheNextIsLogged()
+        {
+            WithNewServer(host => Assert.Equal(("ArgumentException", true), host.EndContainerLogUnderAnotherName(host.ContainerIDs().First())));
         }
 
         [Fact]
