@@ -54,8 +54,8 @@ namespace Valreren.Business.Broker
         /// <summary>
         /// Turns the source string into bytes two hex characters at a time, so "0A1B" gives 0x0A,
         /// 0x1B. A pair that does not parse is stored as 0, and a trailing odd character is
-        /// dropped. Only the first four bytes decide the controller type, and any bytes not filled
-        /// stay 0.
+        /// dropped, as is anything past the nine bytes the buffer holds. Only the first four bytes
+        /// decide the controller type, and any bytes not filled stay 0.
         /// </summary>
         void EquipmentService_NeedControllerType(object sender, Valreren.Domain.DataInterChange.FileBasedGALDALORData.GetStringEventArgs e)
         {
@@ -70,7 +70,7 @@ namespace Valreren.Business.Broker
 
             while (true)
             {
-                if (data.Length < 2)
+                if (data.Length < 2 || cnt == loginData.Length)
                 {
                     break;
                 }
