@@ -587,6 +587,8 @@ namespace BelnoRen.Views
 
         public void MakeTempSPchange(IReeferContainer TheReefer, double NewSP, bool AskConfirm)
         {
+            if (!UserAuthenticationMonitor.IsCurrentUserAllowed(RcUserActionIDs.ChangeSetpoint, this)) return;
+
             IConfirmCommand myCOnfirmer = null;
 
             if (AskConfirm)
