@@ -1934,6 +1934,8 @@ namespace BelnoRen
 		{
 			GridColumn gc = this.AddDatapointColumn(columnName,
 				datapoint, datapointType, noOfDecimals);
+			if (gc == null)
+				return;
 			band.Columns.Add(gc as BandedGridColumn);
 			gc.AppearanceHeader.BackColor = band.AppearanceHeader.BackColor;
 		}
@@ -1943,7 +1945,7 @@ namespace BelnoRen
 			DevExpress.Data.UnboundColumnType datapointType, byte noOfDecimals)
 		{
 			// An existing column with this name makes the method return null, and the banded
-			// overload then adds null to the band.
+			// overload then adds nothing to the band.
 			if (ActiveGridView.Columns[columnName] == null)
 			{
 				GridColumn gc = ActiveGridView.Columns.AddField(columnName);
