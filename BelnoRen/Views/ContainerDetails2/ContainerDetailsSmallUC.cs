@@ -106,12 +106,6 @@ namespace BelnoRen.Views.ContainerDetails2 {
          // Initialise the statistics
          m_Statistics = (IStatistics)m_Controller.GetBrokerObjects<IStatisticsBroker, IStatistics>()[0];
 
-         // A control built without a container starts in the neutral "<Select container>" state.
-         if (m_Container == null) NeutralizeForm();
-         else {
-            UpdateTheContainerDetails(InitTypes.firstInit); // First init of all values
-         }
-
          // Bind each field control to its logical view and keep it in m_ListOfComplexControls.
          PrepareComplexControl(ctfLocation, m_LogicalView.Location);
 
@@ -134,6 +128,12 @@ namespace BelnoRen.Views.ContainerDetails2 {
          m_ColourIndicator.Height = picContainerStatusIndicator.Height;
          m_ColourIndicator.Width = picContainerStatusIndicator.Width;
          picContainerStatusIndicator.Controls.Add(tempHost);
+
+         // A control built without a container starts in the neutral "<Select container>" state.
+         if (m_Container == null) NeutralizeForm();
+         else {
+            UpdateTheContainerDetails(InitTypes.firstInit); // First init of all values
+         }
       }
 
 
