@@ -2019,7 +2019,7 @@ namespace BelnoRen
 
 			switch (dp.State)
 			{
-				case ErrorState.Suspect:
+				case ErrorState.ValueObsolete:
 				case ErrorState.Ok:
 					if (dp.Key == ContainerDataPoint.Generic_General_ControllerType)
 						e.Value = dp.ValueString;
@@ -2123,11 +2123,11 @@ namespace BelnoRen
 				{
 					switch (dp.State)
 					{
-						case ErrorState.Suspect:
+						case ErrorState.Ok:
 							e.Appearance.BackColor = cellColor_valueOK1;
 							e.Appearance.BackColor2 = cellColor_valueOK;
 							break;
-						case ErrorState.Ok:
+						case ErrorState.ValueObsolete:
 							e.Appearance.BackColor = cellColor_valueObsolete1;
 							e.Appearance.BackColor2 = cellColor_valueObsolete;
 							break;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +9,7 @@ using BelnoRen;
 using BelnoRen.Views;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using BelnoRen.Settings;
 using Valreren.Business.Interfaces;
@@ -75,6 +77,29 @@ namespace Valreren.Tests
 			Assert.Contains(containers, row => row.StartsWith("DEMO") && !row.EndsWith(" "));
 			Assert.Equal(containers.OrderBy(row => row), shown.Select(row => row[0] + " " + row[1]).OrderBy(row => row));
 			Assert.Equal(3, shown.Count(row => row[0].StartsWith("SIMU") && double.TryParse(row[2], NumberStyles.Float, CultureInfo.InvariantCulture, out _)));
+		}
+
+		[Fact]
+		public void ContainerListPaintsCurrentValuesOkAndShowsObsoleteValuesAsObsolete()
+		{
+			IReeferContainerBroker broker = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker");
+			IReeferContainer polled = null;
+			Assert.True(ServerFixture.WaitFor(() => (polled = broker.GetAll().Cast<IReeferContainer>().FirstOrDefault(c => c.ContainerID == "SIMU0000023"
+				&& c.GetDataPointValue(ContainerDataPoint.Generic_Measurement_SupplyTemp) != null)) != null, 90));
+			// A supply temperature an RDC reported a day ago: the server's obsoletion check (once a minute) marks it obsolete.
+			IReeferContainer stale = broker.GetAll().Cast<IReeferContainer>().Where(c => c.ContainerID.StartsWith("DEMO")).OrderBy(c => c.ContainerID).Last();
+			DateTime dayAgo = DateTime.UtcNow.AddDays(-1);
+			bool refusedForRdc = false;
+			Assert.True(broker.SetContainerDataPoint(stale.Id, ContainerDataPoint.Generic_Measurement_SupplyTemp, "-18.5", UpdateSource.RDC_GOOD, new DoubleTime(dayAgo, dayAgo.ToLocalTime()), ref refusedForRdc));
+			Assert.True(ServerFixture.WaitFor(() => broker.GetAll().Cast<IReeferContainer>().Single(c => c.Id == stale.Id)
+				.GetDataPoint(ContainerDataPoint.Generic_Measurement_SupplyTemp).State == ErrorState.ValueObsolete, 90));
+
+			string[][] shown = ClientDomain.Run<ClientScreens, string[][]>(client => client.ContainerListCells(ContainerDataPoint.Generic_Measurement_SupplyTemp.ToString(), polled.ContainerID, stale.ContainerID));
+
+			// The polled reefer's current value in the OK colour, the obsolete one still shown, in the obsolete colour.
+			Assert.True(double.TryParse(shown[0][0], NumberStyles.Float, CultureInfo.InvariantCulture, out _), shown[0][0]);
+			Assert.Equal("OK", shown[0][1]);
+			Assert.Equal(new[] { "-18.5", "Obsolete" }, shown[1]);
 		}
 
 		/// <summary>Raises each user alarm on a demo container of its own (past the skipped ones), as the container's user alarm dialog does.</summary>
@@ -280,6 +305,47 @@ namespace Valreren.Tests
 					Convert.ToString(view.GetRowCellValue(row, ContainerDataPoint.Generic_Measurement_SupplyTemp.ToString()), CultureInfo.InvariantCulture) }).ToArray();
 				ClientDomain.PumpUntil(() => shown().Length > 0 && shown().Length == containers.GetAll().Count(), 30);
 				return shown();
+			});
+		}
+
+		/// <summary>
+		/// Each container's cell of the column in the "All containers" list: the value it shows, and the colour its cell style gives it
+		/// ("OK" or "Obsolete" for the grid's colours of those states, else the colour's name) when the grid formats the cell to draw it.
+		/// </summary>
+		public string[][] ContainerListCells(string column, params string[] containerIDs)
+		{
+			return ClientDomain.OnUiThread(() =>
+			{
+				var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
+				MonitorConfiguration.Init(files, files.GetAll().First());
+				var grid = new ContainerSummaryGrid { CurrentLayout = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid])
+					.Single(layout => layout.Name == FlashingGridBase.c_AllContainersListName) };
+				// Not disposed, as the event log grid.
+				Show(grid);
+				GridView view = GridOf(grid);
+				Func<string, int> rowOf = id => Enumerable.Range(0, view.RowCount).Where(row => (string)view.GetRowCellValue(row, "ContainerID") == id).DefaultIfEmpty(-1).First();
+				if (!ClientDomain.PumpUntil(() => containerIDs.All(id => rowOf(id) >= 0), 30))
+					throw new TimeoutException("The container list shows not every container");
+				// The grid's own cell style comes first; this one takes the colour it gave the cell.
+				int styled = -1;
+				Color colour = Color.Empty;
+				view.RowCellStyle += (sender, e) => { if (e.RowHandle == styled && e.Column.FieldName == column) colour = e.Appearance.BackColor2; };
+				var cells = new List<Control> { grid };
+				for (int i = 0; i < cells.Count; i++)
+					cells.AddRange(cells[i].Controls.Cast<Control>());
+				// The stand-in's table loses its rows when the layout rebuilds its columns (Mono drops them with the columns): the view's
+				// RefreshData shows them again.
+				DataGridView table = cells.OfType<DataGridView>().Single();
+				view.RefreshData();
+				int index = table.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag is GridColumn gc && gc.FieldName == column).Index;
+				return containerIDs.Select(id =>
+				{
+					styled = rowOf(id);
+					colour = Color.Empty;
+					_ = table.Rows[styled].Cells[index].FormattedValue;
+					return new[] { Convert.ToString(view.GetRowCellValue(styled, column), CultureInfo.InvariantCulture),
+						colour == FlashingGridBase.cellColor_valueOK ? "OK" : colour == FlashingGridBase.cellColor_valueObsolete ? "Obsolete" : colour.Name };
+				}).ToArray();
 			});
 		}
 	}
