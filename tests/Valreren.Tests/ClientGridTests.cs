@@ -285,19 +285,27 @@ namespace Valreren.Tests
 		}
 
 		/// <summary>
-		/// The container IDs, set points and supply temperatures the "All containers" list shows once it shows every container of the server. The list's grid is
-		/// opened as the monitor's container list picture holds it (the picture's own buttons are WPF).
+		/// The "All containers" list's grid, opened as the monitor's container list picture holds it (the picture's own buttons are WPF), and
+		/// shown; not disposed, as the event log grid.
+		/// </summary>
+		private static ContainerSummaryGrid ShowAllContainersList()
+		{
+			var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
+			MonitorConfiguration.Init(files, files.GetAll().First());
+			var grid = new ContainerSummaryGrid { CurrentLayout = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid])
+				.Single(layout => layout.Name == FlashingGridBase.c_AllContainersListName) };
+			Show(grid);
+			return grid;
+		}
+
+		/// <summary>
+		/// The container IDs, set points and supply temperatures the "All containers" list shows once it shows every container of the server.
 		/// </summary>
 		public string[][] ContainerList()
 		{
 			return ClientDomain.OnUiThread(() =>
 			{
-				var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
-				MonitorConfiguration.Init(files, files.GetAll().First());
-				var grid = new ContainerSummaryGrid { CurrentLayout = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid])
-					.Single(layout => layout.Name == FlashingGridBase.c_AllContainersListName) };
-				// Not disposed, as the event log grid.
-				Show(grid);
+				var grid = ShowAllContainersList();
 				GridView view = GridOf(grid);
 				IReeferContainerBroker containers = RemotingConfigBase.Instance.GetBroker<IReeferContainerBroker, IReeferContainer>();
 				Func<string[][]> shown = () => Enumerable.Range(0, view.RowCount).Select(row => new[] { (string)view.GetRowCellValue(row, "ContainerID"),
@@ -316,12 +324,7 @@ namespace Valreren.Tests
 		{
 			return ClientDomain.OnUiThread(() =>
 			{
-				var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
-				MonitorConfiguration.Init(files, files.GetAll().First());
-				var grid = new ContainerSummaryGrid { CurrentLayout = LayoutSetting.GetOrCreateLayoutsForType(FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid])
-					.Single(layout => layout.Name == FlashingGridBase.c_AllContainersListName) };
-				// Not disposed, as the event log grid.
-				Show(grid);
+				var grid = ShowAllContainersList();
 				GridView view = GridOf(grid);
 				Func<string, int> rowOf = id => Enumerable.Range(0, view.RowCount).Where(row => (string)view.GetRowCellValue(row, "ContainerID") == id).DefaultIfEmpty(-1).First();
 				if (!ClientDomain.PumpUntil(() => containerIDs.All(id => rowOf(id) >= 0), 30))
