@@ -331,7 +331,7 @@ namespace Valreren.Framework.AsyncSockets
                 else
                 {
                     // Raw mode! Send the array bytes:
-                    short aLength = (short)(someData.GetUpperBound(0) + 1);
+                    int aLength = someData.GetUpperBound(0) + 1;
                     byte[] aMessage = new byte[aLength];
                     someData.CopyTo(aMessage, 0);
                     // create a transaction object:
@@ -689,15 +689,15 @@ namespace Valreren.Framework.AsyncSockets
                         CheckAndMakeListenSocket();
                         ListenOngoing = true;
                         if (OnListenOngoingChanged != null) OnListenOngoingChanged(this, new ListenOngoingChangedEventArgs(ListenOngoing));
-                        // A fresh ListenSocket is bound on every round because it is closed after
-                        // each accepted connection.
-                        ListenSocket.Bind(lep);
-                        ConnectActive = true;
-                        // Backlog of 0; connections are taken one at a time by the Accept below.
-                        ListenSocket.Listen(0);
-
                         try
                         {
+                            // A fresh ListenSocket is bound on every round because it is closed after
+                            // each accepted connection.
+                            ListenSocket.Bind(lep);
+                            ConnectActive = true;
+                            // Backlog of 0; connections are taken one at a time by the Accept below.
+                            ListenSocket.Listen(0);
+
                             // Accept blocks this timer thread until a device connects.
                             // ConnectActive makes the other ticks return meanwhile.
                             mSocket = ListenSocket.Accept();
@@ -711,6 +711,12 @@ namespace Valreren.Framework.AsyncSockets
                         {
                             ConnectActive = false;
                             WriteLog("Exception on Accept():", anEx, mSocket);
+                            // A failed bind or accept drops the listener, so a later tick binds a
+                            // fresh one and listens again.
+                            ListenSocket.Close();
+                            ListenSocket = null;
+                            ListenOngoing = false;
+                            if (OnListenOngoingChanged != null) OnListenOngoingChanged(this, new ListenOngoingChangedEventArgs(ListenOngoing));
                             return;
                         }
 

@@ -214,6 +214,63 @@ namespace Valreren.Tests
             }
         }
 
+        [Fact]
+        public void ServerListensOnceItsBusyPortIsFreed()
+        {
+            var blocker = Listener(19208);
+            blocker.Start();
+            var socket = new AsyncSocket("127.0.0.1", 19208, AsyncSocket.SocketType.Server, AsyncSocket.SocketMode.SendAndReceive, "test PLS server");
+            try
+            {
+                socket.Start();
+                // The first rounds fail to bind.
+                Thread.Sleep(2500);
+                blocker.Stop();
+                // A refused client can't connect again under Mono: each try takes a new one.
+                TcpClient device = null;
+                Assert.True(SpinWait.SpinUntil(() =>
+                {
+                    try { device = new TcpClient(); device.Connect(IPAddress.Loopback, 19208); return true; }
+                    catch (SocketException) { device.Close(); return false; }
+                }, 10000));
+                using (device)
+                    Assert.True(SpinWait.SpinUntil(() => socket.Connected, 5000));
+            }
+            finally
+            {
+                socket.Dispose();
+                blocker.Stop();
+            }
+        }
+
+        [Fact]
+        public void RawClientSendsMoreThan32767BytesWhole()
+        {
+            var listener = Listener(19209);
+            listener.Start();
+            var socket = new AsyncSocket("127.0.0.1", 19209, AsyncSocket.SocketType.Client, AsyncSocket.SocketMode.Raw, "test raw client");
+            try
+            {
+                socket.Start();
+                using (var peer = AcceptWithin(listener, 10000))
+                {
+                    Assert.True(SpinWait.SpinUntil(() => socket.Connected, 5000));
+                    byte[] data = Enumerable.Range(0, 40000).Select(i => (byte)i).ToArray();
+                    long handle;
+                    socket.SendData(data, out handle);
+                    Assert.NotEqual(0L, handle);
+                    var stream = peer.GetStream();
+                    stream.ReadTimeout = 5000;
+                    Assert.Equal(data, ReadExactly(stream, data.Length));
+                }
+            }
+            finally
+            {
+                socket.Dispose();
+                listener.Stop();
+            }
+        }
+
         /// <summary>A loopback listener that may bind while an earlier run's connections wait out TIME_WAIT.</summary>
         private static TcpListener Listener(int port)
         {
