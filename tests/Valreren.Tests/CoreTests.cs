@@ -542,6 +542,34 @@ namespace Valreren.Tests
             Assert.Same(container, list.AddNew());
             Assert.True(list.Contains(container.Id));
         }
+
+        [Fact]
+        public void TrackedPositionsFollowTheListOrder()
+        {
+            var list = new BusinessObjectList<IReeferContainer>();
+            list.TrackListPositions(true);
+            var first = new Valreren.Business.Slaves.ReeferContainer("UNKN0000003");
+            var second = new Valreren.Business.Slaves.ReeferContainer("UNKN0000004");
+            list.Add(first);
+            list.Insert(0, second);
+
+            Assert.Equal(new[] { 0, 1 }, new[] { second.IndexInList, first.IndexInList });
+        }
+
+        [Fact]
+        public void ADeserializedListTakesNewItems()
+        {
+            var list = new BusinessObjectList<IReeferContainer>();
+            list.Add(new Valreren.Business.Slaves.ReeferContainer("UNKN0000005"));
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            var stream = new MemoryStream();
+            formatter.Serialize(stream, list);
+            stream.Position = 0;
+            var copy = (BusinessObjectList<IReeferContainer>)formatter.Deserialize(stream);
+
+            copy.Add(new Valreren.Business.Slaves.ReeferContainer("UNKN0000006"));
+            Assert.Equal(2, copy.Count);
+        }
     }
 
     public class OptionControlTests

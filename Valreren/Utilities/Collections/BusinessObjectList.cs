@@ -51,6 +51,13 @@ namespace Valreren.Utilities.Collections
       // Do nothing
     }
 
+    // The lock object is not serialized, so a deserialized list gets a new one.
+    [System.Runtime.Serialization.OnDeserialized]
+    private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+    {
+      lockObject_ = new LockObject();
+    }
+
     #region IEnmerable Interface and such
     /// <summary>
     /// Gets the enumerator.
@@ -133,9 +140,7 @@ namespace Valreren.Utilities.Collections
     {
       get
       {
-        // This getter locks the list itself while the rest of the class locks lockObject_, so it
-        // does not exclude writers that hold lockObject_.
-        using(SmartMonitor.Lock(this))
+        using(SmartMonitor.Lock(lockObject_))
         {
           T value = null;
           // An unknown id yields null instead of throwing.
@@ -309,8 +314,7 @@ namespace Valreren.Utilities.Collections
     #region Additional Methods
 
     /// <summary>
-    /// Indexes follow dictionary enumeration order, which need not match list order, and nothing
-    /// happens while tracking is off.
+    /// Indexes follow the list order, and nothing happens while tracking is off.
     /// </summary>
     private void Renumerate()
     {
@@ -320,7 +324,7 @@ namespace Valreren.Utilities.Collections
         lock (lockObject_)
         {
           int i = 0;
-          foreach (T value in objects_.Values)
+          foreach (T value in Items)
           {
             IBusinessObject item = value as IBusinessObject;
             item.IndexInList = i++;
