@@ -134,9 +134,9 @@ namespace BelnoRen.Views
 
 		private void lstDefinedUsers_SelectedIndexChanged( object sender, EventArgs e )
 		{
-			if( lstDefinedUsers.SelectedValue != null )
+			if( lstDefinedUsers.SelectedItem != null )
 			{
-				string selection = lstDefinedUsers.SelectedValue.ToString();
+				string selection = lstDefinedUsers.SelectedItem.ToString();
 				int split = selection.IndexOf( " (" );
 				// The first-run placeholder text has no " (", so selecting it ends here and leaves
 				// the role label and the Show role button as they were.
@@ -213,7 +213,10 @@ namespace BelnoRen.Views
 
 		private void butShowUser_Click( object sender, EventArgs e )
 		{ 
-			string selection = lstDefinedUsers.SelectedValue.ToString();
+			// The list's entries are plain items, so the selected entry is SelectedItem
+			// (SelectedValue is always null); with none selected the button does nothing.
+			if( lstDefinedUsers.SelectedItem == null ) return;
+			string selection = lstDefinedUsers.SelectedItem.ToString();
 			int split = selection.IndexOf( " (" );
 			// Only a separator after the first character is cut; otherwise the whole entry text is
 			// passed on as the UserID.
@@ -247,10 +250,11 @@ namespace BelnoRen.Views
 
 		private void butEditUser_Click( object sender, EventArgs e )
 		{ 
+			if( lstDefinedUsers.SelectedItem == null ) return;
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
 				RcUserActionIDs.EditUser, butEditUser ) ) return;
 
-			string selection = lstDefinedUsers.SelectedValue.ToString();
+			string selection = lstDefinedUsers.SelectedItem.ToString();
 			int split = selection.IndexOf( " (" );
 			if( split > 0 ) selection = selection.Substring(0, split );
 
@@ -265,12 +269,13 @@ namespace BelnoRen.Views
 
 		private void butRemove_Click( object sender, EventArgs e )
 		{ 
+			if( lstDefinedUsers.SelectedItem == null ) return;
 			if( !UserAuthenticationMonitor.IsCurrentUserAllowed(
 				Valreren.Domain.TechnicalServices.RcEventLog.RcUserActionIDs.DeleteUser, butRemove ) ) return;
 
 			// The full "UserID (UserName)" text is kept for the confirmation prompt and trimmed to
 			// the UserID only after the user confirms.
-			string selection = lstDefinedUsers.SelectedValue.ToString();
+			string selection = lstDefinedUsers.SelectedItem.ToString();
 
 			if( MessageBox.Show( Translator.Translate("Are you sure you want to\n")
 				+ Translator.Translate("delete user ") + selection + "?\n"

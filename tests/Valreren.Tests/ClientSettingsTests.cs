@@ -123,6 +123,12 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void UserAdministratorShowsTheSelectedUserAndItsRole()
+        {
+            Assert.Equal(new[] { "John", "ReeferTechnicianDaily" }, ClientDomain.Run((SettingsScreens client) => client.ShowUser("John")));
+        }
+
+        [Fact]
         public void TaskEditorHandsTheNewTaskForTheContainerToTheTaskServer()
         {
             string[] task = ClientDomain.Run((SettingsScreens client) => client.CreateTask("Check the drain"));
@@ -463,6 +469,33 @@ namespace Valreren.Tests
                     Field<Button>(form, "butOK").PerformClick();
                 });
                 return administrator.IsDisposed;
+            });
+        }
+
+        /// <summary>
+        /// Tools, User Administrator: Show user with none selected (nothing opens), then the user selected and Show user. Answers the
+        /// user ID the opened dialog shows and the role the administrator shows.
+        /// </summary>
+        public string[] ShowUser(string id)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                string[] shown = null;
+                Open(new UserAdministrator(), "UserAdm", "ADMIN_PASSWORD_PLACEHOLDER", form =>
+                {
+                    var show = Field<Button>(form, "butShowUser");
+                    show.PerformClick();
+                    var users = Field<ListBox>(form, "lstDefinedUsers");
+                    users.SelectedIndex = users.Items.Cast<string>().ToList().FindIndex(item => item.StartsWith(id + " ("));
+                    WhenShown<UserCreateEdit>(user =>
+                    {
+                        shown = new[] { user.Controls.OfType<TextBox>().First().Text, Field<DevExpress.XtraEditors.LabelControl>(form, "lblAssignedRole").Text };
+                        user.Close();
+                    });
+                    show.PerformClick();
+                    Field<Button>(form, "butOK").PerformClick();
+                });
+                return shown;
             });
         }
 
