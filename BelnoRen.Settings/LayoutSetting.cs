@@ -69,8 +69,8 @@ namespace BelnoRen.Settings
                 {
                     case FileEvent.Deleted:
                         listName = Path.GetFileNameWithoutExtension(e.FileName);
-                        // Uses the "Container Summary" key without a check, so that type must
-                        // already be cached when a layout file is created or deleted.
+                        // While no Container Summary layouts are cached there is nothing to
+                        // discard; the first request loads them from the folder.
                         DiscardContainerSummaryLayout(listName);
                         OnListDeleted(listName);
                         break;
@@ -129,6 +129,7 @@ namespace BelnoRen.Settings
         /// </summary>
         private static void DiscardContainerSummaryLayout(string NameToDelete)
         {
+            if (!m_Layouts.ContainsKey("Container Summary")) return;
             LayoutSetting layoutToremove = null;
             foreach(LayoutSetting setting in m_Layouts["Container Summary"])
             {
@@ -146,6 +147,7 @@ namespace BelnoRen.Settings
         /// </summary>
         private static void AddContainerSummaryLayout(string FileNametoCreateFrom)
         {
+            if (!m_Layouts.ContainsKey("Container Summary")) return;
             try
             {
                 LayoutSetting newLayout = LoadAppSettings(FileNametoCreateFrom);

@@ -954,7 +954,8 @@ namespace BelnoRen
 					IMonitorNodeBroker mnb = RemotingConfigBase.Instance.
 						GetBroker<IMonitorNodeBroker, IMonitorNode>();
 					// Print/export jobs that use this list have to be deleted first; if the user
-					// declines or a deletion fails, the list is kept.
+					// declines or a deletion fails, the list is kept. A user who agreed to delete
+					// the jobs and then the list is not asked again.
 					List<string> jobs = mnb.GetPrintExportJobsUsingList(CurrentLayout.Name);
 					string strJobs;
 					if (jobs.Count > 0)
@@ -978,7 +979,7 @@ namespace BelnoRen
 					}
 					string meddelande = Translator.Translate("Are you sure you want to delete list ") +
 						"\"{0}\"?";
-					DialogResult dialogRes = MessageBox.Show(
+					DialogResult dialogRes = jobs.Count > 0 ? DialogResult.Yes : MessageBox.Show(
 						string.Format(meddelande, CurrentLayout.Name),
 						Translator.Translate("Delete list"),
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question,

@@ -173,6 +173,19 @@ namespace Valreren.Tests
         }
 
         [Fact]
+        public void DeletingAListThatPrintJobsUseDeletesTheJobsAndTheList()
+        {
+            string registry = ProgramRunner.NewTempFolder(), folder = ProgramRunner.NewTempFolder();
+            Assert.Equal("0 jobs, list kept: False", ClientDomain.Run((SettingsScreens client) => client.DeleteListUsedByAJob(registry, "Deck reefers", folder)));
+        }
+
+        [Fact]
+        public void ALayoutFileStoredBeforeAnyContainerListIsOpenedIsAnnounced()
+        {
+            Assert.Equal("Hold reefers", ClientDomain.Run((SettingsScreens client) => client.ListCreatedFor("Hold reefers")));
+        }
+
+        [Fact]
         public void ContainerListExportsTheServersContainersToCsv()
         {
             var broker = server_.Broker<IReeferContainerBroker>("ReeferContainerBroker");
@@ -307,6 +320,59 @@ namespace Valreren.Tests
                     form.Close();
                 });
                 return row;
+            });
+        }
+
+        /// <summary>
+        /// A container list that an auto print/export job of this monitor prints, shown in its grid: "Delete list", Yes to deleting
+        /// the jobs and then the list, No to a question after that. Answers the jobs left using the list and whether it is kept.
+        /// </summary>
+        public string DeleteListUsedByAJob(string userRegistry, string list, string folder)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                StartMonitor(userRegistry, "List office");
+                var nodes = RemotingConfigBase.Instance.GetBroker<IMonitorNodeBroker, IMonitorNode>();
+                nodes.SetPrintExportJob(MonitorNodeHandler.GetLocalNode().UniqueName, JobChangeType.Create, Guid.NewGuid().ToString(), "Deck print", list,
+                    PrintExportTargets.Csv, "", FileNamingMethods.SelectedPlusAdditions, folder, "Deck", false, DateTime.Now.Date.AddDays(1), DateTime.MaxValue, TimeSpan.FromHours(24), true);
+                var files = RemotingConfigBase.Instance.GetBroker<IFileServerBroker, IFileServerStatus>();
+                MonitorConfiguration.Init(files, files.GetAll().First());
+                LayoutOwnerDetails owner = FlashingGridBase.LayoutOwners[LayoutOwner.FlashingGrid];
+                var layout = new LayoutSetting(list, owner);
+                layout.SaveAppSettings();
+                LayoutSetting.GetOrCreateLayoutsForType(owner);
+                LayoutSetting.LayoutCreated(owner, layout);
+                var grid = new ContainerSummaryGrid { CurrentLayout = layout };
+                // The deleted list closes its form: the form stays, as the grid closing with it reaches the monitor window on Mono.
+                var picture = new Form();
+                picture.FormClosing += (sender, e) => e.Cancel = true;
+                picture.Controls.Add(grid);
+                picture.Show();
+                // The grid loads before the first question (its load fails on Mono's missing WPF host and would end that question).
+                Application.DoEvents();
+                Func<string, Action<Form>> answer = button => box => box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+                WhenShown<Form>(box => { WhenShown(answer("No"), form => form.GetType().Name == "MessageBoxForm"); answer("Yes")(box); }, form => form.GetType().Name == "MessageBoxForm");
+                grid.DeleteLayout();
+                return nodes.GetPrintExportJobsUsingList(list).Count + " jobs, list kept: " + LayoutSetting.GetOrCreateLayoutsForType(owner).Any(l => l.Name == list);
+            });
+        }
+
+        /// <summary>
+        /// The list a monitor is told of once a layout file of that name is stored on the server, no container list opened; the file
+        /// server as the monitor's start hands it on (MainForm).
+        /// </summary>
+        public string ListCreatedFor(string list)
+        {
+            return ClientDomain.OnUiThread(() =>
+            {
+                var controller = new MVCViewBase().Controller<IMVCController>();
+                var files = controller.GetBroker<IFileServerBroker, IFileServerStatus>();
+                MonitorConfiguration.Init(files, (IFileServerStatus)controller.GetBrokerObjects<IFileServerBroker, IFileServerStatus>()[0]);
+                string created = null;
+                LayoutSetting.ListCreated += (s, e) => created = e.ListName;
+                files.StoreFile("Layout\\" + list + ".xml", new byte[] { 0 });
+                ClientDomain.PumpUntil(() => created != null, 30);
+                return created;
             });
         }
 
