@@ -183,12 +183,14 @@ namespace ALVITIA.JC.MC.Foundation.BackupRestore
                 requiredSpace -= fi.Length;
             }
 
-            // check destination space               
-            DriveInfo di = new DriveInfo(destinationFolder);
+            // check destination space; a network share (UNC path) has no drive to ask, so its
+            // space is not checked and a shortage fails the move instead
             if (m_UnitTestFlag)
                 availableSPace = 27;
+            else if (destinationFolder.StartsWith(@"\\"))
+                availableSPace = long.MaxValue;
             else
-                availableSPace = di.AvailableFreeSpace;
+                availableSPace = new DriveInfo(destinationFolder).AvailableFreeSpace;
 
             isSufficient = availableSPace >= requiredSpace;
 
